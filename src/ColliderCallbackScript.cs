@@ -1,0 +1,44 @@
+using System;
+using UnityEngine;
+
+public class ColliderCallbackScript : MonoBehaviour
+{
+    /// <summary>
+    /// Public fields, not events: assigning with = replaces any handler already attached, and each
+    /// starts null.
+    /// </summary>
+    public Action<Collision> OnCollisionEnterCallback;
+    public Action<Collision> OnCollisionStayCallback;
+    public Action<Collision> OnCollisionExitCallback;
+    public Action<Collider> OnTriggerEnterCallback;
+    public Action<Collider> OnTriggerStayCallback;
+    public Action<Collider> OnTriggerExitCallback;
+
+    /// <summary>
+    /// Unity sends Collision messages for solid contacts and Collider ones for triggers, and only
+    /// when a Rigidbody is involved.
+    /// </summary>
+    protected void OnCollisionEnter(Collision iCollision)
+    {
+    }
+
+    protected void OnCollisionStay(Collision iCollision)
+    {
+    }
+
+    protected void OnCollisionExit(Collision iCollision)
+    {
+    }
+
+    protected void OnTriggerEnter(Collider iCollider)
+    {
+    }
+
+    protected void OnTriggerStay(Collider iCollider)
+    {
+    }
+
+    protected void OnTriggerExit(Collider iCollider)
+    {
+    }
+}

@@ -1,0 +1,305 @@
+using UnityEngine;
+
+/// <summary>
+/// Chooses the font for each kind of on-screen text; every setter takes the EZ GUI SpriteText to
+/// change.
+/// </summary>
+public class FontModel : MonoBehaviour
+{
+    /// <summary>
+    /// Each font is a definition TextAsset paired with the Material for its glyph texture, so keep
+    /// each pair matched. Unity does not serialize private fields, so these stay null unless code
+    /// in this class assigns them.
+    /// </summary>
+    private TextAsset calibriFont;
+    private Material calibriMaterial;
+    private TextAsset cooperFont;
+    private Material cooperMaterial;
+    private TextAsset myriadFont;
+    private Material myriadMaterial;
+    private TextAsset cooperYellowGreenFont;
+    private Material cooperYellowGreenMaterial;
+    private TextAsset myriadBrownOutlineFont;
+    private Material myriadBrownOutlineMaterial;
+    private TextAsset heiticFont;
+    private Material heiticMaterial;
+    private TextAsset koreanFont;
+    private Material koreanMaterial;
+    /// <summary>
+    /// Public pairs are serialized, so they are assigned in the Inspector.
+    /// </summary>
+    public TextAsset diamondFont;
+    public Material diamondMaterial;
+    public TextAsset coinFont;
+    public Material coinMaterial;
+    public TextAsset heartFont;
+    public Material heartMaterial;
+
+    public void SetIntroFont(SpriteText iText)
+    {
+    }
+
+    public void SetHUDTabFont(SpriteText iText)
+    {
+    }
+
+    public void SetHUDWorkshopButtonLabelFont(SpriteText iText)
+    {
+    }
+
+    public void SetHUDRankFont(SpriteText iText)
+    {
+    }
+
+    public void SetHUDEditWeaponAndBossFont(SpriteText iText)
+    {
+    }
+
+    public void SetHUDCrownBossScheduleFont(SpriteText iText)
+    {
+    }
+
+    public void SetHUDCrownBossSchedule2Font(SpriteText iText)
+    {
+    }
+
+    public void SetHUDNoAdsFont(SpriteText iText)
+    {
+    }
+
+    public void SetHUDLevelUpFont(SpriteText iText)
+    {
+    }
+
+    public void SetHUDStageNameFont(SpriteText iText)
+    {
+    }
+
+    public void SetHUDStageBuyTicketFont(SpriteText iText)
+    {
+    }
+
+    public void SetHUDStageArrivingFont(SpriteText iText)
+    {
+    }
+
+    public void SetHUDWeaponIconFont(SpriteText iText)
+    {
+    }
+
+    public void SetHUDBossIconFont(SpriteText iText)
+    {
+    }
+
+    public void SetHUDStoreIconFont(SpriteText iText)
+    {
+    }
+
+    public void SetHUDFlurryFreeCoinFont(SpriteText iText)
+    {
+    }
+
+    public void SetHUDScratchCardFont(SpriteText iText)
+    {
+    }
+
+    public void SetHUDUniqueWeaponLockedFont(SpriteText iText)
+    {
+    }
+
+    public void SetHUDMultiplierDescriptionFont(SpriteText iText)
+    {
+    }
+
+    public void SetHUDInGameFreeRewardButtonFont(SpriteText iText)
+    {
+    }
+
+    public void SetBossTalkBubbleFont(SpriteText iText)
+    {
+    }
+
+    public void SetLoadingTextFont(SpriteText iText)
+    {
+    }
+
+    public void SetOptionPanelTitleFont(SpriteText iText)
+    {
+    }
+
+    public void SetOptionPanelRateTextFont(SpriteText iText)
+    {
+    }
+
+    public void SetOptionPanelPushNotificationTextFont(SpriteText iText)
+    {
+    }
+
+    public void SetWorkshopPanelTitleFont(SpriteText iText)
+    {
+    }
+
+    public void SetWorkshopPopupBuyFont(SpriteText iText)
+    {
+    }
+
+    public void SetWorkshopPopupSellFont(SpriteText iText)
+    {
+    }
+
+    public void SetWorkshopPopupRarenessFont(SpriteText iText)
+    {
+    }
+
+    public void SetWorkshopPopupWeaponPartNameFont(SpriteText iText)
+    {
+    }
+
+    public void SetWorkshopPopupChestGamePlayFont(SpriteText iText)
+    {
+    }
+
+    public void SetWorkshopItemWeaponNameFont(SpriteText iText)
+    {
+    }
+
+    public void SetWorkshopItemAssembleLabelFont(SpriteText iText)
+    {
+    }
+
+    public void SetWorkshopItemGotItLabelFont(SpriteText iText)
+    {
+    }
+
+    public void SetNarratorFont(SpriteText iText)
+    {
+    }
+
+    public void SetAlertPanelTitleFont(SpriteText iText)
+    {
+    }
+
+    public void SetAlertPanelDescriptionFont(SpriteText iText)
+    {
+    }
+
+    public void SetAlertPanelOkayFont(SpriteText iText)
+    {
+    }
+
+    public void SetAlertPanelCancelFont(SpriteText iText)
+    {
+    }
+
+    public void SetFundingPanelBuyButtonFont(SpriteText iText)
+    {
+    }
+
+    public void SetFundingPanelCheapestBuyDescriptionFont(SpriteText iText)
+    {
+    }
+
+    public void SetFundingPanelValueBuyDescriptionFont(SpriteText iText)
+    {
+    }
+
+    public void SetFundingPanelFreeFont(SpriteText iText)
+    {
+    }
+
+    public void SetInventoryPanelTitleFont(SpriteText iText)
+    {
+    }
+
+    public void SetInventoryPanelBuySellFont(SpriteText iText)
+    {
+    }
+
+    public void SetUniqueWeaponPanelTitleFont(SpriteText iText)
+    {
+    }
+
+    public void SetUniqueWeaponPanelSpeedUpGetItNowFont(SpriteText iText)
+    {
+    }
+
+    public void SetUniqueWeaponPanelRequirementFont(SpriteText iText)
+    {
+    }
+
+    public void SetUniqueWeaponPanelOwnsFont(SpriteText iText)
+    {
+    }
+
+    public void SetCrownBossTitleFont(SpriteText iText)
+    {
+    }
+
+    public void SetCrownBossDescriptionFont(SpriteText iText)
+    {
+    }
+
+    public void SetNewBossFont(SpriteText iText)
+    {
+    }
+
+    public void SetReplayFont(SpriteText iText)
+    {
+    }
+
+    public void SetLevelUpPanelRankFont(SpriteText iText)
+    {
+    }
+
+    public void SetLevelUpPanelCongratulationFont(SpriteText iText)
+    {
+    }
+
+    public void SetLevelUpPanelBonusLabelFont(SpriteText iText)
+    {
+    }
+
+    public void SetPromoPanelTitleFont(SpriteText iText)
+    {
+    }
+
+    public void SetPromoPanelDescriptionFont(SpriteText iText)
+    {
+    }
+
+    public void SetPromoPanelActQuickTextFont(SpriteText iText)
+    {
+    }
+
+    public void SetPromoPanelTimerFont(SpriteText iText)
+    {
+    }
+
+    public void SetBossCustomizationBuyFont(SpriteText iText)
+    {
+    }
+
+    public void SetBossCustomizationLockedFont(SpriteText iText)
+    {
+    }
+
+    public void SetBossCustomizationNameFont(SpriteText iText)
+    {
+    }
+
+    public void SetWeaponCustomizationPaintFont(SpriteText iText)
+    {
+    }
+
+    public void SetWeaponCustomizationFREEFont(SpriteText iText)
+    {
+    }
+
+    public void SetWeaponCustomizationWeaponNotEditableFont(SpriteText iText)
+    {
+    }
+
+    public void SetScratchCardBuyFont(SpriteText iText)
+    {
+    }
+}

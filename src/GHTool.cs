@@ -1,0 +1,181 @@
+using UnityEngine;
+
+#if UNITY_EDITOR
+using UnityEditor;
+#endif
+
+public static class GHTool {
+
+    #region HANDLE TOO MANY REQUEST
+    public static void ShowCrashError(string iMessage) {
+    }
+
+    #region Animation
+
+    public static void MoveTo (GameObject iGameObject, Vector3 iPosition, float iDuration) {
+    }
+        
+    public static void MoveTo(GameObject iGameObject, Vector3 iPosition, float iDuration, float iDelay)
+    {
+    }
+
+    public static void MoveTo (GameObject iGameObject, Vector3 iPosition, EZAnimation.EASING_TYPE iEasing, float iDuration, float iDelay) {
+    }
+
+    public static void MoveTo (GameObject iGameObject, Vector3 iPosition, float iDuration, float iDelay, EZAnimation.EASING_TYPE iEasing, EZAnimation.CompletionDelegate iStartDel, EZAnimation.CompletionDelegate iEndDel) {
+    }
+
+    public static void MoveBy (GameObject iGameObject, Vector3 iPosition, float iDuration) {
+    }
+        
+    public static void MoveBy(GameObject iGameObject, Vector3 iPosition, float iDuration, float iDelay)
+    {
+    }
+
+    public static void MoveBy (GameObject iGameObject, Vector3 iPosition, float iDuration, float iDelay, EZAnimation.EASING_TYPE iEasing, EZAnimation.CompletionDelegate iStartDel, EZAnimation.CompletionDelegate iEndDel) {
+    }
+
+    public static void Move (GameObject iGameObject, Vector3 iBegin, Vector3 iDestination, float iDuration) {
+    }
+        
+    public static void Move(GameObject iGameObject, Vector3 iBegin, Vector3 iDestination, float iDuration, float iDelay)
+    {
+    }
+
+    public static void Move (GameObject iGameObject, Vector3 iBegin, Vector3 iDestination, float iDuration, float iDelay, EZAnimation.EASING_TYPE iEasing) {
+    }
+
+    public static void Move (GameObject iGameObject, Vector3 iBegin, Vector3 iDestination, float iDuration, float iDelay, EZAnimation.EASING_TYPE iEasing, EZAnimation.CompletionDelegate iStartDel, EZAnimation.CompletionDelegate iEndDel) {
+    }
+
+    public static void MoveIn (GameObject iGameObject) {
+    }
+
+    public static void MoveOut (GameObject iGameObject) {
+    }
+
+
+    public static void ScaleTo (GameObject iGameObject, Vector3 iScale, float iDuration) {
+    }
+        
+    public static void ScaleTo(GameObject iGameObject, Vector3 iScale, float iDuration, EZAnimation.EASING_TYPE iEasingType)
+    {
+    }
+
+    public static void ScaleTo(GameObject iGameObject, Vector3 iScale, float iDuration, float iDelay)
+    {
+    }
+
+    public static void ScaleTo (GameObject iGameObject, Vector3 iScale, float iDuration, float iDelay, EZAnimation.EASING_TYPE iEasing, EZAnimation.CompletionDelegate iStartDel, EZAnimation.CompletionDelegate iEndDel) {
+    }
+
+    public static void ScaleBy (GameObject iGameObject, Vector3 iScale, float iDuration) {
+    }
+
+    public static void ScaleBy(GameObject iGameObject, Vector3 iScale, float iDuration, float iDelay)
+    {
+    }
+
+    public static void ScaleBy (GameObject iGameObject, Vector3 iScale, float iDuration, float iDelay, EZAnimation.EASING_TYPE iEasing, EZAnimation.CompletionDelegate iStartDel, EZAnimation.CompletionDelegate iEndDel) {
+    }
+
+    public static void Scale (GameObject iGameObject, Vector3 iBegin, Vector3 iDestination, float iDuration) {
+    }
+
+    public static void Scale(GameObject iGameObject, Vector3 iBegin, Vector3 iDestination, float iDuration, float iDelay)
+    {
+    }
+
+    public static void Scale (GameObject iGameObject, Vector3 iBegin, Vector3 iDestination, float iDuration, float iDelay, EZAnimation.EASING_TYPE iEasing, EZAnimation.CompletionDelegate iStartDel, EZAnimation.CompletionDelegate iEndDel)
+    {
+    }
+
+    public static void RotateTo (GameObject iGameObject, Vector3 iPosition, float iDuration) {
+    }
+
+    public static void RotateTo(GameObject iGameObject, Vector3 iPosition, float iDuration, float iDelay)
+    {
+    }
+
+    public static void RotateTo (GameObject iGameObject, Vector3 iPosition, float iDuration, float iDelay, EZAnimation.EASING_TYPE iEasing, EZAnimation.CompletionDelegate iStartDel, EZAnimation.CompletionDelegate iEndDel) {
+    }
+
+    public static void RotateBy (GameObject iGameObject, Vector3 iPosition, float iDuration) {
+    }
+
+    public static void RotateBy(GameObject iGameObject, Vector3 iPosition, float iDuration, float iDelay)
+    {
+    }
+
+    public static void RotateBy (GameObject iGameObject, Vector3 iPosition, float iDuration, float iDelay, EZAnimation.EASING_TYPE iEasing, EZAnimation.CompletionDelegate iStartDel, EZAnimation.CompletionDelegate iEndDel) {
+    }
+
+    public static void Rotate (GameObject iGameObject, Vector3 iBegin, Vector3 iDestination, float iDuration) {
+    }
+
+    public static void Rotate(GameObject iGameObject, Vector3 iBegin, Vector3 iDestination, float iDuration, float iDelay)
+    {
+    }
+
+    public static void Rotate (GameObject iGameObject, Vector3 iBegin, Vector3 iDestination, float iDuration, float iDelay, EZAnimation.EASING_TYPE iEasing, EZAnimation.CompletionDelegate iStartDel, EZAnimation.CompletionDelegate iEndDel) {
+    }
+
+    public static void CancelAllLocalNotifications()
+    {
+    }
+
+    public static void DoLocalNotification(int iWaitSecond, string iText, string iAction)
+    {
+    }
+
+    public static void DoLocalNotification(int iWaitSecond, string iText, string iAction, int iNotificationId)
+    {
+    }
+
+    public static void Shake (GameObject iGameObject, Vector3 iMagnitude, float iOscillation, float iDuration, float iDelay) {
+    }
+
+    public static void StopAnimation (GameObject iGameObject) {
+    }  
+
+    public static void StopAnimation(GameObject iGameObject, bool iEnd)
+    {
+    }
+
+    #endregion
+
+    public static void SetNewColor(tk2dBaseSprite iBaseSprite, Color iColor)
+    {
+    }
+
+    public static void ChangeSprite(GameObject iGameObject, string iNewSpriteName)
+    {
+    }
+
+    public static void ChangeSprite(tk2dBaseSprite iSprite, string iNewSpriteName)
+    {
+    }
+
+    public static void SwitchImageTo(GameObject prefab,string name) {
+    }
+
+
+    #region Fade
+    public static void FadeTo (GameObject iGameObject, float iOpacity, float iDuration)
+    {
+    }
+
+    public static void FadeObject (GameObject iGameObject, float iOpacity, float iInDuration, float iStayDuration, float iOutDuration)
+    {
+    }
+
+    public static void FadeText (SpriteText iSpriteText, float iOpacity, float iDuration)
+    {
+    }
+    #endregion
+
+    public static void DestroyIfTooFar (GameObject iGO, Collider iParentCollider, DestroyIfTooFarFromParentScript.DestroyIfTooFarDelegate iDestroyIfTooFarHandler, bool iDestroyAutomatically)
+    {
+    }
+    #endregion
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class GlowingDiscWeaponManager : MultiPrefabWeaponManager
+{
+	/// <summary>
+	/// Replaces the base setup and teardown without calling base.
+	/// </summary>
+	public override void InitWeaponManager(WeaponID iWeaponID)
+	{
+	}
+	
+	protected override void OnDestroy()
+	{
+	}
+}

@@ -1,0 +1,161 @@
+/*
+ * InstantBattleType names the kinds of instant battle as string tags. For each of two battles,
+ * InstantBattleModel keeps a done flag and an hour, along with the current battle's tag as a plain
+ * string. All of that state is readable outside but set only inside the class. Its members cover
+ * loading from JSON, granting crowns, reward callbacks, forcing a battle for testing, acceptance,
+ * local notifications and boss death. Crowns come either from the server with coin and diamond
+ * amounts or by battle type.
+ */
+using UnityEngine;
+using System.Collections.Generic;
+using Boomlagoon.JSON;
+
+/// <summary>
+/// InstantBattleType
+/// </summary>
+public sealed class InstantBattleType
+{
+    /// <summary>
+    /// Const strings compare by value with ==, and a misspelled tag still compiles but matches none
+    /// of these.
+    /// </summary>
+    public const string None = "none";
+    public const string Server = "server";
+    public const string InstantBattle1 = "instant_battle_1";
+    public const string InstantBattle2 = "instant_battle_2";
+}
+
+/// <summary>
+/// Instant battle Model
+/// </summary>
+public class InstantBattleModel : MonoBehaviour {
+    /// <summary>
+    /// Private consts of 10, 15 and 5; the hour properties are plain ints, so nothing in their type
+    /// holds them to these bounds.
+    /// </summary>
+    private const int BATTLE_1_HOUR_MIN = 10;
+    private const int BATTLE_1_HOUR_MAX = 15;
+    private const int BATTLE_2_OFFSET = 5;
+
+    private bool mBattle1Done;
+    public bool battle1Done {
+        get { return mBattle1Done; }
+        private set { mBattle1Done = value; }
+    }
+
+    private bool mBattle2Done;
+    public bool battle2Done {
+        get { return mBattle2Done; }
+        private set { mBattle2Done = value; }
+    }
+
+    private int mBattle1Hour;
+    public int battle1Hour {
+        get { return mBattle1Hour; }
+        private set { mBattle1Hour = value; }
+    }
+
+    private int mBattle2Hour;
+    public int battle2Hour {
+        get { return mBattle2Hour; }
+        private set { mBattle2Hour = value; }
+    }
+
+    /// <summary>
+    /// Starts null rather than InstantBattleType.None, since string fields default to null.
+    /// </summary>
+    private string mCurrentInstantBattle;
+    public string currentInstantBattle {
+        get { return mCurrentInstantBattle; }
+        private set { mCurrentInstantBattle = value; }
+    }
+    #region MonoBehaviours
+    /// <summary>
+    /// Unity calls Awake once as the component loads, Start before its first frame, then Update
+    /// every frame.
+    /// </summary>
+    private void Awake()
+    {
+    }
+
+    private void Start()
+    {
+    }
+
+    private void Update()
+    {
+    }
+    #endregion
+
+    /// <summary>
+    /// Loads from JSON
+    /// </summary>
+    /// <param name="iJSONString">JSON string</param>
+    public void LoadFromJSON(string iJSONString)
+    {
+    }
+
+    /// <summary>
+    /// Adds the crown to boss by server.
+    /// </summary>
+    /// <param name="iCoinCount"> Value of coin that we want to give to player</param>
+    /// <param name="iDiamondCount"> Value of diamond that we want to give to player</param>
+    public void AddCrownToBossByServer(float iCoinCount,float iDiamondCount)
+    {
+    }
+
+    /// <summary>
+    /// Adds the instant battle crown to boss.
+    /// </summary>
+    /// <param name="iInstantBattleType">Instant battle type.</param>
+    public void AddInstantBattleCrownToBoss(string iInstantBattleType)
+    {
+    }
+
+    #region Callback Handlers
+    /// <summary>
+    /// Private, so only this class can hand these out as callbacks; failure also carries an error
+    /// code and a message.
+    /// </summary>
+    private void RequestRewardSuccessfulHander(Dictionary<string, object> iResult, object iSenderID)
+    {
+    }
+
+    private void RequestRewardFailedfulHander(string iErrorCode, string iErrorMessage, Dictionary<string, object> iResult, object iSenderID)
+    {
+    }
+    #endregion
+
+    /// <summary>
+    /// Forces the given instant battle for testing
+    /// </summary>
+    /// <param name="iInstantBattleType">current instant battle type</param>
+    public void TestForceDoInstantBattle(string iInstantBattleType)
+    {
+    }
+
+    public void InstantBattleAccepted()
+    {
+    }
+    
+    public void NewDailyFreebiesUpdatedHandler()
+    {
+    }
+
+    /// <summary>
+    /// Sets the local notifications.
+    /// </summary>
+    public void SetLocalNotifications()
+    {
+    }
+
+    #region Event Handlers
+    /// <summary>
+    /// Boss death signature: a dramatic-kill flag, the weapon, the body part hit, and whether the
+    /// boss wore a crown.
+    /// </summary>
+    private void BossDeathHandler(bool iIsDramaticKill, WeaponID iWeaponID, BodyPart iBodyPart, bool iHadCrown)
+    {
+    }
+    #endregion
+}

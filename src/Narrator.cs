@@ -1,0 +1,958 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+
+// put this on the HUD GO because it belongs to the HUD system
+
+public class Narrator : MonoBehaviour
+{
+	/// <summary>
+	/// Narrator for the HUD: queues localized hint text into a speech bubble, slides the boss head
+	/// in, and runs the tutorial highlights (blocker, arrow, layer swaps).
+	/// </summary>
+	public HUD hud;
+	public tk2dSlicedSprite bubbleSprite;
+	public tk2dButton bubbleButton;
+	public SpriteText bubbleText;
+	public GameObject bubbleGO;
+	public tk2dSpriteAnimator bossHeadAnimation;
+	public GameObject tutorialBlockerPrefab;
+	public GameObject tutorialArrowPrefab;
+	public float fadeInTime;
+	public float fadeOutTime;
+	private float normalZ;
+	private float inFrontZ;
+	private float highlightZ;
+	private float bottomY;
+	public float normalY;
+	public float narratorX;
+	public float maxTimeMessageStay;
+	private NarratorMessageID[] mesagesThatAppearBottomScreen;
+	private List<NarratorMessageID> narratorMessages;
+	private NarratorMessageID currentMessage;
+	private Queue<string> textMessages;
+	private bool isShowingIcon;
+	private bool isShowingBubble;
+	private float messageStayTimer;
+	private bool closeImmunity;
+	private float hideThisHelperTime;
+	private float hideThisHelperTimer;
+	private bool doHideThis;
+	private GameObject highlightedObject;
+	private GameObject tutorialBlocker;
+	private GameObject tutorialArrow;
+	private bool primeWorkshopTutorial;
+	private bool highlightingNewBossIcon;
+	private bool highlightingEditWeaponIcon;
+	
+	private bool hasPressedResetButton;
+	private bool hasPressedOpenButton;
+	
+	private bool hasPressedScratchCardButton;
+	private bool isDoingScratchTutorial;
+	private bool highlightingScratchCardIcon;
+	
+	private GameObject[] dropItems;
+	
+	public bool hasStartedWorkshopTutorial;
+	public bool isDoingWorkshopTutorial;
+
+	private bool alreadyCreatedOneWater;
+	private bool hasOpenedMenuMultiplier;
+	private bool isDoingMultiplierTutorial;
+
+	// Use this for initialization
+	void Start()
+	{
+		// Both fade times take the length of whatever state layer 0 is in at Start, so they are
+		// always equal.
+		fadeInTime = bubbleGO.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).length;
+		fadeOutTime = bubbleGO.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).length;
+
+		textMessages = new Queue<string>();
+		narratorMessages = new List<NarratorMessageID>();
+		normalY = transform.localPosition.y;
+		normalZ = transform.localPosition.z;
+		// Offsets from the narrator's own z. With normalZ 0, inFrontZ is -5 and highlightZ is -10.
+		// Highlighted objects go to inFrontZ so the narrator does not cover them.
+		inFrontZ = normalZ - 5;
+		highlightZ = normalZ - 10;
+		// bottomY sits 30 units below normalY. With normalY 160 it is 130.
+		bottomY = normalY - 30f;
+		// The stay timer starts full here and counts down only while the bubble is showing.
+		messageStayTimer = maxTimeMessageStay;
+		closeImmunity = false;
+		hideThisHelperTimer = 0;
+		hasStartedWorkshopTutorial = false;
+
+		updateXPDelegate(0f, "", false, false);
+
+		// The intro sequence runs only when FirstLaunchManager reports this as the first launch
+		// for the Joystick id.
+		FirstLaunchManager.DoIfFirstLaunch(FirstLaunchID.Joystick, DoIntroTutorialSequence, null);
+
+		// The bubble stays hidden until the first message is shown.
+		bubbleGO.SetActive(false);
+
+		// this is a bit wasteful since we are comparing every single message to this list. Change it to a dictionary in the case we need a lot of these
+		mesagesThatAppearBottomScreen = new NarratorMessageID[]{
+			NarratorMessageID.BossInMarketAnnouncement,
+			NarratorMessageID.WeaponInMarketAnnouncement,
+			NarratorMessageID.BossCollectedAnnouncement,
+			NarratorMessageID.WeaponCollectedAnnouncement
+		};
+
+		bubbleButton.OnClick += speechBubbleButtonDelegate;
+		hud.hudButton.OnClick += hudMenuOpenedDelegate;
+		
+		
+		SetFont();
+	}
+
+	// Update is called once per frame
+	void Update()
+	{
+		// This runs on every frame while the bubble is up and the timer is at or below zero, not
+		// just once.
+		if(
+			isShowingBubble &&
+			messageStayTimer <= 0
+		)
+		{
+			hud.rightWay.Decline();
+		}
+		
+		// A flag set from outside becomes isDoingWorkshopTutorial on the next Update.
+		// SpawnItemsDelegateHandler then treats the next spawn as the end of the workshop
+		// tutorial.
+		if(hasStartedWorkshopTutorial)
+		{
+			hasStartedWorkshopTutorial = false;
+			isDoingWorkshopTutorial = true;
+		}
+
+
+
+		// this is the timer of the current message on the screen
+		if(isShowingBubble)
+			messageStayTimer -= Time.deltaTime;
+
+		if(doHideThis)
+		{
+			// HideThis only arms this countdown. The whole narrator object is deactivated here
+			// once hideThisHelperTime has passed.
+			hideThisHelperTimer += Time.deltaTime;
+
+			if(hideThisHelperTimer >= hideThisHelperTime)
+			{
+				hideThisHelperTimer = 0;
+				doHideThis = false;
+				vp_Utility.Activate(gameObject, false);
+			}
+		}
+
+		// DoWorkshopTutorial(true) sets this flag. The joystick highlight, with blocker and arrow,
+		// then happens on the next Update.
+		if(primeWorkshopTutorial)
+		{
+			HighlightObject(hud.dpadJoystick.gameObject, true, true);
+			primeWorkshopTutorial = false;
+
+			if(hud.hasAssignedWeaponToWorkshop)
+			{
+				hud.assignWeaponIcon.OnClick -= bubbleButton.FireOnClick;
+			}
+		}
+
+		// check to see if the user is browsing the boss market. If so, remove pulse
+		MetaWeaponPanelScript metaWeaponPanel = hud.metaGO.GetComponent<MetaWeaponPanelScript>();
+
+		// The component may be missing, so each check tests metaWeaponPanel first. A pulse is
+		// dropped as soon as the matching panel has been opened.
+		if(highlightingNewBossIcon)
+		{
+			if(metaWeaponPanel && metaWeaponPanel.hasOpenBossPanel)
+			{
+				UnHighlightNewBossIcon();
+			}
+		}
+
+		if(highlightingEditWeaponIcon)
+		{
+			if(metaWeaponPanel && metaWeaponPanel.hasOpenWeaponCustomizationPanel)
+			{
+				UnHighlightWeaponCustomizationIcon();
+			}
+		}
+		
+		if(highlightingScratchCardIcon)
+		{
+			if(metaWeaponPanel && metaWeaponPanel.hasOpenScratchCardPanel)
+			{
+				UnHighlightScratchCardIcon();
+			}
+		}
+	}
+
+	/// <summary>
+	/// Tapping the bubble shows the next queued text. When the queue is empty it closes through
+	/// hud.rightWay.Decline().
+	/// </summary>
+	private void speechBubbleButtonDelegate(tk2dButton iSender)
+	{
+		if(textMessages.Count == 0)
+		{
+			hud.rightWay.Decline();
+		}
+		else
+		{
+			setTextToNextMessage();
+		}
+	}
+
+	/// <summary>
+	/// Opening the HUD menu throws away any text still waiting in the queue.
+	/// </summary>
+	private void hudMenuOpenedDelegate(tk2dButton iSender)
+	{
+		clearAllMessages();
+	}
+
+	private void ChangedLanguageHandler(Language iLanguage)
+	{
+
+	}
+
+	// this method is called by HUD when the player is collecting a new weapon
+	public void PlayWeaponCollectedMessage(WeaponID weaponID)
+	{
+		// Each weapon maps to its own collected message. Unknown ids log a warning and fall back
+		// to the NewsPaper message.
+		switch(weaponID)
+		{
+			case WeaponID.NewsPaper:
+			{
+				PlayMessage(NarratorMessageID.WeaponCollected_NewsPaper);
+			}
+			break;
+
+			case WeaponID.Laser:
+			{
+				PlayMessage(NarratorMessageID.WeaponCollected_Laser);
+			}
+			break;
+
+			case WeaponID.Magnet:
+			{
+				PlayMessage(NarratorMessageID.WeaponCollected_Magnet);
+			}
+			break;
+
+			case WeaponID.Fan:
+			{
+				PlayMessage(NarratorMessageID.WeaponCollected_Fan);
+			}
+			break;
+
+			case WeaponID.Rebel:
+			{
+				PlayMessage(NarratorMessageID.WeaponCollected_Rebel);
+			}
+			break;
+
+			case WeaponID.Boomerang:
+			{
+				PlayMessage(NarratorMessageID.WeaponCollected_Boomerang);
+			}
+			break;
+
+			case WeaponID.Sushi:
+			{
+				PlayMessage(NarratorMessageID.WeaponCollected_Sushi);
+			}
+			break;
+
+			default:
+			{
+				Debug.LogWarning("Narrator::PlayWeaponCollectedMessage weaponId unsupported: " + weaponID);
+
+				PlayMessage(NarratorMessageID.WeaponCollected_NewsPaper);
+			}
+			break;
+		}
+	}
+
+	public void PlayMessage(NarratorMessageID messageID)
+	{
+		// Ids not present in narratorMessages are ignored. AlertNotEnoughMoney is accepted but
+		// queues nothing.
+		if(narratorMessages.Contains(messageID))
+		{
+			switch(messageID)
+			{
+			case  NarratorMessageID.Intro_JoystickAppear:
+			{
+				AddMessageToQueue(NarratorMessageID.Intro_JoystickAppear);
+				break;
+			}
+			case  NarratorMessageID.Intro_JoystickAppearClickToDie:
+			{
+				AddMessageToQueue(NarratorMessageID.Intro_JoystickAppearClickToDie);
+				break;
+			}
+			case  NarratorMessageID.Intro_GoToMenuAndBuyWorkshop:
+			{
+				AddMessageToQueue(NarratorMessageID.Intro_GoToMenuAndBuyWorkshop);
+				break;
+			}
+			case  NarratorMessageID.Intro_DeathIsPermanent:
+			{
+				AddMessageToQueue(NarratorMessageID.Intro_DeathIsPermanent);
+				break;
+			}
+			case  NarratorMessageID.Intro_AnotherBoss:
+			{
+				AddMessageToQueue(NarratorMessageID.Intro_AnotherBoss);
+				break;
+			}
+			case  NarratorMessageID.Intro_WorkshopIsYourBestWeapon:
+			{
+				AddMessageToQueue(NarratorMessageID.Intro_WorkshopIsYourBestWeapon);
+				break;
+			}
+			case  NarratorMessageID.Intro_RelaxAndWaitNow:
+			{
+				AddMessageToQueue(NarratorMessageID.Intro_RelaxAndWaitNow);
+				break;
+			}
+			case  NarratorMessageID.AlertNotEnoughMoney:
+			{
+
+				break;
+			}
+			case  NarratorMessageID.BossCollectedAnnouncement:
+			{
+				// Chinese gets only the first part of the announcement. Every other language also
+				// gets the continuation as a second queued page.
+				if(LocalizationManager.instance.language == Language.ZH)
+				{
+					AddMessageToQueue(NarratorMessageID.BossCollectedAnnouncement);
+				}
+				else
+				{
+					AddMessageToQueue(NarratorMessageID.BossCollectedAnnouncement);
+					AddMessageToQueue(NarratorMessageID.BossCollectedAnnouncementCont);					
+				}
+				break;
+			}
+			case NarratorMessageID.HotPotBossInfo_01:
+			{
+				AddMessageToQueue(NarratorMessageID.HotPotBossInfo_01);
+				break;
+			}
+			default:
+			{
+				AddMessageToQueue(messageID);
+				break;
+			}
+			}
+		}
+	}
+
+	/// <summary>
+	/// Raw text is only queued here. It appears on the next bubble tap or when the next id message
+	/// is shown.
+	/// </summary>
+	public void PlayMessage(string text)
+	{
+		textMessages.Enqueue(text);
+	}
+
+	public void RemoveMessage(NarratorMessageID messageID)
+	{
+		narratorMessages.Remove(messageID);
+	}
+
+	private void AddMessageToQueue(NarratorMessageID messageID)
+	{
+		// currentMessage is updated even when closeImmunity blocks the text. showIcon and
+		// showSpeechBubble read it for their exceptions.
+		currentMessage = messageID;
+
+		if(!closeImmunity)
+		{
+			int index = (int)messageID;
+			// The localization key is the enum member's name, e.g. "Intro_AnotherBoss". The int
+			// cast round-trip gives back the same id.
+			string iString = Localization.Localize(((NarratorMessageID)(index)).ToString());
+
+			textMessages.Enqueue(iString);
+
+			setTextToNextMessage();
+
+			// closeImmunity is cleared 0.1 s later. Until then, further id messages queue no text.
+			Timing.instance.AddTimer(0.1f, delegate {
+				closeImmunity = false;
+			});
+		}
+	}
+
+	private void setTextToNextMessage()
+	{
+		if(textMessages.Count > 0)
+		{
+			// The narrator object may have been turned off by HideThis, so it is reactivated
+			// before any text is set.
+			vp_Utility.Activate(gameObject, true);
+			// grab the first element off the queue
+			string iString = textMessages.Dequeue();
+			// wordwrap it and set the text
+			SpriteText newWordWrappedText = bubbleText.GetComponent<SpriteText>();
+			newWordWrappedText.maxWidth = 16;
+			newWordWrappedText.Text = iString;
+			// Width follows whether the raw string has explicit line breaks. "A\nB" keeps 16,
+			// while a single-line string widens to 22.
+			newWordWrappedText.maxWidth = iString.Split('\n').Length > 1 ? 16 : 22;
+            
+            newWordWrappedText.ScaleFont();
+            
+			// show the face and the bubble
+			showIcon();
+			showSpeechBubble();
+		}
+	}
+
+	private void showIcon()
+	{
+		// if the boss icon is currently shown and we got a new message, blink the icon for
+		// feedback for the player
+		if (
+			isShowingIcon &&
+			currentMessage != NarratorMessageID.Intro_JoystickAppear &&
+			currentMessage != NarratorMessageID.Intro_JoystickAppearClickToDie &&
+			currentMessage != NarratorMessageID.Intro_GoToMenuAndBuyWorkshop &&
+			currentMessage != NarratorMessageID.IHaveAnIdea
+			)
+		{
+			Timing timing = Timing.instance;
+			
+			timing.AddTimer(0.4f, delegate
+			{
+				vp_Utility.Activate(bossHeadAnimation.gameObject, false);
+				timing.AddTimer(0.3f, delegate
+				{
+					vp_Utility.Activate(bossHeadAnimation.gameObject, true);
+				});
+			});
+		}
+
+		// if the boss icon does not currently appear, then lets animate it into the screen
+		if(!isShowingIcon)
+		{
+			isShowingIcon = true;
+
+			// Any running tween on the head is stopped first so two moves do not fight over it.
+			iTween.Stop(bossHeadAnimation.gameObject);
+
+			// copy the hash and use it
+			Hashtable hash = new Hashtable();
+			hash["islocal"] = true;
+			hash["time"] = fadeInTime;
+			hash["y"] = (object)normalY;
+			// iTween calls showIconComplete by name on this GameObject when the slide ends.
+			hash["oncomplete"] = "showIconComplete";
+			hash["oncompletetarget"] = gameObject;
+		
+			iTween.MoveTo(
+				bossHeadAnimation.gameObject,
+				hash
+			);
+		}
+	}
+
+	private void showSpeechBubble()
+	{
+		// With the new art there is no icon anymore, just a speech bubble that tweens into the screen
+		if(!isShowingBubble && currentMessage != NarratorMessageID.IHaveAnIdea)
+		{
+			isShowingBubble = true;
+			
+			// copy the hash and use it
+			Hashtable hash = new Hashtable();
+			hash["islocal"] = true;
+			hash["time"] = fadeInTime;
+			hash["x"] = (object)narratorX;
+
+			// setTextToNextMessage has already dequeued the current text. This clear drops
+			// everything queued behind it when the bubble first opens.
+			clearAllMessages();
+		
+			// The HUD menu button stays hidden while the bubble is up.
+			vp_Utility.Activate(hud.hudButton.gameObject, false);
+			vp_Utility.Activate(bubbleGO, true);
+		}
+	}
+
+	private void HideThis(float time)
+	{
+		hideThisHelperTime = time;
+		doHideThis = true;
+	}
+
+	private void HighlightObject(GameObject objectToHighlight)
+	{
+		HighlightObject(objectToHighlight, false, false);
+	}
+
+	private void HighlightObject(GameObject objectToHighlight, bool blockBackground, bool useArrow)
+	{
+		HighlightObject(objectToHighlight, blockBackground, useArrow, false, Vector3.zero);
+	}
+
+	private void HighlightObject(GameObject objectToHighlight, bool blockBackground, bool useArrow, bool dontChangeZ, Vector3 additionalArrowOffset)
+	{
+		// only do one highlight at a time
+		unhighlightAll();
+		
+		if(highlightingNewBossIcon)
+		{
+			hud.newBossIcon.gameObject.layer = LayerMask.NameToLayer("HUD");
+			highlightingNewBossIcon = false;
+		}
+		
+		if(highlightingEditWeaponIcon)
+		{
+			hud.assignWeaponIcon.gameObject.layer = LayerMask.NameToLayer("HUD");
+			highlightingEditWeaponIcon = false;
+		}
+
+		if(highlightingScratchCardIcon)
+		{
+			hud.newScratchCardIcon.gameObject.layer = LayerMask.NameToLayer("HUD");
+			highlightingScratchCardIcon = false;
+		}
+
+		// if the arrow was showing then tween it away
+		if(tutorialArrow != null)
+		{
+			Hashtable hash = new Hashtable();
+			hash["isLocal"] = true;
+			hash["time"] = 0.3f;
+			hash["alpha"] = 0;
+			hash["oncomplete"] = "DestoryMe";
+		
+			iTween.ValueTo(
+				tutorialArrow,
+				hash
+			);
+		}
+
+		if(blockBackground)
+		{
+			tutorialBlocker = GameObject.Instantiate(tutorialBlockerPrefab) as GameObject;
+		}
+
+		Vector3 oldLocalScale = objectToHighlight.transform.localScale;
+
+		// tween the object to focus
+		objectToHighlight.transform.parent = hud.transform.parent;
+		objectToHighlight.transform.localScale = oldLocalScale;
+
+		// this line's purpose is for it not to be occluded by the narrator because we bring it forward in the z axis
+		// but this messes up the arrows and the highlights because we pull them forward in z axis too
+		if(!dontChangeZ)
+			objectToHighlight.transform.localPosition = new Vector3(objectToHighlight.transform.localPosition.x, objectToHighlight.transform.localPosition.y, inFrontZ);
+
+		highlightedObject = objectToHighlight;
+
+		if(useArrow)
+		{
+			// The arrow appears 0.3 s after the highlight.
+			LeanTween.delayedCall(0.3f, () => UseArrowNow(additionalArrowOffset));
+		}
+	}
+
+	private void UseArrowNow(Vector3 additionalArrowOffset)
+	{
+		// The arrow is parented to the highlighted object, so highlightedObject must still be set
+		// when this delayed call runs.
+		tutorialArrow = GameObject.Instantiate(tutorialArrowPrefab) as GameObject;	
+		tutorialArrow.transform.parent = highlightedObject.transform;
+
+		UISpriteAnim[] spriteAnims = tutorialArrow.GetComponentsInChildren<UISpriteAnim>();
+
+		foreach(UISpriteAnim spriteAnim  in spriteAnims)
+		{
+			// DrawNow makes each sprite animation show its frame on the spawn frame.
+			spriteAnim.DrawNow();
+		}
+
+		// Base offset is 110 up and 5 nearer the camera, plus additionalArrowOffset. A (60, 110)
+		// extra makes the total (60, 220, -5).
+		tutorialArrow.transform.localPosition = highlightedObject.transform.localPosition + new Vector3(0f, 110f, -5f) + additionalArrowOffset;
+	}
+
+	/// <summary>
+	/// Undoes every highlight: icon layers back to "HUD", joystick tutorial hooks removed, blocker
+	/// and arrow destroyed, object returned under hud at normalZ.
+	/// </summary>
+	private void unhighlightAll()
+	{	
+		if(highlightingScratchCardIcon)
+		{
+			hud.newScratchCardIcon.gameObject.layer = LayerMask.NameToLayer("HUD");
+			UnHighlightScratchCardIcon();
+		}
+		
+		if(highlightingNewBossIcon)
+		{
+			hud.newBossIcon.gameObject.layer = LayerMask.NameToLayer("HUD");
+			UnHighlightNewBossIcon();
+		}
+		
+		if(highlightingEditWeaponIcon)
+		{
+			hud.assignWeaponIcon.gameObject.layer = LayerMask.NameToLayer("HUD");
+			UnHighlightWeaponCustomizationIcon();
+		}
+
+		// dirty. but if the joystick was highlighted lets remove the delegate for it
+		if(highlightedObject == hud.dpadJoystick.gameObject)
+		{
+			Joystick joystick = highlightedObject.GetComponent<Joystick>();
+
+			joystick.OnPress -= bubbleButton.FireOnClick;
+			joystick.OnRelease -= bubbleButton.FireOnClick;
+		}
+
+		if(tutorialBlocker != null)
+		{
+			Destroy(tutorialBlocker);
+			tutorialBlocker = null;
+		}
+
+		if(tutorialArrow != null)
+		{
+			// Destroy is deferred to the end of the frame. Deactivating first hides the arrow at
+			// once.
+			vp_Utility.Activate(tutorialArrow, false);	
+			Destroy(tutorialArrow);
+			tutorialArrow = null;
+		}
+
+		if(highlightedObject != null)
+		{
+			// tween the object back to original location
+			highlightedObject.transform.parent = hud.transform;
+			highlightedObject.transform.localPosition = new Vector3(highlightedObject.transform.localPosition.x, highlightedObject.transform.localPosition.y, normalZ);
+			highlightedObject = null;
+		}
+	}
+
+	// This helper is used when low priority messages start to overlap and become a problem,
+	// for example heal messages that occur right after new title messages.
+	// The messages in between are cleared so that the player does not get annoyed and feel
+	// like this is game spam 
+	private void clearAllMessages()
+	{
+		textMessages.Clear();
+	}
+	
+	private void updateXPDelegate(float iXP, string OldRank, bool iHasLeveledUp, bool iHasNewRank)
+	{
+
+	}
+
+	/// <summary>
+	/// First-launch intro. Joystick press and release act as bubble taps, and the reset button then
+	/// the HUD button are walked through one after the other.
+	/// </summary>
+	public void DoIntroTutorialSequence()
+	{
+		bubbleButton.OnClick += bubbleButton.FireOnClick;
+
+		// move reset and open buttons onto the screen but right next to the joystick
+		hud.resetButton.transform.localPosition = new Vector3(375, 160, normalZ);
+		hud.hudButton.transform.localPosition = new Vector3(200, 160, normalZ);
+		
+		HighlightObject(hud.resetButton.gameObject);
+
+		Joystick joystick = hud.dpadJoystick.GetComponent<Joystick>();
+
+		joystick.OnPress += bubbleButton.FireOnClick;
+		joystick.OnRelease += bubbleButton.FireOnClick;
+
+		// Each of these handlers removes itself when it fires, so every step runs once.
+		hud.resetButton.OnClick += introTutorialResetButtonDelegate;
+		hud.hudButton.OnClick += introTutorialHudOpenButtonDelegate;
+	}
+	
+	public void DoReviveTutorial()
+	{
+		HighlightObject(hud.resetButton.gameObject, false, true, false, new Vector3(0f, 0f, 0f));
+	}
+	
+	public void DoMultiplierTutorialSequence()
+	{
+
+		// make it so when they press the hud button that the tutorial tooltips go away
+
+		hud.hudButton.OnClick += introMultiplierOpenButtonDelegate;
+		bubbleButton.OnClick += introMultiplierOpenButtonDelegate;
+		
+		// The intro death timer is cancelled only if it is still running, and the intro tutorial
+		// is flagged as over.
+		if(!hud.introTutorialDeathTimer.isCancelled)
+		{
+			hud.introTutorialDeathTimer.Cancel();
+			hud.isDoingIntroTutorial = false;
+		}
+		
+		isDoingMultiplierTutorial = true;
+
+		HighlightObject(hud.multiplierIcon.gameObject);
+	}
+
+	public void HighlightNewBossIcon()
+	{	
+		highlightingNewBossIcon = true;
+		// The "Enemy" layer is what marks an icon as highlighted here. Unhighlighting always puts
+		// it back on "HUD".
+		hud.newBossIcon.gameObject.layer = LayerMask.NameToLayer("Enemy");
+	}
+
+	public void UnHighlightNewBossIcon()
+	{
+		hud.newBossIcon.gameObject.layer = LayerMask.NameToLayer("HUD");
+		highlightingNewBossIcon = false;
+	}
+	
+	public void CheckAndHighlightWeaponCustomizationIcon()
+	{
+		// The customization icon is pointed at only after the first water and before the
+		// multiplier menu has been opened.
+		if(!hasOpenedMenuMultiplier && alreadyCreatedOneWater)
+		{
+			HighlightObject(hud.assignWeaponIcon.gameObject, false, true, false, new Vector3(60, 110f));
+			highlightingEditWeaponIcon = true;
+			hud.assignWeaponIcon.gameObject.layer = LayerMask.NameToLayer("Enemy");
+		}
+	}
+	
+	public void UnHighlightWeaponCustomizationIcon()
+	{
+		hud.assignWeaponIcon.gameObject.layer = LayerMask.NameToLayer("HUD");
+		highlightingEditWeaponIcon = false;
+	}
+
+	public void DoWorkshopTutorial(bool waitTillNextDeath)
+	{
+		// true defers the highlight to the next Update through primeWorkshopTutorial.
+		if(waitTillNextDeath)
+		{
+			primeWorkshopTutorial = true;
+		}
+		else
+		{
+			HighlightObject(hud.dpadJoystick.gameObject, true, true);
+		}
+	}
+
+	private void introTutorialResetButtonDelegate(tk2dButton iSender)
+	{
+		hud.resetButton.OnClick -= introTutorialResetButtonDelegate;
+
+		hasPressedResetButton = true;
+
+		HighlightObject(hud.hudButton.gameObject, false, false);
+
+		bubbleButton.FireOnClick();
+	}
+
+	private void introTutorialHudOpenButtonDelegate(tk2dButton iSender)
+	{
+		hud.hudButton.OnClick -= introTutorialHudOpenButtonDelegate;
+
+		hasPressedOpenButton = true;
+
+		unhighlightAll();
+
+		bubbleButton.FireOnClick();
+
+		// The meta panel is read one frame after this click, not inside it.
+		Timing.instance.AddFrameTimer(
+
+			1 , () => {
+			MetaWeaponPanelScript metaWeaponPanel = hud.metaGO.GetComponent<MetaWeaponPanelScript>();
+
+			// need to first check the tutorial memory so the game wont freeze
+			if(!TutorialMemory.memory.hasReallyClickedOnMarketNew)
+			{
+				if(!hud.currentRunner || !hud.currentRunner.HasBeenGiven1000DollarsForDick())
+				{
+					metaWeaponPanel.ResetButtonPressHandleler(hud.metaCloseButton);
+					CheckAndHighlightScratchCardIcon();
+				}
+
+				else
+				{
+					TutorialMemory.memory.hasFinishedScratchTutorial = true;
+					CheckAndHighlightWeaponCustomizationIcon();
+				}
+
+			}
+
+			else if(!TutorialMemory.memory.hasReallyClickedOnFindWeapons)
+			{
+				if(TutorialMemory.memory.hasFinishedScratchTutorial)
+				{
+					metaWeaponPanel.ResetButtonPressHandleler(hud.metaCloseButton);
+				}
+				
+				CheckAndHighlightWeaponCustomizationIcon();
+			}
+		});
+
+
+	}
+	
+	private void DoScratchCardTutorial()
+	{
+		Timing.instance.AddTimer(
+			3f, () => {
+				// "{1}" in the localized text is replaced by "10000".
+				string[] descPattern = {"{1}"};
+				FixedValues values1 = new FixedValues();
+
+				values1.Values = new string[1];
+				values1.Values[0] = "10000";
+
+				// Two taps advance past, or close, whatever bubble is up before the scratch text
+				// is queued.
+				bubbleButton.FireOnClick();
+				bubbleButton.FireOnClick();
+				PlayMessage(Localization.Localize("SCRATCH_BEGINNERS_LUCK_1", descPattern, values1));
+
+				hud.rightWay.txtMessageConfirm = Localization.Localize("SCRATCH_BEGINNERS_LUCK_BUTTON");
+				hud.rightWay.YesButtonDelegate = delegate(PanelScript iPanelScript){ hud.rightWay.txtMessageConfirm = Localization.Localize("SCRATCH_OK_BUTTON"); };
+				hud.itemGotPanels.closeDelegate = delegate(PanelScript iPanelScript){ hud.DrawRightWay(Localization.Localize("SCRATCH_BEGINNERS_LUCK_2")); };
+			}
+		);
+	}
+	
+	
+	private void ScratchCardButtonHelper(tk2dButton scratchButton)
+	{
+		// One-shot: the handler removes itself before doing anything.
+		hud.scratchCardButton.OnClick -= ScratchCardButtonHelper;
+		
+		HighlightObject(scratchButton.gameObject);
+		
+		Timing.instance.AddFrameTimer(
+			2, () => {
+				// Two frames pass before this runs, so the button or Timing may already be gone.
+				if(Timing.instance == null || scratchButton == null)
+				{
+					return;
+				}
+				
+				Vector3 replacementLocalPos = new Vector3(75, 0f, -100f);
+				
+				scratchButton.gameObject.transform.localPosition = replacementLocalPos;
+				
+				tutorialBlocker.transform.position = new Vector3(0.02f, 0f, 100);
+				tutorialBlocker.transform.localScale = new Vector3(0.98f, 1f, 40f);
+
+				hud.mouseArrow.SetActive(false);
+				hud.tapTarget.SetActive(true);
+				
+				hud.tapTarget.transform.parent = scratchButton.transform;
+				hud.tapTarget.transform.localPosition = Vector3.zero;
+				
+				UISpriteAnim[] spriteAnims = hud.tapTarget.GetComponentsInChildren<UISpriteAnim>();
+				
+				foreach(UISpriteAnim spriteAnim  in spriteAnims)
+				{
+					spriteAnim.DrawNow();
+				}
+				
+				// This anonymous handler cannot be removed later with -=.
+				hud.scratchCardButton.OnClick += (tk2dButton iSender) =>
+				{
+					hud.tapTarget.transform.parent = transform;
+					
+					unhighlightAll();
+				};
+				
+				DoScratchCardTutorial();
+			});
+	}
+
+	public void CheckAndHighlightScratchCardIcon()
+	{
+	}
+	
+	public void UnHighlightScratchCardIcon()
+	{
+		hud.newScratchCardIcon.gameObject.layer = LayerMask.NameToLayer("HUD");
+		highlightingScratchCardIcon = false;
+	}
+
+	/// <summary>
+	/// Reacts to drop spawns: a funds drop ends the multiplier tutorial with a hint 2 s later, and
+	/// a health drop plays the revive message.
+	/// </summary>
+	private void SpawnItemsDelegateHandler(GameObject original, GameObject spawner)
+	{
+		if(spawner != null && spawner.GetComponent<StageDropFundsScript>() != null)
+		{
+			if(isDoingMultiplierTutorial)
+			{
+				Timing.instance.AddTimer(2f, () => PlayMessage(NarratorMessageID.IntroMultiplierTutorial_3));
+				isDoingMultiplierTutorial = false;
+			}
+		}
+		
+		else if(spawner != null && spawner.GetComponent<StageDropHealthScript>() != null)
+		{
+			PlayMessage(NarratorMessageID.Intro_ReviveMessage);
+		}
+
+		// Any spawn ends the workshop tutorial. Only a weapon-part drop gets the two setup
+		// messages.
+		if(isDoingWorkshopTutorial)
+		{
+			isDoingWorkshopTutorial = false;
+
+			if(spawner != null && spawner.GetComponent<StageDropItemWeaponPartScript>() != null)
+			{
+				PlayMessage(NarratorMessageID.Intro_WorkshopSetUp_03);
+				PlayMessage(NarratorMessageID.Intro_WorkshopSetUp_04);
+			}
+			else
+			{
+				hud.ShouldGiveJoystickDescription();
+			}
+
+			unhighlightAll();
+		}
+	}
+
+	private void introMultiplierOpenButtonDelegate(tk2dButton iSender)
+	{
+		hasOpenedMenuMultiplier = true;
+
+		HighlightObject(hud.metaGO, false, false);
+
+		// Both subscriptions from DoMultiplierTutorialSequence are removed, so a second press does
+		// nothing.
+		hud.hudButton.OnClick -= introMultiplierOpenButtonDelegate;
+		bubbleButton.OnClick -= introMultiplierOpenButtonDelegate;
+	}
+	
+	void SetFont()
+	{
+        bubbleText.ScaleFont();
+
+	}
+}

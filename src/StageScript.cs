@@ -1,0 +1,51 @@
+using UnityEngine;
+
+public class StageScript : MonoBehaviour {
+	public StageID stageID;
+	public GameObject OutterWallPrefab, bottomWall, topWall, leftWall, rightWall;
+	
+	private float outterWallMoveAmount;
+
+	public float floorY { get; private set; }
+	public float roofY { get; private set; }
+	
+	protected virtual void Awake()
+	{
+		#if UNITY_EDITOR
+		CreateOutterWalls();
+		#else
+		if (bottomWall != null)
+			bottomWall.transform.position = new Vector3(0, -6.35f, 0);
+		if (topWall != null)
+			topWall.transform.position = new Vector3(0, 6.198f, 0);
+		if (leftWall != null)
+			leftWall.transform.position = new Vector3(-10, 0, 0);
+		if (rightWall != null)
+			rightWall.transform.position = new Vector3(10, 0, 0);
+		#endif
+	}
+	
+	protected virtual void Start()
+	{
+		SetWallLocations();
+	}
+	
+	private void SetWallLocations()
+	{
+		floorY = bottomWall.transform.position.y - OutterWallPrefab.transform.localScale.y*0.5f;
+		roofY = topWall.transform.position.y + OutterWallPrefab.transform.localScale.y*0.5f;
+	}
+	
+	protected virtual void Update()
+	{
+	}
+	
+	protected virtual void CreateOutterWalls() {
+		outterWallMoveAmount = OutterWallPrefab.transform.localScale.x*0.5f;
+		
+		bottomWall.transform.position = new Vector3(0, -8 - outterWallMoveAmount, 0);
+		topWall.transform.position = new Vector3(0, 8 + outterWallMoveAmount, 0);
+		leftWall.transform.position = new Vector3(- 12 - outterWallMoveAmount, 0, 0);
+		rightWall.transform.position = new Vector3(12 + outterWallMoveAmount, 0, 0);	
+	}
+}

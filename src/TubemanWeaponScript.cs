@@ -1,0 +1,53 @@
+using UnityEngine;
+
+public class TubeManWeaponScript : WeaponScript
+{
+	new public GameObject leftArm;
+	new public GameObject rightArm;
+	Rigidbody leftRB;
+	Rigidbody rightRB;
+	new public AudioClip destroySound;
+	
+	public float armFlingDelay;
+	public float armUpwardsForce;
+	
+	bool attackTowardsBoss = false;
+	
+	public float armAttackDelay;
+	public float armAttackTime;
+	
+	BossScript boss;
+	
+	/// <summary>
+	/// Both arm colliders start disabled.
+	/// </summary>
+	protected void Start()
+	{
+		
+		boss = BossScript.GetBossObject();
+		
+		GameObject[] allArms = new GameObject[2] {leftArm, rightArm};
+		for(int i = 0; i < allArms.Length; ++i)
+			allArms[i].GetComponent<Collider>().enabled = false;
+
+		leftRB = leftArm.GetComponent<Rigidbody>() as Rigidbody;
+		rightRB = rightArm.GetComponent<Rigidbody>() as Rigidbody;	
+
+	}
+	
+	protected void Update()
+	{
+		if(attackTowardsBoss == false)
+		{
+			// Once the arms come within 20 units of each other while not attacking, every
+			// CharacterJoint on this object is removed.
+			if(Vector3.Distance(leftArm.transform.position, rightArm.transform.position) < 20f)
+			{
+				foreach(CharacterJoint joint in GetComponents<CharacterJoint>())
+				{
+					Destroy(joint);
+				}
+			}
+		}
+	}
+}

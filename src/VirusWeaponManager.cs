@@ -1,0 +1,71 @@
+using UnityEngine;
+
+public class VirusWeaponManager : WeaponManager
+{
+	const int OBJECTIVE_DODGE_WEAPON_COUNT = 20;
+	const float OBJECTIVE_DODGE_TIME = 5f;
+    public int[] numberOfVirus;
+	new public AudioClip spawnSound;
+	public VirusWeaponManager()
+	{
+	}
+    /// <summary>
+    /// Picks a tier from numberOfVirus at the current level and raises that tier's cap by one. 10
+    /// or more gives tier 2, 5–9 gives tier 1, fewer gives tier 0; e.g. 7 bumps maximumCount[1].
+    /// maximumCount must have exactly three entries.
+    /// </summary>
+    private void VirusHitHandler()
+    {
+        int count = 0;
+
+        if(maximumCount.Length == 3) {
+            if(numberOfVirus[(int)weaponLevel] >= 10) {
+                count = 2;
+            } else if(numberOfVirus[(int)weaponLevel] >= 5) {
+                count = 1;
+            } else {
+				count = 0;
+			}
+			maximumCount[count] += 1;	
+		} else {
+			Debug.LogError("Number of Virus NOT ADJUSTED TO UPGRADES");
+		}
+    }
+
+	protected override void DestroyWeaponHandler(WeaponScript iWeaponScript)
+	{
+		// The base runs first, so currentWeaponCount already reflects the removal when it is
+		// checked.
+		base.DestroyWeaponHandler(iWeaponScript);
+		CheckWeaponCount();
+	}
+	
+	private void CheckWeaponCount()
+	{
+		#region objective
+		// Triggers only when the count is exactly 20 after a destroy. Five seconds later the
+		// delegate totals currentWeaponCount over every VirusRegular manager in the scene.
+		if(currentWeaponCount == OBJECTIVE_DODGE_WEAPON_COUNT)
+		{
+			DelayToInvoke.DelayInvokeDelegate executeDelegate = delegate()
+			{
+				int iWeaponCount = 0; 
+				VirusWeaponManager[] allWeaponManager = new VirusWeaponManager[0]{};
+				allWeaponManager = FindObjectsOfType(typeof(VirusWeaponManager)) as VirusWeaponManager[];
+				for(int i = 0; i < allWeaponManager.Length; ++i)
+				{
+					if(allWeaponManager[i].weaponID == WeaponID.VirusRegular)
+					{
+						iWeaponCount += allWeaponManager[i].currentWeaponCount;
+					}
+				}
+				
+				if(iWeaponCount >= 20)
+				{
+				}
+			};
+			DelayToInvoke.DelayInvokeAndTimingControl(this,executeDelegate, OBJECTIVE_DODGE_TIME);
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,60 @@
+using UnityEngine;
+
+public class WeaponCustomizationSprite : MonoBehaviour
+{	
+	protected Texture texture;
+	protected Material mat;
+	protected SkinID currentSkin;
+	
+	protected bool initialized = false;
+	
+	protected float gradientTexX;
+	protected float gradientTexY;
+	
+	protected float textureScale;
+
+	/// <summary>
+	/// mat and texture are not assigned here; subclasses must set mat before texture is set.
+	/// </summary>
+	protected virtual void Start()
+	{
+		SetTextureScale(GameManager.WeaponCustomizationTexRatio);
+	}
+	
+	public virtual void SetTextureScale(float newScale)
+	{
+		textureScale = newScale;
+		// sets the tiling with whats available from gradient sprite
+		if(texture)
+		{
+			// Scales the gradient maps to the CustomWeaponX by CustomWeaponY region, e.g. 256 /
+			// 1024 = 0.25.
+			gradientTexX = GameManager.CustomWeaponX / (float)(texture.width);
+			gradientTexY = GameManager.CustomWeaponY / (float)(texture.height);
+
+			mat.SetTextureScale(GameManager.kPrimaryGradientMap, new Vector2(gradientTexX, gradientTexY));
+			mat.SetTextureScale(GameManager.kBlackOutlineMap, new Vector2(gradientTexX, gradientTexY));
+		}
+		renderer.material.mainTextureScale = new Vector2(GameManager.WeaponCustomizationTexRatio, GameManager.WeaponCustomizationTexRatio);
+	}
+	
+	public virtual void SetSkin(SkinID iSkin)
+	{
+		currentSkin = iSkin;
+		SkinData skinData = SkinDatabase.GetSkinData(currentSkin);
+		
+		// set shader parameters (tiling, texture offsets and rotation)
+		if(texture)
+		{
+			gradientTexX = GameManager.CustomWeaponX / (float)(texture.width);
+			gradientTexY = GameManager.CustomWeaponY / (float)(texture.height);
+			
+			// At a full-texture ratio (1 by 1) the gradient tiling is left unchanged. Offset and
+			// _Angle are always rewritten from the skin.
+			if(gradientTexX != 1 || gradientTexY != 1)
+				mat.SetTextureScale(GameManager.kPrimaryGradientMap, new Vector2(gradientTexX * skinData.tilingX, gradientTexY * skinData.tilingY));
+			mat.SetTextureOffset(GameManager.kPrimaryGradientMap, new Vector2(skinData.offsetX, skinData.offsetY));
+			mat.SetFloat("_Angle", skinData.rotation);
+		}
+	}
+}

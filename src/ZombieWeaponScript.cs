@@ -1,0 +1,66 @@
+using UnityEngine;
+
+public class ZombieWeaponScript : LWFWeaponScript 
+{
+	public GameObject poopPrefab = null;
+	
+	protected float direction = 0;
+	protected float cooldown = 0;
+	
+	protected float lifetime = 0;
+	
+	protected float x_offset = 0;
+	protected float y_offset = 0;
+	
+	protected bool makingPoop = false;
+	
+	protected override void Awake()
+	{
+		base.Awake();
+	}
+	
+	/// <summary>
+	/// Empty on purpose; the base Start does not run.
+	/// </summary>
+	protected override void Start()
+	{
+		
+	}
+	
+	public override void InitWeaponScript (Vector3 iWeaponPosition, int iWeaponLevel)
+	{
+		base.InitWeaponScript (iWeaponPosition,iWeaponLevel);
+	}
+	
+	protected override void OnCollisionEnter(Collision collider)
+	{
+		// Enter damages without breaking. Stay damages and sets weaponIsBroke, so sustained
+		// contact deals one more hit until resetAttack clears it.
+		if(BossScript.IsCollideWithBoss(collider.collider) && weaponIsBroke == false)
+		{
+			SendBossMeleeDamage(collider, false);
+			playAttackSound();
+		}
+	}
+	
+	protected void OnCollisionStay(Collision collider)
+	{
+		if(BossScript.IsCollideWithBoss(collider.collider) && weaponIsBroke == false)
+		{
+			SendBossMeleeDamage(collider, false);
+			if(weaponIsBroke == false)
+				weaponIsBroke = true;
+			playAttackSound();
+		}
+	}
+
+	protected void playAttackSound()
+	{
+		MAIN.ss.playSecretsSfx(Secrets.ZombieSurprise);
+	}
+
+	protected void resetAttack()
+	{
+		weaponIsBroke = false;
+	}
+}
