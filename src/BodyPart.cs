@@ -100,6 +100,14 @@ public class BodyPart : MonoBehaviour
 	/// <summary>
 	/// Stores the drag state for subclasses to read.
 	/// </summary>
+	/// <summary>
+	/// True while the player drags this part, so it may leave the screen.
+	/// </summary>
+	protected virtual bool IsDraggable()
+	{
+		return isBeingDragged;
+	}
+
 	protected void BeingDraggedHandler( bool iIsBeingDragged )
 	{
 		isBeingDragged = iIsBeingDragged;
@@ -151,7 +159,7 @@ public class BodyPart : MonoBehaviour
 		// Only leg LWFs take shoes. The current damage level of this part picks the shoe clip, so
 		// bossScript must be set.
 		if ( bossBodyPartLWF != null && bossBodyPartLWF is BossBodyPartLegLWF )
-			(bossBodyPartLWF as BossBodyPartLegLWF).LoadShoes(shoeID, this.bodyPartType, bossScript.GetPlayerItemInfo().BodyDamageLevel(this.bodyPartType));
+			(bossBodyPartLWF as BossBodyPartLegLWF).LoadShoes(shoeID, this.bodyPartType, bossScript.BodyDamageLevel(this.bodyPartType));
 	}
 	
 	/**
@@ -199,11 +207,11 @@ public class BodyPart : MonoBehaviour
 	
 	public void ApplyWound(WoundID iWoundID)
 	{
-		// Head wounds go through WoundScript.instance. It receives the LWF cast as a head LWF,
-		// which is null if it is not one. Other parts apply the wound with a -1 duration.
+		// Every part, the head too, applies the wound on its own LWF with a -1 duration.
 		if ( bodyPartType == BodyPartType.HEAD )
 		{
-			WoundScript.instance.ApplyWoundToHead( iWoundID, bossBodyPartLWF as BossBodyPartHeadLWF );
+			if ( bossBodyPartLWF != null )
+				bossBodyPartLWF.ApplyWound( iWoundID, -1 );
 		}
 		else
 		{

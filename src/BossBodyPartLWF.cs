@@ -42,11 +42,11 @@ public class BossBodyPartLWF : MonoBehaviour
     {
 		if ( wound1Script != null )
 		{
-			wound1Script.RemoveWounds ();
+			wound1Script.RemoveWound ();
 		}
 		if ( wound2Script != null )
 		{
-			wound2Script.RemoveWounds ();
+			wound2Script.RemoveWound ();
 		}
 		
 		LoadClothing(currentClothingID, bodyPartType, level + 1);
@@ -101,11 +101,11 @@ public class BossBodyPartLWF : MonoBehaviour
 	{
 		if ( wound1Script != null )
 		{
-			wound1Script.RemoveWounds();
+			wound1Script.RemoveWound();
 		}
 		if ( wound2Script != null )
 		{
-			wound2Script.RemoveWounds();
+			wound2Script.RemoveWound();
 		}
         // Pheripherals0 is hidden only if the current clothing clip has it.
         if ( clothesLWFSprite.movie.GetChildMovieClip("_root.Clothing", currentClothingID.ToString()).ChildExists( "Pheripherals0" ))
@@ -128,25 +128,25 @@ public class BossBodyPartLWF : MonoBehaviour
 		{	
 			useWound1 = false;
 			
-			wound1Script.Initialize(iWoundID, iDur);
+			wound1Script.SetWoundImage(iWoundID, wound1Script.woundLevel, iDur);
 		}else
 		{
 			useWound1 = true;
-			wound2Script.Initialize(iWoundID, iDur);
+			wound2Script.SetWoundImage(iWoundID, wound2Script.woundLevel, iDur);
 		}
 	}
 	
 	public void ResetWoundDestroyTimer( WoundID iWoundID )
 	{
 		// Both slots are checked, so if both hold this ID they are reset together.
-		if(wound1Script != null && wound1Script.GetWoundID() == iWoundID)
+		if(wound1Script != null && wound1Script.woundID == iWoundID)
 		{
-			wound1Script.ResetTimer();
+			wound1Script.ResetWoundDestroyTimer();
 		}
 
-		if(wound2Script != null && wound2Script.GetWoundID() == iWoundID)
+		if(wound2Script != null && wound2Script.woundID == iWoundID)
 		{
-			wound2Script.ResetTimer();
+			wound2Script.ResetWoundDestroyTimer();
 		}
 
 	}

@@ -78,6 +78,12 @@ public static class GHConst
     #endregion
     public const int MAX_RATE_GAME_COUNT = 3;
 
+    // key of the settings JSON text in the server's sync answer
+    public const string SYNC_SETTING_TABLE_KEY = "sync_setting";
+
+    // chest game templates counted by StatsModel
+    public const int CHEST_GAME_TEMPLATE_COUNT = 5;
+
     #region Scratch Card Game Config
     public const int NUM_SCRATCH_SLOTS = 9;
     public const int NUM_PRIZES = 6;
@@ -106,6 +112,7 @@ public static class GHConst
     public const string NARRATOR_MESSAGE_INFO_FILE = "Documents/NarratorMessagesInfo";
     public const string LOCALIZATION_FILE = "Documents/Localization";
     public const string OBJECTIVE_INFO_FILE = "Documents/ObjectiveInfo";
+    public const string SERVER_VARS_FILE = "Documents/ServerVars";
 
     public const string RES_WEAPONS = "Weapons/";
     public const string RES_MISC = "Misc/";

@@ -20,7 +20,12 @@ public class GHEncryption : MonoBehaviour
 
     #endregion
 
+    /// <summary>
+    /// The game is saved whenever the player leaves it.
+    /// </summary>
     void OnApplicationPause(bool pause)
     {
+        if (pause)
+            GameModel.instance.saveModel.SaveToSaveFile();
     }
 }

@@ -9,7 +9,6 @@
  */
 using UnityEngine;
 using System;
-using Boomlagoon.JSON;
 
 /// <summary>
 /// Master game data model
@@ -102,6 +101,24 @@ public class GameModel : MonoBehaviour
     /// Private static reference, null until assigned, and only GameModel code can set it.
     /// </summary>
     private static GameModel sharedInstance = null;
+    public static GameModel instance
+    {
+        get { return sharedInstance; }
+    }
+
+    /// <summary>
+    /// The game's language; setting it tells changedLanguageDelegate's listeners.
+    /// </summary>
+    public static Language language
+    {
+        get { return theLanguage; }
+        set
+        {
+            theLanguage = value;
+            if (changedLanguageDelegate != null)
+                changedLanguageDelegate(value);
+        }
+    }
 
     /// <summary>
     /// Starts false, and the property's private setter means only GameModel can change it.
@@ -230,5 +247,69 @@ public class GameModel : MonoBehaviour
     public float coinEarnRate {
         get { return mCoinEarnRate; }
         private set { mCoinEarnRate = value; }
+    }
+
+    /// <summary>
+    /// The game's start: classifies the screen, fills the ID arrays and counts, creates the
+    /// sub-models on this object and loads the save file, or starts a new game when there is none.
+    /// </summary>
+    private void Awake()
+    {
+        sharedInstance = this;
+        ClassifyScreen();
+
+        allWeaponIDs = (WeaponID[])Enum.GetValues(typeof(WeaponID));
+        allWeaponPartIDs = (WeaponPartID[])Enum.GetValues(typeof(WeaponPartID));
+        allStageIDs = (StageID[])Enum.GetValues(typeof(StageID));
+        GHConst.WEAPON_ID_COUNT = allWeaponIDs.Length;
+        GHConst.WEAPON_PART_ID_COUNT = allWeaponPartIDs.Length;
+        GHConst.STAGE_ID_COUNT = allStageIDs.Length;
+        GHConst.LANGUAGE_COUNT = Enum.GetValues(typeof(Language)).Length;
+        GHConst.IAP_TYPE_COUNT = Enum.GetValues(typeof(IAPItem)).Length;
+        GHConst.BANK_ITEM_ID_COUNT = GHConst.IAP_TYPE_COUNT;
+        GHConst.WOUND_ID_COUNT = Enum.GetValues(typeof(WoundID)).Length;
+        GHConst.BODY_PART_TYPE_COUNT = Enum.GetValues(typeof(BodyPartType)).Length;
+        GHConst.WEAPON_CATEGORY_COUNT = Enum.GetValues(typeof(WeaponCategory)).Length;
+        GHConst.CUSTOMIZE_BOSS_CATEGORY_COUNT = Enum.GetValues(typeof(BossCustomizationCategory)).Length;
+        GHConst.BOSS_VOICE_COUNT = Enum.GetValues(typeof(BossVoiceID)).Length;
+        GHConst.NARRATOR_MESSAGE_ID_COUNT = Enum.GetValues(typeof(NarratorMessageID)).Length;
+        GHConst.OBJECTIVE_ID_COUNT = Enum.GetValues(typeof(ObjectiveID)).Length;
+
+        new GameObject("StatsModel").AddComponent<StatsModel>();
+        serverVars = gameObject.AddComponent<ServerVars>();
+        playerModel = gameObject.AddComponent<PlayerModel>();
+        saveModel = gameObject.AddComponent<SaveModel>();
+        gameObject.AddComponent<GHEncryption>();
+
+        saveModel.LoadGame();
+        isNewGame = saveModel.saveCount == 0;
+        isGameLoaded = true;
+
+        PlayerInfo player = playerModel.playerInfo;
+        Debug.Log((isNewGame ? "New game" : "Loaded save " + saveModel.saveCount) + ": level " + player.level + ", xp " + player.xp
+                  + ", coins " + player.coins + ", diamonds " + player.diamonds + ", hearts " + player.revives);
+    }
+
+    private const float WIDE_ASPECT_RATIO = 16.0f / 9.0f;
+
+    /// <summary>
+    /// Sorts the screen into iPad (4:3), iPhone (3:2) or wide (16:9), whichever its landscape aspect
+    /// ratio is nearest; a retina-sized screen counts as HD.
+    /// </summary>
+    private void ClassifyScreen()
+    {
+        float longSide = Mathf.Max(Screen.width, Screen.height);
+        float aspect = longSide / Mathf.Min(Screen.width, Screen.height);
+        if (aspect < GHConst.MIN_ASPECT_RATIO)
+        {
+            deviceType = longSide >= 2048 ? DeviceType.IPAD_HD : DeviceType.IPAD;
+            screenRatio = ScreenRatio.RATIO_4_3;
+        }
+        else
+        {
+            deviceType = longSide >= 960 ? DeviceType.IPHONE_HD : DeviceType.IPHONE;
+            screenRatio = aspect < (GHConst.MIN_ASPECT_RATIO + WIDE_ASPECT_RATIO) / 2 ? ScreenRatio.RATIO_3_2 : ScreenRatio.RATIO_16_9;
+        }
+        screenRatioHUD = (ScreenRatioHUD)screenRatio;
     }
 }

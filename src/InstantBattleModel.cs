@@ -8,7 +8,6 @@
  */
 using UnityEngine;
 using System.Collections.Generic;
-using Boomlagoon.JSON;
 
 /// <summary>
 /// InstantBattleType

@@ -2,7 +2,6 @@
  * Keeps narrator messages in a private dictionary keyed by NarratorMessageID, with both Initialize
  * and LoadAllNarratorMessageInfo taking a JSON string.
  */
-using Boomlagoon.JSON;
 using UnityEngine;
 using System.Collections.Generic;
 

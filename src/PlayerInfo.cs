@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
+using LitJson;
 
 /// <summary>
 /// Plain class built from a JSON string, not a scene component. Most counters have private setters,
@@ -23,15 +24,15 @@ public class PlayerInfo
 	public delegate void UpdateMultiplierDelegate(double newMultiplier, int newMultiplierAsInt);
 	public static UpdateMultiplierDelegate updateMultiplierDelegate;
 	
-	private int level;
+	public int level { get; private set; }
 	
 	/// <summary>
 	/// Currencies are float. Above 16,777,216 (2^24) a float cannot hold every whole number, so
 	/// adding 1 to 16,777,216 leaves the value unchanged.
 	/// </summary>
-	private float coins;
-	private float diamonds;
-	private int revives;
+	public float coins { get; private set; }
+	public float diamonds { get; private set; }
+	public int revives { get; private set; }
 	private int GOODS_OFFSET;
 	public int ratePromtCountLeft;
 	private bool isLowHealingRate;
@@ -39,6 +40,14 @@ public class PlayerInfo
 	/// Rank table keyed by an int, filled through SetAllRankInfoByGameModel.
 	/// </summary>
 	private Dictionary<int, RankInfo> allRankInfo;
+
+	/// <summary>
+	/// The rank table's entry for the player's level.
+	/// </summary>
+	public RankInfo rankInfo
+	{
+		get { return allRankInfo[level]; }
+	}
 
 	
 	private string _evtaZoToken;
@@ -76,8 +85,128 @@ public class PlayerInfo
 	private int _dropItemKillCounter;
 	private double _multiplier;
 	
+	/// <summary>
+	/// Kills that fill the multiplier bar to 100 percent, and the multiplier a full bar gives.
+	/// </summary>
+	private const int MULTIPLIER_KILL_COUNT_FOR_FULL_BAR = 100;
+	private const double MULTIPLIER_AT_FULL_BAR = 2.0;
+
+	/// <summary>
+	/// Reads the player from the save string that ToJSONString wrote; an empty string starts a new
+	/// player at level 1.
+	/// </summary>
 	public PlayerInfo( string iJSONString ) 
 	{		
+		JsonData data = J.Parse(iJSONString);
+		int intValue = 1;
+		float floatValue = 0;
+		long ticks = 0;
+		J.Decode(data, ref intValue, "level");				level = intValue;
+		J.Decode(data, ref floatValue, "coins");			coins = floatValue;
+		floatValue = 0;
+		J.Decode(data, ref floatValue, "diamonds");			diamonds = floatValue;
+		intValue = 0;
+		J.Decode(data, ref intValue, "revives");			revives = intValue;
+		J.Decode(data, ref GOODS_OFFSET, "goodsOffset");
+		J.Decode(data, ref ratePromtCountLeft, "ratePromtCountLeft");
+		J.Decode(data, ref isLowHealingRate, "isLowHealingRate");
+		J.Decode(data, ref _inGameFreeRewardIgnoreCount, "inGameFreeRewardIgnoreCount");
+		J.Decode(data, ref _hackerType, "hackerType");
+		J.Decode(data, ref _initialTimeOffset, "initialTimeOffset");
+		J.Decode(data, ref _xp, "xp");
+		J.Decode(data, ref _totalKillCount, "totalKillCount");
+		intValue = 0;
+		J.Decode(data, ref intValue, "lastSelectedStage");	_lastSelectedStage = (StageID)intValue;
+		J.Decode(data, ref _lastSelectedBossIndex, "lastSelectedBossIndex");
+		J.Decode(data, ref _lastSavedVersion, "lastSavedVersion");
+		intValue = 0;
+		J.Decode(data, ref intValue, "lastSelectedWeapon");	_lastSelectedWeapon = (WeaponID)intValue;
+		J.Decode(data, ref _deviceID, "deviceID");
+		J.Decode(data, ref _installedVersion, "installedVersion");
+		J.Decode(data, ref _stagesUnlocked, "stagesUnlocked");
+		J.Decode(data, ref _totalWeaponsBought, "totalWeaponsBought");
+		J.Decode(data, ref _totalWeaponsUpgraded, "totalWeaponsUpgraded");
+		J.Decode(data, ref _totalWeaponPartCollected, "totalWeaponPartCollected");
+		J.Decode(data, ref _totalAssembleWeaponCount, "totalAssembleWeaponCount");
+		J.Decode(data, ref _coinWeaponsBought, "coinWeaponsBought");
+		J.Decode(data, ref _uniqueWeaponsBought, "uniqueWeaponsBought");
+		J.Decode(data, ref _coinWeaponsUpgraded, "coinWeaponsUpgraded");
+		J.Decode(data, ref _uniqueWeaponsUpgraded, "uniqueWeaponsUpgraded");
+		J.Decode(data, ref _weaponsSpedUp, "weaponsSpedUp");
+		J.Decode(data, ref _coinsSpentCoinWeaponUpgrade, "coinsSpentCoinWeaponUpgrade");
+		J.Decode(data, ref _coinsSpentUniqueWeaponUpgrade, "coinsSpentUniqueWeaponUpgrade");
+		J.Decode(data, ref _scratchCardDoneCount, "scratchCardDoneCount");
+		J.Decode(data, ref _scratchCardHighChanceCount, "scratchCardHighChanceCount");
+		J.Decode(data, ref _hasEditedWeapon, "hasEditedWeapon");
+		J.Decode(data, ref _totalIAPBought, "totalIAPBought");
+		J.Decode(data, ref _totalIAPSpendingInUSD, "totalIAPSpendingInUSD");
+		J.Decode(data, ref _backupIAPProductIdentifier, "backupIAPProductIdentifier");
+		J.Decode(data, ref _backupIAPBase64EncodedTransactionReceipt, "backupIAPBase64EncodedTransactionReceipt");
+		J.Decode(data, ref _dropItemTimer, "dropItemTimer");
+		J.Decode(data, ref _dropItemKillCounter, "dropItemKillCounter");
+		J.Decode(data, ref _multiplier, "multiplier");
+		J.Decode(data, ref ticks, "lastSyncTime");			lastSyncTime = new DateTime(ticks);
+		ticks = 0;
+		J.Decode(data, ref ticks, "deviceTimeOffset");		deviceTimeOffset = new TimeSpan(ticks);
+		ticks = 0;
+		J.Decode(data, ref ticks, "totalGameTime");			totalGameTime = new TimeSpan(ticks);
+		ticks = 0;
+		J.Decode(data, ref ticks, "installedDateTime");		installedDateTime = new DateTime(ticks);
+		if (string.IsNullOrEmpty(_deviceID))
+			_deviceID = Guid.NewGuid().ToString();
+	}
+
+	/// <summary>
+	/// The player as the save string that the constructor reads back.
+	/// </summary>
+	public string ToJSONString()
+	{
+		JsonData data = new JsonData();
+		data["level"] = level;
+		data["coins"] = (double)coins;
+		data["diamonds"] = (double)diamonds;
+		data["revives"] = revives;
+		data["goodsOffset"] = GOODS_OFFSET;
+		data["ratePromtCountLeft"] = ratePromtCountLeft;
+		data["isLowHealingRate"] = isLowHealingRate;
+		data["inGameFreeRewardIgnoreCount"] = _inGameFreeRewardIgnoreCount;
+		data["hackerType"] = _hackerType;
+		data["initialTimeOffset"] = _initialTimeOffset;
+		data["xp"] = (double)_xp;
+		data["totalKillCount"] = _totalKillCount;
+		data["lastSelectedStage"] = (int)_lastSelectedStage;
+		data["lastSelectedBossIndex"] = _lastSelectedBossIndex;
+		data["lastSavedVersion"] = _lastSavedVersion;
+		data["lastSelectedWeapon"] = (int)_lastSelectedWeapon;
+		data["deviceID"] = _deviceID;
+		data["installedVersion"] = _installedVersion;
+		data["stagesUnlocked"] = _stagesUnlocked;
+		data["totalWeaponsBought"] = _totalWeaponsBought;
+		data["totalWeaponsUpgraded"] = _totalWeaponsUpgraded;
+		data["totalWeaponPartCollected"] = _totalWeaponPartCollected;
+		data["totalAssembleWeaponCount"] = _totalAssembleWeaponCount;
+		data["coinWeaponsBought"] = _coinWeaponsBought;
+		data["uniqueWeaponsBought"] = _uniqueWeaponsBought;
+		data["coinWeaponsUpgraded"] = _coinWeaponsUpgraded;
+		data["uniqueWeaponsUpgraded"] = _uniqueWeaponsUpgraded;
+		data["weaponsSpedUp"] = _weaponsSpedUp;
+		data["coinsSpentCoinWeaponUpgrade"] = (double)_coinsSpentCoinWeaponUpgrade;
+		data["coinsSpentUniqueWeaponUpgrade"] = (double)_coinsSpentUniqueWeaponUpgrade;
+		data["scratchCardDoneCount"] = _scratchCardDoneCount;
+		data["scratchCardHighChanceCount"] = _scratchCardHighChanceCount;
+		data["hasEditedWeapon"] = _hasEditedWeapon;
+		data["totalIAPBought"] = _totalIAPBought;
+		data["totalIAPSpendingInUSD"] = (double)_totalIAPSpendingInUSD;
+		data["backupIAPProductIdentifier"] = _backupIAPProductIdentifier;
+		data["backupIAPBase64EncodedTransactionReceipt"] = _backupIAPBase64EncodedTransactionReceipt;
+		data["dropItemTimer"] = (double)_dropItemTimer;
+		data["dropItemKillCounter"] = _dropItemKillCounter;
+		data["multiplier"] = _multiplier;
+		data["lastSyncTime"] = lastSyncTime.Ticks;
+		data["deviceTimeOffset"] = deviceTimeOffset.Ticks;
+		data["totalGameTime"] = totalGameTime.Ticks;
+		data["installedDateTime"] = installedDateTime.Ticks;
+		return data.ToJson();
 	}
 	
 	public string evtaZoToken
@@ -330,42 +459,96 @@ public class PlayerInfo
 	
 	public void SetCoins( float iAmount)
 	{
+		coins = iAmount;
 	}
 
 	public void SetDiamonds( float iAmount)
 	{
+		diamonds = iAmount;
 	}
 
 	public void SetRevives( int iAmount )
 	{
+		revives = iAmount;
 	}
 
 	public void SetLevel( int iAmount )
 	{	
+		level = iAmount;
 	}
 	
 	public void setIsHacker(string iHackerType)
 	{
+		hackerType = iHackerType;
 	}
 	
 	public void AddCoins( float iCoins )
 	{
+		coins += iCoins;
 	}
 	
 	public void AddDiamonds( float iDiamonds , bool iIsSpending)
 	{
+		diamonds += iDiamonds;
 	}
 	
 	public void IncrementTotalKillCount()
 	{
+		totalKillCount++;
+		RecalculateMultiplier();
 	}
 	
+	/// <summary>
+	/// Raises the level by one, up to the level cap and the end of the rank table, and pays the
+	/// new level's diamonds, plus the rank-up reward when the rank title changes.
+	/// </summary>
 	public void LevelUp()
 	{
+		if ( !CanLevelUp() )
+			return;
+		
+		string oldRank = allRankInfo[level].GetRankTitle();
+		level++;
+		bool hasNewRank = allRankInfo[level].GetRankTitle() != oldRank;
+		
+		PlayerModel playerModel = GameModel.instance.playerModel;
+		float reward = allRankInfo[level].rewardDiamonds;
+		if ( hasNewRank )
+			reward += GameModel.instance.serverVars.rankUpDiamondReward;
+		if ( reward > 0 )
+			playerModel.AddDiamonds(reward, IncomeType.LEVEL_UP);
+		
+		if ( updateXPDelegate != null )
+			updateXPDelegate(xp, oldRank, true, hasNewRank);
 	}
 	
+	/// <summary>
+	/// Adds XP; each time it reaches the current level's xpToLevelUp, that much is used up and the
+	/// player levels up.
+	/// </summary>
 	public void AddXP( float iAmount )
 	{
+		xp += iAmount;
+		while ( CanLevelUp() && xp >= allRankInfo[level].xpToLevelUp )
+		{
+			xp -= allRankInfo[level].xpToLevelUp;
+			LevelUp();
+		}
+		
+		if ( updateXPDelegate != null )
+			updateXPDelegate(xp, allRankInfo[level].GetRankTitle(), false, false);
+	}
+	
+	/// <summary>
+	/// The player is below the server's level cap (GHConst.PLAYER_MAX_LEVEL when the server
+	/// sets none) and the rank table has the next level.
+	/// </summary>
+	private bool CanLevelUp()
+	{
+		int maxLevel = GameModel.instance.serverVars.maxPlayerLevel;
+		if ( maxLevel <= 0 || maxLevel > GHConst.PLAYER_MAX_LEVEL )
+			maxLevel = GHConst.PLAYER_MAX_LEVEL;
+		return level < maxLevel && allRankInfo.ContainsKey(level + 1);
 	}
 	
 	public void IncrementTotalWeaponPartCollected()
@@ -390,10 +573,12 @@ public class PlayerInfo
 	
 	public void IncrementRevives( int iCount)
 	{
+		revives += iCount;
 	}
 	
 	public void DecrementRevives()
 	{
+		revives--;
 	}
 		
 	public void UpdateDeviceTimeOffset(TimeSpan iTimeOffset)
@@ -426,13 +611,24 @@ public class PlayerInfo
 	
 	public void SetInstalledDateTime( DateTime iNewInstalledDateTime )
 	{
+		installedDateTime = iNewInstalledDateTime;
 	}
 		
 	public void SetAllRankInfoByGameModel(Dictionary<int, RankInfo> iAllRankInfo)
 	{
+		allRankInfo = iAllRankInfo;
 	}
 		
+	/// <summary>
+	/// The multiplier grows with the kill count, from 1 at no kills to MULTIPLIER_AT_FULL_BAR at a
+	/// full bar, and listeners get it with the bar's percentage.
+	/// </summary>
 	private void RecalculateMultiplier()
 	{
+		int percentage = Math.Min(totalKillCount, MULTIPLIER_KILL_COUNT_FOR_FULL_BAR) * 100 / MULTIPLIER_KILL_COUNT_FOR_FULL_BAR;
+		multiplier = 1.0 + (MULTIPLIER_AT_FULL_BAR - 1.0) * percentage / 100.0;
+		
+		if ( updateMultiplierDelegate != null )
+			updateMultiplierDelegate(multiplier, percentage);
 	}
 }

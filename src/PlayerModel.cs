@@ -1,5 +1,7 @@
 using UnityEngine;
+using System;
 using System.Collections.Generic;
+using LitJson;
 
 /// <summary>
 /// Scene component that owns the PlayerInfo. Other code can read it through playerInfo but cannot
@@ -39,14 +41,43 @@ public class PlayerModel : MonoBehaviour
 	
 	public void InitializePlayerModel(SaveFile iSaveFile)
 	{	
+		LoadPlayerInfo(iSaveFile);
+		LoadAllRankInfo();
+		WeaponManager.BossDeathDelegate += BossDeathHandler;
+		UpdateCoinsRate();
 	}	
 	
 	protected void LoadPlayerInfo(SaveFile iSaveFile)
 	{
+		playerInfo = new PlayerInfo(iSaveFile.playerInfoSaveString);
+		
+		// a new game remembers when and with which version the game was installed
+		if ( string.IsNullOrEmpty(iSaveFile.playerInfoSaveString) )
+		{
+			playerInfo.SetInstalledDateTime(DateTime.Now);
+			playerInfo.installedVersion = GameModel.appVersion;
+		}
+		
+		if ( needToSetToSaveFileHacker )
+			playerInfo.setIsHacker(HackerType.SaveFileHacker);
 	}
 	
 	private void LoadAllRankInfo()
 	{
+		Dictionary<int, RankInfo> allRankInfo = new Dictionary<int, RankInfo>();
+		JsonData ranks = JsonMapper.ToObject(((TextAsset)Resources.Load(GHConst.RANK_INFO_FILE)).text);
+		for ( int i = 0; i < ranks.Count; i++ )
+		{
+			JsonData rank = ranks[i];
+			RankInfo rankInfo = new RankInfo((int)rank["level"],
+											 JsonMapper.ToObject<string[]>(rank["fullRankTitle"].ToJson()),
+											 JsonMapper.ToObject<string[]>(rank["rankTitle"].ToJson()),
+											 (int)rank["rewardDiamonds"],
+											 (float)J.Number(rank["levelUpCostDiamonds"]),
+											 (float)J.Number(rank["xpToLevelUp"]));
+			allRankInfo[rankInfo.level] = rankInfo;
+		}
+		playerInfo.SetAllRankInfoByGameModel(allRankInfo);
 	}
 	
 	/// <summary>
@@ -55,54 +86,102 @@ public class PlayerModel : MonoBehaviour
 	/// </summary>
 	public void AddCoins( float iTotalCoins , IncomeType iIncomeType)
 	{
+		AddCoins(iTotalCoins, 0, iIncomeType);
 	}
 	
 	public void SpendCoins( float iTotalCoins )
 	{
+		playerInfo.AddCoins(-iTotalCoins);
+		
+		if ( GameModel.updateCoinsDelegate != null )
+			GameModel.updateCoinsDelegate(playerInfo.coins);
 	}
 	
 	public void AddCoins(float iTotalCoins, float iCoinsOnGround, IncomeType iIncomeType)
 	{
+		playerInfo.AddCoins(iTotalCoins);
+		StatsModel.instance.IncrementCoinsEarnt(iIncomeType, iTotalCoins);
+		
+		// the coins still lying on the ground are shown once they are picked up
+		if ( GameModel.updateCoinsDelegate != null )
+			GameModel.updateCoinsDelegate(playerInfo.coins - iCoinsOnGround);
 	}
 	
 	public void AddCoinsViaWeapon(float iTotalCoins)
 	{
+		AddCoins(iTotalCoins * coinEarnRate, IncomeType.BOSS_KILL);
 	}
 	
 	public void UpdateCoinsRate()
 	{
+		coinEarnRate = GHConst.INITIAL_COIN_RATE;
 	}
 	
 	public void SpendDiamonds( float iTotalDiamonds )
 	{
+		playerInfo.AddDiamonds(-iTotalDiamonds, true);
+		StatsModel.instance.IncrementDiamondSpentTotal(iTotalDiamonds);
+		
+		if ( GameModel.updateDiamondsDelegate != null )
+			GameModel.updateDiamondsDelegate(playerInfo.diamonds);
 	}
 	
 	public void AddDiamonds( float iTotalDiamonds , IncomeType iIncomeType)
 	{
+		AddDiamonds(iTotalDiamonds, 0, iIncomeType);
 	}
 	
 	public void AddDiamonds(float iTotalDiamonds, float iDiamondsOnGround, IncomeType iIncomeType)
 	{
+		playerInfo.AddDiamonds(iTotalDiamonds, false);
+		StatsModel.instance.IncrementDiamondsEarnt(iIncomeType, iTotalDiamonds);
+		
+		if ( GameModel.updateDiamondsDelegate != null )
+			GameModel.updateDiamondsDelegate(playerInfo.diamonds - iDiamondsOnGround);
 	}
 	
 	public void AddXP( float iAmount )
 	{
+		playerInfo.AddXP(iAmount);
 	}
 	
 	public void SpendHearts( int iAmount )
 	{
+		playerInfo.IncrementRevives(-iAmount);
+		
+		if ( GameModel.updateHeartsDelegate != null )
+			GameModel.updateHeartsDelegate(playerInfo.revives);
 	}
 	
 	public void BuyHeart()
 	{
+		if ( playerInfo.diamonds < GHConst.HEART_PACK_DIAMOND_COST )
+			return;
+		
+		SpendDiamonds(GHConst.HEART_PACK_DIAMOND_COST);
+		StatsModel.instance.IncrementDiamondSpentRevive(GHConst.HEART_PACK_DIAMOND_COST);
+		AddHearts(GHConst.HEARTS_PER_PACK, IncomeType.IAP);
 	}
 	
 	public void BuyLevelUp()
 	{
+		float cost = playerInfo.rankInfo.levelUpCostDiamonds;
+		if ( playerInfo.diamonds < cost )
+			return;
+		
+		int level = playerInfo.level;
+		playerInfo.LevelUp();
+		if ( playerInfo.level > level )
+			SpendDiamonds(cost);
 	}
 	
 	public void AddHearts( int iAmount , IncomeType iIncomeType)
 	{
+		playerInfo.IncrementRevives(iAmount);
+		StatsModel.instance.IncrementHeartsEarnt(iIncomeType, iAmount);
+		
+		if ( GameModel.updateHeartsDelegate != null )
+			GameModel.updateHeartsDelegate(playerInfo.revives);
 	}
 	
 	public void SetIsSaveFileHacker()
@@ -129,7 +208,13 @@ public class PlayerModel : MonoBehaviour
 		
 	}
 	
+	private void OnDestroy()
+	{
+		WeaponManager.BossDeathDelegate -= BossDeathHandler;
+	}
+	
 	private void BossDeathHandler(bool iIsDramaticKill,WeaponID iWeaponID, BodyPart iBodyPart, bool iHadCrown)
 	{
+		playerInfo.IncrementTotalKillCount();
 	}
 }

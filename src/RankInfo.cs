@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// One rank entry. All setters are private and the class has no other methods, so only the
+/// One rank entry. All setters are private, so only the
 /// constructor can set the values.
 /// </summary>
 public class RankInfo 
@@ -37,5 +37,20 @@ public class RankInfo
 					string[] iFullRankTitle, string[] iRankTitle,
 					int iRewardDiamonds, float iLevelUpCostDiamonds, float iXpToLevelUp)
 	{
+		level = iLevel;
+		fullRankTitle = iFullRankTitle;
+		rankTitle = iRankTitle;
+		rewardDiamonds = iRewardDiamonds;
+		levelUpCostDiamonds = iLevelUpCostDiamonds;
+		xpToLevelUp = iXpToLevelUp;
+	}
+
+	/// <summary>
+	/// The rank's short title in the game's language, or in English where it has none.
+	/// </summary>
+	public string GetRankTitle()
+	{
+		int language = (int)GameModel.language;
+		return language < rankTitle.Length ? rankTitle[language] : rankTitle[0];
 	}
 }

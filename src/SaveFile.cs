@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using DG.Tweening;
 using System.Runtime.Serialization;
 
 /// <summary>
@@ -46,13 +45,57 @@ public class SaveFile : ISerializable
 	
 	public SaveFile(SerializationInfo info, StreamingContext context)
 	{
+		lastSavedVersion = info.GetString("lastSavedVersion");
+		saveCount = info.GetInt32("saveCount");
+		masterSaveString = info.GetString("masterSaveString");
+		lastUsedTexture = info.GetString("lastUsedTexture");
+		playerInfoSaveString = info.GetString("playerInfoSaveString");
+		needToSaveServerVars = info.GetBoolean("needToSaveServerVars");
+		serverVarsSaveString = info.GetString("serverVarsSaveString");
+		needToSaveWeaponModel = info.GetBoolean("needToSaveWeaponModel");
+		weaponModelSaveString = info.GetString("weaponModelSaveString");
+		needToSaveBossModel = info.GetBoolean("needToSaveBossModel");
+		stageModelSaveString = info.GetString("stageModelSaveString");
+		needToSaveStageModel = info.GetBoolean("needToSaveStageModel");
+		bossModelSaveString = info.GetString("bossModelSaveString");
+		adsModelSaveString = info.GetString("adsModelSaveString");
+		instantBattleModelSaveString = info.GetString("instantBattleModelSaveString");
+		gameModelSaveString = info.GetString("gameModelSaveString");
+		needToSaveNarratorModel = info.GetBoolean("needToSaveNarratorModel");
+		narratorModelSaveString = info.GetString("narratorModelSaveString");
+		needToSaveObjectiveModel = info.GetBoolean("needToSaveObjectiveModel");
+		objectiveModelSaveString = info.GetString("objectiveModelSaveString");
 	}
 	
 	void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context)
 	{
+		info.AddValue("lastSavedVersion", lastSavedVersion);
+		info.AddValue("saveCount", saveCount);
+		info.AddValue("masterSaveString", masterSaveString);
+		info.AddValue("lastUsedTexture", lastUsedTexture);
+		info.AddValue("playerInfoSaveString", playerInfoSaveString);
+		info.AddValue("needToSaveServerVars", needToSaveServerVars);
+		info.AddValue("serverVarsSaveString", serverVarsSaveString);
+		info.AddValue("needToSaveWeaponModel", needToSaveWeaponModel);
+		info.AddValue("weaponModelSaveString", weaponModelSaveString);
+		info.AddValue("needToSaveBossModel", needToSaveBossModel);
+		info.AddValue("stageModelSaveString", stageModelSaveString);
+		info.AddValue("needToSaveStageModel", needToSaveStageModel);
+		info.AddValue("bossModelSaveString", bossModelSaveString);
+		info.AddValue("adsModelSaveString", adsModelSaveString);
+		info.AddValue("instantBattleModelSaveString", instantBattleModelSaveString);
+		info.AddValue("gameModelSaveString", gameModelSaveString);
+		info.AddValue("needToSaveNarratorModel", needToSaveNarratorModel);
+		info.AddValue("narratorModelSaveString", narratorModelSaveString);
+		info.AddValue("needToSaveObjectiveModel", needToSaveObjectiveModel);
+		info.AddValue("objectiveModelSaveString", objectiveModelSaveString);
 	}
 
+	/// <summary>
+	/// Writes this file to the slot its save count picks, so the last three saves are kept.
+	/// </summary>
 	public void Save()
 	{
+		SaveModel.WriteSaveFile(GHConst.SAVE_FILE_NAME + (saveCount % GHConst.SAVE_FILE_COUNT) + GHConst.SAVE_FILE_NAME_EXTENSION, this, typeof(SaveFile));
 	}
 }

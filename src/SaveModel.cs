@@ -1,7 +1,7 @@
 using UnityEngine;
 using System;
-using DG.Tweening;
-using ExitGames.Client.Photon;
+using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Security.Cryptography;
 
 /// <summary>
@@ -15,12 +15,28 @@ public class SaveModel : MonoBehaviour
 	
 	private SaveFile currentSaveFile;
 
+	/// <summary>
+	/// How many times the loaded game has been saved; 0 for a new game.
+	/// </summary>
+	public int saveCount
+	{
+		get { return currentSaveFile.saveCount; }
+	}
+
 		private void Awake()
 	{
+		currentSaveFile = new SaveFile();
 	}
 	
+	/// <summary>
+	/// Puts every model's state into the save file and writes it to the next of the rotating slots.
+	/// </summary>
 	public void SaveToSaveFile()
 	{	
+		currentSaveFile.playerInfoSaveString = GameModel.instance.playerModel.playerInfo.ToJSONString();
+		currentSaveFile.saveCount++;
+		currentSaveFile.lastSavedVersion = GameModel.appVersion;
+		currentSaveFile.Save();
 	}
 	
 	public void SetNeedToSaveServerVars()
@@ -43,12 +59,50 @@ public class SaveModel : MonoBehaviour
 	{	
 	}
 	
+	/// <summary>
+	/// Reads the save slots and keeps the newest one that can be read, so a damaged slot falls back
+	/// to an older one and no readable slot means a new game; then hands each model its state.
+	/// </summary>
 	public void LoadGame()
 	{
+		for ( int slot = 0; slot < SAVEFILE_COUNT; slot++ )
+		{
+			SaveFile saveFile = ReadSaveFile(GHConst.SAVE_FILE_NAME + slot + GHConst.SAVE_FILE_NAME_EXTENSION);
+			if ( saveFile != null && saveFile.saveCount > currentSaveFile.saveCount )
+				currentSaveFile = saveFile;
+		}
+		
+		GameModel gameModel = GameModel.instance;
+		gameModel.serverVars.LoadFromJSON(((TextAsset)Resources.Load(GHConst.SERVER_VARS_FILE)).text, true);
+		if ( !string.IsNullOrEmpty(currentSaveFile.serverVarsSaveString) )
+			gameModel.serverVars.LoadFromJSON(currentSaveFile.serverVarsSaveString, false);
+		gameModel.playerModel.InitializePlayerModel(currentSaveFile);
 	}
 
 	public static void WriteSaveFile(string filename, object obj , Type iFileType)
 	{		
+		using ( FileStream stream = File.Create(Path.Combine(Application.persistentDataPath, filename)) )
+			new BinaryFormatter().Serialize(stream, obj);
+	}
+	
+	/// <summary>
+	/// The save file in that slot, or null when it is missing or cannot be read.
+	/// </summary>
+	private static SaveFile ReadSaveFile(string filename)
+	{
+		string path = Path.Combine(Application.persistentDataPath, filename);
+		if ( !File.Exists(path) )
+			return null;
+		try
+		{
+			using ( FileStream stream = File.OpenRead(path) )
+				return new BinaryFormatter().Deserialize(stream) as SaveFile;
+		}
+		catch ( Exception exception )
+		{
+			Debug.LogWarning("Cannot read " + filename + ": " + exception.Message);
+			return null;
+		}
 	}
 	
 	public void LoadDefaultLanguage()

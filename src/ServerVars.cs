@@ -1,8 +1,7 @@
 /*
  * Keeps server-tuned game settings. A successful sync reads the settings JSON string from the
- * response's table key and passes it to LoadFromJSON. That method decodes named keys into static
- * Options values and into this object's public fields, then adjusts some Options values that
- * depend on each other. The failure handler is empty, so a failed sync keeps all current values.
+ * response's table key and passes it to LoadFromJSON. That method decodes named keys into this
+ * object's public fields, then adjusts some stance values that depend on each other. The failure handler is empty, so a failed sync keeps all current values.
  */
 using System.Collections.Generic;
 
@@ -78,6 +77,22 @@ public partial class ServerVars : MonoBehaviour
 	public int		syncPlayerModelWait;
 	public int		maxPlayerLevel;
 	public bool		enableEveryPlay;
+
+	/// <summary>
+	/// Weapon stance and explosion tuning, decoded first in LoadFromJSON and then adjusted there.
+	/// </summary>
+	public float	rectileAndHorizontalWeaponFiringStanceCorrectionSpeedMultiplier;
+	public float	anyWeaponFiringStanceCorrectionSpeedMultiplier;
+	public float	shotgunPelletInaccuracy;
+	public float	shotgunBlastLengthToSize;
+	public float	explosionDetonateAnimationYVelocityOffsetY;
+	public float	explosionDetonateAnimationYVelocityMultiplier;
+	public float	detonateAnimationImpulsePower;
+
+	/// <summary>
+	/// Diamonds given for an affiliate install, from the AffiliateDiamondAmount key.
+	/// </summary>
+	public static int	s_affiliateBonus;
 		
 	// Use this for initialization
 	void Start ()
@@ -87,9 +102,9 @@ public partial class ServerVars : MonoBehaviour
     //---------------------------------------------------------------------------------------------------
 	void SyncServerVarsSuccessfulHander( Dictionary<string,object> iResult, object iSenderID )
 	{
-		// The response entry under SyncSetting.TABLE_KEY is cast to string, so it must hold the
+		// The response entry under GHConst.SYNC_SETTING_TABLE_KEY is cast to string, so it must hold the
 		// JSON text.
-		LoadFromJSON((string)iResult[SyncSetting.TABLE_KEY], false);
+		LoadFromJSON((string)iResult[GHConst.SYNC_SETTING_TABLE_KEY], false);
 	}
 
 	//---------------------------------------------------------------------------------------------------
@@ -100,25 +115,25 @@ public partial class ServerVars : MonoBehaviour
     //---------------------------------------------------------------------------------------------------
 	public void LoadFromJSON(string iJSONString, bool iNeedToLoadDefault)
 	{
-		// The weapon-stance and shotgun Options values are decoded first, because the lines after
+		// The weapon-stance and shotgun values are decoded first, because the lines after
 		// them change these values further.
-		J.DecodeOptions(iJSONString,  ref Options.rectileAndHorizontalWeaponFiringStanceCorrectionSpeedMultiplier, "RectileAndHorizontalWeaponFiringStanceCorrectionSpeedMultiplier");
-		J.DecodeOptions(iJSONString,  ref Options.anyWeaponFiringStanceCorrectionSpeedMultiplier, "AnyWeaponFiringStanceCorrectionSpeedMultiplier");
-		J.DecodeOptions(iJSONString,  ref Options.shotgunPelletInaccuracy, "ShotgunPelletInaccuracy");
-		J.DecodeOptions(iJSONString,  ref Options.shotgunBlastLengthToSize, "ShotgunBlastLengthToSize");
-		J.DecodeOptions(iJSONString,  ref Options.explosionDetonateAnimationYVelocityOffsetY, "ExplosionDetonateAnimationYVelocityOffsetY");
-		J.DecodeOptions(iJSONString,  ref Options.explosionDetonateAnimationYVelocityMultiplier, "ExplosionDetonateAnimationYVelocityMultiplier");
+		J.DecodeServerVars(iJSONString,  ref this.rectileAndHorizontalWeaponFiringStanceCorrectionSpeedMultiplier, "RectileAndHorizontalWeaponFiringStanceCorrectionSpeedMultiplier");
+		J.DecodeServerVars(iJSONString,  ref this.anyWeaponFiringStanceCorrectionSpeedMultiplier, "AnyWeaponFiringStanceCorrectionSpeedMultiplier");
+		J.DecodeServerVars(iJSONString,  ref this.shotgunPelletInaccuracy, "ShotgunPelletInaccuracy");
+		J.DecodeServerVars(iJSONString,  ref this.shotgunBlastLengthToSize, "ShotgunBlastLengthToSize");
+		J.DecodeServerVars(iJSONString,  ref this.explosionDetonateAnimationYVelocityOffsetY, "ExplosionDetonateAnimationYVelocityOffsetY");
+		J.DecodeServerVars(iJSONString,  ref this.explosionDetonateAnimationYVelocityMultiplier, "ExplosionDetonateAnimationYVelocityMultiplier");
 			
 		// Both stance multipliers are doubled after decoding. The shotgun values are then
 		// multiplied by the already doubled any-weapon multiplier. For example, a decoded 1.5
 		// becomes 3.0, and a decoded inaccuracy of 0.1 becomes 0.3, so these four lines must stay
 		// in this order.
-		Options.rectileAndHorizontalWeaponFiringStanceCorrectionSpeedMultiplier *= 2.0f;
-		Options.anyWeaponFiringStanceCorrectionSpeedMultiplier *= 2.0f;
-		Options.shotgunPelletInaccuracy *= Options.anyWeaponFiringStanceCorrectionSpeedMultiplier;
-		Options.shotgunBlastLengthToSize *= Options.anyWeaponFiringStanceCorrectionSpeedMultiplier;
+		this.rectileAndHorizontalWeaponFiringStanceCorrectionSpeedMultiplier *= 2.0f;
+		this.anyWeaponFiringStanceCorrectionSpeedMultiplier *= 2.0f;
+		this.shotgunPelletInaccuracy *= this.anyWeaponFiringStanceCorrectionSpeedMultiplier;
+		this.shotgunBlastLengthToSize *= this.anyWeaponFiringStanceCorrectionSpeedMultiplier;
 		
-		J.DecodeOptions(iJSONString,  ref Options.detonateAnimationImpulsePower, "DetonateAnimationImpulsePower");
+		J.DecodeServerVars(iJSONString,  ref this.detonateAnimationImpulsePower, "DetonateAnimationImpulsePower");
 
 		J.DecodeServerVars(iJSONString,  ref this.canCutLimbsAndBulletHoles, "CanCutLimbsAndBulletHoles");
 		J.DecodeServerVars(iJSONString,  ref this.bossWeaponPartDropChance, "BossWeaponPartDropChance");

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using DarkTonic.MasterAudio;
 using UnityEngine;
 
 /// <summary>
@@ -64,13 +63,17 @@ public class StatsModel : MonoBehaviour {
 		instance = this;
 		DontDestroyOnLoad(this.gameObject);
 		
-		// Sized by ChestGameManager.MAX_TEMPLATE_COUNT, so template indices must be below it.
-		this.chestGameTemplateDiamondSpent			= new int[ChestGameManager.MAX_TEMPLATE_COUNT];
-		this.chestGameTemplatePlayCount				= new int[ChestGameManager.MAX_TEMPLATE_COUNT];
+		// Sized by GHConst.CHEST_GAME_TEMPLATE_COUNT, so template indices must be below it.
+		this.chestGameTemplateDiamondSpent			= new int[GHConst.CHEST_GAME_TEMPLATE_COUNT];
+		this.chestGameTemplatePlayCount				= new int[GHConst.CHEST_GAME_TEMPLATE_COUNT];
 	}
 	
 	private void Start()
 	{
+		this.coinsEarntType							= new float[INCOME_TYPE_COUNT];
+		this.diamondsEarntType						= new float[INCOME_TYPE_COUNT];
+		this.heartsEarntType						= new float[INCOME_TYPE_COUNT];
+		this.iapConvertTypeAndNote					= new List<string>();
 	}
 	
 	private void OnApplicationQuit()
@@ -86,46 +89,56 @@ public class StatsModel : MonoBehaviour {
 // Diamonds Spend
 	public void IncrementChestGameTemplatePlay(int iTemplate)
 	{
+		this.chestGameTemplatePlayCount[iTemplate]++;
 	}
 	public void IncrementChestGameTemplateDiamondSpending(int iTemplate, int iDiamonds)
 	{
+		this.chestGameTemplateDiamondSpent[iTemplate] += iDiamonds;
 	}
 	
 	public void IncrementDiamondSpentTotal(float iCount)
 	{
+		this.diamondsSpentTotal += iCount;
 	}
 	
 	public void IncrementDiamondSpentWeaopnPartsCommon(float iCount)
 	{
+		this.diamondsSpentWeaponPartsCommon += iCount;
 	}
 	
 	public void IncrementDiamondSpentWeaponPartsUnique(float iCount)
 	{
+		this.diamondsSpentWeaponPartsUnique += iCount;
 	}
 	
 	public void IncrementDiamondSpentAssembleSpeedUp(float iCount)
 	{
+		this.diamondsSpentWeaponAssembleSpeedUp += iCount;
 	}
 	
 	public void IncrementDiamondSpentStageBuy(float iCount)
 	{
+		this.diamondsSpentStageBuy += iCount;
 	}
 	
 	public void IncrementDiamondSpentStageSpeedUp(float iCount)
 	{
-		
+		this.diamondsSpentStageSpeedUp += iCount;
 	}
 	
 	public void IncrementDiamondSpentRevive(float iCount)
 	{
+		this.diamondsSpentRevive += iCount;
 	}
 	
 	public void IncrementDiamondSpentChestGamePlay(float iCount)
 	{
+		this.diamondsSpentChestGamePlay += iCount;
 	}
 	
 	public void IncrementDiamondSpentBossBuy(float iCount)
 	{
+		this.diamondsSpentBossBuy += iCount;
 	}
 	
 	public void IncrementDiamondSpentChestGameContinue(float iCount, int iContinueIndex)
@@ -135,29 +148,38 @@ public class StatsModel : MonoBehaviour {
 		if(diamondsSpentChestGameContinue == null){
 			this.diamondsSpentChestGameContinue = new float[] {0,0,0,0,0};
 		}
+		this.diamondsSpentChestGameContinue[iContinueIndex] += iCount;
 	}
 	
 	
 	public void LogIAPConvert(IAPConvertType iIAPConvertType, string iConvertNote)
 	{
+		this.totalIAPConvert++;
+		this.iapConvertTypeAndNote.Add(iIAPConvertType + ":" + iConvertNote);
 	}
 	
 // Resources
 	public void IncrementCoinsEarnt(IncomeType iIncomeType, float iAmount)
 	{
+		this.totalCoinsEarnt += iAmount;
+		this.coinsEarntType[(int)iIncomeType] += iAmount;
 	}
 	
 	public void IncrementDiamondsEarnt(IncomeType iIncomeType, float iAmount)
 	{
+		this.totalDiamondsEarnt += iAmount;
+		this.diamondsEarntType[(int)iIncomeType] += iAmount;
 	}
 	
 	public void IncrementHeartsEarnt(IncomeType iIncomeType, float iAmount)
 	{
+		this.totalHeartsEarnt += iAmount;
+		this.heartsEarntType[(int)iIncomeType] += iAmount;
 	}
 	
 	public void LogFlurryIAPPurhcase(IAPItem iIAPItem, IAPConvertType iIAPConvertType, string iConvertNote)
 	{
-		Debug.Log("Purchase Item: " + StringUtil.GetEnumString(iIAPItem));
+		Debug.Log("Purchase Item: " + iIAPItem.ToString());
 		// IAPItem is tested as flags: each check passes when all bits of that member are set in
 		// iIAPItem.
 		if((iIAPItem & IAPItem.Diamonds8) == IAPItem.Diamonds8)

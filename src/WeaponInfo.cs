@@ -175,14 +175,15 @@ public class WeaponInfo
     }
 
     /// <summary>
-    /// This property is write-only: it has no getter and no backing field, so the value cannot be
-    /// read back from this object. Each assignment calls
-    /// GameController.GetInstance().SaveTimeToWeapon with the current _weaponID. The ID must
-    /// therefore be set first, or the time is saved under the enum's default ID.
+    /// When the weapon's assembly started; the remaining time is counted from it.
     /// </summary>
+    private DateTime _assembleStartTime;
     public DateTime assembleStartTime {
+        get {
+            return this._assembleStartTime;
+        }
         set {
-            GameController.GetInstance().SaveTimeToWeapon(this._weaponID, value);
+            this._assembleStartTime = value;
         }
     }
 

@@ -59,6 +59,13 @@ public class WoundScript : MonoBehaviour
     {
     }
 
+    /// <summary>
+    /// Ticks the wound's timer from the body part's slow update.
+    /// </summary>
+    public void UpdateTimer(float iDeltaTime)
+    {
+    }
+
     public void RemoveWound()
     {
     }

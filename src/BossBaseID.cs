@@ -1,0 +1,6 @@
+/// <summary>
+/// Boss bodies; the boss customization catalog holds one entry for each.
+/// </summary>
+public enum BossBaseID
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Boss voices; the boss customization catalog holds one entry for each.
+/// </summary>
+public enum BossVoiceID
+{
+}

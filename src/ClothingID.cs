@@ -1,0 +1,7 @@
+/// <summary>
+/// Boss customization slot; the member name is the clip name, none for an empty slot.
+/// </summary>
+public enum ClothingID
+{
+	none
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Boss mouths; the member's number is the clip number.
+/// </summary>
+public enum MouthID
+{
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Kind of narrator message.
+/// </summary>
+public enum NarratorMessageType
+{
+	NORMAL,
+	TUTORIAL,
+	ANNOUNCEMENT
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Objectives; the objective catalog holds one entry for each.
+/// </summary>
+public enum ObjectiveID
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Boss shoes; the boss customization catalog holds one entry for each.
+/// </summary>
+public enum ShoeID
+{
+}

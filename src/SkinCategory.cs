@@ -1,0 +1,10 @@
+/// <summary>
+/// Group a weapon skin is listed under.
+/// </summary>
+public enum SkinCategory
+{
+	Basic,
+	Pattern,
+	Metal,
+	Special
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Weapon skins; the skin catalog holds one entry for each.
+/// </summary>
+public enum SkinID
+{
+	None
+}

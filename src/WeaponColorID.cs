@@ -1,0 +1,7 @@
+/// <summary>
+/// Weapon customization values for one part.
+/// </summary>
+public enum WeaponColorID
+{
+	Default
+}

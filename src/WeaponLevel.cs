@@ -1,0 +1,9 @@
+/// <summary>
+/// Upgrade level of a weapon.
+/// </summary>
+public enum WeaponLevel
+{
+	Small = 0,
+	Medium = 1,
+	Large = 2
+}

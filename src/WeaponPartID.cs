@@ -1,0 +1,6 @@
+/// <summary>
+/// Parts that unique weapons are assembled from; the part catalog holds one entry for each.
+/// </summary>
+public enum WeaponPartID
+{
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Wound images a weapon can leave on the boss.
+/// </summary>
+public enum WoundID
+{
+	TennisRacketAScratch,
+	TennisRacketBScratch
+}
