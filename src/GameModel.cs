@@ -264,16 +264,6 @@ public class GameModel : MonoBehaviour
         GHConst.WEAPON_ID_COUNT = allWeaponIDs.Length;
         GHConst.WEAPON_PART_ID_COUNT = allWeaponPartIDs.Length;
         GHConst.STAGE_ID_COUNT = allStageIDs.Length;
-        GHConst.LANGUAGE_COUNT = Enum.GetValues(typeof(Language)).Length;
-        GHConst.IAP_TYPE_COUNT = Enum.GetValues(typeof(IAPItem)).Length;
-        GHConst.BANK_ITEM_ID_COUNT = GHConst.IAP_TYPE_COUNT;
-        GHConst.WOUND_ID_COUNT = Enum.GetValues(typeof(WoundID)).Length;
-        GHConst.BODY_PART_TYPE_COUNT = Enum.GetValues(typeof(BodyPartType)).Length;
-        GHConst.WEAPON_CATEGORY_COUNT = Enum.GetValues(typeof(WeaponCategory)).Length;
-        GHConst.CUSTOMIZE_BOSS_CATEGORY_COUNT = Enum.GetValues(typeof(BossCustomizationCategory)).Length;
-        GHConst.BOSS_VOICE_COUNT = Enum.GetValues(typeof(BossVoiceID)).Length;
-        GHConst.NARRATOR_MESSAGE_ID_COUNT = Enum.GetValues(typeof(NarratorMessageID)).Length;
-        GHConst.OBJECTIVE_ID_COUNT = Enum.GetValues(typeof(ObjectiveID)).Length;
 
         new GameObject("StatsModel").AddComponent<StatsModel>();
         serverVars = gameObject.AddComponent<ServerVars>();

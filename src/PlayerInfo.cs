@@ -24,15 +24,38 @@ public class PlayerInfo
 	public delegate void UpdateMultiplierDelegate(double newMultiplier, int newMultiplierAsInt);
 	public static UpdateMultiplierDelegate updateMultiplierDelegate;
 	
-	public int level { get; private set; }
+	private int _level;
+	public int level
+	{
+		get { return _level; }
+		private set { _level = value; }
+	}
 	
 	/// <summary>
 	/// Currencies are float. Above 16,777,216 (2^24) a float cannot hold every whole number, so
 	/// adding 1 to 16,777,216 leaves the value unchanged.
 	/// </summary>
-	public float coins { get; private set; }
-	public float diamonds { get; private set; }
-	public int revives { get; private set; }
+	private float _coins;
+	private float _diamonds;
+	private int _revives;
+
+	public float coins
+	{
+		get { return _coins; }
+		private set { _coins = value; }
+	}
+
+	public float diamonds
+	{
+		get { return _diamonds; }
+		private set { _diamonds = value; }
+	}
+
+	public int revives
+	{
+		get { return _revives; }
+		private set { _revives = value; }
+	}
 	private int GOODS_OFFSET;
 	public int ratePromtCountLeft;
 	private bool isLowHealingRate;
@@ -98,15 +121,13 @@ public class PlayerInfo
 	public PlayerInfo( string iJSONString ) 
 	{		
 		JsonData data = J.Parse(iJSONString);
-		int intValue = 1;
-		float floatValue = 0;
+		int intValue = 0;
 		long ticks = 0;
-		J.Decode(data, ref intValue, "level");				level = intValue;
-		J.Decode(data, ref floatValue, "coins");			coins = floatValue;
-		floatValue = 0;
-		J.Decode(data, ref floatValue, "diamonds");			diamonds = floatValue;
-		intValue = 0;
-		J.Decode(data, ref intValue, "revives");			revives = intValue;
+		_level = 1;
+		J.Decode(data, ref _level, "level");
+		J.Decode(data, ref _coins, "coins");
+		J.Decode(data, ref _diamonds, "diamonds");
+		J.Decode(data, ref _revives, "revives");
 		J.Decode(data, ref GOODS_OFFSET, "goodsOffset");
 		J.Decode(data, ref ratePromtCountLeft, "ratePromtCountLeft");
 		J.Decode(data, ref isLowHealingRate, "isLowHealingRate");
@@ -115,7 +136,6 @@ public class PlayerInfo
 		J.Decode(data, ref _initialTimeOffset, "initialTimeOffset");
 		J.Decode(data, ref _xp, "xp");
 		J.Decode(data, ref _totalKillCount, "totalKillCount");
-		intValue = 0;
 		J.Decode(data, ref intValue, "lastSelectedStage");	_lastSelectedStage = (StageID)intValue;
 		J.Decode(data, ref _lastSelectedBossIndex, "lastSelectedBossIndex");
 		J.Decode(data, ref _lastSavedVersion, "lastSavedVersion");
@@ -507,16 +527,15 @@ public class PlayerInfo
 		if ( !CanLevelUp() )
 			return;
 		
-		string oldRank = allRankInfo[level].GetRankTitle();
+		string oldRank = rankInfo.GetRankTitle();
 		level++;
-		bool hasNewRank = allRankInfo[level].GetRankTitle() != oldRank;
+		bool hasNewRank = rankInfo.GetRankTitle() != oldRank;
 		
-		PlayerModel playerModel = GameModel.instance.playerModel;
-		float reward = allRankInfo[level].rewardDiamonds;
+		float reward = rankInfo.rewardDiamonds;
 		if ( hasNewRank )
 			reward += GameModel.instance.serverVars.rankUpDiamondReward;
 		if ( reward > 0 )
-			playerModel.AddDiamonds(reward, IncomeType.LEVEL_UP);
+			GameModel.instance.playerModel.AddDiamonds(reward, IncomeType.LEVEL_UP);
 		
 		if ( updateXPDelegate != null )
 			updateXPDelegate(xp, oldRank, true, hasNewRank);
@@ -529,14 +548,14 @@ public class PlayerInfo
 	public void AddXP( float iAmount )
 	{
 		xp += iAmount;
-		while ( CanLevelUp() && xp >= allRankInfo[level].xpToLevelUp )
+		while ( CanLevelUp() && xp >= rankInfo.xpToLevelUp )
 		{
-			xp -= allRankInfo[level].xpToLevelUp;
+			xp -= rankInfo.xpToLevelUp;
 			LevelUp();
 		}
 		
 		if ( updateXPDelegate != null )
-			updateXPDelegate(xp, allRankInfo[level].GetRankTitle(), false, false);
+			updateXPDelegate(xp, rankInfo.GetRankTitle(), false, false);
 	}
 	
 	/// <summary>
