@@ -75,7 +75,7 @@ public static class J
 	{
 		JsonData value = Find(iData, iKey);
 		if (value != null)
-			oValue = (long)Number(value);
+			oValue = value.IsLong ? (long)value : (long)Number(value);
 	}
 
 	public static void Decode(JsonData iData, ref float oValue, string iKey)

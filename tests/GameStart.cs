@@ -36,6 +36,7 @@ public static class GameStart
 	public static GameModel Boot()
 	{
 		Engine.Reset();
+		Engine.throwExceptions = true;
 		GameModel.updateCoinsDelegate = null;
 		GameModel.updateDiamondsDelegate = null;
 		GameModel.updateHeartsDelegate = null;

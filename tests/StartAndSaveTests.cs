@@ -28,6 +28,8 @@ public class StartAndSaveTests
 		GameStart.player.AddDiamonds(40, IncomeType.IAP);
 		GameStart.player.AddHearts(3, IncomeType.ADS);
 		GameStart.player.AddXP(150);
+		WeaponManager.BossDeathDelegate(false, WeaponID.Fan, null, false);
+		System.DateTime installed = GameStart.player.playerInfo.installedDateTime;
 
 		GameModel game = GameStart.Restart();
 
@@ -39,6 +41,9 @@ public class StartAndSaveTests
 		Assert.Equal(3, player.revives);
 		Assert.Equal(2, player.level);
 		Assert.Equal(50, player.xp);
+		Assert.Equal(1, player.totalKillCount);
+		Assert.Equal(1.01, player.multiplier, 6);
+		Assert.Equal(installed, player.installedDateTime);
 	}
 
 	[Fact]
