@@ -89,11 +89,9 @@ public class StatsModel : MonoBehaviour {
 // Diamonds Spend
 	public void IncrementChestGameTemplatePlay(int iTemplate)
 	{
-		this.chestGameTemplatePlayCount[iTemplate]++;
 	}
 	public void IncrementChestGameTemplateDiamondSpending(int iTemplate, int iDiamonds)
 	{
-		this.chestGameTemplateDiamondSpent[iTemplate] += iDiamonds;
 	}
 	
 	public void IncrementDiamondSpentTotal(float iCount)
@@ -133,7 +131,6 @@ public class StatsModel : MonoBehaviour {
 	
 	public void IncrementDiamondSpentChestGamePlay(float iCount)
 	{
-		this.diamondsSpentChestGamePlay += iCount;
 	}
 	
 	public void IncrementDiamondSpentBossBuy(float iCount)
@@ -148,7 +145,6 @@ public class StatsModel : MonoBehaviour {
 		if(diamondsSpentChestGameContinue == null){
 			this.diamondsSpentChestGameContinue = new float[] {0,0,0,0,0};
 		}
-		this.diamondsSpentChestGameContinue[iContinueIndex] += iCount;
 	}
 	
 	

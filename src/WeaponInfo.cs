@@ -3,8 +3,7 @@
  * assembly time, new, unique, rated and customizable flags, and skin. Every property can be read
  * publicly but has a private setter, so only WeaponInfo's own members can change state. Listeners
  * attach through two public delegate fields: one receives a WeaponLevel, the other a weapon ID
- * paired with a skin. The assembly start time is handled differently. It is never stored on the
- * object, and assigning it passes the value to GameController, keyed by this weapon's ID.
+ * paired with a skin. The assembly start time is the one property with a public setter.
  */
 using System;
 
