@@ -49,12 +49,21 @@ public static class J
 			oValue[i] = (int)Number(value[i]);
 	}
 
+	private static string lastJSONString;
+	private static JsonData lastData;
+
 	/// <summary>
-	/// The JSON text as an object, or null when the text is empty.
+	/// The JSON text as an object, or null when the text is empty. The last text is kept parsed,
+	/// since ServerVars.LoadFromJSON reads each of its keys from the same text.
 	/// </summary>
 	public static JsonData Parse(string iJSONString)
 	{
-		return string.IsNullOrEmpty(iJSONString) ? null : JsonMapper.ToObject(iJSONString);
+		if (iJSONString != lastJSONString)
+		{
+			lastData = string.IsNullOrEmpty(iJSONString) ? null : JsonMapper.ToObject(iJSONString);
+			lastJSONString = iJSONString;
+		}
+		return lastData;
 	}
 
 	public static void Decode(JsonData iData, ref bool oValue, string iKey)
