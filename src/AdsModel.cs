@@ -27,6 +27,10 @@ public class AdsModel : MonoBehaviour
     /// One static slot, so only one AdsModel is reachable through it at a time.
     /// </summary>
     private static AdsModel sharedInstance;
+    public static AdsModel instance
+    {
+        get { return sharedInstance; }
+    }
 
     /// <summary>
     /// Null until assigned. Reading a missing key with the indexer throws, so use TryGetValue or
@@ -65,6 +69,7 @@ public class AdsModel : MonoBehaviour
     /// </summary>
     void Awake()
     {
+        sharedInstance = this;
     }
 
     void Start()
@@ -356,10 +361,12 @@ public class AdsModel : MonoBehaviour
     #region More Games/App
     public void OpenMoreGamesLink()
     {
+        Application.OpenURL(GHConst.URL_MORE_GAMES);
     }
 
     public void OpenAppInAppStore()
     {
+        Application.OpenURL(GHConst.URL_APP_STORE);
     }
     #endregion
 

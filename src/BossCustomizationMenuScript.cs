@@ -117,7 +117,7 @@ public class BossCustomizationMenuScript : MonoBehaviour {
 	{
 		// Without this removal, the static delegate would keep calling UpdateLanguage on this
 		// destroyed panel. Removing an absent handler does nothing.
-		LanguageManager.LanguageUpdatedDelegate -= UpdateLanguage;
+		GameModel.changedLanguageDelegate -= UpdateLanguage;
 	}
 
     void UpdateLanguage(Language iLanguage) {

@@ -3,6 +3,7 @@
  * button's activation animation.
  */
 using UnityEngine;
+using System.Collections;
 
 public class BuyButtonScript : MonoBehaviour
 {
@@ -16,6 +17,22 @@ public class BuyButtonScript : MonoBehaviour
     // invoked to trigger the button activation
 	public void startAnimation()
 	{
+		iTween.PunchScale(gameObject, new Vector3(incScale, incScale, 0f), 0.5f);
+		StartCoroutine(OrbitCorners());
+	}
 
+	/// <summary>
+	/// The trail goes round the button's corners, a side every quarter second, while the button is shown.
+	/// </summary>
+	IEnumerator OrbitCorners()
+	{
+		Transform[] corners = { topLeft, topRight, bottomRight, bottomLeft };
+		starTrail.transform.position = topLeft.position;
+		starTrail.Play();
+		for (int i = 1; ; i++)
+		{
+			iTween.MoveTo(starTrail.gameObject, corners[i % corners.Length].position, 0.25f);
+			yield return new WaitForSeconds(0.25f);
+		}
 	}
 }

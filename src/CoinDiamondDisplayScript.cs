@@ -43,6 +43,17 @@ public class CoinDiamondDisplayScript : MonoBehaviour
     /// </summary>
     void Start()
     {
+        GameModel.updateCoinsDelegate += UpdateCoinsHandler;
+        GameModel.updateDiamondsDelegate += UpdateDiamondsHandler;
+        GameModel.updateHeartsDelegate += UpdateHeartsHandler;
+
+        PlayerInfo player = GameModel.instance.playerModel.playerInfo;
+        currentCoinDisplay = (int)player.coins;
+        currentDiamondDisplay = (int)player.diamonds;
+        currentReviveDisplay = player.revives;
+        SetCoinText((int)currentCoinDisplay);
+        SetDiamondText((int)currentDiamondDisplay);
+        SetReviveText((int)currentReviveDisplay);
 	}
     
     /// <summary>
@@ -51,6 +62,7 @@ public class CoinDiamondDisplayScript : MonoBehaviour
     /// <param name="iAmount"></param>
     void SetCoinText(int iAmount)
     {
+        coinText.Text = iAmount.ToString();
     }
 
     /// <summary>
@@ -59,6 +71,7 @@ public class CoinDiamondDisplayScript : MonoBehaviour
     /// <param name="iAmount"></param>
     void SetDiamondText(int iAmount)
     {
+        diamondText.Text = iAmount.ToString();
     }
 
     /// <summary>
@@ -67,10 +80,14 @@ public class CoinDiamondDisplayScript : MonoBehaviour
     /// <param name="iAmount"></param>
     void SetReviveText(int iAmount)
     {
+        reviveText.Text = iAmount.ToString();
     }
     
     void OnDestroy()
     {
+        GameModel.updateCoinsDelegate -= UpdateCoinsHandler;
+        GameModel.updateDiamondsDelegate -= UpdateDiamondsHandler;
+        GameModel.updateHeartsDelegate -= UpdateHeartsHandler;
     }
     
     /// <summary>
@@ -79,6 +96,8 @@ public class CoinDiamondDisplayScript : MonoBehaviour
     /// <param name="iCoins"></param>
     protected void UpdateCoinsHandler(float iCoins)
     {
+        StopCoroutine("CoinsInitCast");
+        StartCoroutine("CoinsInitCast", iCoins);
     }
 
 	/// <summary>
@@ -87,6 +106,8 @@ public class CoinDiamondDisplayScript : MonoBehaviour
     /// <param name="iDiamonds"></param>
     protected void UpdateDiamondsHandler(float iDiamonds)
     {
+        StopCoroutine("DiamondsInitCast");
+        StartCoroutine("DiamondsInitCast", iDiamonds);
     }
 
     /// <summary>
@@ -95,6 +116,8 @@ public class CoinDiamondDisplayScript : MonoBehaviour
     /// <param name="iRevives"></param>
     protected void UpdateHeartsHandler(int iRevives)
     {
+        StopCoroutine("HeartsInitCast");
+        StartCoroutine("HeartsInitCast", (float)iRevives);
     }
 
     /**

@@ -35,6 +35,42 @@ public class FontModel : MonoBehaviour
     public TextAsset heartFont;
     public Material heartMaterial;
 
+    private void Awake()
+    {
+        calibriFont = Resources.Load<TextAsset>(GHConst.RES_FONT_FULL + "calibri");
+        calibriMaterial = Resources.Load<Material>(GHConst.RES_FONT_FULL + "calibri");
+        cooperFont = Resources.Load<TextAsset>(GHConst.RES_FONT_FULL + "cooper");
+        cooperMaterial = Resources.Load<Material>(GHConst.RES_FONT_FULL + "cooper");
+        myriadFont = Resources.Load<TextAsset>(GHConst.RES_FONT_FULL + "myriad");
+        myriadMaterial = Resources.Load<Material>(GHConst.RES_FONT_FULL + "myriad");
+        heiticFont = Resources.Load<TextAsset>(GHConst.RES_FONT_PARTIAL + "heitic");
+        heiticMaterial = Resources.Load<Material>(GHConst.RES_FONT_PARTIAL + "heitic");
+        koreanFont = Resources.Load<TextAsset>(GHConst.RES_FONT_PARTIAL + "korean");
+        koreanMaterial = Resources.Load<Material>(GHConst.RES_FONT_PARTIAL + "korean");
+    }
+
+    /// <summary>
+    /// Chinese and Japanese texts take the Heiti font and Korean texts the Korean font; the other
+    /// languages take the given Latin font.
+    /// </summary>
+    private void SetFont(SpriteText iText, TextAsset iLatinFont, Material iLatinMaterial)
+    {
+        switch (GameModel.language)
+        {
+            case Language.ZH:
+            case Language.TW:
+            case Language.JA:
+                iText.SetFont(heiticFont, heiticMaterial);
+                break;
+            case Language.KO:
+                iText.SetFont(koreanFont, koreanMaterial);
+                break;
+            default:
+                iText.SetFont(iLatinFont, iLatinMaterial);
+                break;
+        }
+    }
+
     public void SetIntroFont(SpriteText iText)
     {
     }
@@ -109,6 +145,7 @@ public class FontModel : MonoBehaviour
 
     public void SetHUDMultiplierDescriptionFont(SpriteText iText)
     {
+        SetFont(iText, myriadFont, myriadMaterial);
     }
 
     public void SetHUDInGameFreeRewardButtonFont(SpriteText iText)
@@ -125,14 +162,17 @@ public class FontModel : MonoBehaviour
 
     public void SetOptionPanelTitleFont(SpriteText iText)
     {
+        SetFont(iText, cooperFont, cooperMaterial);
     }
 
     public void SetOptionPanelRateTextFont(SpriteText iText)
     {
+        SetFont(iText, myriadFont, myriadMaterial);
     }
 
     public void SetOptionPanelPushNotificationTextFont(SpriteText iText)
     {
+        SetFont(iText, myriadFont, myriadMaterial);
     }
 
     public void SetWorkshopPanelTitleFont(SpriteText iText)
@@ -249,14 +289,17 @@ public class FontModel : MonoBehaviour
 
     public void SetLevelUpPanelRankFont(SpriteText iText)
     {
+        SetFont(iText, cooperFont, cooperMaterial);
     }
 
     public void SetLevelUpPanelCongratulationFont(SpriteText iText)
     {
+        SetFont(iText, cooperFont, cooperMaterial);
     }
 
     public void SetLevelUpPanelBonusLabelFont(SpriteText iText)
     {
+        SetFont(iText, calibriFont, calibriMaterial);
     }
 
     public void SetPromoPanelTitleFont(SpriteText iText)

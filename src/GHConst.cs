@@ -100,6 +100,19 @@ public static class GHConst
     public const int PLAYER_MAX_LEVEL = 100;
     #endregion
 
+    #region Weapon Customization Shader
+    public const float WeaponCustomizationTexRatio = 1f;
+    public const float CustomWeaponX = 256f;
+    public const float CustomWeaponY = 256f;
+    public const string kPrimaryGradientMap = "_GradientMap";
+    public const string kBlackOutlineMap = "_OutlineMap";
+    #endregion
+
+    #region Links (placeholder addresses)
+    public const string URL_MORE_GAMES = "http://studio.example/moregames";
+    public const string URL_APP_STORE = "http://studio.example/app";
+    #endregion
+
     #region File Paths
     public const string BOSS_CUSTOMIZATION_FILE =  "Documents/BossCustomizationInfo";
     public const string BOSS_TEXT_FILE = "Documents/BossText";

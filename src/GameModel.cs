@@ -121,13 +121,39 @@ public class GameModel : MonoBehaviour
     }
 
     /// <summary>
-    /// Starts false, and the property's private setter means only GameModel can change it.
+    /// Starts false; the options panel's push toggle changes it.
     /// </summary>
     private static bool mAllowNotification;
     public static bool allowNotification
     {
         get { return mAllowNotification; }
-        private set { mAllowNotification = value; }
+        set { mAllowNotification = value; }
+    }
+
+    /// <summary>
+    /// The sound setting; setting it mutes or unmutes the sound manager's sounds.
+    /// </summary>
+    public static bool isMuted
+    {
+        get { return isMuteGame; }
+        set
+        {
+            isMuteGame = value;
+            if (SoundManager.instance != null)
+                SoundManager.instance.SetSoundMute(value);
+        }
+    }
+
+    public static float bossVoiceVolume
+    {
+        get { return theBossVoiceVolume; }
+        set { theBossVoiceVolume = value; }
+    }
+
+    public static bool bossTalkBubbleIsOn
+    {
+        get { return theBossTalkBubbleIsOn; }
+        set { theBossTalkBubbleIsOn = value; }
     }
 
     #region Models
@@ -251,7 +277,8 @@ public class GameModel : MonoBehaviour
 
     /// <summary>
     /// The game's start: classifies the screen, fills the ID arrays and counts, creates the
-    /// sub-models on this object and loads the save file, or starts a new game when there is none.
+    /// sub-models on this object and loads the save file, or starts a new game when there is none;
+    /// then the timer, the sound manager with the saved sound settings, and the HUD with its panels.
     /// </summary>
     private void Awake()
     {
@@ -270,10 +297,19 @@ public class GameModel : MonoBehaviour
         playerModel = gameObject.AddComponent<PlayerModel>();
         saveModel = gameObject.AddComponent<SaveModel>();
         gameObject.AddComponent<GHEncryption>();
+        fontModel = gameObject.AddComponent<FontModel>();
+        gameObject.AddComponent<AdsModel>();
 
         saveModel.LoadGame();
         isNewGame = saveModel.saveCount == 0;
         isGameLoaded = true;
+
+        Instantiate(Resources.Load("Prefabs/Timing"));
+        Instantiate(Resources.Load("Prefabs/SoundManager"));
+        isMuted = PlayerPrefs.GetInt("Sound", 1) != 1;
+        bossVoiceVolume = PlayerPrefs.GetInt("BossVoice", 1) == 1 ? 1f : 0f;
+        bossTalkBubbleIsOn = PlayerPrefs.GetInt("BossTalkBubble", 1) == 1;
+        Instantiate(Resources.Load("Prefabs/HUD")).name = "HUD";
 
         PlayerInfo player = playerModel.playerInfo;
         Debug.Log((isNewGame ? "New game" : "Loaded save " + saveModel.saveCount) + ": level " + player.level + ", xp " + player.xp

@@ -25,6 +25,10 @@ public class HUD : MonoBehaviour
 	/// general variables
 	/// </summary>
 	private static HUD sharedInstance;
+	public static HUD instance
+	{
+		get { return sharedInstance; }
+	}
     
 	public PanelModel panelModel;
     public Camera hudCamera;
@@ -76,6 +80,7 @@ public class HUD : MonoBehaviour
 	public SpriteText replayText;
 	public tk2dButton instantCrownBossButton;
 	public tk2dButton freeCoinButton;
+	public tk2dButton scratchCardButton;
 	public SpriteText freeCoinText;
 	public SpriteText freeCoinAmountText;
     
@@ -94,6 +99,18 @@ public class HUD : MonoBehaviour
 	public GameObject prefabBossMenuItemNew;
 	public GameObject prefabBossCustomizationMenuItem;
     public GameObject prefabNewBossPanel;
+    public GameObject prefabOptionPanel;
+    public GameObject prefabLockedCustomizationPanel;
+    public GameObject prefabLevelUpPanel;
+
+    /// <summary>
+    /// What the narrator's tutorials point at and open.
+    /// </summary>
+    public GameObject dpadJoystick, mouseArrow, tapTarget;
+    public PanelScript rightWay, itemGotPanels;
+    public bool hasAssignedWeaponToWorkshop;
+    public bool isDoingIntroTutorial;
+    public Timing.Timer introTutorialDeathTimer;
     /// <summary>
     /// Private flag for the free coin video, false at start.
     /// </summary>
@@ -130,6 +147,13 @@ public class HUD : MonoBehaviour
 	/// </summary>
 	private void Awake()
 	{
+		sharedInstance = this;
+		mainMenu = mainMenuGO.GetComponent<MainMenuScript>();
+		weaponCustomizationMenu = weaponCustomizationMenuGO.GetComponent<WeaponCustomizationMenuScript>();
+		bossCustomizationMenu = bossCustomizationMenuGO.GetComponent<BossCustomizationMenuScript>();
+		isMainMenuOpen = false;
+		isWeaponCustomizationMenuOpen = false;
+		isBossCustomizationMenuOpen = false;
 	}
 
 	/// <summary>
@@ -140,6 +164,30 @@ public class HUD : MonoBehaviour
 	/// </summary>
 	private void Start()
 	{
+		openMenuButton.OnClick += OpenMainMenuButtonHandler;
+		closeMenuButton.OnClick += CloseMainMenuButtonHandler;
+		heartMenuButton.OnClick += HeartMenuButtonHandler;
+		optionButton.OnClick += OptionButtonHandler;
+		PlayerInfo.updateXPDelegate += UpdateXPHandler;
+
+		mainMenuGO.SetActive(false);
+		weaponCustomizationMenuGO.SetActive(false);
+		bossCustomizationMenuGO.SetActive(false);
+		closeMenuButton.gameObject.SetActive(false);
+		HideCompleteIcon();
+		HideReplayButton();
+		HideEveryplayButton();
+		HideInstantCrownBossButton();
+		HideFreeCoinButton();
+		ShowMainMenuButton();
+		SetRankText();
+	}
+
+	private void OnDestroy()
+	{
+		PlayerInfo.updateXPDelegate -= UpdateXPHandler;
+		if (sharedInstance == this)
+			sharedInstance = null;
 	}
 
 	/// <summary>
@@ -147,6 +195,7 @@ public class HUD : MonoBehaviour
 	/// </summary>
 	public void ShowMainMenuButton()
     {
+		openMenuButton.gameObject.SetActive(true);
     }
 
 	/// <summary>
@@ -154,6 +203,7 @@ public class HUD : MonoBehaviour
 	/// </summary>
 	public void HideMainMenuButton()
     {
+		openMenuButton.gameObject.SetActive(false);
     }
 
     /// <summary>
@@ -162,6 +212,7 @@ public class HUD : MonoBehaviour
     /// <param name="iButton"></param>
 	private void OpenMainMenuButtonHandler( tk2dButton iButton )
 	{
+		OpenMainMenu();
 	}
 
 	/// <summary>
@@ -169,6 +220,12 @@ public class HUD : MonoBehaviour
 	/// </summary>
 	private void OpenMainMenu()
 	{
+		mainMenuGO.SetActive(true);
+		HideMainMenuButton();
+		closeMenuButton.gameObject.SetActive(true);
+		isMainMenuOpen = true;
+		if (mainMenuStateChangedDelegate != null)
+			mainMenuStateChangedDelegate(true);
 	}
 
 	/// <summary>
@@ -177,6 +234,8 @@ public class HUD : MonoBehaviour
 	/// <param name="iHudTab"></param>
 	public void OpenMainMenuToTab(HUDTab iHudTab)
 	{
+		OpenMainMenu();
+		mainMenu.SelectTab(iHudTab);
 	}
 
 	/// <summary>
@@ -185,6 +244,7 @@ public class HUD : MonoBehaviour
 	/// <param name="iButton"></param>
 	private void CloseMainMenuButtonHandler( tk2dButton iButton )
 	{
+		CloseMainMenu();
 	}
 
 	/// <summary>
@@ -192,6 +252,12 @@ public class HUD : MonoBehaviour
 	/// </summary>
 	public void CloseMainMenu()
 	{
+		mainMenuGO.SetActive(false);
+		closeMenuButton.gameObject.SetActive(false);
+		ShowMainMenuButton();
+		isMainMenuOpen = false;
+		if (mainMenuStateChangedDelegate != null)
+			mainMenuStateChangedDelegate(false);
     }
 
     /// <summary>
@@ -290,6 +356,7 @@ public class HUD : MonoBehaviour
     /// </summary>
     public void ShowMultiplierBar()
     {
+		multiplierBar.SetActive(true);
     }
 
     /// <summary>
@@ -297,6 +364,7 @@ public class HUD : MonoBehaviour
     /// </summary>
     public void HideMultiplierBar()
     {
+		multiplierBar.SetActive(false);
     }
 
 	/// <summary>
@@ -304,6 +372,8 @@ public class HUD : MonoBehaviour
 	/// </summary>
 	public void ShowHeartButton()
     {
+		heartMenuButton.gameObject.SetActive(true);
+		heartText.Hide(false);
     }
 
 	/// <summary>
@@ -311,6 +381,8 @@ public class HUD : MonoBehaviour
 	/// </summary>
 	public void HideHeartButton()
 	{
+		heartMenuButton.gameObject.SetActive(false);
+		heartText.Hide(true);
 	}
 
 	// heart button will issue a pop up with Enum Popup 
@@ -320,6 +392,15 @@ public class HUD : MonoBehaviour
 	/// <param name="iButton">The tk2d button.</param>
 	private void HeartMenuButtonHandler( tk2dButton iButton )
 	{
+		PanelScript panel = panelModel.ShowAlertPanel(Localization.Localize("HEART_PANEL_TITLE"),
+			string.Format(Localization.Localize("HEART_PANEL_DESCRIPTION"), GHConst.HEARTS_PER_PACK, GHConst.HEART_PACK_DIAMOND_COST),
+			Localization.Localize("YES"), BuyHeartYesHandler, Localization.Localize("NO"), null);
+		panel.yesButton.GetComponent<BuyButtonScript>().startAnimation();
+	}
+
+	private void BuyHeartYesHandler(PanelScript iPanelScript)
+	{
+		GameModel.instance.playerModel.BuyHeart();
 	}
     
     /// <summary>
@@ -327,6 +408,7 @@ public class HUD : MonoBehaviour
     /// </summary>
     private void OptionButtonHandler(tk2dButton iButton)
     {
+		Instantiate(prefabOptionPanel);
     }
 
     /// <summary>
@@ -335,10 +417,12 @@ public class HUD : MonoBehaviour
     /// </summary>
     public void ShowOptionButton()
     {
+		optionButton.gameObject.SetActive(true);
     }
 
     public void HideOptionButton()
     {
+		optionButton.gameObject.SetActive(false);
     }
 
     /// <summary>
@@ -347,10 +431,12 @@ public class HUD : MonoBehaviour
     /// </summary>
     public void ShowCompleteIcon(ObjectiveID iObjectiveID)
     {
+		objectiveCompleteIcon.gameObject.SetActive(true);
     }
 
     public void HideCompleteIcon()
     {
+		objectiveCompleteIcon.gameObject.SetActive(false);
     }
 
     private void ObjectiveButtonHandler(tk2dButton iButton)
@@ -359,10 +445,12 @@ public class HUD : MonoBehaviour
 
     public void ShowObjectiveButton()
     {
+		objectiveButton.gameObject.SetActive(true);
     }
 
     public void HideObjectiveButton()
     {
+		objectiveButton.gameObject.SetActive(false);
     }
     /// <summary>
     /// Everyplay is the gameplay-recording service; its button has public show and hide methods
@@ -381,18 +469,24 @@ public class HUD : MonoBehaviour
 
 	public void ShowReplayButton()
 	{
+		replayButton.gameObject.SetActive(true);
+		replayText.Hide(false);
 	}
 
 	public void HideReplayButton()
 	{
+		replayButton.gameObject.SetActive(false);
+		replayText.Hide(true);
 	}
 
 	public void ShowEveryplayButton()
     {
+		everyplayButton.gameObject.SetActive(true);
     }
 
     public void HideEveryplayButton()
     {
+		everyplayButton.gameObject.SetActive(false);
     }
 
     /// <summary>
@@ -411,6 +505,9 @@ public class HUD : MonoBehaviour
 	/// <param name="iDiamondCost"></param>
 	public void OpenLockedCustomizationPanel( int iLevel, float iDiamondCost )
 	{
+		GameModel.showLockedCustomizationPanel = true;
+		GameObject panel = (GameObject)Instantiate(prefabLockedCustomizationPanel);
+		panel.GetComponent<LockedCustomizationPanelScript>().InitScript(iLevel, iDiamondCost);
 	}
 
 	/// <summary>
@@ -418,6 +515,7 @@ public class HUD : MonoBehaviour
 	/// </summary>
 	public void ShowInstantCrownBossButton()
 	{
+		instantCrownBossButton.gameObject.SetActive(true);
 	}
 
 	/// <summary>
@@ -425,6 +523,7 @@ public class HUD : MonoBehaviour
 	/// </summary>
 	public void HideInstantCrownBossButton()
 	{
+		instantCrownBossButton.gameObject.SetActive(false);
 	}
 	
 	private void InstantCrownBossButtonHandler( tk2dButton iButton )
@@ -433,6 +532,9 @@ public class HUD : MonoBehaviour
 
 	public void ShowFreeCoinButton()
     {
+		freeCoinButton.gameObject.SetActive(true);
+		freeCoinText.Hide(false);
+		freeCoinAmountText.Hide(false);
     }
 
     /// <summary>
@@ -440,10 +542,15 @@ public class HUD : MonoBehaviour
     /// </summary>
     public void HideAndIgnoreFreeCoinButton()
     {
+		HideFreeCoinButton();
+		GameModel.instance.playerModel.playerInfo.inGameFreeRewardIgnoreCount++;
     }
 	
 	private void HideFreeCoinButton()
 	{
+		freeCoinButton.gameObject.SetActive(false);
+		freeCoinText.Hide(true);
+		freeCoinAmountText.Hide(true);
 	}
 
 	// open a popup with unity ads as it's being displayed, adding 1 minute to total game time
@@ -491,6 +598,27 @@ public class HUD : MonoBehaviour
 	/// <param name="iHasNewRank"></param>
 	private void UpdateXPHandler( float iXP, string oldRank, bool iHasLeveledUp, bool iHasNewRank )
 	{
+		if (!iHasLeveledUp)
+			return;
+
+		PlayerInfo player = GameModel.instance.playerModel.playerInfo;
+		float reward = player.rankInfo.rewardDiamonds;
+		if (iHasNewRank)
+			reward += GameModel.instance.serverVars.rankUpDiamondReward;
+
+		LevelUpPanelScript levelUpPanel = ((GameObject)Instantiate(prefabLevelUpPanel)).GetComponent<LevelUpPanelScript>();
+		levelUpPanel.SetNewLevel(player.level);
+		levelUpPanel.SetNewRank(player.rankInfo.GetRankTitle(), oldRank);
+		levelUpPanel.SetNewReward((int)reward);
+		SetRankText();
+	}
+
+	/// <summary>
+	/// The player's rank title beside the stats bar.
+	/// </summary>
+	private void SetRankText()
+	{
+		playerRankGO.GetComponent<SpriteText>().Text = GameModel.instance.playerModel.playerInfo.rankInfo.GetRankTitle();
 	}
 
 	/// <summary>

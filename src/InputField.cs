@@ -47,21 +47,48 @@ public class InputField : MonoBehaviour
 	/// Private, so focus changes only through SetFocus and SetUnfocus.
 	/// </summary>
 	private bool isOnFocus = false;
+
+	/// <summary>
+	/// The text as typed; a password field shows it masked.
+	/// </summary>
+	public string text { private set; get; }
+	private TouchScreenKeyboard keyboard;
 	
 	private void Start()
 	{
-
+		fieldButton.OnClick += FieldButtonPressedHandler;
+		buttonCollider.size += new Vector3(0f, touchableHeightBiggerAmount, 0f);
+		cursorSprite.gameObject.SetActive(false);
+		SetText(fieldText.Text);
 	}
 	
 	private void Update()
 	{
-		
+		if (!isOnFocus)
+			return;
+
+		string typed = keyboard.text;
+		if (typed.Length > maxCharacterLength)
+		{
+			typed = typed.Substring(0, maxCharacterLength);
+			keyboard.text = typed;
+		}
+		if (typed != text)
+			SetText(typed);
+		UpdateCursorPosition();
+
+		if (keyboard.wasCanceled)
+			SetUnfocus(true);
+		else if (keyboard.done)
+			EnterPressed();
 	}
 	
 	
 	private void OnDestroy()
 	{
-		
+		fieldButton.OnClick -= FieldButtonPressedHandler;
+		if (keyboard != null)
+			keyboard.active = false;
 	}
 	
 	/* 
@@ -69,24 +96,32 @@ public class InputField : MonoBehaviour
 	 */
 	private void FieldButtonPressedHandler(tk2dButton iButton)
 	{
-		
+		hasClickedOnce = true;
+		if (clearInputTextOnClick)
+			ClearText();
+		SetFocus();
 	}
 
     public void SetText(string iText)
     {
-
+		text = iText;
+		fieldText.Text = isPassword ? new string('*', iText.Length) : iText;
+		defaultText.Hide(iText.Length > 0);
     }
 	
 	public void ClearText()
 	{
-		
+		SetText("");
     }
     /* 
      * Call this function when user presses enter
      */
     public void EnterPressed()
     {
-
+		if (enterPressedDelegate != null)
+			enterPressedDelegate();
+		if (enterCountsAsDoneAndClose)
+			SetUnfocus(false);
     }
 
     /// <summary>
@@ -94,11 +129,25 @@ public class InputField : MonoBehaviour
     /// </summary>
     public void SetUnfocus(bool iWasCanceled)
     {
-
+		isOnFocus = false;
+		if (keyboard != null)
+			keyboard.active = false;
+		keyboard = null;
+		cursorSprite.gameObject.SetActive(false);
+		if (inputFieldOnDoneDelegate != null)
+			inputFieldOnDoneDelegate(iWasCanceled);
     }
 
     public void SetFocus()
     {
+		isOnFocus = true;
+		keyboard = TouchScreenKeyboard.Open(text, TouchScreenKeyboardType.Default, autoCorrectSpelling, false, isPassword);
+		if (needToMovePanelToTop)
+			SetScreenTopY();
+		cursorSprite.gameObject.SetActive(true);
+		UpdateCursorPosition();
+		if (inputFieldOnFocusDelegate != null)
+			inputFieldOnFocusDelegate(this);
     }
 	
 	
@@ -115,6 +164,6 @@ public class InputField : MonoBehaviour
 	
 	private void UpdateCursorPosition()
 	{
-		
+		cursorSprite.transform.position = fieldText.worldFromCursorPos;
 	}
 }

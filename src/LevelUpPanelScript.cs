@@ -39,10 +39,22 @@ public class LevelUpPanelScript : MonoBehaviour
 	// Use this for initialization
 	void Start()
     {
+        levelUpPanelScript = GetComponent<PanelScript>();
+        congratulationText.Text = Localization.Localize("LEVEL_UP_PANEL_CONGRATULATION");
+        bonusText.Text = Localization.Localize("LEVEL_UP_PANEL_BONUS");
+        SetFont();
+        SoundManager.PlaySound(levelUpSound, gameObject, true);
+        iTween.MoveTo(panelObjects, iTween.Hash("position", panelLocation.transform.position, "time", 0.5f));
+        psLeft.particleSystem.Play();
+        psRight.particleSystem.Play();
 	}
 
     private void SetFont()
     {
+        FontModel fontModel = GameModel.instance.fontModel;
+        fontModel.SetLevelUpPanelRankFont(NewRankText.GetComponent<SpriteText>());
+        fontModel.SetLevelUpPanelCongratulationFont(congratulationText);
+        fontModel.SetLevelUpPanelBonusLabelFont(bonusText);
     }
 
     /// <summary>
@@ -52,6 +64,11 @@ public class LevelUpPanelScript : MonoBehaviour
     /// <param name="iRank"></param>
     public void SetNewRank(string iRank, string ioldRank)
     {
+        RankText.GetComponent<SpriteText>().Text = ioldRank;
+        NewRankText.GetComponent<SpriteText>().Text = iRank;
+        // A new rank title pops out over the old one.
+        if (iRank != ioldRank)
+            iTween.PunchScale(NewRankText, new Vector3(0.5f, 0.5f, 0f), 1f);
     }
 
     /// <summary>
@@ -61,6 +78,7 @@ public class LevelUpPanelScript : MonoBehaviour
     /// <param name="iLevel"></param>
     public void SetNewLevel(int iLevel)
     {
+        LevelText.GetComponent<SpriteText>().Text = string.Format(Localization.Localize("LEVEL_UP_PANEL_LEVEL"), iLevel);
     }
 
     /// <summary>
@@ -70,5 +88,6 @@ public class LevelUpPanelScript : MonoBehaviour
     /// <param name="iReward"></param>
     public void SetNewReward(int iReward)
     {
+        RewardText.GetComponent<SpriteText>().Text = "+" + iReward;
     }
 }

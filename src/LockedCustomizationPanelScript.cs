@@ -27,10 +27,15 @@ public class LockedCustomizationPanelScript : MonoBehaviour
     /// Private int, the same type as InitScript's iLevel.
     /// </summary>
     private int levelToUnlock;
+    private float diamondCost;
 
 	// Use this for initialization
 	void Start()
     {
+        closeButton.OnClick += CloseHandler;
+        blackButton.OnClick += CloseHandler;
+        fasterButton.OnClick += FasterHandler;
+        neverButton.OnClick += NeverHandler;
 	}
 
     /// <summary>
@@ -38,6 +43,7 @@ public class LockedCustomizationPanelScript : MonoBehaviour
     /// </summary>
     private void OnDestroy()
     {
+        GameModel.changedLanguageDelegate -= UpdateLanguage;
     }
 
     /// <summary>
@@ -46,6 +52,11 @@ public class LockedCustomizationPanelScript : MonoBehaviour
     /// </summary>
     public void InitScript( int iLevel, float iDiamondCost )
     {
+        levelToUnlock = iLevel;
+        diamondCost = iDiamondCost;
+        diamondText.Text = iDiamondCost.ToString();
+        UpdateLanguage(GameModel.language);
+        GameModel.changedLanguageDelegate += UpdateLanguage;
     }
 
     /// <summary>
@@ -53,6 +64,8 @@ public class LockedCustomizationPanelScript : MonoBehaviour
     /// </summary>
     private void CloseHandler(tk2dButton iButton)
     {
+        Destroy(gameObject);
+        GameModel.showLockedCustomizationPanel = false;
     }
 
     /// <summary>
@@ -61,6 +74,19 @@ public class LockedCustomizationPanelScript : MonoBehaviour
     /// </summary>
     private void FasterHandler(tk2dButton iButton)
     {
+        PlayerModel playerModel = GameModel.instance.playerModel;
+        if (playerModel.playerInfo.diamonds < diamondCost)
+            return;
+
+        // The diamonds buy the levels up to the one that unlocks the item.
+        playerModel.SpendDiamonds(diamondCost);
+        int level = 0;
+        while (playerModel.playerInfo.level < levelToUnlock && playerModel.playerInfo.level > level)
+        {
+            level = playerModel.playerInfo.level;
+            playerModel.playerInfo.LevelUp();
+        }
+        CloseHandler(iButton);
     }
 
     /// <summary>
@@ -69,6 +95,7 @@ public class LockedCustomizationPanelScript : MonoBehaviour
     /// </summary>
     private void NeverHandler(tk2dButton iButton)
     {
+        CloseHandler(iButton);
     }
 
     /// <summary>
@@ -77,5 +104,9 @@ public class LockedCustomizationPanelScript : MonoBehaviour
     /// <param name="iLanguage">passed in a current language</param>
     private void UpdateLanguage(Language iLanguage)
     {
+        titleText.Text = Localization.Localize("LOCKED_PANEL_TITLE");
+        descriptionText.Text = string.Format(Localization.Localize("LOCKED_PANEL_DESCRIPTION"), levelToUnlock);
+        fasterTest.Text = Localization.Localize("LOCKED_PANEL_FASTER");
+        neverTest.Text = Localization.Localize("LOCKED_PANEL_NEVER");
     }
 }

@@ -43,13 +43,34 @@ public class MultiplierBarScript : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-    }   
+        SetFont();
+        PlayerInfo.updateMultiplierDelegate += UpdateMultiplierHandler;
+        GameModel.changedLanguageDelegate += UpdateDescriptionText;
+        UpdateDescriptionText(GameModel.language);
+
+        // The back bar spans the full width, with its right cap at the end.
+        backBar.scale = new Vector3(maxBarWidth, backBar.scale.y, backBar.scale.z);
+        PlaceAtEnd(backBarRight, backBar, maxBarWidth);
+
+        // The multiplier grows from 1 at an empty bar to 2 at a full one.
+        int percentage = (int)System.Math.Round((GameModel.instance.playerModel.playerInfo.multiplier - 1.0) * 100);
+        percentageText.Text = percentage + "%";
+        UpdateBar(percentage);
+    }
+
+    void OnDestroy()
+    {
+        PlayerInfo.updateMultiplierDelegate -= UpdateMultiplierHandler;
+        GameModel.changedLanguageDelegate -= UpdateDescriptionText;
+    }
 
 	/// <summary>
 	/// Callback for multiplier update
 	/// </summary>
 	void UpdateMultiplierHandler(double newMultiplier, int percentage)
 	{
+		percentageText.Text = percentage + "%";
+		UpdateBar(percentage, true);
 	}
 
 	
@@ -58,6 +79,7 @@ public class MultiplierBarScript : MonoBehaviour
 	/// </summary>
     protected void UpdateBar(int percentage)
     {
+        UpdateBar(percentage, false);
     }
 	
 	/// <summary>
@@ -68,6 +90,22 @@ public class MultiplierBarScript : MonoBehaviour
 	/// <param name="playEffect">If true, the particle for bar growing and shrinkink is displayed</param>
 	protected void UpdateBar(int percentage, bool playEffect)
     {
+        float width = maxBarWidth * percentage / 100f;
+        frontBar.scale = new Vector3(width, frontBar.scale.y, frontBar.scale.z);
+        PlaceAtEnd(frontBarRight, frontBar, width);
+
+        if (playEffect && percentage > previousPercentage)
+            Instantiate(increaseMultiplierPrefab, frontBarRight.transform.position, Quaternion.identity);
+        previousPercentage = percentage;
+    }
+
+    /// <summary>
+    /// Puts a bar's right cap at the end of its middle part.
+    /// </summary>
+    private void PlaceAtEnd(tk2dSprite iRightCap, tk2dSprite iMiddle, float iWidth)
+    {
+        Vector3 middle = iMiddle.transform.localPosition;
+        iRightCap.transform.localPosition = new Vector3(middle.x + iWidth, middle.y, iRightCap.transform.localPosition.z);
     }
 	
     /// <summary>
@@ -75,6 +113,7 @@ public class MultiplierBarScript : MonoBehaviour
     /// </summary>
     private void SetFont()
     {
+        GameModel.instance.fontModel.SetHUDMultiplierDescriptionFont(descriptionText);
     }
 
     /// <summary>
@@ -83,5 +122,7 @@ public class MultiplierBarScript : MonoBehaviour
     /// <param name="lang"></param>
     private void UpdateDescriptionText(Language lang)
     {
+        descriptionText.Text = Localization.Localize("HUD_MULTIPLIER_DESCRIPTION");
+        SetFont();
     }
 }

@@ -87,9 +87,8 @@ public class Narrator : MonoBehaviour
 
 		updateXPDelegate(0f, "", false, false);
 
-		// The intro sequence runs only when FirstLaunchManager reports this as the first launch
-		// for the Joystick id.
-		FirstLaunchManager.DoIfFirstLaunch(FirstLaunchID.Joystick, DoIntroTutorialSequence, null);
+		// The intro sequence runs only in a new game.
+		if(GameModel.instance.isNewGame) DoIntroTutorialSequence();
 
 		// The bubble stays hidden until the first message is shown.
 		bubbleGO.SetActive(false);
@@ -103,7 +102,7 @@ public class Narrator : MonoBehaviour
 		};
 
 		bubbleButton.OnClick += speechBubbleButtonDelegate;
-		hud.hudButton.OnClick += hudMenuOpenedDelegate;
+		hud.openMenuButton.OnClick += hudMenuOpenedDelegate;
 		
 		
 		SetFont();
@@ -119,7 +118,7 @@ public class Narrator : MonoBehaviour
 			messageStayTimer <= 0
 		)
 		{
-			hud.rightWay.Decline();
+			HideThis(0f);
 		}
 		
 		// A flag set from outside becomes isDoingWorkshopTutorial on the next Update.
@@ -147,7 +146,7 @@ public class Narrator : MonoBehaviour
 			{
 				hideThisHelperTimer = 0;
 				doHideThis = false;
-				vp_Utility.Activate(gameObject, false);
+				gameObject.SetActive(false);
 			}
 		}
 
@@ -160,12 +159,12 @@ public class Narrator : MonoBehaviour
 
 			if(hud.hasAssignedWeaponToWorkshop)
 			{
-				hud.assignWeaponIcon.OnClick -= bubbleButton.FireOnClick;
+				hud.openWeaponCustomizationMenuButton.OnClick -= bubbleButton.FireOnClick;
 			}
 		}
 
 		// check to see if the user is browsing the boss market. If so, remove pulse
-		MetaWeaponPanelScript metaWeaponPanel = hud.metaGO.GetComponent<MetaWeaponPanelScript>();
+		MainMenuScript metaWeaponPanel = hud.mainMenuGO.GetComponent<MainMenuScript>();
 
 		// The component may be missing, so each check tests metaWeaponPanel first. A pulse is
 		// dropped as soon as the matching panel has been opened.
@@ -202,7 +201,7 @@ public class Narrator : MonoBehaviour
 	{
 		if(textMessages.Count == 0)
 		{
-			hud.rightWay.Decline();
+			HideThis(0f);
 		}
 		else
 		{
@@ -334,7 +333,7 @@ public class Narrator : MonoBehaviour
 			{
 				// Chinese gets only the first part of the announcement. Every other language also
 				// gets the continuation as a second queued page.
-				if(LocalizationManager.instance.language == Language.ZH)
+				if(GameModel.language == Language.ZH)
 				{
 					AddMessageToQueue(NarratorMessageID.BossCollectedAnnouncement);
 				}
@@ -403,7 +402,7 @@ public class Narrator : MonoBehaviour
 		{
 			// The narrator object may have been turned off by HideThis, so it is reactivated
 			// before any text is set.
-			vp_Utility.Activate(gameObject, true);
+			gameObject.SetActive(true);
 			// grab the first element off the queue
 			string iString = textMessages.Dequeue();
 			// wordwrap it and set the text
@@ -438,10 +437,10 @@ public class Narrator : MonoBehaviour
 			
 			timing.AddTimer(0.4f, delegate
 			{
-				vp_Utility.Activate(bossHeadAnimation.gameObject, false);
+				bossHeadAnimation.gameObject.SetActive(false);
 				timing.AddTimer(0.3f, delegate
 				{
-					vp_Utility.Activate(bossHeadAnimation.gameObject, true);
+					bossHeadAnimation.gameObject.SetActive(true);
 				});
 			});
 		}
@@ -488,8 +487,8 @@ public class Narrator : MonoBehaviour
 			clearAllMessages();
 		
 			// The HUD menu button stays hidden while the bubble is up.
-			vp_Utility.Activate(hud.hudButton.gameObject, false);
-			vp_Utility.Activate(bubbleGO, true);
+			hud.openMenuButton.gameObject.SetActive(false);
+			bubbleGO.SetActive(true);
 		}
 	}
 
@@ -516,19 +515,19 @@ public class Narrator : MonoBehaviour
 		
 		if(highlightingNewBossIcon)
 		{
-			hud.newBossIcon.gameObject.layer = LayerMask.NameToLayer("HUD");
+			hud.openBossCustomizationMenuButton.gameObject.layer = LayerMask.NameToLayer("HUD");
 			highlightingNewBossIcon = false;
 		}
 		
 		if(highlightingEditWeaponIcon)
 		{
-			hud.assignWeaponIcon.gameObject.layer = LayerMask.NameToLayer("HUD");
+			hud.openWeaponCustomizationMenuButton.gameObject.layer = LayerMask.NameToLayer("HUD");
 			highlightingEditWeaponIcon = false;
 		}
 
 		if(highlightingScratchCardIcon)
 		{
-			hud.newScratchCardIcon.gameObject.layer = LayerMask.NameToLayer("HUD");
+			hud.scratchCardButton.gameObject.layer = LayerMask.NameToLayer("HUD");
 			highlightingScratchCardIcon = false;
 		}
 
@@ -568,7 +567,7 @@ public class Narrator : MonoBehaviour
 		if(useArrow)
 		{
 			// The arrow appears 0.3 s after the highlight.
-			LeanTween.delayedCall(0.3f, () => UseArrowNow(additionalArrowOffset));
+			Timing.instance.AddTimer(0.3f, () => UseArrowNow(additionalArrowOffset));
 		}
 	}
 
@@ -579,12 +578,12 @@ public class Narrator : MonoBehaviour
 		tutorialArrow = GameObject.Instantiate(tutorialArrowPrefab) as GameObject;	
 		tutorialArrow.transform.parent = highlightedObject.transform;
 
-		UISpriteAnim[] spriteAnims = tutorialArrow.GetComponentsInChildren<UISpriteAnim>();
+		tk2dSpriteAnimator[] spriteAnims = tutorialArrow.GetComponentsInChildren<tk2dSpriteAnimator>();
 
-		foreach(UISpriteAnim spriteAnim  in spriteAnims)
+		foreach(tk2dSpriteAnimator spriteAnim  in spriteAnims)
 		{
-			// DrawNow makes each sprite animation show its frame on the spawn frame.
-			spriteAnim.DrawNow();
+			// Play starts each sprite animation on the spawn frame.
+			spriteAnim.Play();
 		}
 
 		// Base offset is 110 up and 5 nearer the camera, plus additionalArrowOffset. A (60, 110)
@@ -600,19 +599,19 @@ public class Narrator : MonoBehaviour
 	{	
 		if(highlightingScratchCardIcon)
 		{
-			hud.newScratchCardIcon.gameObject.layer = LayerMask.NameToLayer("HUD");
+			hud.scratchCardButton.gameObject.layer = LayerMask.NameToLayer("HUD");
 			UnHighlightScratchCardIcon();
 		}
 		
 		if(highlightingNewBossIcon)
 		{
-			hud.newBossIcon.gameObject.layer = LayerMask.NameToLayer("HUD");
+			hud.openBossCustomizationMenuButton.gameObject.layer = LayerMask.NameToLayer("HUD");
 			UnHighlightNewBossIcon();
 		}
 		
 		if(highlightingEditWeaponIcon)
 		{
-			hud.assignWeaponIcon.gameObject.layer = LayerMask.NameToLayer("HUD");
+			hud.openWeaponCustomizationMenuButton.gameObject.layer = LayerMask.NameToLayer("HUD");
 			UnHighlightWeaponCustomizationIcon();
 		}
 
@@ -635,7 +634,7 @@ public class Narrator : MonoBehaviour
 		{
 			// Destroy is deferred to the end of the frame. Deactivating first hides the arrow at
 			// once.
-			vp_Utility.Activate(tutorialArrow, false);	
+			tutorialArrow.SetActive(false);	
 			Destroy(tutorialArrow);
 			tutorialArrow = null;
 		}
@@ -672,10 +671,10 @@ public class Narrator : MonoBehaviour
 		bubbleButton.OnClick += bubbleButton.FireOnClick;
 
 		// move reset and open buttons onto the screen but right next to the joystick
-		hud.resetButton.transform.localPosition = new Vector3(375, 160, normalZ);
-		hud.hudButton.transform.localPosition = new Vector3(200, 160, normalZ);
+		hud.heartMenuButton.transform.localPosition = new Vector3(375, 160, normalZ);
+		hud.openMenuButton.transform.localPosition = new Vector3(200, 160, normalZ);
 		
-		HighlightObject(hud.resetButton.gameObject);
+		HighlightObject(hud.heartMenuButton.gameObject);
 
 		Joystick joystick = hud.dpadJoystick.GetComponent<Joystick>();
 
@@ -683,13 +682,13 @@ public class Narrator : MonoBehaviour
 		joystick.OnRelease += bubbleButton.FireOnClick;
 
 		// Each of these handlers removes itself when it fires, so every step runs once.
-		hud.resetButton.OnClick += introTutorialResetButtonDelegate;
-		hud.hudButton.OnClick += introTutorialHudOpenButtonDelegate;
+		hud.heartMenuButton.OnClick += introTutorialResetButtonDelegate;
+		hud.openMenuButton.OnClick += introTutorialHudOpenButtonDelegate;
 	}
 	
 	public void DoReviveTutorial()
 	{
-		HighlightObject(hud.resetButton.gameObject, false, true, false, new Vector3(0f, 0f, 0f));
+		HighlightObject(hud.heartMenuButton.gameObject, false, true, false, new Vector3(0f, 0f, 0f));
 	}
 	
 	public void DoMultiplierTutorialSequence()
@@ -697,7 +696,7 @@ public class Narrator : MonoBehaviour
 
 		// make it so when they press the hud button that the tutorial tooltips go away
 
-		hud.hudButton.OnClick += introMultiplierOpenButtonDelegate;
+		hud.openMenuButton.OnClick += introMultiplierOpenButtonDelegate;
 		bubbleButton.OnClick += introMultiplierOpenButtonDelegate;
 		
 		// The intro death timer is cancelled only if it is still running, and the intro tutorial
@@ -710,7 +709,7 @@ public class Narrator : MonoBehaviour
 		
 		isDoingMultiplierTutorial = true;
 
-		HighlightObject(hud.multiplierIcon.gameObject);
+		HighlightObject(hud.multiplierBar.gameObject);
 	}
 
 	public void HighlightNewBossIcon()
@@ -718,12 +717,12 @@ public class Narrator : MonoBehaviour
 		highlightingNewBossIcon = true;
 		// The "Enemy" layer is what marks an icon as highlighted here. Unhighlighting always puts
 		// it back on "HUD".
-		hud.newBossIcon.gameObject.layer = LayerMask.NameToLayer("Enemy");
+		hud.openBossCustomizationMenuButton.gameObject.layer = LayerMask.NameToLayer("Enemy");
 	}
 
 	public void UnHighlightNewBossIcon()
 	{
-		hud.newBossIcon.gameObject.layer = LayerMask.NameToLayer("HUD");
+		hud.openBossCustomizationMenuButton.gameObject.layer = LayerMask.NameToLayer("HUD");
 		highlightingNewBossIcon = false;
 	}
 	
@@ -733,15 +732,15 @@ public class Narrator : MonoBehaviour
 		// multiplier menu has been opened.
 		if(!hasOpenedMenuMultiplier && alreadyCreatedOneWater)
 		{
-			HighlightObject(hud.assignWeaponIcon.gameObject, false, true, false, new Vector3(60, 110f));
+			HighlightObject(hud.openWeaponCustomizationMenuButton.gameObject, false, true, false, new Vector3(60, 110f));
 			highlightingEditWeaponIcon = true;
-			hud.assignWeaponIcon.gameObject.layer = LayerMask.NameToLayer("Enemy");
+			hud.openWeaponCustomizationMenuButton.gameObject.layer = LayerMask.NameToLayer("Enemy");
 		}
 	}
 	
 	public void UnHighlightWeaponCustomizationIcon()
 	{
-		hud.assignWeaponIcon.gameObject.layer = LayerMask.NameToLayer("HUD");
+		hud.openWeaponCustomizationMenuButton.gameObject.layer = LayerMask.NameToLayer("HUD");
 		highlightingEditWeaponIcon = false;
 	}
 
@@ -760,18 +759,18 @@ public class Narrator : MonoBehaviour
 
 	private void introTutorialResetButtonDelegate(tk2dButton iSender)
 	{
-		hud.resetButton.OnClick -= introTutorialResetButtonDelegate;
+		hud.heartMenuButton.OnClick -= introTutorialResetButtonDelegate;
 
 		hasPressedResetButton = true;
 
-		HighlightObject(hud.hudButton.gameObject, false, false);
+		HighlightObject(hud.openMenuButton.gameObject, false, false);
 
 		bubbleButton.FireOnClick();
 	}
 
 	private void introTutorialHudOpenButtonDelegate(tk2dButton iSender)
 	{
-		hud.hudButton.OnClick -= introTutorialHudOpenButtonDelegate;
+		hud.openMenuButton.OnClick -= introTutorialHudOpenButtonDelegate;
 
 		hasPressedOpenButton = true;
 
@@ -783,30 +782,21 @@ public class Narrator : MonoBehaviour
 		Timing.instance.AddFrameTimer(
 
 			1 , () => {
-			MetaWeaponPanelScript metaWeaponPanel = hud.metaGO.GetComponent<MetaWeaponPanelScript>();
+			MainMenuScript metaWeaponPanel = hud.mainMenuGO.GetComponent<MainMenuScript>();
 
 			// need to first check the tutorial memory so the game wont freeze
-			if(!TutorialMemory.memory.hasReallyClickedOnMarketNew)
+			if(!GameModel.instance.narratorModel.hasReallyClickedOnMarketNew)
 			{
-				if(!hud.currentRunner || !hud.currentRunner.HasBeenGiven1000DollarsForDick())
-				{
-					metaWeaponPanel.ResetButtonPressHandleler(hud.metaCloseButton);
-					CheckAndHighlightScratchCardIcon();
-				}
-
-				else
-				{
-					TutorialMemory.memory.hasFinishedScratchTutorial = true;
-					CheckAndHighlightWeaponCustomizationIcon();
-				}
+				hud.CloseMainMenu();
+				CheckAndHighlightScratchCardIcon();
 
 			}
 
-			else if(!TutorialMemory.memory.hasReallyClickedOnFindWeapons)
+			else if(!GameModel.instance.narratorModel.hasReallyClickedOnFindWeapons)
 			{
-				if(TutorialMemory.memory.hasFinishedScratchTutorial)
+				if(GameModel.instance.narratorModel.hasFinishedScratchTutorial)
 				{
-					metaWeaponPanel.ResetButtonPressHandleler(hud.metaCloseButton);
+					hud.CloseMainMenu();
 				}
 				
 				CheckAndHighlightWeaponCustomizationIcon();
@@ -831,11 +821,11 @@ public class Narrator : MonoBehaviour
 				// is queued.
 				bubbleButton.FireOnClick();
 				bubbleButton.FireOnClick();
-				PlayMessage(Localization.Localize("SCRATCH_BEGINNERS_LUCK_1", descPattern, values1));
+				PlayMessage(Localization.Localize("SCRATCH_BEGINNERS_LUCK_1").Replace(descPattern[0], values1.Values[0]));
 
-				hud.rightWay.txtMessageConfirm = Localization.Localize("SCRATCH_BEGINNERS_LUCK_BUTTON");
-				hud.rightWay.YesButtonDelegate = delegate(PanelScript iPanelScript){ hud.rightWay.txtMessageConfirm = Localization.Localize("SCRATCH_OK_BUTTON"); };
-				hud.itemGotPanels.closeDelegate = delegate(PanelScript iPanelScript){ hud.DrawRightWay(Localization.Localize("SCRATCH_BEGINNERS_LUCK_2")); };
+				hud.rightWay.SetYesButtonText(Localization.Localize("SCRATCH_BEGINNERS_LUCK_BUTTON"));
+				hud.rightWay.yesButtonDelegate = delegate(PanelScript iPanelScript){ hud.rightWay.SetYesButtonText(Localization.Localize("SCRATCH_OK_BUTTON")); };
+				hud.itemGotPanels.closeButtonDelegate = delegate(PanelScript iPanelScript){ PlayMessage(Localization.Localize("SCRATCH_BEGINNERS_LUCK_2")); };
 			}
 		);
 	}
@@ -869,11 +859,11 @@ public class Narrator : MonoBehaviour
 				hud.tapTarget.transform.parent = scratchButton.transform;
 				hud.tapTarget.transform.localPosition = Vector3.zero;
 				
-				UISpriteAnim[] spriteAnims = hud.tapTarget.GetComponentsInChildren<UISpriteAnim>();
+				tk2dSpriteAnimator[] spriteAnims = hud.tapTarget.GetComponentsInChildren<tk2dSpriteAnimator>();
 				
-				foreach(UISpriteAnim spriteAnim  in spriteAnims)
+				foreach(tk2dSpriteAnimator spriteAnim  in spriteAnims)
 				{
-					spriteAnim.DrawNow();
+					spriteAnim.Play();
 				}
 				
 				// This anonymous handler cannot be removed later with -=.
@@ -894,7 +884,7 @@ public class Narrator : MonoBehaviour
 	
 	public void UnHighlightScratchCardIcon()
 	{
-		hud.newScratchCardIcon.gameObject.layer = LayerMask.NameToLayer("HUD");
+		hud.scratchCardButton.gameObject.layer = LayerMask.NameToLayer("HUD");
 		highlightingScratchCardIcon = false;
 	}
 
@@ -904,7 +894,7 @@ public class Narrator : MonoBehaviour
 	/// </summary>
 	private void SpawnItemsDelegateHandler(GameObject original, GameObject spawner)
 	{
-		if(spawner != null && spawner.GetComponent<StageDropFundsScript>() != null)
+		if(spawner != null && spawner.GetComponent<StageDropItemScript>() != null && spawner.GetComponent<StageDropItemScript>().iRewardType == RewardID.COINS)
 		{
 			if(isDoingMultiplierTutorial)
 			{
@@ -913,7 +903,7 @@ public class Narrator : MonoBehaviour
 			}
 		}
 		
-		else if(spawner != null && spawner.GetComponent<StageDropHealthScript>() != null)
+		else if(spawner != null && spawner.GetComponent<StageDropItemScript>() != null && spawner.GetComponent<StageDropItemScript>().iRewardType == RewardID.HEARTS)
 		{
 			PlayMessage(NarratorMessageID.Intro_ReviveMessage);
 		}
@@ -931,7 +921,7 @@ public class Narrator : MonoBehaviour
 			}
 			else
 			{
-				hud.ShouldGiveJoystickDescription();
+				hud.ShowHeartButton();
 			}
 
 			unhighlightAll();
@@ -942,11 +932,11 @@ public class Narrator : MonoBehaviour
 	{
 		hasOpenedMenuMultiplier = true;
 
-		HighlightObject(hud.metaGO, false, false);
+		HighlightObject(hud.mainMenuGO, false, false);
 
 		// Both subscriptions from DoMultiplierTutorialSequence are removed, so a second press does
 		// nothing.
-		hud.hudButton.OnClick -= introMultiplierOpenButtonDelegate;
+		hud.openMenuButton.OnClick -= introMultiplierOpenButtonDelegate;
 		bubbleButton.OnClick -= introMultiplierOpenButtonDelegate;
 	}
 	

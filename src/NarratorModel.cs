@@ -15,6 +15,13 @@ public class NarratorModel : MonoBehaviour {
     /// </summary>
     private Dictionary<NarratorMessageID, NarratorMessageInfo> allNarratorMessageInfo;
 
+    /// <summary>
+    /// Tutorial steps the player has been through.
+    /// </summary>
+    public bool hasReallyClickedOnMarketNew;
+    public bool hasReallyClickedOnFindWeapons;
+    public bool hasFinishedScratchTutorial;
+
     /// <summary> Initializes this instance. </summary>
     /// <param name="iJSONString">JSON string.</param>
     public void Initialize(string iJSONString)

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DarkTonic.MasterAudio;
 
 /// <summary>
 /// Options panel: sound, boss voice, talk bubble, push notifications, rating, language and links.
@@ -92,10 +91,17 @@ public class OptionPanelScript : MonoBehaviour
 	public GameObject testButtonsPrefab;
 
 	private bool isRequestingForCustomerService = false;
+
+	/// <summary>
+	/// Whether push was on when the panel opened, which decided the two push labels' texts.
+	/// </summary>
+	private bool pushOnAtStart;
 	
 	// Use this for initialization
 	void Start()
 	{
+		pushOnAtStart = GameModel.allowNotification;
+
 		// int.MinValue marks a missing key. A missing key or 1 means on and is written back as 1;
 		// any other stored value is rewritten as 0.
 		int sound = PlayerPrefs.GetInt("Sound", int.MinValue);
@@ -105,14 +111,14 @@ public class OptionPanelScript : MonoBehaviour
 			PlayerPrefs.SetInt("Sound", 1);
 			
 			soundOffSprite.renderer.enabled = false;
-			MasterAudio.AllSoundsUnmuted = true;
+			GameModel.isMuted = false;
 		}
 		else
 		{
 			PlayerPrefs.SetInt("Sound", 0);
 			
 			soundOffSprite.renderer.enabled = true;
-			MasterAudio.AllSoundsUnmuted = false;
+			GameModel.isMuted = true;
 		}
 		
 		int bossVoice = PlayerPrefs.GetInt("BossVoice", int.MinValue);
@@ -147,7 +153,7 @@ public class OptionPanelScript : MonoBehaviour
 
 		// Two labels swap visibility. Which one is visible decides what the next press of the push
 		// button does.
-		if(PushNotification.persistentPushEnabled)
+		if(GameModel.allowNotification)
 		{	
 			pushButtonText.Text = Localization.Localize("OPTION_PANEL_PUSH_ON");
 			pushButtonText2.Text = Localization.Localize("OPTION_PANEL_PUSH_OFF");
@@ -162,7 +168,28 @@ public class OptionPanelScript : MonoBehaviour
 		
 		pushButtonText.ScaleFont();
 
-		LocalizationManager.instance.OnLanguageChanged += UpdateLanguage;
+		soundOnOffButton.OnClick += SoundOnOffHandler;
+		bossVoiceOnOffButton.OnClick += BossVoiceOnOffHandler;
+		bossTalkBubbleOnOffButton.OnClick += BossTalkBubbleOnOffHandler;
+		rateButton.OnClick += RateButtonHandler;
+		evtaZoButton.OnClick += EvtaZoButtonHandler;
+		evtaZoButton.ButtonDownEvent += EvtaZoButtonDownHandler;
+		evtaZoButton.ButtonUpEvent += EvtaZoButtonUpHandler;
+		languageButton.OnClick += LanguageButtonHandler;
+		closeOptionButton.OnClick += CloseOptionButtonHandler;
+		darkScreen.OnClick += CloseOptionDarkScreenHandler;
+		pushNotificationButton.OnClick += PushNotificationButtonHandler;
+		moreGamesButton.OnClick += MoreGamesButtonHandler;
+		closeLanguageButton.OnClick += CloseLanguageButtonHandler;
+		tk2dButton[] flags = { flagUSAButton, flagChinaButton, flagHongKongButton, flagFranceButton, flagJapanButton, flagKoreaButton, flagSpainButton,
+			flagGermanyButton, flagSwedenButton, flagTurkeyButton, flagRussiaButton, flagDutchButton, flagItalyButton, flagNorwayButton, flagDenmarkButton };
+		foreach(tk2dButton flag in flags)
+			flag.OnClick += FlagButtonHandler;
+
+		versionText.Text = GameModel.appVersion;
+		UpdateLanguage(GameModel.language);
+
+		GameModel.changedLanguageDelegate += UpdateLanguage;
 	}
 
 	void Update()
@@ -179,7 +206,7 @@ public class OptionPanelScript : MonoBehaviour
 				{
 					GameObject testButtonsGO = (GameObject) Instantiate(testButtonsPrefab);
 					testButtonsGO.name = "TestButtons";
-					vp_Utility.Activate(testButtonsGO, true);
+					testButtonsGO.SetActive(true);
 					this.isShowingGHIDPanel = true;
 				}
 			}
@@ -197,7 +224,6 @@ public class OptionPanelScript : MonoBehaviour
 
 		this.isRequestingForCustomerService = true;
 
-		The_SDK.LogCustomerService("YOUR_SDK_KEY", GameConstants.VERSION, LogCustomerServiceSuccessfulHander, LogCustomerServiceFailedfulHander, "updates");
 	}
 	
 	private void LogCustomerServiceSuccessfulHander(System.Collections.Generic.Dictionary<string, object> iResult, object iSenderID)
@@ -216,20 +242,20 @@ public class OptionPanelScript : MonoBehaviour
 
 	void SoundOnOffHandler(tk2dButton iButton)
 	{
-		// MasterAudio's mute state decides the toggle, and the pref only mirrors it.
-		if(MasterAudio.AllSoundsUnmuted)
+		// The game's mute state decides the toggle, and the pref only mirrors it.
+		if(!GameModel.isMuted)
 		{
 			PlayerPrefs.SetInt("Sound", 0);
 			
 			soundOffSprite.renderer.enabled = true;
-			MasterAudio.AllSoundsUnmuted = false;
+			GameModel.isMuted = true;
 		}
 		else
 		{
 			PlayerPrefs.SetInt("Sound", 1);
 			
 			soundOffSprite.renderer.enabled = false;
-			MasterAudio.AllSoundsUnmuted = true;
+			GameModel.isMuted = false;
 		}
 	}
 	
@@ -241,12 +267,14 @@ public class OptionPanelScript : MonoBehaviour
 			PlayerPrefs.SetInt("BossVoice", 0);
 			
 			bossVoiceOffSprite.renderer.enabled = true;
+			GameModel.bossVoiceVolume = 0f;
 		}
 		else
 		{
 			PlayerPrefs.SetInt("BossVoice", 1);
 			
 			bossVoiceOffSprite.renderer.enabled = false;
+			GameModel.bossVoiceVolume = 1f;
 		}
 	}
 	
@@ -257,12 +285,14 @@ public class OptionPanelScript : MonoBehaviour
 			PlayerPrefs.SetInt("BossTalkBubble", 0);
 			
 			bossTalkBubbleOffSprite.renderer.enabled = true;
+			GameModel.bossTalkBubbleIsOn = false;
 		}
 		else
 		{
 			PlayerPrefs.SetInt("BossTalkBubble", 1);
 			
 			bossTalkBubbleOffSprite.renderer.enabled = false;
+			GameModel.bossTalkBubbleIsOn = true;
 		}
 	}
 	
@@ -281,8 +311,8 @@ public class OptionPanelScript : MonoBehaviour
 			rateButtonText2.Hide(true);
 			
 			// open link to rating
-			Application.OpenURL(RateThisRelease.GetURL());
-			FlurryBinding.logEvent("CLICKED_RATE_BUTTON");
+			AdsModel.instance.OpenAppInAppStore();
+			StatsModel.instance.LogEvent("CLICKED_RATE_BUTTON");
 
 
 		}
@@ -294,7 +324,7 @@ public class OptionPanelScript : MonoBehaviour
 		if(!isHeldDown)
 		{
 			Application.OpenURL("http://studio.example/");
-			FlurryBinding.logEvent("CLICKED_IXTAREX_BUTTON");
+			StatsModel.instance.LogEvent("CLICKED_IXTAREX_BUTTON");
 		}
 	}
 
@@ -311,7 +341,7 @@ public class OptionPanelScript : MonoBehaviour
 
 	void CloseOptionButtonHandler(tk2dButton iButton)
 	{
-		FlurryBinding.logEvent("CLICKED_OPTIONS_CLOSE_BUTTON");
+		StatsModel.instance.LogEvent("CLICKED_OPTIONS_CLOSE_BUTTON");
 
 		// If test buttons were opened, the first close only clears the flag and the next close
 		// destroys the panel.
@@ -328,7 +358,7 @@ public class OptionPanelScript : MonoBehaviour
 
 	void CloseOptionDarkScreenHandler(tk2dButton iButton)
 	{
-		FlurryBinding.logEvent("CLICKED_OPTIONS_CLOSE_BUTTON");
+		StatsModel.instance.LogEvent("CLICKED_OPTIONS_CLOSE_BUTTON");
 
 		if(isShowingGHIDPanel)
 		{
@@ -343,42 +373,35 @@ public class OptionPanelScript : MonoBehaviour
 	
 	void LanguageButtonHandler(tk2dButton iButton)
 	{
-		FlurryBinding.logEvent("CLICKED_LANGUAGE_BUTTON");
+		StatsModel.instance.LogEvent("CLICKED_LANGUAGE_BUTTON");
 
-		LanguagePanelScript.fromAccount = false;
 		GameObject languageGO = (GameObject) Instantiate(languagePanel);
 		languageGO.name = "LanguagePanel";
-		SoundsButton.instance.ButtonClick();	
+		SoundManager.PlaySound(SoundEnum.ButtonClick, gameObject, true);	
 	}
 	
 	void PushNotificationButtonHandler(tk2dButton iButton)
 	{
-		FlurryBinding.logEvent("CLICKED_NOTIFICATION_BUTTON");
+		StatsModel.instance.LogEvent("CLICKED_NOTIFICATION_BUTTON");
 
-		// The visible label decides the direction. The native add is skipped when already Added,
-		// and the remove is skipped for AddedSkipped.
+		// The visible label decides the direction.
 		if(pushButtonText.IsVisible())
 		{
-			PushNotification.persistentPushEnabled = true;
+			GameModel.allowNotification = true;
 			
 			pushButtonText.Hide(true);
 			pushButtonText2.Hide(false);
 			pushNotificationOffSprite.renderer.enabled = false;
 
-			if(NativeAlert.PushStatus != PushStatus.Added)
-				NativeAlert.AddPushNotificationServices();
-			PushNotification.instance.ScheduleRetrieveStatus();
 		}
 		else
 		{
-			PushNotification.persistentPushEnabled = false;
+			GameModel.allowNotification = false;
 			
 			pushButtonText.Hide(false);
 			pushButtonText2.Hide(true);
 			pushNotificationOffSprite.renderer.enabled = true;
-			
-			if(NativeAlert.PushStatus != PushStatus.AddedSkipped)
-				NativeAlert.RemovePushNotificationServices();
+
 		}
 		
 		pushButtonText.ScaleFont();
@@ -386,170 +409,154 @@ public class OptionPanelScript : MonoBehaviour
 	
 	void MoreGamesButtonHandler(tk2dButton iButton)
 	{
-		FlurryBinding.logEvent("CLICKED_MORE_GAMES_BUTTON");
+		StatsModel.instance.LogEvent("CLICKED_MORE_GAMES_BUTTON");
 
-		Application.OpenURL(GameConstants.IXTAREX_MOREGAMES_URL);
+		AdsModel.instance.OpenMoreGamesLink();
 	}
 
 	void CloseLanguageButtonHandler(tk2dButton iButton)
 	{
-		FlurryBinding.logEvent("CLICKED_LANGUAGE_BUTTON_CLOSE");
+		StatsModel.instance.LogEvent("CLICKED_LANGUAGE_BUTTON_CLOSE");
 
-		LanguagePanelScript.fromAccount = true;
-		SoundsButton.instance.ButtonClick();	
+		SoundManager.PlaySound(SoundEnum.ButtonClick, gameObject, true);	
 	}
 	
 	void FlagButtonHandler(tk2dButton iButton)
 	{
-		SoundsButton.instance.ButtonClick();	
+		SoundManager.PlaySound(SoundEnum.ButtonClick, gameObject, true);	
 		
 		// Each flag sets the language by its native name, marks fromAccount, logs the change and
 		// returns. A button that matches none only plays the click.
 		if(iButton == flagUSAButton)
 		{
-			Localization.Language = "English";
+			GameModel.language = Language.EN;
 			
-			LanguagePanelScript.fromAccount = true;
 
-			FlurryBinding.logEvent("CHANGED_LANGUAGE_TO_EN");
+			StatsModel.instance.LogEvent("CHANGED_LANGUAGE_TO_EN");
 			
 			return;
 		}
 		
 		if(iButton == flagChinaButton)
 		{
-			Localization.Language = "简体中文";
-			LanguagePanelScript.fromAccount = true;
+			GameModel.language = Language.ZH;
 			
-			FlurryBinding.logEvent("CHANGED_LANGUAGE_TO_CN");
+			StatsModel.instance.LogEvent("CHANGED_LANGUAGE_TO_CN");
 			
 			return;
 		}
 		
 		if(iButton == flagHongKongButton)
 		{
-			Localization.Language = "繁體中文";
-			LanguagePanelScript.fromAccount = true;
+			GameModel.language = Language.TW;
 
-			FlurryBinding.logEvent("CHANGED_LANGUAGE_TO_TW");
+			StatsModel.instance.LogEvent("CHANGED_LANGUAGE_TO_TW");
 			
 			return;
 		}
 		
 		if(iButton == flagJapanButton)
 		{
-			Localization.Language = "日本語";
-			LanguagePanelScript.fromAccount = true;
+			GameModel.language = Language.JA;
 
-			FlurryBinding.logEvent("CHANGED_LANGUAGE_TO_JA");
+			StatsModel.instance.LogEvent("CHANGED_LANGUAGE_TO_JA");
 			
 			return;
 		}
 		
 		if(iButton == flagKoreaButton)
 		{
-			Localization.Language = "한국어";
-			LanguagePanelScript.fromAccount = true;
+			GameModel.language = Language.KO;
 
-			FlurryBinding.logEvent("CHANGED_LANGUAGE_TO_KO");
+			StatsModel.instance.LogEvent("CHANGED_LANGUAGE_TO_KO");
 			
 			return;
 		}
 		
 		if(iButton == flagFranceButton)
 		{
-			Localization.Language = "Français";
-			LanguagePanelScript.fromAccount = true;
+			GameModel.language = Language.FR;
 
-			FlurryBinding.logEvent("CHANGED_LANGUAGE_TO_FR");
+			StatsModel.instance.LogEvent("CHANGED_LANGUAGE_TO_FR");
 
 			return;
 		}
 		
 		if(iButton == flagItalyButton)
 		{
-			Localization.Language = "Italiano";
-			LanguagePanelScript.fromAccount = true;
+			GameModel.language = Language.IT;
 			
-			FlurryBinding.logEvent("CHANGED_LANGUAGE_TO_IT");
+			StatsModel.instance.LogEvent("CHANGED_LANGUAGE_TO_IT");
 
 			return;
 		}
 		
 		if(iButton == flagGermanyButton)
 		{
-			Localization.Language = "Deutsch";
-			LanguagePanelScript.fromAccount = true;
+			GameModel.language = Language.DE;
 			
-			FlurryBinding.logEvent("CHANGED_LANGUAGE_TO_DE");
+			StatsModel.instance.LogEvent("CHANGED_LANGUAGE_TO_DE");
 
 			return;
 		}
 		
 		if(iButton == flagSpainButton)
 		{
-			Localization.Language = "Español";
-			LanguagePanelScript.fromAccount = true;
+			GameModel.language = Language.ES;
 			
-			FlurryBinding.logEvent("CHANGED_LANGUAGE_TO_ES");
+			StatsModel.instance.LogEvent("CHANGED_LANGUAGE_TO_ES");
 			return;
 		}
 		
 		if(iButton == flagNorwayButton)
 		{
-			Localization.Language = "Norsk";
-			LanguagePanelScript.fromAccount = true;
+			GameModel.language = Language.NO;
 
-			FlurryBinding.logEvent("CHANGED_LANGUAGE_TO_NO");
+			StatsModel.instance.LogEvent("CHANGED_LANGUAGE_TO_NO");
 			
 			return;
 		}
 		
 		if(iButton == flagSwedenButton)
 		{
-			Localization.Language = "Svenska";
-			LanguagePanelScript.fromAccount = true;
+			GameModel.language = Language.SE;
 			
-			FlurryBinding.logEvent("CHANGED_LANGUAGE_TO_SE");
+			StatsModel.instance.LogEvent("CHANGED_LANGUAGE_TO_SE");
 			
 			return;
 		}
 		
 		if(iButton == flagDenmarkButton)
 		{
-			Localization.Language = "Dansk";
-			LanguagePanelScript.fromAccount = true;
+			GameModel.language = Language.DK;
 			
-			FlurryBinding.logEvent("CHANGED_LANGUAGE_TO_DK");
+			StatsModel.instance.LogEvent("CHANGED_LANGUAGE_TO_DK");
 			
 			return;
 		}
 		
 		if(iButton == flagTurkeyButton)
 		{
-			Localization.Language = "Türkçe";
-			LanguagePanelScript.fromAccount = true;
+			GameModel.language = Language.TR;
 			
-			FlurryBinding.logEvent("CHANGED_LANGUAGE_TO_TR");
+			StatsModel.instance.LogEvent("CHANGED_LANGUAGE_TO_TR");
 			return;
 		}
 		
 		if(iButton == flagRussiaButton)
 		{
-			Localization.Language = "Русский";
-			LanguagePanelScript.fromAccount = true;
+			GameModel.language = Language.RU;
 			
-			FlurryBinding.logEvent("CHANGED_LANGUAGE_TO_RU");
+			StatsModel.instance.LogEvent("CHANGED_LANGUAGE_TO_RU");
 
 			return;
 		}
 		
 		if(iButton == flagDutchButton)
 		{
-			Localization.Language = "Nederlands";
-			LanguagePanelScript.fromAccount = true;
+			GameModel.language = Language.NL;
 			
-			FlurryBinding.logEvent("CHANGED_LANGUAGE_TO_NL");
+			StatsModel.instance.LogEvent("CHANGED_LANGUAGE_TO_NL");
 			
 			return;
 		}
@@ -557,13 +564,25 @@ public class OptionPanelScript : MonoBehaviour
 	
 	void OnDestroy()
 	{
-		LocalizationManager.instance.OnLanguageChanged -= UpdateLanguage;
+		GameModel.changedLanguageDelegate -= UpdateLanguage;
 	}
 	
 	/// <summary>
-	/// Empty, but kept subscribed from Start until OnDestroy.
+	/// Puts the panel's texts in the language, each in that language's font.
 	/// </summary>
 	void UpdateLanguage(Language iLanguage)
 	{
+		panelTitle.Text = Localization.Localize("OPTION_PANEL_TITLE");
+		rateButtonText.Text = Localization.Localize("OPTION_PANEL_RATE");
+		rateButtonText2.Text = Localization.Localize("OPTION_PANEL_RATE_CONFIRM");
+		pushButtonText.Text = Localization.Localize(pushOnAtStart ? "OPTION_PANEL_PUSH_ON" : "OPTION_PANEL_PUSH_OFF");
+		pushButtonText2.Text = Localization.Localize(pushOnAtStart ? "OPTION_PANEL_PUSH_OFF" : "OPTION_PANEL_PUSH_ON");
+
+		FontModel fontModel = GameModel.instance.fontModel;
+		fontModel.SetOptionPanelTitleFont(panelTitle);
+		fontModel.SetOptionPanelRateTextFont(rateButtonText);
+		fontModel.SetOptionPanelRateTextFont(rateButtonText2);
+		fontModel.SetOptionPanelPushNotificationTextFont(pushButtonText);
+		fontModel.SetOptionPanelPushNotificationTextFont(pushButtonText2);
 	}
 }

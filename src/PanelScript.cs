@@ -62,6 +62,11 @@ public class PanelScript : MonoBehaviour
 
 	protected virtual void Awake()
 	{	
+		theTransform = transform;
+		yesButton.OnClick += YesButtonHandler;
+		noButton.OnClick += NoButtonHandler;
+		smallCloseButton.OnClick += SmallCloseButtonHandler;
+		bigCloseButton.OnClick += BigCloseButtonHandler;
 	}
 
 	// Use this for initialization
@@ -78,7 +83,10 @@ public class PanelScript : MonoBehaviour
 
 	void OnDestroy()
 	{
-
+		yesButton.OnClick -= YesButtonHandler;
+		noButton.OnClick -= NoButtonHandler;
+		smallCloseButton.OnClick -= SmallCloseButtonHandler;
+		bigCloseButton.OnClick -= BigCloseButtonHandler;
 	}
 	
 	public void SetYesButtonText(string iString)
@@ -162,19 +170,41 @@ public class PanelScript : MonoBehaviour
 	
 	protected virtual void YesButtonHandler(tk2dButton iButton)
 	{
+		PlayClickSound();
+		if(yesButtonDelegate != null)
+			yesButtonDelegate(this);
+		if(pressButtonDestroyPanel)
+			Destroy(gameObject);
 	}
 	
 	protected virtual void NoButtonHandler(tk2dButton iButton)
 	{
-
+		PlayClickSound();
+		if(noButtonDelegate != null)
+			noButtonDelegate(this);
+		if(pressButtonDestroyPanel)
+			Destroy(gameObject);
 	}
 	
 	protected virtual void SmallCloseButtonHandler(tk2dButton iButton)
 	{
+		PlayClickSound();
+		if(closeButtonDelegate != null)
+			closeButtonDelegate(this);
+		Destroy(gameObject);
 	}
 	
 	protected virtual void BigCloseButtonHandler(tk2dButton iButton)
 	{
+		if(backgroundCloseButtonDelegate != null)
+			backgroundCloseButtonDelegate(this);
+		if(bigCloseButtonNeedToDestroyPanel)
+			Destroy(gameObject);
+	}
 
+	private void PlayClickSound()
+	{
+		if(playClickSound)
+			SoundManager.PlaySound(SoundEnum.ButtonClick, gameObject, true);
 	}
 }

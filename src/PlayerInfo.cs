@@ -116,7 +116,7 @@ public class PlayerInfo
 
 	/// <summary>
 	/// Reads the player from the save string that ToJSONString wrote; an empty string starts a new
-	/// player at level 1.
+	/// player at level 1 with a multiplier of 1.
 	/// </summary>
 	public PlayerInfo( string iJSONString ) 
 	{		
@@ -124,6 +124,7 @@ public class PlayerInfo
 		int intValue = 0;
 		long ticks = 0;
 		_level = 1;
+		_multiplier = 1.0;
 		J.Decode(data, ref _level, "level");
 		J.Decode(data, ref _coins, "coins");
 		J.Decode(data, ref _diamonds, "diamonds");

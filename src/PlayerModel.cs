@@ -140,6 +140,20 @@ public class PlayerModel : MonoBehaviour
 			GameModel.updateDiamondsDelegate(playerInfo.diamonds - iDiamondsOnGround);
 	}
 	
+	/// <summary>
+	/// Pays a reward of coins, diamonds, hearts or XP; other kinds are paid by their own code.
+	/// </summary>
+	public void AddReward(RewardID iRewardID, float iAmount, IncomeType iIncomeType)
+	{
+		switch (iRewardID)
+		{
+			case RewardID.COINS: AddCoins(iAmount, iIncomeType); break;
+			case RewardID.DIAMONDS: AddDiamonds(iAmount, iIncomeType); break;
+			case RewardID.HEARTS: AddHearts((int)iAmount, iIncomeType); break;
+			case RewardID.XP: AddXP(iAmount); break;
+		}
+	}
+
 	public void AddXP( float iAmount )
 	{
 		playerInfo.AddXP(iAmount);

@@ -14,6 +14,11 @@ public class SkinInfo
 	private float _skinCost;
 	private int _levelToUnlock;
 	private bool _isSeventeenPlus;
+
+	/// <summary>
+	/// How the skin's gradient lies on a weapon: tiling, offset and rotation.
+	/// </summary>
+	public float tilingX = 1f, tilingY = 1f, offsetX, offsetY, rotation;
 	
 	public SkinInfo( SkinID iSkinID , SkinCategory iSkinCategory , float iCost , string[] iDisplayNames, int levelToUnlock, bool isSeventeenPlus )
 	{

@@ -19,6 +19,10 @@ public class SoundManager : MonoBehaviour {
 	//---------------------------------------------------------------------------
 	// ********************************************** SINGLETON INTERFACE
 	private static SoundManager sharedInstance = null;
+	public static SoundManager instance
+	{
+		get { return sharedInstance; }
+	}
 	
 	/// <summary>
 	/// Both maps must exist before SetSoundMute or the print helpers run, since those helpers loop
@@ -44,12 +48,71 @@ public class SoundManager : MonoBehaviour {
 	public bool globalMuteSounds {private set; get;}
 	
 	void Awake() {
-		
-		
+		sharedInstance = this;
+		allMusic = new Dictionary<AudioSource, MusicChannel>();
+		allSounds = new Dictionary<AudioSource, SoundChannel>();
+		preloadedSound = new Dictionary<SoundEnum, AudioClip>();
+		preloadedMusic = new Dictionary<MusicEnum, AudioClip>();
+		foreach (SoundEnum sound in System.Enum.GetValues(typeof(SoundEnum)))
+			preloadedSound[sound] = Resources.Load<AudioClip>("Sounds/" + sound);
+		foreach (MusicEnum music in System.Enum.GetValues(typeof(MusicEnum)))
+			preloadedMusic[music] = Resources.Load<AudioClip>("Music/" + music);
 	}
 
 	void Start () {
 		
+	}
+
+	/// <summary>
+	/// Sources whose sound has ended are let go.
+	/// </summary>
+	void Update () {
+		foreach (AudioSource source in new List<AudioSource>(allSounds.Keys))
+		{
+			if (source == null || !source.isPlaying)
+			{
+				allSounds.Remove(source);
+				if (source != null)
+					Destroy(source);
+			}
+		}
+	}
+
+	public static AudioSource PlaySound(SoundEnum iSound, GameObject iSource, bool iIgnoreDistance)
+	{
+		if (sharedInstance == null)
+			return null;
+		return PlaySound(sharedInstance.preloadedSound[iSound], iSource, iIgnoreDistance);
+	}
+
+	/// <summary>
+	/// Plays the clip once on a source of its own. A sound from an object away from the camera is
+	/// quieter, silent beyond maxVolumeDistance, unless the distance is ignored; a muted game plays it
+	/// silent.
+	/// </summary>
+	public static AudioSource PlaySound(AudioClip iClip, GameObject iSource, bool iIgnoreDistance, float iVolume = 1f)
+	{
+		if (sharedInstance == null || iClip == null)
+			return null;
+
+		float volume = soundVolumeAtMic * iVolume;
+		if (!iIgnoreDistance && iSource != null && Camera.main != null)
+		{
+			float distance = Vector3.Distance(iSource.transform.position, Camera.main.transform.position);
+			volume *= Mathf.Clamp01(1f - distance / maxVolumeDistance);
+		}
+
+		AudioSource source = sharedInstance.gameObject.AddComponent<AudioSource>();
+		source.clip = iClip;
+		source.volume = sharedInstance.globalMuteSounds ? 0f : volume;
+		source.Play();
+
+		SoundChannel channel = new SoundChannel();
+		channel.volume = volume;
+		channel.clipName = iClip.name;
+		channel.looped = false;
+		sharedInstance.allSounds[source] = channel;
+		return source;
 	}
 	
 	public void SetSoundMute(bool iMuted)
@@ -58,9 +121,8 @@ public class SoundManager : MonoBehaviour {
 		{
 			foreach (KeyValuePair<AudioSource, SoundChannel> keyset in allSounds)
 			{
-				// Inside this branch iMuted is true, so every source takes the volume of sound
-				// setting 0.
-				keyset.Key.volume = GameOptions.soundFXSettingDictionary[iMuted ? 0 : 1].volume;
+				// Inside this branch iMuted is true, so every source goes silent.
+				keyset.Key.volume = iMuted ? 0 : soundVolumeAtMic;
 			}
 		}
 		else
@@ -82,7 +144,7 @@ public class SoundManager : MonoBehaviour {
 			// Sources that were destroyed or have no clip are skipped; Unity's null check also
 			// catches destroyed objects.
 			if (keyset.Key != null && keyset.Key.clip != null)
-				GHUtils.DebugLog("Playing music: "+keyset.Key.clip.name+" "+keyset.Key.GetInstanceID()+" "+keyset.Value.music+" "+keyset.Value.looped);
+				Debug.Log("Playing music: "+keyset.Key.clip.name+" "+keyset.Key.GetInstanceID()+" "+keyset.Value.music+" "+keyset.Value.looped);
 		}
 	}
 	
@@ -91,7 +153,7 @@ public class SoundManager : MonoBehaviour {
 		foreach (KeyValuePair<AudioSource, SoundChannel> keyset in allSounds)
 		{
 			if (keyset.Key != null && keyset.Key.clip != null)
-				GHUtils.DebugLog("Playing music: "+keyset.Key.clip.name+" "+keyset.Key.GetInstanceID()+" "+keyset.Value.clipName+" "+keyset.Value.looped);
+				Debug.Log("Playing music: "+keyset.Key.clip.name+" "+keyset.Key.GetInstanceID()+" "+keyset.Value.clipName+" "+keyset.Value.looped);
 		}
 	}
 }

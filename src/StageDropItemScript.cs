@@ -14,7 +14,7 @@ public class StageDropItemScript : MonoBehaviour
 	
 	public float collectRadius = 4;
 	public AudioClip collectSound;
-	public RewardType iRewardType = RewardType.NONE;
+	public RewardID iRewardType = RewardID.NONE;
 	public float autoCollectTimer = 30000;
 	
 	public bool disableAutoCollect = false;
@@ -35,8 +35,7 @@ public class StageDropItemScript : MonoBehaviour
 		HelpAndFacebook.HelpAndFacebookInstance.RefreshShareContextBasedOnReward(iRewardType);
 		
 		CollectItem();
-		
-		GameGlobals.gameGlobals.StopCountingTime(GameGlobalsTimers.PLAYER_IDLE_TIME);
+
 	}
 	
 	//---------------------------------------------------------------------------------------------------
@@ -49,12 +48,12 @@ public class StageDropItemScript : MonoBehaviour
 	{
 		// Weapon drops pay no currency here; subclasses such as the weapon-part chest handle
 		// those.
-		if (iRewardType != RewardType.WEAPON)
+		if (iRewardType != RewardID.WEAPON)
 		{
-			PlayerBank.RewardPlayerCurrency(new Currency(iRewardType, amount), FromWhere.STAGE_DROP_PICKED_UP, iSenderID: this);
+			GameModel.instance.playerModel.AddReward(iRewardType, amount, IncomeType.STAGE_DROP_PICKED_UP);
 		}
 		
-		if (collectSound != null) SoundManager.PlaySound(collectSound, true, gameObject);
+		if (collectSound != null) SoundManager.PlaySound(collectSound, gameObject, true);
 		
 		// DestroyObject removes the pickup at the end of the frame, after the payout and sound.
 		DestroyObject(gameObject);	
@@ -72,12 +71,12 @@ public class StageDropItemScript : MonoBehaviour
 			
 			// Each frame covers the deltaTime fraction of the remaining distance; at 60 fps that
 			// is about 1/60, so the pickup slows as it nears the player.
-			transform.position = Vector3.Lerp(transform.position, Globals.gameCharacterManagerScript.transform.position, Time.deltaTime);
+			transform.position = Vector3.Lerp(transform.position, HUD.instance.coinText.transform.position, Time.deltaTime);
 			
-			transform.LookAt(Globals.gameCharacterManagerScript.transform.position, Vector3.up);
+			transform.LookAt(HUD.instance.coinText.transform.position, Vector3.up);
 			
 			// Within 0.25 units the pickup is destroyed; this coroutine itself pays nothing.
-			if (Vector3.Distance(transform.position, Globals.gameCharacterManagerScript.transform.position) < 0.25f)
+			if (Vector3.Distance(transform.position, HUD.instance.coinText.transform.position) < 0.25f)
 			{
 				DestroyObject(gameObject);
 				break;
@@ -107,10 +106,10 @@ public class StageDropItemScript : MonoBehaviour
 			// The fraction (autoCollectTimer − timer) / autoCollectTimer grows from 0 to 1. With a
 			// 2 s timer, after 0.5 s the pickup is a quarter of the way from its start to the
 			// player.
-			transform.position = Vector3.Lerp(initialPosition, Globals.gameCharacterManagerScript.transform.position, (autoCollectTimer - timer) / autoCollectTimer);
-			transform.LookAt(Globals.gameCharacterManagerScript.transform.position, Vector3.up);
+			transform.position = Vector3.Lerp(initialPosition, HUD.instance.coinText.transform.position, (autoCollectTimer - timer) / autoCollectTimer);
+			transform.LookAt(HUD.instance.coinText.transform.position, Vector3.up);
 			
-			if (Vector3.Distance(transform.position, Globals.gameCharacterManagerScript.transform.position) < 0.25f)
+			if (Vector3.Distance(transform.position, HUD.instance.coinText.transform.position) < 0.25f)
 			{
 			  DestroyObject(gameObject);
 			  break;

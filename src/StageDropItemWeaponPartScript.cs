@@ -34,6 +34,6 @@ public class StageDropItemWeaponPartScript : StageDropItemScript
 		
 		// The chest-inside sprite name is "ChestInside" followed by the part id's name.
 		bottomImage.SetSprite("ChestInside" + weaponPartToSpawn);
-		weaponPartItemPrefab.GetComponent<tk2dSprite>().SetSprite(WeaponPartUtils.GetWeaponPartSpriteName(weaponPartToSpawn));
+		weaponPartItemPrefab.GetComponent<tk2dSprite>().SetSprite(GameModel.instance.weaponModel.allWeaponPartInfo[weaponPartToSpawn].spriteName);
 	}
 }

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using ThePortal;
 
 public class StarTrailScript : MonoBehaviour 
 {
@@ -15,6 +14,21 @@ public class StarTrailScript : MonoBehaviour
     float horizontalTime;
     float verticalTime;
     bool isTrailOn;
+
+    /// <summary>
+    /// Turning it on starts the trail; off stops it.
+    /// </summary>
+    public bool force
+    {
+        set
+        {
+            isTrailOn = value;
+            if (value)
+                StartTrail();
+            else
+                StopTrail();
+        }
+    }
 
 	// Use this for initialization
 	void Start () 
@@ -36,7 +50,7 @@ public class StarTrailScript : MonoBehaviour
     {
         while (true)
         {
-            Transform[] waypoints = { topLeft, topRight, bottomRight, bottomLeft, topLeft, bottomLeft, bottomRight, topRight, topLeft, waitDuration > 0 ? transform : null};
+            Transform[] waypoints = { topLeft, topRight, bottomRight, bottomLeft, topLeft, bottomLeft, bottomRight, topRight, topLeft, waitDuration > 0 ? null : transform};
             for (int i = 0; i < waypoints.Length; i++)
             {
                 if (waypoints[i] == null) //wait time
@@ -47,7 +61,7 @@ public class StarTrailScript : MonoBehaviour
 
                 // Leg duration scales with distance, giving a constant speed: a leg as long as the
                 // top edge takes orbitDuration. topLeft and topRight must not coincide.
-                float lTime = orbitDuration * MathHelpers.GetDistance(transform.position, waypoints[i].position) / MathHelpers.GetDistance(topLeft.position, topRight.position);
+                float lTime = orbitDuration * Vector3.Distance(transform.position, waypoints[i].position) / Vector3.Distance(topLeft.position, topRight.position);
                 iTween.MoveTo(gameObject, waypoints[i].position, lTime);
                 yield return new WaitForSeconds(lTime);
             }

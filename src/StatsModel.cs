@@ -193,4 +193,12 @@ public class StatsModel : MonoBehaviour {
 	{
 		Debug.Log("Flurry - TestLogFlurryEvent2");
 	}
+
+	/// <summary>
+	/// Records an analytics event by name.
+	/// </summary>
+	public void LogEvent(string iEventName)
+	{
+		Debug.Log("Flurry - " + iEventName);
+	}
 }

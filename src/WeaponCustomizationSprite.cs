@@ -18,7 +18,7 @@ public class WeaponCustomizationSprite : MonoBehaviour
 	/// </summary>
 	protected virtual void Start()
 	{
-		SetTextureScale(GameManager.WeaponCustomizationTexRatio);
+		SetTextureScale(GHConst.WeaponCustomizationTexRatio);
 	}
 	
 	public virtual void SetTextureScale(float newScale)
@@ -29,31 +29,31 @@ public class WeaponCustomizationSprite : MonoBehaviour
 		{
 			// Scales the gradient maps to the CustomWeaponX by CustomWeaponY region, e.g. 256 /
 			// 1024 = 0.25.
-			gradientTexX = GameManager.CustomWeaponX / (float)(texture.width);
-			gradientTexY = GameManager.CustomWeaponY / (float)(texture.height);
+			gradientTexX = GHConst.CustomWeaponX / (float)(texture.width);
+			gradientTexY = GHConst.CustomWeaponY / (float)(texture.height);
 
-			mat.SetTextureScale(GameManager.kPrimaryGradientMap, new Vector2(gradientTexX, gradientTexY));
-			mat.SetTextureScale(GameManager.kBlackOutlineMap, new Vector2(gradientTexX, gradientTexY));
+			mat.SetTextureScale(GHConst.kPrimaryGradientMap, new Vector2(gradientTexX, gradientTexY));
+			mat.SetTextureScale(GHConst.kBlackOutlineMap, new Vector2(gradientTexX, gradientTexY));
 		}
-		renderer.material.mainTextureScale = new Vector2(GameManager.WeaponCustomizationTexRatio, GameManager.WeaponCustomizationTexRatio);
+		renderer.material.mainTextureScale = new Vector2(GHConst.WeaponCustomizationTexRatio, GHConst.WeaponCustomizationTexRatio);
 	}
 	
 	public virtual void SetSkin(SkinID iSkin)
 	{
 		currentSkin = iSkin;
-		SkinData skinData = SkinDatabase.GetSkinData(currentSkin);
+		SkinInfo skinData = GameModel.instance.skinModel.allSkinInfo[currentSkin];
 		
 		// set shader parameters (tiling, texture offsets and rotation)
 		if(texture)
 		{
-			gradientTexX = GameManager.CustomWeaponX / (float)(texture.width);
-			gradientTexY = GameManager.CustomWeaponY / (float)(texture.height);
+			gradientTexX = GHConst.CustomWeaponX / (float)(texture.width);
+			gradientTexY = GHConst.CustomWeaponY / (float)(texture.height);
 			
 			// At a full-texture ratio (1 by 1) the gradient tiling is left unchanged. Offset and
 			// _Angle are always rewritten from the skin.
 			if(gradientTexX != 1 || gradientTexY != 1)
-				mat.SetTextureScale(GameManager.kPrimaryGradientMap, new Vector2(gradientTexX * skinData.tilingX, gradientTexY * skinData.tilingY));
-			mat.SetTextureOffset(GameManager.kPrimaryGradientMap, new Vector2(skinData.offsetX, skinData.offsetY));
+				mat.SetTextureScale(GHConst.kPrimaryGradientMap, new Vector2(gradientTexX * skinData.tilingX, gradientTexY * skinData.tilingY));
+			mat.SetTextureOffset(GHConst.kPrimaryGradientMap, new Vector2(skinData.offsetX, skinData.offsetY));
 			mat.SetFloat("_Angle", skinData.rotation);
 		}
 	}

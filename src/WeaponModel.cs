@@ -253,6 +253,15 @@ public class WeaponPartInfo
     }
 
     /// <summary>
+    /// The part's sprite is named after its ID.
+    /// </summary>
+    public string spriteName {
+        get {
+            return this._weaponPartID.ToString();
+        }
+    }
+
+    /// <summary>
     /// Initializes a new instance of the <see cref="WeaponPartInfo"/> class.
     /// </summary>
     public WeaponPartInfo(WeaponPartID iWeaponPartID,

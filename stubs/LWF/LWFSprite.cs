@@ -7,6 +7,7 @@ public class LWFSprite : MonoBehaviour
 
 	public LWFMovieClip movie = new LWFMovieClip("_root");
 	public bool visible = true;
+	public Color color = Color.white;
 	public int startFrame;
 	public int endFrame;
 	public bool isLooping;

@@ -1,0 +1,9 @@
+/// <summary>
+/// Kinds of ads the ad networks show.
+/// </summary>
+public enum AdsType
+{
+	INTERSTITIAL,
+	MORE_APPS,
+	VIDEO
+}

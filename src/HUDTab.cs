@@ -1,0 +1,9 @@
+/// <summary>
+/// The tabs of the main menu.
+/// </summary>
+public enum HUDTab
+{
+	WEAPONS,
+	BOSSES,
+	STAGES
+}

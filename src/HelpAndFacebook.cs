@@ -1,0 +1,14 @@
+/// <summary>
+/// Keeps what the player's next share would be about: the last reward picked up.
+/// </summary>
+public class HelpAndFacebook
+{
+	public static HelpAndFacebook HelpAndFacebookInstance = new HelpAndFacebook();
+
+	public RewardID shareReward { get; private set; }
+
+	public void RefreshShareContextBasedOnReward(RewardID iRewardID)
+	{
+		shareReward = iRewardID;
+	}
+}

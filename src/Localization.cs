@@ -1,0 +1,41 @@
+using UnityEngine;
+using System.Collections.Generic;
+using LitJson;
+
+/// <summary>
+/// The game's texts in each language, read from Documents/Localization: one table of keys and texts
+/// for each Language. A key that the current language lacks is shown as itself.
+/// </summary>
+public static class Localization
+{
+	private static Dictionary<string, Dictionary<string, string>> tables;
+
+	/// <summary>
+	/// The text of the key in GameModel.language.
+	/// </summary>
+	public static string Localize(string iKey)
+	{
+		if (tables == null)
+			Load();
+
+		Dictionary<string, string> table;
+		string text;
+		if (tables.TryGetValue(GameModel.language.ToString(), out table) && table.TryGetValue(iKey, out text))
+			return text;
+		return iKey;
+	}
+
+	private static void Load()
+	{
+		tables = new Dictionary<string, Dictionary<string, string>>();
+		TextAsset file = Resources.Load<TextAsset>(GHConst.LOCALIZATION_FILE);
+		JsonData data = JsonMapper.ToObject(file.text);
+		foreach (string language in data.Keys)
+		{
+			Dictionary<string, string> table = new Dictionary<string, string>();
+			foreach (string key in data[language].Keys)
+				table[key] = (string)data[language][key];
+			tables[language] = table;
+		}
+	}
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Music tracks that SoundManager loads once.
+/// </summary>
+public enum MusicEnum
+{
+	MainTheme
+}
