@@ -88,8 +88,6 @@ public static class HostProgram
 	{
 		foreach (SpriteText text in UnityEngine.Object.FindObjectsOfType<SpriteText>().Where(t => t.IsVisible()))
 			Console.WriteLine(PathOf(text.transform) + ": " + text.Text);
-		foreach (tk2dTextMesh text in UnityEngine.Object.FindObjectsOfType<tk2dTextMesh>().Where(t => t.gameObject.activeInHierarchy))
-			Console.WriteLine(PathOf(text.transform) + ": " + text.text);
 	}
 
 	static string PathOf(Transform iTransform)

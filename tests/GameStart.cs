@@ -42,10 +42,35 @@ public static class GameStart
 		GameModel.updateHeartsDelegate = null;
 		PlayerInfo.updateXPDelegate = null;
 		PlayerInfo.updateMultiplierDelegate = null;
+		GameModel.changedLanguageDelegate = null;
+		HUD.mainMenuStateChangedDelegate = null;
+		GameModel.language = Language.EN;
+		GameModel.allowNotification = false;
 		Application.persistentDataPath = saveFolder;
 		new GameObject("GameModel").AddComponent<GameModel>();
 		Engine.Frame();
 		return GameModel.instance;
+	}
+
+	/// <summary>
+	/// A finger on the button at that object path, then a frame.
+	/// </summary>
+	public static void Press(string iPath)
+	{
+		GameObject target = GameObject.Find(iPath);
+		Assert.True(target != null, "nothing shown at " + iPath);
+		Assert.True(target.GetComponent<tk2dButton>().Press(), "the button at " + iPath + " took no press");
+		Engine.Frame();
+	}
+
+	/// <summary>
+	/// The text shown at that object path, or null when nothing is shown there.
+	/// </summary>
+	public static string TextAt(string iPath)
+	{
+		GameObject target = GameObject.Find(iPath);
+		SpriteText text = target != null ? target.GetComponent<SpriteText>() : null;
+		return text != null && text.IsVisible() ? text.Text : null;
 	}
 
 	public static PlayerModel player
