@@ -125,6 +125,7 @@ public static class GHConst
     public const string NARRATOR_MESSAGE_INFO_FILE = "Documents/NarratorMessagesInfo";
     public const string LOCALIZATION_FILE = "Documents/Localization";
     public const string OBJECTIVE_INFO_FILE = "Documents/ObjectiveInfo";
+    public const string SCRATCH_CARD_INFO_FILE = "Documents/ScratchCardInfo";
     public const string SERVER_VARS_FILE = "Documents/ServerVars";
 
     public const string RES_WEAPONS = "Weapons/";

@@ -4,6 +4,15 @@ public class GHSpriteText : SpriteText
 {
 	public bool truncatedOnLeft;
 
+	/// <summary>
+	/// The text's own colour.
+	/// </summary>
+	public Color realColor
+	{
+		get { return Color; }
+		set { Color = value; }
+	}
+
 	protected float cursorWidth;
 	protected float cursorHeight;
 	

@@ -174,6 +174,24 @@ public static class GHTool {
     }
     #endregion
 
+    /// <summary>
+    /// An index drawn with the chances the weights give; index 0 when none has any weight.
+    /// </summary>
+    public static int GetWeightedRandomIndex(float[] iWeights)
+    {
+        float total = 0;
+        foreach (float weight in iWeights)
+            total += weight;
+        float draw = Random.Range(0f, total);
+        for (int i = 0; i < iWeights.Length; i++)
+        {
+            if (draw < iWeights[i])
+                return i;
+            draw -= iWeights[i];
+        }
+        return 0;
+    }
+
     public static void DestroyIfTooFar (GameObject iGO, Collider iParentCollider, DestroyIfTooFarFromParentScript.DestroyIfTooFarDelegate iDestroyIfTooFarHandler, bool iDestroyAutomatically)
     {
     }

@@ -316,6 +316,14 @@ public class GameModel : MonoBehaviour
                   + ", coins " + player.coins + ", diamonds " + player.diamonds + ", hearts " + player.revives);
     }
 
+    /// <summary>
+    /// Retina-sized screens.
+    /// </summary>
+    public static bool IsHDDevice()
+    {
+        return deviceType == DeviceType.IPHONE_HD || deviceType == DeviceType.IPAD_HD;
+    }
+
     private const float WIDE_ASPECT_RATIO = 16.0f / 9.0f;
 
     /// <summary>

@@ -102,6 +102,7 @@ public class HUD : MonoBehaviour
     public GameObject prefabOptionPanel;
     public GameObject prefabLockedCustomizationPanel;
     public GameObject prefabLevelUpPanel;
+    public GameObject prefabScratchCardScreen;
 
     /// <summary>
     /// What the narrator's tutorials point at and open.
@@ -168,6 +169,7 @@ public class HUD : MonoBehaviour
 		closeMenuButton.OnClick += CloseMainMenuButtonHandler;
 		heartMenuButton.OnClick += HeartMenuButtonHandler;
 		optionButton.OnClick += OptionButtonHandler;
+		scratchCardButton.OnClick += ScratchCardButtonHandler;
 		PlayerInfo.updateXPDelegate += UpdateXPHandler;
 
 		mainMenuGO.SetActive(false);
@@ -409,6 +411,15 @@ public class HUD : MonoBehaviour
     private void OptionButtonHandler(tk2dButton iButton)
     {
 		Instantiate(prefabOptionPanel);
+    }
+
+    /// <summary>
+    /// The scratch card button opens the scratch card screen as a panel.
+    /// </summary>
+    private void ScratchCardButtonHandler(tk2dButton iButton)
+    {
+		Instantiate(prefabScratchCardScreen);
+		mainMenu.hasOpenScratchCardPanel = true;
     }
 
     /// <summary>

@@ -25,6 +25,14 @@ public static class Localization
 		return iKey;
 	}
 
+	/// <summary>
+	/// A whole number with its thousands marked, such as 12,500.
+	/// </summary>
+	public static string FormatNumberCash(float iValue)
+	{
+		return iValue.ToString("N0", System.Globalization.CultureInfo.InvariantCulture);
+	}
+
 	private static void Load()
 	{
 		tables = new Dictionary<string, Dictionary<string, string>>();

@@ -99,6 +99,11 @@ public class PlayerInfo
 	private float _coinsSpentUniqueWeaponUpgrade;
 	private int _scratchCardDoneCount;
 	private int _scratchCardHighChanceCount;
+	private int _scratchCardLeft;
+	private DateTime _scratchCardNextCardTime;
+	private bool _ftuxSkipBuyCard;
+	private int _scratchCardCurrentCurrency;
+	private int _giveawayCardsNeeded;
 	private bool _hasEditedWeapon;
 	private int _totalIAPBought;
 	private float _totalIAPSpendingInUSD;
@@ -158,6 +163,10 @@ public class PlayerInfo
 		J.Decode(data, ref _coinsSpentUniqueWeaponUpgrade, "coinsSpentUniqueWeaponUpgrade");
 		J.Decode(data, ref _scratchCardDoneCount, "scratchCardDoneCount");
 		J.Decode(data, ref _scratchCardHighChanceCount, "scratchCardHighChanceCount");
+		J.Decode(data, ref _scratchCardLeft, "scratchCardLeft");
+		J.Decode(data, ref _ftuxSkipBuyCard, "ftuxSkipBuyCard");
+		J.Decode(data, ref _scratchCardCurrentCurrency, "scratchCardCurrentCurrency");
+		J.Decode(data, ref _giveawayCardsNeeded, "giveawayCardsNeeded");
 		J.Decode(data, ref _hasEditedWeapon, "hasEditedWeapon");
 		J.Decode(data, ref _totalIAPBought, "totalIAPBought");
 		J.Decode(data, ref _totalIAPSpendingInUSD, "totalIAPSpendingInUSD");
@@ -173,6 +182,8 @@ public class PlayerInfo
 		J.Decode(data, ref ticks, "totalGameTime");			totalGameTime = new TimeSpan(ticks);
 		ticks = 0;
 		J.Decode(data, ref ticks, "installedDateTime");		installedDateTime = new DateTime(ticks);
+		ticks = 0;
+		J.Decode(data, ref ticks, "scratchCardNextCardTime");	_scratchCardNextCardTime = new DateTime(ticks);
 		if (string.IsNullOrEmpty(_deviceID))
 			_deviceID = Guid.NewGuid().ToString();
 	}
@@ -215,6 +226,11 @@ public class PlayerInfo
 		data["coinsSpentUniqueWeaponUpgrade"] = (double)_coinsSpentUniqueWeaponUpgrade;
 		data["scratchCardDoneCount"] = _scratchCardDoneCount;
 		data["scratchCardHighChanceCount"] = _scratchCardHighChanceCount;
+		data["scratchCardLeft"] = _scratchCardLeft;
+		data["ftuxSkipBuyCard"] = _ftuxSkipBuyCard;
+		data["scratchCardCurrentCurrency"] = _scratchCardCurrentCurrency;
+		data["giveawayCardsNeeded"] = _giveawayCardsNeeded;
+		data["scratchCardNextCardTime"] = _scratchCardNextCardTime.Ticks;
 		data["hasEditedWeapon"] = _hasEditedWeapon;
 		data["totalIAPBought"] = _totalIAPBought;
 		data["totalIAPSpendingInUSD"] = (double)_totalIAPSpendingInUSD;
@@ -421,6 +437,41 @@ public class PlayerInfo
 	{
 		get { return _scratchCardHighChanceCount; }
 		private set { _scratchCardHighChanceCount = value; }
+	}
+
+	/// <summary>
+	/// Scratch cards the player keeps for later, the time of the next free card, whether the
+	/// buy-card tutorial was skipped, cards scratched toward the next card's prizes, and the total
+	/// that brings the next giveaway.
+	/// </summary>
+	public int scratchCardLeft
+	{
+		get { return _scratchCardLeft; }
+		set { _scratchCardLeft = value; }
+	}
+
+	public DateTime scratchCardNextCardTime
+	{
+		get { return _scratchCardNextCardTime; }
+		set { _scratchCardNextCardTime = value; }
+	}
+
+	public bool ftuxSkipBuyCard
+	{
+		get { return _ftuxSkipBuyCard; }
+		set { _ftuxSkipBuyCard = value; }
+	}
+
+	public int scratchCardCurrentCurrency
+	{
+		get { return _scratchCardCurrentCurrency; }
+		set { _scratchCardCurrentCurrency = value; }
+	}
+
+	public int giveawayCardsNeeded
+	{
+		get { return _giveawayCardsNeeded; }
+		set { _giveawayCardsNeeded = value; }
 	}	
 	
 	public bool hasEditedWeapon
@@ -581,6 +632,7 @@ public class PlayerInfo
 	
 	public void IncrementScratchCardDoneCount()
 	{
+		scratchCardDoneCount++;
 	}
 	
 	public void IncrementScratchCardHighChanceCount()

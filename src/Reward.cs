@@ -12,6 +12,10 @@ public class Reward
 	public bool				isCollected;
 	public RewardID			rewardID;
 	private int				rewardCount;
+	/// <summary>
+	/// How likely the reward is drawn for a scratch card slot, against the other rewards' chances.
+	/// </summary>
+	public float			dropChance;
 	private float			weightAdjustment;
 	private WeaponPartID	weaponPartID;
 
@@ -27,6 +31,11 @@ public class Reward
 		// The count is kept in a private field; the parameterless constructor leaves it at 0 and
 		// rewardID at the enum's default.
 		rewardCount = iCount;
+	}
+
+	public int count
+	{
+		get { return rewardCount; }
 	}
 
     //---------------------------------------------------------------------------------------------------

@@ -2,8 +2,8 @@
  * Runs the scratch-card screen: it decides whether the player is waiting on the free-card timer,
  * shows the countdown, prices the buy button in diamonds, and takes the player back to the menu
  * scene on close. Its state is kept in currentState, currentScratch, selectedCard and
- * canBuyMoreScratches, together with the saved Save.scratchCardLeft and
- * Save.scratchCardNextCardTime. Update redraws the timer and price every frame. The buy handler
+ * canBuyMoreScratches, together with the player's saved scratchCardLeft and
+ * scratchCardNextCardTime. Update redraws the timer and price every frame. The buy handler
  * takes one of two paths: it starts the cooldown and opens a card after a one-second coroutine, or
  * it uses a stored card or pays diamonds. BeginNewScratchCard picks which of three cards comes to
  * the front and lays the others out around it, then DoOneScratch locks the buttons and plays the
@@ -111,10 +111,13 @@ public partial class ScratchCardControllerPanelScript : MonoBehaviour
     //---------------------------------------------------------------------------------------------------
     private void Start()
     {
-		Language.UpdateLanguageDelegate	+= UpdateLanguage;
+		GameModel.changedLanguageDelegate	+= UpdateLanguage;
+		Init();
+		foreach (ScratchCardPanelScript scratchCard in scratchCards)
+			scratchCard.gameObject.SetActiveRecursively(false);
 		
 		// The timer-based free card is offered only when no cards are stored.
-		if (Save.scratchCardLeft.count == 0)
+		if (GameModel.instance.playerModel.playerInfo.scratchCardLeft == 0)
 		{
 			canBuyMoreScratches = true;
 		}
@@ -123,7 +126,7 @@ public partial class ScratchCardControllerPanelScript : MonoBehaviour
 			canBuyMoreScratches = false;
 		}
         
-        ymCrossPromotion.LogEvent(ymNetworkConfiguration.eventScratchOffGameStartKey);
+        StatsModel.instance.LogEvent("SCRATCH_OFF_GAME_START");
 		
 		MoveScratchButtonIn();
     }
@@ -131,15 +134,14 @@ public partial class ScratchCardControllerPanelScript : MonoBehaviour
     //---------------------------------------------------------------------------------------------------
     private void OnDestroy()
     {
-        Language.UpdateLanguageDelegate	-= UpdateLanguage;
+        GameModel.changedLanguageDelegate	-= UpdateLanguage;
     }
 	
     //---------------------------------------------------------------------------------------------------
 	private void MoveScratchButtonIn()
 	{
 		{
-			DiamondButtonScript.UpdateButtonsDisplayWithCost(
-				buyCardButtonDiamondSpriteGO, buyScratchButton.gameObject, Save.scratchCardLeft.count, false);	
+			RefreshBuyButtonPrice();
 		}
 		
 		buyScratchButton.gameObject.animation.Play("MoveFromBottom");
@@ -159,12 +161,12 @@ public partial class ScratchCardControllerPanelScript : MonoBehaviour
 	{
 		// The countdown is shown only while the cooldown lies in the future and the timer path is
 		// still open.
-		if (Save.scratchCardNextCardTime > System.DateTime.UtcNow && canBuyMoreScratches)
+		if (GameModel.instance.playerModel.playerInfo.scratchCardNextCardTime > System.DateTime.UtcNow && canBuyMoreScratches)
 		{
 			// Cancels every pending Invoke on this behaviour, including MoveButtonInComplete.
 			CancelInvoke();
 			
-			double timeUntilNextCard = (Save.scratchCardNextCardTime - System.DateTime.UtcNow).TotalSeconds;
+			double timeUntilNextCard = (GameModel.instance.playerModel.playerInfo.scratchCardNextCardTime - System.DateTime.UtcNow).TotalSeconds;
 
 			// Over an hour left, the time is shown as total minutes and seconds. For example,
 			// 3725.5 s gives 3725 / 60 = 62 and 3725.5 % 60 = 5.5, shown as "62:05.50".
@@ -200,7 +202,7 @@ public partial class ScratchCardControllerPanelScript : MonoBehaviour
 	{
 		// With a stored card there is no price to show: the next-card button turns green and
 		// selectedCard is set to -1.
-		if (Save.scratchCardLeft.count > 0)
+		if (GameModel.instance.playerModel.playerInfo.scratchCardLeft > 0)
 		{
 			selectedCard = -1;
 			
@@ -208,18 +210,17 @@ public partial class ScratchCardControllerPanelScript : MonoBehaviour
 		}
 		else
 		{
-			// The cost is read through Saver under the scratch-card category and item names.
-			// Options.scratchCardPurchaseCost, as a string, is passed in with them.
-			int	costForScratch = Saver.GetInt(ME.ITEM_CATEGORY_SCRATCH_CARD_NAME, 
-				ME.ITEM_SCRATCH_CARD_NAME, Options.scratchCardPurchaseCost.ToString());
+			// The cost is the first of the server's scratch card costs.
+			int	costForScratch = GameModel.instance.serverVars.scratchCardCosts[0];
 			
-			buyButtonText.text = costForScratch.ToString();
+			// Once the free card's time has come, the button offers it instead of a price.
+			buyButtonText.text = canBuyMoreScratches && currentState != CardState.WaitingForTimer ? Localization.Localize("SCRATCH_FREE") : costForScratch.ToString();
 			
 			SetNextCardButtonEnabled(false);
 			
 			// The diamond icon and the price text both turn red when the balance cannot cover the
 			// cost.
-			bool hasEnoughCoins = PlayerBank.SufficientFunds(new Currency(RewardType.DIAMONDS, costForScratch));
+			bool hasEnoughCoins = GameModel.instance.playerModel.playerInfo.diamonds >= costForScratch;
 			
 			(buyCardButtonDiamondSpriteGO.GetComponent<tk2dSprite>() as tk2dSprite).color = 
 				hasEnoughCoins ? Color.white : Color.red;
@@ -234,22 +235,17 @@ public partial class ScratchCardControllerPanelScript : MonoBehaviour
 	{
 		currentState = CardState.Animating;
         
-        ymCrossPromotion.LogEvent(ymNetworkConfiguration.eventScratchOffGameQuitKey);
+        StatsModel.instance.LogEvent("SCRATCH_OFF_GAME_QUIT");
 		
 		ExitScratchCardGame();
 	}
 	
 	private void ExitScratchCardGame()
 	{
-		// Globals are reset before the menu scene loads, so scratch-card state does not carry into
-		// it.
-		GameGlobals.ResetGameGlobals();
-		
 		HelpAndFacebook.HelpAndFacebookInstance.FacebookShareRefreshContext(HelpAndFacebook.FacebookShareContext.SCRATCH_CARD);
 		
-		LevelBuilderStub.unlockEverything = false;
-		LevelBuilderStub.hideLoadingSprite = true;
-		LevelBuilderStub.LoadSceneWhileSplitting("MenuStarterScene");
+		// The screen closes, which leaves the player on the menu.
+		Destroy(gameObject);
 	}
 	
 	private void ClosePanelYesHandler(PanelScript iPanelScript)
@@ -311,8 +307,12 @@ public partial class ScratchCardControllerPanelScript : MonoBehaviour
 		{			
 			currentState = CardState.ScratchingCard;
 
-			scratchCards[selectedCard].gameObject.SetActiveRecursively(true);
-			scratchCards[selectedCard].StartScratching();
+			// The card is shown, its pads start, then its prizes are laid out and scratching begins.
+			ScratchCardPanelScript scratchCard = scratchCards[selectedCard];
+			scratchCard.gameObject.SetActiveRecursively(true);
+			yield return 0;
+			scratchCard.SetupCard();
+			scratchCard.StartScratching();
 		}
 		
 		// After the third scratch, the buy button is disabled and hidden. After two end-of-frame
@@ -353,20 +353,22 @@ public partial class ScratchCardControllerPanelScript : MonoBehaviour
 	/// </summary>
 	private void BuyScratchButtonHandler(tk2dButton iButton)
 	{
-		if (!canBuyMoreScratches)
+		// The free card waits for its time.
+		if (!canBuyMoreScratches || currentState == CardState.WaitingForTimer)
 		{
 			currentScratch = 0;
 			
-			if (Save.scratchCardLeft.count > 0)
+			if (GameModel.instance.playerModel.playerInfo.scratchCardLeft > 0)
 			{
+				GameModel.instance.playerModel.playerInfo.scratchCardLeft -= 1;
 				BeginNewScratchCard();
 			}
 			else
 			{
-				// A negative diamond amount takes the configured cost from the player's balance.
-				PlayerBank.RewardPlayerCurrency(
-					new Currency(RewardType.DIAMONDS, -Saver.GetInt(ME.ITEM_CATEGORY_SCRATCH_CARD_NAME, ME.ITEM_SCRATCH_CARD_NAME, Options.scratchCardPurchaseCost.ToString())), 
-					FromWhere.SCRATCH_PURCHASED, iSenderID: this);
+				// Too few diamonds buy no card.
+				if (GameModel.instance.playerModel.playerInfo.diamonds < GameModel.instance.serverVars.scratchCardCosts[0])
+					return;
+				GameModel.instance.playerModel.SpendDiamonds(GameModel.instance.serverVars.scratchCardCosts[0]);
 	
 				tk2dAnimatedSprite buyCardSprite = buyScratchButton.GetComponent<tk2dAnimatedSprite>();
 				buyCardSprite.Play();
@@ -378,7 +380,7 @@ public partial class ScratchCardControllerPanelScript : MonoBehaviour
 				
 				RefreshBuyButtonPrice();
 
-				Save.scratchCardLeft.Add(Saver.GetInt(ME.ITEM_CATEGORY_SCRATCH_CARD_NAME, ME.ITEM_SCRATCH_CARD_NAME, Options.scratchCardPurchaseCost.ToString()));
+				GameModel.instance.playerModel.playerInfo.scratchCardLeft += 1;
 			}
 		}
 		else
@@ -386,7 +388,7 @@ public partial class ScratchCardControllerPanelScript : MonoBehaviour
 			canBuyMoreScratches = false;
 			// TimeSpan(days, hours, minutes, seconds), so a newCardMinutes of 30 puts the next
 			// free card 30 minutes from now.
-			Save.scratchCardNextCardTime = System.DateTime.UtcNow + new System.TimeSpan(0, 0, Options.newCardMinutes, 0);
+			GameModel.instance.playerModel.playerInfo.scratchCardNextCardTime = System.DateTime.UtcNow + new System.TimeSpan(0, 0, GameModel.instance.serverVars.newCardMinutes, 0);
 			currentState = CardState.ScratchingCard;
 
 			++currentScratch;
@@ -401,7 +403,6 @@ public partial class ScratchCardControllerPanelScript : MonoBehaviour
 	/// </summary>
 	IEnumerator	BuyIAP()
 	{
-		PlayerBank.DispatchCurrencyUpdatedEvent();
 		StarTrailScript starTrailScript = buyScratchButton.GetComponent<StarTrailScript>() as StarTrailScript;
 		starTrailScript.particleSystem.enableEmission = false;
 		currentState = CardState.WaitingWhileBuyingIAP;
@@ -494,8 +495,9 @@ public partial class ScratchCardControllerPanelScript : MonoBehaviour
 			}
 		}
 			
-		// Scale Up
+		// Scale Up; when the container is out, the card comes in.
 		gameObject.animation.Play("MoveContainerOut");
+		MoveButtonIn(null);
 	}
 	
 	private void RequestRewardSuccessfulHander(Dictionary<string, object> iResult, object iSenderID)
@@ -512,7 +514,7 @@ public partial class ScratchCardControllerPanelScript : MonoBehaviour
 	/// </summary>
 	private void BuyTicketScratchButtonDownHandler(tk2dButton iButton)
 	{
-		Save.ftuxSkipBuyCard = true;
+		GameModel.instance.playerModel.playerInfo.ftuxSkipBuyCard = true;
 		
 		if (buyTicketTutorialJustShown)
 		{
@@ -547,24 +549,20 @@ public partial class ScratchCardControllerPanelScript : MonoBehaviour
 	
 	private void ResetBuyTicketTutorial()
 	{
-		Save.ftuxSkipBuyCard = false;
+		GameModel.instance.playerModel.playerInfo.ftuxSkipBuyCard = false;
 	}
 	
 	private void AskToBuyTicket()
 	{
-		int	costForScratch = Saver.GetInt(ME.ITEM_CATEGORY_SCRATCH_CARD_NAME, 
-			ME.ITEM_SCRATCH_CARD_NAME, Options.scratchCardPurchaseCost.ToString());
+		int	costForScratch = GameModel.instance.serverVars.scratchCardCosts[0];
 			
 		// Builds the localized question with the current diamond cost. Yes leads to the same
 		// purchase path as the buy button.
-		GHUtils.ShowButtonPanel(ts.Localize("buy_extra_scratch_card") + "\n" + 
-			ts.Localize("cost") + costForScratch.ToString() + " " + ts.Localize("diamonds"),
-			ts.Localize("yes_button"), BuyTicketPanelScriptYesHandler, PanelScript.GameResult.OK, 
-			ts.Localize("no_button"), BuyTicketPanelScriptNoHandler, PanelScript.GameResult.CANCEL
-			); 
-			
-		// The panel is read right after ShowButtonPanel, so it is the one just created.
-		buyTicketPanelScript = GameGlobals.gameGlobals.GetLastCreatedPanelScript();
+		buyTicketPanelScript = HUD.instance.panelModel.ShowAlertPanel("", Localization.Localize("buy_extra_scratch_card") + "\n" + 
+			Localization.Localize("cost") + costForScratch.ToString() + " " + Localization.Localize("diamonds"),
+			Localization.Localize("yes_button"), BuyTicketPanelScriptYesHandler, 
+			Localization.Localize("no_button"), BuyTicketPanelScriptNoHandler
+			);
 	}
 	
 	private void BuyTicketPanelScriptYesHandler(PanelScript iPanelScript)
@@ -594,7 +592,7 @@ public partial class ScratchCardControllerPanelScript : MonoBehaviour
 		nextCardArrowButton.enabled = true;
 		nextCardArrowButton.collider.enabled = true;
 	
-		Save.ftuxSkipBuyCard = true;
+		GameModel.instance.playerModel.playerInfo.ftuxSkipBuyCard = true;
 		
 		currentState = CardState.CardDoneScratching;
 	}
@@ -603,5 +601,23 @@ public partial class ScratchCardControllerPanelScript : MonoBehaviour
 	{
 		// Runs Init again so the panel's texts follow a language change.
 		Init();
+	}
+
+	/// <summary>
+	/// Puts the texts in the current language and has each card report when it is done.
+	/// </summary>
+	private void Init()
+	{
+		newCardText.Text = Localization.Localize("SCRATCH_NEW_CARD");
+		foreach (ScratchCardPanelScript scratchCard in scratchCards)
+			scratchCard.scratchCardFinishedCallback = FinishedScratchCard;
+	}
+
+	/// <summary>
+	/// The new-card text shrinks away; the next card sets its size again.
+	/// </summary>
+	private void TextOut()
+	{
+		iTween.ScaleTo(newCardText.gameObject, iTween.Hash("scale", Vector3.zero, "time", 0.2f));
 	}
 }

@@ -17,8 +17,8 @@ public partial class ScratchCardPanelScript : MonoBehaviour
 	public static float[]		DEFAULT_SLOT_VALUES = null;
 	
 	/// <summary>
-	/// scratchPads and prizeRows run in parallel: prizeRows[i] holds the reward shown under
-	/// scratchPads[i]. Pads 0 and 1 are indexed directly, so at least two are needed.
+	/// prizeRows[k] holds the reward of the card's slot k; slot 0 is the grand prize. Pads 0 and 1
+	/// are indexed directly, so at least two are needed.
 	/// </summary>
 	public ScratcherScript[]	scratchPads;
 	public	ScratchPrizeRowScript[]	prizeRows;
@@ -112,12 +112,20 @@ public partial class ScratchCardPanelScript : MonoBehaviour
 	
 	private float[]				scratchSlotWeightsArray;
 
+	/// <summary>
+	/// The pad whose scratcher sprite is moving, or null; the passes over the current pad; the
+	/// particles that a scratched pad's prize sets off.
+	/// </summary>
+	private ScratcherScript		scratcherScriptInMotion;
+	private int					scratchPasses;
+	public GameObject			normalRewardPS;
+
     //---------------------------------------------------------------------------------------------------
     private void Start()
     {
 		// HD devices get 3 s and 12, other devices 6 s and 6.
-		rotateDuration = Globals.IsHDDevice() ? 3.0f : 6.0f;
-		ratateFreq = Globals.IsHDDevice() ? 12 : 6;
+		rotateDuration = GameModel.IsHDDevice() ? 3.0f : 6.0f;
+		ratateFreq = GameModel.IsHDDevice() ? 12 : 6;
 		
 		scratchingCard = false;
     }
@@ -141,7 +149,7 @@ public partial class ScratchCardPanelScript : MonoBehaviour
 	{
 		currentScratchNum = 0;
 		
-		allRewards = ScratchCardDatabase.GetNewCard(Save.scratchCardCurrentCurrency.count);
+		allRewards = ScratchCardDatabase.GetNewCard(GameModel.instance.playerModel.playerInfo.scratchCardCurrentCurrency);
 		
 		// The arrays are only reallocated when their size no longer matches prizeRows, so repeated
 		// setups reuse them.
@@ -157,7 +165,7 @@ public partial class ScratchCardPanelScript : MonoBehaviour
 		
 		// On a hidden-grand-prize card, slot 0 is the crate grand prize with count 0. The other
 		// slots copy random entries 0 to 3 of allRewards, and all weights are equal.
-		if (ScratchCardDatabase.IsHiddenGrandPrizeCard(Save.scratchCardCurrentCurrency.count))
+		if (ScratchCardDatabase.IsHiddenGrandPrizeCard(GameModel.instance.playerModel.playerInfo.scratchCardCurrentCurrency))
 		{
 			allScratchSlots[0] = new Reward(RewardID.PLAYER_MODEL_CRATE_GRAND_PRIZE, 0);
 				
@@ -193,7 +201,7 @@ public partial class ScratchCardPanelScript : MonoBehaviour
 						dropChanceArray[count2] = ((Reward)allRewards[count2]).dropChance;
 					}
 						
-					int	selectedIndex = GHUtils.GetWeightedRandomIndex(dropChanceArray);
+					int	selectedIndex = GHTool.GetWeightedRandomIndex(dropChanceArray);
 					
 					newReward = allRewards[selectedIndex];
 					
@@ -221,7 +229,7 @@ public partial class ScratchCardPanelScript : MonoBehaviour
 		}
 		
 		// The serial number shows how many cards have been scratched in total.
-		serialNumber.text ="#" + ta.FormattedNumber(Save.totalScratchCardScratched);
+		serialNumber.text ="#" + Localization.FormatNumberCash(GameModel.instance.playerModel.playerInfo.scratchCardDoneCount);
 		
 		fullyScratchedPads = 0;
 		
@@ -241,6 +249,27 @@ public partial class ScratchCardPanelScript : MonoBehaviour
 		foreach (ScratcherScript god in scratchPads)
 		{
 			notYetScratchedList.Add(god);
+		}
+
+		// Each row shows its slot's prize. The pads start whole and report to this card; a pad
+		// other than the two prize pads hides one of the lesser prizes of slots 3 to 6.
+		maxScratchesAllowed = GHConst.MAX_FREE_SCRATCHES;
+		for (int count = 0; count < prizeRows.Length; ++count)
+		{
+			prizeRows[count].rewardID = allScratchSlots[count].rewardID;
+			prizeRows[count].prizeIndex = count;
+			prizeRows[count].rewardAmount = allScratchSlots[count].count;
+		}
+		foreach (ScratcherScript scratchPad in scratchPads)
+		{
+			int slot = Random.Range(3, 7);
+			scratchPad.ResetScratch();
+			scratchPad.SetPrizeSprite(allScratchSlots[slot].rewardID + "_");
+			scratchPad.SetPrizeAmount(allScratchSlots[slot].count);
+			scratchPadReward[scratchPad] = slot;
+			scratchPad.fullyScratchedCallback = FullyScratchedPad;
+			scratchPad.firstScratchCallback = FirstScratchCallback;
+			scratchPad.canIScratch = iScratchScript => scratchingCard;
 		}
 		
 		Vector2 grandPrizeTextureSize =  grandPrizeSprite.CurrentSprite.texelSize;
@@ -358,10 +387,11 @@ public partial class ScratchCardPanelScript : MonoBehaviour
 		
 		int prizeAmount = allScratchSlots[0].count;
 
-		prizeRows[prizeIndex].rewardID = allScratchSlots[0].rewardID;
-		prizeRows[prizeIndex].prizeIndex = 0;
-		prizeRows[prizeIndex].rewardAmount = prizeAmount;
+		prizeRows[0].rewardID = allScratchSlots[0].rewardID;
+		prizeRows[0].prizeIndex = 0;
+		prizeRows[0].rewardAmount = prizeAmount;
 		scratchPads[prizeIndex].SetPrizeAmount(prizeAmount);
+		scratchPadReward[scratchPads[prizeIndex]] = 0;
 		
 		// The renderer's material is pointed back at the sprite's texture with the full UV range,
 		// before the reward's window is cut out of it.
@@ -370,11 +400,11 @@ public partial class ScratchCardPanelScript : MonoBehaviour
 		grandPrizeSprite.renderer.material.mainTextureOffset = new Vector2(0, 0);
 		
 		string rewardSpriteName = ScratchCardDatabase.GetMainSpriteNameForReward((RewardID)allScratchSlots[0].rewardID);
-		SpriteAnimation rewardSpriteAnim = GameGlobals.gameGlobals.gameGlobalAssets.spriteAnimDict[rewardSpriteName];
+		SpriteState rewardSpriteAnim = ScratchCardDatabase.spriteStates[rewardSpriteName];
 		
-		SpriteFrame rewardSpriteFrame = rewardSpriteAnim.baseFrame;
+		CSpriteFrame rewardSpriteFrame = rewardSpriteAnim.frameInfo;
 		
-		Rect rewardRect = rewardSpriteFrame.Rect;
+		Rect rewardRect = rewardSpriteFrame.uvs;
 		
 		// With the UV scale just set to 1, this is one over the texel size. A texel size of 1024
 		// and a reward rect 64 wide give a UV width of 64/1024 = 0.0625.
@@ -404,9 +434,10 @@ public partial class ScratchCardPanelScript : MonoBehaviour
 		scratchPads[secondPrizeIndex].SetPrizeSprite(allScratchSlots[rewardIndex].rewardID + "_");
 		scratchPads[secondPrizeIndex].SetPrizeAmount(prizeAmount);
 
-		prizeRows[secondPrizeIndex].rewardID = allScratchSlots[rewardIndex].rewardID;
-		prizeRows[secondPrizeIndex].prizeIndex = rewardIndex;
-		prizeRows[secondPrizeIndex].rewardAmount = prizeAmount;
+		prizeRows[rewardIndex].rewardID = allScratchSlots[rewardIndex].rewardID;
+		prizeRows[rewardIndex].prizeIndex = rewardIndex;
+		prizeRows[rewardIndex].rewardAmount = prizeAmount;
+		scratchPadReward[scratchPads[secondPrizeIndex]] = rewardIndex;
 		
 		// The UV window here is built from rewardRect as it was left by the grand prize; the
 		// second reward's rect, read below, only sets the sprite's scale.
@@ -414,11 +445,11 @@ public partial class ScratchCardPanelScript : MonoBehaviour
 		secondPrizeSprite.renderer.material.mainTextureOffset = new Vector2(scaleBy.x * rewardRect.x, scaleBy.y * rewardRect.center.y);	
 
 		rewardSpriteName = ScratchCardDatabase.GetMainSpriteNameForReward((RewardID)allScratchSlots[rewardIndex].rewardID);
-		rewardSpriteAnim = GameGlobals.gameGlobals.gameGlobalAssets.spriteAnimDict[rewardSpriteName];
+		rewardSpriteAnim = ScratchCardDatabase.spriteStates[rewardSpriteName];
 		
-		rewardSpriteFrame = rewardSpriteAnim.baseFrame;
+		rewardSpriteFrame = rewardSpriteAnim.frameInfo;
 		
-		rewardRect = rewardSpriteFrame.Rect;
+		rewardRect = rewardSpriteFrame.uvs;
 		
 		// Scales the sprite so the reward's frame covers 50 units; a frame 25 wide gives scale 2.
 		secondPrizeSprite.scale = new Vector2(50.0f / rewardRect.width, 50.0f / rewardRect.height);
@@ -534,7 +565,7 @@ public partial class ScratchCardPanelScript : MonoBehaviour
 			// prize row is paid; otherwise the pad's mapped row is paid.
 			int selectedScratchpad = scratchPasses == 10 ?  Random.Range(0, 1) : scratchPadReward[iScratchScript];
 
-			SoundManager.staticGlobalSoundManager.PlaySound(SoundEnum.SuperReward, true, rewardAnimationEndPoint);
+			SoundManager.PlaySound(SoundEnum.SuperReward, rewardAnimationEndPoint, true);
 				
 			if (selectedScratchpad == 0)
 			{
@@ -547,11 +578,11 @@ public partial class ScratchCardPanelScript : MonoBehaviour
 	
 			rewardPS.animation.Play("RotateOut");
 			
-			// In the shown code, RewardUser, which pays out and fires scratchCardFinishedCallback,
-			// is only reached through this timer.
-			iTween.Timer(gameObject, "RewardUser", (object)prizeRows[selectedScratchpad], 3);
-			iTween.Timer(gameObject, "Co_AnimateRewardSpriteToDestination", 
-				new IiTweenTimerParams((object)rotateDuration, (object)scratchPads[selectedScratchpad].gameObject), 0.1f);
+			// RewardUser, which pays out and fires scratchCardFinishedCallback, is only reached
+			// through this timer. The won prize flies from the pad just scratched.
+			ScratchPrizeRowScript wonRow = prizeRows[selectedScratchpad];
+			Timing.instance.AddTimer(3, () => RewardUser(wonRow));
+			Timing.instance.AddTimer(0.1f, () => StartCoroutine(Co_AnimateRewardSpriteToDestination(rotateDuration, iScratchScript.gameObject)));
 			
 			// From 10 passes on, every other pad shows the grand prize and stops reporting. Below
 			// that, unassigned rewards are filled in, all pads become pickable again, and the next
@@ -581,7 +612,7 @@ public partial class ScratchCardPanelScript : MonoBehaviour
 				
 				beingScratched.Clear();
 				
-				iTween.Timer(gameObject, "GetNextRandomCard", rotateDuration * 1.2f);
+				Timing.instance.AddTimer(rotateDuration * 1.2f, GetNextRandomCard);
 			}
 		}
 		else
@@ -608,22 +639,22 @@ public partial class ScratchCardPanelScript : MonoBehaviour
 				
 			if (normalReward)
 			{
-				(normalRewardPS as GameObject).transform.position = iScratchScript.transform.position;
-				(normalRewardPS as ParticleSystem).enableEmission = true;
-				(normalRewardPS as ParticleSystem).Play();
+				normalRewardPS.transform.position = iScratchScript.transform.position;
+				normalRewardPS.particleSystem.enableEmission = true;
+				normalRewardPS.particleSystem.Play();
 					
-				SoundManager.staticGlobalSoundManager.PlaySound(SoundEnum.WeaponGrabbed);
+				SoundManager.PlaySound(SoundEnum.WeaponGrabbed, gameObject, true);
 			}
 
 			// The prize sprite fades to 0.55, or to 0.45 on a hidden-grand-prize card.
 			float fadeToAmount = 0.55f;
 			
-			if (ScratchCardDatabase.IsHiddenGrandPrizeCard(Save.scratchCardCurrentCurrency.count))
+			if (ScratchCardDatabase.IsHiddenGrandPrizeCard(GameModel.instance.playerModel.playerInfo.scratchCardCurrentCurrency))
 			{
 				fadeToAmount = 0.45f;	
 			}
 			
-			iTween.Timer(gameObject, "Co_FadeScratchPadSpriteTo", new IiTweenTimerParams(1.0f, iScratchScript.prizeSprite, fadeToAmount), 0.1f);
+			Timing.instance.AddTimer(0.1f, () => StartCoroutine(Co_FadeScratchPadSpriteTo(1.0f, iScratchScript.prizeSprite, fadeToAmount)));
 			
 			// In single-pad mode the callback is kept, so the same pad can report again.
 			if (!isScratchingOnePad)
@@ -645,42 +676,32 @@ public partial class ScratchCardPanelScript : MonoBehaviour
 	/// </summary>
 	private void RewardUser(ScratchPrizeRowScript iPrizeRowScript)
 	{
-		PlayerBank.RewardPlayerCurrency(new Currency(iPrizeRowScript.rewardID, iPrizeRowScript.rewardAmount), 
-			FromWhere.SCRATCH_CARD, iSenderID: this);
+		PlayerInfo player = GameModel.instance.playerModel.playerInfo;
+		GameModel.instance.playerModel.AddReward(iPrizeRowScript.rewardID, iPrizeRowScript.rewardAmount, IncomeType.SCRATCH_CARD);
 		
 		foreach (ScratcherScript scratchPad in scratchPads)
 		{
-			SpriteAnimation spriteAnimation = 
-				GameGlobals.gameGlobals.gameGlobalAssets.spriteAnimDict[scratchPad.prizeSprite.CurrentSprite.name];
+			SpriteState spriteAnimation = 
+				ScratchCardDatabase.spriteStates[scratchPad.prizeSprite.CurrentSprite.name];
 			
-			scratchPad.prizeSprite.SetSprite(spriteAnimation.GetBaseFrameName());
+			scratchPad.prizeSprite.SetSprite(spriteAnimation.name);
 		}
 		
-		Save.scratchCardCurrentCurrency.Add(1);
-		Save.totalScratchCardScratched.Add(1);
+		player.scratchCardCurrentCurrency += 1;
+		player.IncrementScratchCardDoneCount();
 		
 		// Once the total reaches the giveaway threshold, analytics are logged and the threshold
-		// moves forward by an amount drawn from the configured giveaway range. Then the giveaway
-		// callback runs for 20 titan coins.
-		if (Save.totalScratchCardScratched.count >= Save.giveawayCardsNeeded.count)
+		// moves forward by an amount drawn from the configured giveaway range.
+		if (player.scratchCardDoneCount >= player.giveawayCardsNeeded)
 		{
-			V2AnalyticsInterface.LogEventWithParameters(V2AnalyticsInterface.Event.ENTERED_CATEGORY_SCRATCH_CARDS, null);
+			StatsModel.instance.LogEvent("ENTERED_CATEGORY_SCRATCH_CARDS");
 			
-			V2AnalyticsInterface.LogEventWithParameters(V2AnalyticsInterface.Event.ACCURATE_SCRATCH_CARD_SCRATCHED,
-				new string[] {V2AnalyticsInterface.Parameter.TOTAL_SCRATCH_CARDS}, Save.totalScratchCardScratched.count
+			StatsModel.instance.LogEvent("ACCURATE_SCRATCH_CARD_SCRATCHED TOTAL_SCRATCH_CARDS=" + player.scratchCardDoneCount);
+			
+			player.giveawayCardsNeeded += Random.Range(
+				GameModel.instance.serverVars.giveawayScratchCardCountMin, 
+				GameModel.instance.serverVars.giveawayScratchCardCountMax
 				);
-			
-			Save.giveawayCardsNeeded.Add((int)HideAndSeek.RandomBetweenTwoNumbers(
-				Options.giveawayScratchCardCountMin, 
-				Options.giveawayScratchCardCountMax
-				));
-			
-			HideAndSeek.reachGiveawayItemCallback(
-				HideAndSeek.GiveawayItems.TITAN_COINS_X20,
-				20,
-				Options.giveawayScratchCardCountMin,
-				Options.giveawayScratchCardCountMax,
-				HideAndSeek.reachGiveawayItemCallback == null);
 		}
 			
 		// The callback is optional, so it is checked for null before it is called.
@@ -711,7 +732,7 @@ public partial class ScratchCardPanelScript : MonoBehaviour
 		
 		// With no card currency, the card becomes a high-chance card. At exactly 10 passes pad 1
 		// is chosen; otherwise pad 1 is chosen if its reward is still -1, else pad 0.
-		if (Save.scratchCardCurrentCurrency.count == 0)
+		if (GameModel.instance.playerModel.playerInfo.scratchCardCurrentCurrency == 0)
 		{
 			currentScratcher = scratchPasses == 10 ? scratchPads[1] : scratchPads[scratchPadReward[scratchPads[1]] == -1 ? 1 : 0];
 						
@@ -775,6 +796,53 @@ public partial class ScratchCardPanelScript : MonoBehaviour
 		beingScratched.Add(currentScratcher);
 	}
 	
+	/// <summary>
+	/// A slot for the second prize, drawn by the slots' weights; the grand prize's slot 0 only when
+	/// asked for.
+	/// </summary>
+	private int GetRandomReward(bool iIncludeGrandPrize, int iSlotCount)
+	{
+		float[] weights = new float[iSlotCount];
+		System.Array.Copy(scratchSlotWeightsArray, weights, iSlotCount);
+		if (!iIncludeGrandPrize)
+			weights[0] = 0;
+		return GHTool.GetWeightedRandomIndex(weights);
+	}
+
+	/// <summary>
+	/// Fades the sprite's opacity to the given one over the duration.
+	/// </summary>
+	private IEnumerator Co_FadeScratchPadSpriteTo(float iDuration, tk2dSprite iSprite, float iOpacity)
+	{
+		Color from = iSprite.color;
+		Color to = new Color(from.r, from.g, from.b, iOpacity);
+		for (float time = 0; time < iDuration; time += Time.deltaTime)
+		{
+			iSprite.color = Color.Lerp(from, to, time / iDuration);
+			yield return null;
+		}
+		iSprite.color = to;
+	}
+
+	/// <summary>
+	/// The won prize spins on its way from the pad to the reward point, then the card is put away.
+	/// </summary>
+	private IEnumerator Co_AnimateRewardSpriteToDestination(float iDuration, GameObject iPad)
+	{
+		Transform prize = iPad.GetComponent<ScratcherScript>().prizeSprite.transform;
+		Vector3 start = prize.position;
+		Quaternion rotation = prize.rotation;
+		for (float time = 0; time < iDuration; time += Time.deltaTime)
+		{
+			prize.position = Vector3.Lerp(start, rewardAnimationEndPoint.transform.position, time / iDuration);
+			prize.rotation = Quaternion.Euler(0, 0, 360f * ratateFreq * time / iDuration);
+			yield return null;
+		}
+		prize.position = start;
+		prize.rotation = rotation;
+		RewardAnimationComplete(null);
+	}
+
 	private void DoTestCollectNextPrize()
 	{
 	}

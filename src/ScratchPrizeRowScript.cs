@@ -24,6 +24,13 @@ public class ScratchPrizeRowScript : MonoBehaviour
 
     public RewardForPrize rewardForPrizeCallback;
 
+    /// <summary>
+    /// The prize this row pays: its kind, its slot on the card and its amount.
+    /// </summary>
+    public RewardID rewardID;
+    public int prizeIndex;
+    public int rewardAmount;
+
 	// Use this for initialization
 	public void Start () 
 	{

@@ -21,6 +21,11 @@ public class ScratcherScript : MonoBehaviour
 	public tk2dSprite	prizeSprite;
 	public GHSpriteText	prizeAmount;
 	public GameObject	coinGameObject;
+	/// <summary>
+	/// The scratch particles and the scratcher sprite that moves over the pad.
+	/// </summary>
+	public GameObject	scratchEffectPS;
+	public tk2dSprite	scratcherSprite;
 	
 	private RewardID	prizeId;
 	
@@ -51,6 +56,11 @@ public class ScratcherScript : MonoBehaviour
 	private bool		needToApply;
 	private float		colliderDiameter;
 	private float		scale;
+
+	/// <summary>
+	/// The share of the cover's pixels that, once cleared, makes the pad fully scratched.
+	/// </summary>
+	private const float	SCRATCHED_SHARE = 0.5f;
 	
     //---------------------------------------------------------------------------------------------------
     void Start()
@@ -75,14 +85,16 @@ public class ScratcherScript : MonoBehaviour
 		tex = copiedTexture;
 		
 		// Diameter 14 on HD devices, 7 on others.
-		colliderDiameter = Globals.IsHDDevice() ? 14.0f : 7.0f;
+		colliderDiameter = GameModel.IsHDDevice() ? 14.0f : 7.0f;
     }
 
     //---------------------------------------------------------------------------------------------------
 	public void SetPrizeSprite(string iSprite)
 	{
-		// The reward id is looked up from the same string used as the sprite name.
-		prizeId = (RewardID)Globals.GetEnumForString(typeof(RewardID), iSprite);
+		// The reward id is looked up from the same string used as the sprite name, less its
+		// trailing underscore. A pad given its prize can be scratched.
+		prizeId = (RewardID)System.Enum.Parse(typeof(RewardID), iSprite.TrimEnd('_'));
+		canScratch = true;
 		
 		prizeSprite.SetSprite(iSprite);
 		bgSprite.SetSprite("ScratchBG");
@@ -98,7 +110,7 @@ public class ScratcherScript : MonoBehaviour
 	
 	public void ShowGrandPrize()
 	{
-		UtDebug.Log("### ShowGrandPrize");
+		Debug.Log("### ShowGrandPrize");
 		canScratch = false;
 		
 		percentErased = 50.0f;
@@ -120,9 +132,9 @@ public class ScratcherScript : MonoBehaviour
 	public void ResetScratch()
 	{
 		canScratch = false;
-		// Copies whatever texture the sprite's material holds at this moment, then points both the
-		// material and tex at the new copy.
-		originalTexture = prizeSprite.CurrentSprite.material.mainTexture as Texture2D;
+		doneScratching = false;
+		// Copies the untouched texture kept from Start, then points both the material and tex at
+		// the new copy.
 		Texture2D copiedTexture = new Texture2D(originalTexture.width, originalTexture.height);
 		copiedTexture.SetPixels(originalTexture.GetPixels());
 		copiedTexture.Apply();
@@ -177,6 +189,30 @@ public class ScratcherScript : MonoBehaviour
     //---------------------------------------------------------------------------------------------------
 	private void Update()
 	{
+		// A finger over the pad clears the cover under it. The first cleared pixels and a cover
+		// cleared enough are reported once.
+		if (canScratch && !doneScratching && (canIScratch == null || canIScratch(this)))
+		{
+			foreach (Touch touch in Input.touches)
+			{
+				RaycastHit hit;
+				if (collider.Raycast(viewCamera.ScreenPointToRay(touch.position), out hit, viewCamera.farClipPlane))
+				{
+					float erasedBefore = percentErased;
+					SetPixelToClear(hit.textureCoord.x, hit.textureCoord.y);
+					if (erasedBefore == 0 && percentErased < 0 && firstScratchCallback != null)
+						firstScratchCallback(this);
+				}
+			}
+
+			if (percentErased <= -SCRATCHED_SHARE * initialPixelCount)
+			{
+				doneScratching = true;
+				if (fullyScratchedCallback != null)
+					fullyScratchedCallback(this);
+			}
+		}
+
 		if (needToApply && null != tex)
 		{
 			tex.Apply(false);

@@ -71,6 +71,13 @@ public partial class ServerVars : MonoBehaviour
     /// </summary>
     public int[]	IAPAmount;
     public int[]	scratchCardCosts;
+
+    /// <summary>
+    /// Minutes between free scratch cards, and the range of cards scratched between giveaways.
+    /// </summary>
+    public int		newCardMinutes;
+    public int		giveawayScratchCardCountMin;
+    public int		giveawayScratchCardCountMax;
 	
 	public string 	latestVersion;
 	
@@ -173,6 +180,9 @@ public partial class ServerVars : MonoBehaviour
 	
 		J.DecodeServerVars(iJSONString,  ref this.IAPAmount , "IAPAmount");
 		J.DecodeServerVars(iJSONString,  ref this.scratchCardCosts , "ScratchCardCosts");
+		J.DecodeServerVars(iJSONString,  ref this.newCardMinutes , "NewCardMinutes");
+		J.DecodeServerVars(iJSONString,  ref this.giveawayScratchCardCountMin , "GiveawayScratchCardCountMin");
+		J.DecodeServerVars(iJSONString,  ref this.giveawayScratchCardCountMax , "GiveawayScratchCardCountMax");
 		
 		J.DecodeServerVars(iJSONString,  ref this.latestVersion , "LatestVersion");
 		

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ThePortal;
 
 /// <summary>
 /// @cond HIDDEN

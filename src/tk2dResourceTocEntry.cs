@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using ThePortal;
 
 /// <summary>
 /// One element of tk2dSystem.allResourceEntries, pairing a resource GUID with an asset's name and

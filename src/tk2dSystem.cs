@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using ThePortal;
 
 /// <summary>
 /// Serializable so entries can be stored. The list below always starts with a "Default" entry at
@@ -110,5 +109,24 @@ public partial class tk2dSystem : ScriptableObject
 
     // Singleton instance
     static tk2dSystem _inst = null;
+
+    /// <summary>
+    /// The resource system asset, loaded on first use, or a new one when there is none.
+    /// </summary>
+    public static tk2dSystem Instance {
+        get {
+            if (_inst == null)
+                _inst = Resources.Load(assetName, typeof(tk2dSystem)) as tk2dSystem ?? ScriptableObject.CreateInstance<tk2dSystem>();
+            return _inst;
+        }
+    }
+
+    string GetCurrentPlatform() {
+        return currentPlatform;
+    }
+
+    void SetCurrentPlatform(string iPlatform) {
+        currentPlatform = iPlatform;
+    }
     /// @endcond
 }

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using ThePortal;
 
 /// <summary>
 /// Per letter character texture and size information

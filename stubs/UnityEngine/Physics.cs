@@ -140,6 +140,7 @@ public struct RaycastHit
 	public Collider collider;
 	public Vector3 point, normal;
 	public float distance;
+	public Vector2 textureCoord;
 	public Transform transform => collider?.transform;
 	public Rigidbody rigidbody => collider?.attachedRigidbody;
 }
@@ -247,7 +248,9 @@ public static class Physics
 			if (Math.Abs(rel[i]) / Math.Max(b.extents[i], 1e-6f) > Math.Abs(rel[axis]) / Math.Max(b.extents[axis], 1e-6f)) axis = i;
 		var n = Vector3.zero;
 		n[axis] = rel[axis] >= 0 ? 1 : -1;
-		return new RaycastHit { collider = c, point = p, normal = n, distance = d };
+		// The texture coordinate of a hit is where it lies across the box's x and y, 0 to 1.
+		var uv = new Vector2((p.x - b.min.x) / Math.Max(b.size.x, 1e-6f), (p.y - b.min.y) / Math.Max(b.size.y, 1e-6f));
+		return new RaycastHit { collider = c, point = p, normal = n, distance = d, textureCoord = uv };
 	}
 
 	public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers) =>

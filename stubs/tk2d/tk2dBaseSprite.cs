@@ -1,15 +1,48 @@
 // Stand-in for 2D Toolkit's sprites: a sprite remembers its sprite name, colour and scale, and shows through its renderer.
+// Its atlas is one material of its own whose texture holds real pixels (blank art: opaque white).
 using UnityEngine;
+
+public class tk2dSpriteDefinition
+{
+	public string name;
+	public Material material;
+	public Vector2 texelSize;
+}
 
 public class tk2dBaseSprite : MonoBehaviour
 {
 	public string spriteName = "";
 	public Color color = Color.white;
 	public Vector3 scale = Vector3.one;
+	public int atlasSize = 32;
+	private Material atlas;
 
 	public int spriteId
 	{
 		get { return spriteName.GetHashCode(); }
+	}
+
+	/// <summary>The sprite shown now: its name, and the atlas material and texture it comes from.</summary>
+	public tk2dSpriteDefinition CurrentSprite
+	{
+		get
+		{
+			if (atlas == null)
+			{
+				Texture2D texture = new Texture2D(atlasSize, atlasSize);
+				Color[] pixels = new Color[atlasSize * atlasSize];
+				for (int i = 0; i < pixels.Length; i++)
+					pixels[i] = Color.white;
+				texture.SetPixels(pixels);
+				atlas = new Material(Shader.Find("tk2d/BlendVertexColor"));
+				atlas.mainTexture = texture;
+			}
+			tk2dSpriteDefinition definition = new tk2dSpriteDefinition();
+			definition.name = spriteName;
+			definition.material = atlas;
+			definition.texelSize = new Vector2(atlas.mainTexture.width, atlas.mainTexture.height);
+			return definition;
+		}
 	}
 
 	public void SetSprite(string iSpriteName)
