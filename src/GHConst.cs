@@ -106,6 +106,9 @@ public static class GHConst
     public const float CustomWeaponY = 256f;
     public const string kPrimaryGradientMap = "_GradientMap";
     public const string kBlackOutlineMap = "_OutlineMap";
+    public const string kMainTexture = "_MainTex";
+    public const float kSmallWeaponScaler = 0.5f;
+    public const float kWeaponCustomizationShaderScaler = 1f;
     #endregion
 
     #region Links (placeholder addresses)

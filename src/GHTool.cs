@@ -178,4 +178,12 @@ public static class GHTool {
     {
     }
     #endregion
+
+    /// <summary>
+    /// Sets the skin shader's size factor on the material.
+    /// </summary>
+    public static void UpdateShaderSize(Material iMaterial, float iScaler)
+    {
+        iMaterial.SetFloat("_Scale", iScaler);
+    }
 }

@@ -95,6 +95,10 @@ public class GameModel : MonoBehaviour
     /// raised.
     /// </summary>
     public bool isConnectedToGHServer = false;
+    /// <summary>
+    /// The gradient material that skinned weapon sprites copy.
+    /// </summary>
+    public Material gradientMatPrefab;
     private bool willUnloadUnusedAssetSoon = false;
 
     /// <summary>
@@ -299,6 +303,9 @@ public class GameModel : MonoBehaviour
         gameObject.AddComponent<GHEncryption>();
         fontModel = gameObject.AddComponent<FontModel>();
         gameObject.AddComponent<AdsModel>();
+        gradientMatPrefab = (Material)Resources.Load(GHConst.RES_MISC + "GradientMaterial", typeof(Material));
+        weaponModel = gameObject.AddComponent<WeaponModel>();
+        skinModel = gameObject.AddComponent<SkinModel>();
 
         saveModel.LoadGame();
         isNewGame = saveModel.saveCount == 0;

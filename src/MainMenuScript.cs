@@ -22,6 +22,55 @@ public class MainMenuScript : MonoBehaviour
 		foreach (EnumHUDTab tab in GetComponentsInChildren<EnumHUDTab>(true))
 			tab.GetComponent<tk2dButton>().OnClick += TabButtonHandler;
 		SelectTab(currentTab);
+		FillWeaponsPage();
+	}
+
+	/// <summary>
+	/// One tile for each weapon of the catalog on the weapons page, in rows of four.
+	/// </summary>
+	private void FillWeaponsPage()
+	{
+		int index = 0;
+		foreach (WeaponID weaponID in GameModel.instance.weaponModel.allWeaponInfo.Keys)
+		{
+			GameObject tile = (GameObject)Instantiate(HUD.instance.prefabWeaponMenuItem);
+			tile.name = weaponID.ToString();
+			tile.transform.parent = tabPages[(int)HUDTab.WEAPONS].transform;
+			tile.transform.localPosition = new Vector3(index % 4 * 1.2f, -(index / 4) * 1.2f, 0f);
+			tile.GetComponent<WeaponMenuItemScript>().InitScript(weaponID, WeaponMenuItemClickedHandler);
+			index++;
+		}
+	}
+
+	/// <summary>
+	/// A locked weapon is bought for its coins; pressing the selected weapon upgrades it; any
+	/// weapon pressed becomes the selected one. Too few coins buy nothing.
+	/// </summary>
+	private void WeaponMenuItemClickedHandler(WeaponID iWeaponID)
+	{
+		GameModel gameModel = GameModel.instance;
+		PlayerModel playerModel = gameModel.playerModel;
+		WeaponInfo info = gameModel.weaponModel.allWeaponInfo[iWeaponID];
+		if (!info.isUnlocked)
+		{
+			if (info.requiresParts || playerModel.playerInfo.coins < info.costCoin)
+				return;
+			playerModel.SpendCoins(info.costCoin);
+			playerModel.playerInfo.IncrementWeaponUnlock(iWeaponID);
+			info.UnlockWeapon();
+			playerModel.UpdateCoinsRate();
+			gameModel.saveModel.SetNeedToSaveWeaponModel();
+		}
+		else if (playerModel.playerInfo.lastSelectedWeapon == iWeaponID && (int)info.weaponLevel < GHConst.WEAPON_MAX_LEVEL)
+		{
+			if (playerModel.playerInfo.coins < info.costUpgrade)
+				return;
+			playerModel.SpendCoins(info.costUpgrade);
+			playerModel.playerInfo.IncrementWeaponUpgrade(iWeaponID, info.costUpgrade);
+			info.UpgradeWeapon();
+			gameModel.saveModel.SetNeedToSaveWeaponModel();
+		}
+		playerModel.playerInfo.lastSelectedWeapon = iWeaponID;
 	}
 
 	private void TabButtonHandler(tk2dButton iButton)

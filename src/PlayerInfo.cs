@@ -573,10 +573,12 @@ public class PlayerInfo
 	
 	public void IncrementTotalWeaponPartCollected()
 	{
+		_totalWeaponPartCollected++;
 	}
 	
 	public void IncrementTotalAssembleWeaponCount()
 	{
+		_totalAssembleWeaponCount++;
 	}
 	
 	public void IncrementScratchCardDoneCount()
@@ -619,14 +621,31 @@ public class PlayerInfo
 	
 	public void IncrementWeaponUnlock( WeaponID iWeaponID )
 	{
+		_totalWeaponsBought++;
+		if ( GameModel.instance.weaponModel.allWeaponInfo[iWeaponID].isWeaponUnique )
+			_uniqueWeaponsBought++;
+		else
+			_coinWeaponsBought++;
 	}
 	
 	public void IncrementWeaponUpgrade( WeaponID iWeaponID , float iCost )
 	{
+		_totalWeaponsUpgraded++;
+		if ( GameModel.instance.weaponModel.allWeaponInfo[iWeaponID].isWeaponUnique )
+		{
+			_uniqueWeaponsUpgraded++;
+			_coinsSpentUniqueWeaponUpgrade += iCost;
+		}
+		else
+		{
+			_coinWeaponsUpgraded++;
+			_coinsSpentCoinWeaponUpgrade += iCost;
+		}
 	}
 	
 	public void IncrementWeaponsSpedUp()
 	{
+		_weaponsSpedUp++;
 	}
 	
 	public void SetInstalledDateTime( DateTime iNewInstalledDateTime )

@@ -112,9 +112,17 @@ public class PlayerModel : MonoBehaviour
 		AddCoins(iTotalCoins * coinEarnRate, IncomeType.BOSS_KILL);
 	}
 	
+	/// <summary>
+	/// The boost rate while fewer weapons than the server's count are unlocked, then the initial rate.
+	/// </summary>
 	public void UpdateCoinsRate()
 	{
-		coinEarnRate = GHConst.INITIAL_COIN_RATE;
+		int unlockedWeapons = 0;
+		foreach ( WeaponInfo info in GameModel.instance.weaponModel.allWeaponInfo.Values )
+			if ( info.isUnlocked )
+				unlockedWeapons++;
+		ServerVars serverVars = GameModel.instance.serverVars;
+		coinEarnRate = unlockedWeapons < serverVars.initialBoostWeaponsUnlocked ? serverVars.initialBoostRate : GHConst.INITIAL_COIN_RATE;
 	}
 	
 	public void SpendDiamonds( float iTotalDiamonds )

@@ -34,6 +34,7 @@ public class SaveModel : MonoBehaviour
 	public void SaveToSaveFile()
 	{	
 		currentSaveFile.playerInfoSaveString = GameModel.instance.playerModel.playerInfo.ToJSONString();
+		currentSaveFile.weaponModelSaveString = GameModel.instance.weaponModel.ToJSONString();
 		currentSaveFile.saveCount++;
 		currentSaveFile.lastSavedVersion = GameModel.appVersion;
 		currentSaveFile.Save();
@@ -45,6 +46,7 @@ public class SaveModel : MonoBehaviour
 	
 	public void SetNeedToSaveWeaponModel()
 	{
+		currentSaveFile.needToSaveWeaponModel = true;
 	}
 	
 	public void SetNeedToSaveBossModel()
@@ -76,7 +78,9 @@ public class SaveModel : MonoBehaviour
 		gameModel.serverVars.LoadFromJSON(((TextAsset)Resources.Load(GHConst.SERVER_VARS_FILE)).text, true);
 		if ( !string.IsNullOrEmpty(currentSaveFile.serverVarsSaveString) )
 			gameModel.serverVars.LoadFromJSON(currentSaveFile.serverVarsSaveString, false);
+		gameModel.weaponModel.InitializeWeaponModel(currentSaveFile.weaponModelSaveString);
 		gameModel.playerModel.InitializePlayerModel(currentSaveFile);
+		gameModel.skinModel.Initialize(currentSaveFile);
 	}
 
 	public static void WriteSaveFile(string filename, object obj , Type iFileType)

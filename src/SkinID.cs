@@ -3,5 +3,10 @@
 /// </summary>
 public enum SkinID
 {
-	None
+	None,
+	Red,
+	Blue,
+	Stripes,
+	Gold,
+	Rainbow
 }

@@ -22,6 +22,13 @@ public class SkinInfo
 	
 	public SkinInfo( SkinID iSkinID , SkinCategory iSkinCategory , float iCost , string[] iDisplayNames, int levelToUnlock, bool isSeventeenPlus )
 	{
+		skinID = iSkinID;
+		skinCategory = iSkinCategory;
+		skinCost = iCost;
+		int language = (int)GameModel.language;
+		skinName = language < iDisplayNames.Length ? iDisplayNames[language] : iDisplayNames[0];
+		this.levelToUnlock = levelToUnlock;
+		this.isSeventeenPlus = isSeventeenPlus;
 	}
 	
 	public SkinID skinID

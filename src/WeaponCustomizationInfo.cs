@@ -74,5 +74,7 @@ public class WeaponCustomizationInfo
 	/// </summary>
 	public void AddCustomization( CustomizationType customizationType, Type enumType, object customization, int costCoins, int costDiamonds, string[] name)
 	{
+		customizations.Find(list => list.customizationType == customizationType).customizations.Add(
+			new SingleCustomizationInfo(enumType, customization, costCoins, costDiamonds, name));
 	}
 }

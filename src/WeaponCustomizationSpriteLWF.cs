@@ -8,15 +8,15 @@ public class WeaponCustomizationSpriteLWF : WeaponCustomizationSprite
 	{
 		// Reading .material after assigning the shared prefab yields a per-renderer copy, so skin
 		// settings stay on this weapon only.
-		GetComponent<Renderer>().material = GameManager.gradientMatPrefab;
+		GetComponent<Renderer>().material = GameModel.instance.gradientMatPrefab;
 		
 		mat = GetComponent<Renderer>().material;
 		
 		// Does not call base.Start. The skin is applied before the texture scale.
-		SetSkin(WeaponCustomize.getWeaponSkin(weaponID));
-		SetTextureScale(GameManager.WeaponCustomizationTexRatio);
+		SetSkin(GameModel.instance.weaponModel.allWeaponInfo[weaponID].skinID);
+		SetTextureScale(GHConst.WeaponCustomizationTexRatio);
 		
-		GameManager.UpdateShaderSize(mat, GameManager.kWeaponCustomizationShaderScaler);
+		GHTool.UpdateShaderSize(mat, GHConst.kWeaponCustomizationShaderScaler);
 	}
 	
 	public override void SetTextureScale(float newScale)
@@ -24,10 +24,10 @@ public class WeaponCustomizationSpriteLWF : WeaponCustomizationSprite
 		switch(weaponID)
 		{
 			case WeaponID.Toothpick:
-				base.SetTextureScale(GameManager.WeaponCustomizationTexRatio * GameManager.kSmallWeaponScaler);
+				base.SetTextureScale(GHConst.WeaponCustomizationTexRatio * GHConst.kSmallWeaponScaler);
 				break;
 			default:
-				base.SetTextureScale(GameManager.WeaponCustomizationTexRatio);
+				base.SetTextureScale(GHConst.WeaponCustomizationTexRatio);
 				break;
 		}
 	}
@@ -39,15 +39,15 @@ public class WeaponCustomizationSpriteLWF : WeaponCustomizationSprite
 		switch(weaponID)
 		{
 			case WeaponID.Toothpick:
-				mat.SetTextureScale(GameManager.kMainTexture, 
-					new Vector2(GameManager.kSmallWeaponScaler, GameManager.kSmallWeaponScaler));
+				mat.SetTextureScale(GHConst.kMainTexture, 
+					new Vector2(GHConst.kSmallWeaponScaler, GHConst.kSmallWeaponScaler));
 				// Shrinks the main texture and centers it; a scaler of 0.5 gives an offset of 0.25
 				// on each axis.
-				mat.SetTextureOffset(GameManager.kMainTexture, new Vector2((1 - GameManager.kSmallWeaponScaler) / 2, (1 - GameManager.kSmallWeaponScaler) / 2));
+				mat.SetTextureOffset(GHConst.kMainTexture, new Vector2((1 - GHConst.kSmallWeaponScaler) / 2, (1 - GHConst.kSmallWeaponScaler) / 2));
 				break;
 			default:
-				mat.SetTextureScale(GameManager.kMainTexture, new Vector2(1f, 1f));
-				mat.SetTextureOffset(GameManager.kMainTexture, new Vector2(0f, 0f));
+				mat.SetTextureScale(GHConst.kMainTexture, new Vector2(1f, 1f));
+				mat.SetTextureOffset(GHConst.kMainTexture, new Vector2(0f, 0f));
 				break;
 		}
 	}

@@ -174,6 +174,37 @@ public class WeaponInfo
     }
 
     /// <summary>
+    /// The name in the game's language (the first one when that language has none).
+    /// </summary>
+    public string displayNameText {
+        get {
+            int language = (int)GameModel.language;
+            return language < displayName.Length ? displayName[language] : displayName[0];
+        }
+    }
+
+    /// <summary>
+    /// A locked weapon has no level yet (-1 in the catalog and the save).
+    /// </summary>
+    public bool isUnlocked {
+        get { return this._weaponLevel >= WeaponLevel.Small; }
+    }
+
+    public bool isAssembling {
+        get { return this._assembleStartTime != DateTime.MinValue; }
+    }
+
+    public WeaponPartID GetWeaponPart(int iIndex)
+    {
+        return weaponParts[iIndex];
+    }
+
+    public int GetWeaponPartCount(int iIndex)
+    {
+        return weaponPartsCount[iIndex];
+    }
+
+    /// <summary>
     /// When the weapon's assembly started; the remaining time is counted from it.
     /// </summary>
     private DateTime _assembleStartTime;
@@ -203,7 +234,18 @@ public class WeaponInfo
                       bool iIsCustomizable,
                       SkinID iSkinID)
     {
-
+        this._weaponID = iWeaponID;
+        this._weaponCategory = iWeaponCategory;
+        this._costCoin = iCostCoin;
+        this._isRatedR = iIsRatedR;
+        this._costUpgrade = iCostUpgrade;
+        this._weaponLevel = iWeaponLevel;
+        this._assembleTime = iAssembleTime;
+        this.displayName = iDisplayName;
+        this.assembleStartTime = iAssembleStartTime;
+        this._isWeaponNew = iIsNewWeapon;
+        this._isCustomizable = iIsCustomizable;
+        this._skinID = iSkinID;
     }
 
     /// <summary>
@@ -212,7 +254,9 @@ public class WeaponInfo
     /// <param name="iWeaponLevel">The i weapon level.</param>
     public void REMOVE_LATER_SetLevel(WeaponLevel iWeaponLevel)
     {
-
+        weaponLevel = iWeaponLevel;
+        if (updatedWeaponLevelDelegate != null)
+            updatedWeaponLevelDelegate(weaponLevel);
     }
 
     /// <summary>
@@ -220,7 +264,8 @@ public class WeaponInfo
     /// </summary>
     public void UnlockWeapon()
     {
-
+        isWeaponNew = true;
+        REMOVE_LATER_SetLevel(WeaponLevel.Small);
     }
 
     /// <summary>
@@ -228,7 +273,8 @@ public class WeaponInfo
     /// </summary>
     public void FinishAssembling()
     {
-
+        assembleStartTime = DateTime.MinValue;
+        CollectWeapon();
     }
 
     /// <summary>
@@ -236,7 +282,8 @@ public class WeaponInfo
     /// </summary>
     public void CollectWeapon()
     {
-
+        UnlockWeapon();
+        GameModel.instance.playerModel.playerInfo.IncrementTotalAssembleWeaponCount();
     }
 
     /// <summary>
@@ -244,7 +291,7 @@ public class WeaponInfo
     /// </summary>
     public void StartAssembling()
     {
-
+        assembleStartTime = DateTime.Now + GameModel.instance.playerModel.playerInfo.deviceTimeOffset;
     }
 
     /// <summary>
@@ -252,7 +299,8 @@ public class WeaponInfo
     /// </summary>
     public void UpgradeWeapon()
     {
-        
+        if ((int)weaponLevel < GHConst.WEAPON_MAX_LEVEL)
+            REMOVE_LATER_SetLevel(weaponLevel + 1);
     }
 
     /// <summary>
@@ -267,7 +315,10 @@ public class WeaponInfo
     public void SetWeaponParts(WeaponPartID iWeaponPart0, WeaponPartID iWeaponPart1, WeaponPartID iWeaponPart2,
                                int weaponPart0Count, int weaponPart1Count, int weaponPart2Count)
     {
-
+        weaponParts = new WeaponPartID[] { iWeaponPart0, iWeaponPart1, iWeaponPart2 };
+        weaponPartsCount = new int[] { weaponPart0Count, weaponPart1Count, weaponPart2Count };
+        requiresParts = true;
+        isWeaponUnique = true;
     }
 
     /// <summary>
@@ -275,7 +326,7 @@ public class WeaponInfo
     /// </summary>
     public void ClearNewWeaponStatus()
     {
-
+        isWeaponNew = false;
     }
 
     /// <summary>
@@ -284,6 +335,8 @@ public class WeaponInfo
     /// <param name="iSkinID">The i skin ID.</param>
     public void SetSkinID(SkinID iSkinID)
     {
-
+        skinID = iSkinID;
+        if (updatedWeaponSkinDelegate != null)
+            updatedWeaponSkinDelegate(weaponID, skinID);
     }
 }

@@ -110,10 +110,10 @@ public class WeaponLWFSprite : GenericLWFSprite
 				
 				currentAnimation = anim;
 				currentAnimationInfo = animations[anim];
-				lwfSprite.ChangeCurrentFrame(currentAnimationInfo.startFrame);
+				this.ChangeCurrentFrame(currentAnimationInfo.startFrame);
 				if(looped == true)
 				{
-					lwfSprite.StartLoopAnimation(currentAnimationInfo.startFrame,
+					this.StartLoopAnimation(currentAnimationInfo.startFrame,
 								currentAnimationInfo.startFrame + currentAnimationInfo.frameCount);
 				}
 		}

@@ -3,4 +3,10 @@
 /// </summary>
 public enum WeaponPartID
 {
+	Battery,
+	Coil,
+	Cable,
+	Lens,
+	Mirror,
+	Crystal
 }

@@ -55,6 +55,7 @@ public class EconomyTests
 	{
 		GameStart.NewGame();
 		GameStart.player.AddCoinsViaWeapon(10);
-		Assert.Equal(10 * GHConst.INITIAL_COIN_RATE, GameStart.player.playerInfo.coins);
+		// a new player has fewer weapons than the boost asks for, so coins come at the boost rate
+		Assert.Equal(10 * GameModel.instance.serverVars.initialBoostRate, GameStart.player.playerInfo.coins);
 	}
 }

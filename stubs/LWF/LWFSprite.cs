@@ -27,6 +27,20 @@ public class LWFSprite : MonoBehaviour
 		isLooping = true;
 	}
 
+	public void ChangeCurrentFrame(int iFrame)
+	{
+		PlayClip(iFrame);
+	}
+
+	public void StartLoopAnimation(int iStartFrame, int iEndFrame)
+	{
+		PlayLoopDirectFrame(iStartFrame, iEndFrame);
+	}
+
+	protected virtual void Update()
+	{
+	}
+
 	public void AddFinishFrameNotifyListener(AnimationCompleteDelegate iListener)
 	{
 		finishFrameListeners += iListener;
