@@ -14,6 +14,7 @@ public class BlowfishCustomizationIconScript : MonoBehaviour
 
 	protected virtual void Start()
 	{
+		eye.transform.localPosition = eyeCenter.localPosition;
 	}
 	
 	/// <summary>
@@ -22,10 +23,17 @@ public class BlowfishCustomizationIconScript : MonoBehaviour
 	/// </summary>
 	protected virtual void FixedUpdate()
 	{
+		MoveEye();
 	}
 	
+	/// <summary>
+	/// The eye jitters by up to eyemovement a step and stays within eyeRadius of its centre.
+	/// </summary>
 	protected virtual void MoveEye()
 	{
-		
+		Vector3 offset = eye.transform.localPosition + (Vector3)(Random.insideUnitCircle * eyemovement) - eyeCenter.localPosition;
+		if (offset.magnitude > eyeRadius)
+			offset = offset.normalized * eyeRadius;
+		eye.transform.localPosition = eyeCenter.localPosition + offset;
 	}
 }

@@ -21,8 +21,15 @@ public class CactusCustomizationIconScript : MonoBehaviour
 	protected float swingTimer;
 	protected bool swingingRight;
 	
+	/// <summary>
+	/// The arms and the head swing back and forth by swingAngle on their anchors (their parents),
+	/// once each swingTime.
+	/// </summary>
 	private void Update()
 	{
-	
+		float angle = GHTool.Swing(ref swingTimer, ref swingingRight, swingAngle, swingTime);
+		leftArmAnchor.localEulerAngles = new Vector3(0f, 0f, angle);
+		rightArmAnchor.localEulerAngles = new Vector3(0f, 0f, -angle);
+		headAnchor.localEulerAngles = new Vector3(0f, 0f, angle / 2);
 	}
 }

@@ -22,16 +22,29 @@ public class CoffeeCustomizationIconScript : MonoBehaviour
 	
 	protected virtual void Start()
 	{
+		coffeeSteamPrefab = (GameObject)Instantiate(steamPrefab, cupTip.position, Quaternion.identity);
+		coffeeSteamPrefab.transform.parent = cupTip;
+		coffeeLiquidPrefab = (GameObject)Instantiate(spillingPrefab, cupTip.position, Quaternion.identity);
+		coffeeLiquidPrefab.transform.parent = cupTip;
+		coffeeLiquidPrefabPS = coffeeLiquidPrefab.GetComponent<ParticleSystem>();
+		coffeeLiquidPrefabPS.Stop();
     }
 	
+	/// <summary>
+	/// The cup tilts to rotateAngle over rotateTime and back, and spills at full tilt.
+	/// </summary>
 	protected virtual void Update()
 	{
-		
+		float tilt = Mathf.PingPong(Time.time / rotateTime, 1f) * rotateAngle;
+		transform.localEulerAngles = new Vector3(0f, 0f, tilt);
+		if (tilt >= rotateAngle * 0.95f)
+			SpillCoffee();
 	}
 	
 	protected void SpillCoffee()
 	{
-		
+		if (!coffeeLiquidPrefabPS.isPlaying)
+			coffeeLiquidPrefabPS.Play();
 	}
 	
 	/// <summary>
@@ -39,6 +52,7 @@ public class CoffeeCustomizationIconScript : MonoBehaviour
 	/// </summary>
 	protected virtual void OnDestroy()
 	{
-		
+		Destroy(coffeeSteamPrefab);
+		Destroy(coffeeLiquidPrefab);
 	}
 }

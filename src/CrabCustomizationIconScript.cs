@@ -38,7 +38,27 @@ public class CrabCustomizationIconScript : WeaponCustomizationIconScript
 	
 	protected override void Start()
 	{
-		
+		crab1Sprite = crab1.GetComponent<tk2dSprite>();
+		crab2Sprite = crab2.GetComponent<tk2dSprite>();
+		crab1CustomSprite = crab1Custom.GetComponent<tk2dSprite>();
+		crab2CustomSprite = crab2Custom.GetComponent<tk2dSprite>();
+		crab1Frame = minFrame;
+		crab2Frame = maxFrame;
+		base.Start();
+		InvokeRepeating("AnimateCrabs", animationRate, animationRate);
+	}
+
+	/// <summary>
+	/// Each crab steps to its next frame, from minFrame to maxFrame and round again.
+	/// </summary>
+	private void AnimateCrabs()
+	{
+		crab1Frame = crab1Frame >= maxFrame ? minFrame : crab1Frame + 1;
+		crab2Frame = crab2Frame >= maxFrame ? minFrame : crab2Frame + 1;
+		crab1Sprite.SetSprite(crab1SpriteName + crab1Frame);
+		crab1CustomSprite.SetSprite(crab1SpriteName + crab1Frame);
+		crab2Sprite.SetSprite(crab2SpriteName + crab2Frame);
+		crab2CustomSprite.SetSprite(crab2SpriteName + crab2Frame);
 	}
 	
 	/// <summary>
@@ -46,6 +66,13 @@ public class CrabCustomizationIconScript : WeaponCustomizationIconScript
 	/// </summary>
 	public override void SwitchSkin(SkinID iSkinID)
 	{
-		
+		currentSkin = iSkinID;
+		bool isCustom = currentSkin != SkinID.None;
+		crab1.SetActive(!isCustom);
+		crab2.SetActive(!isCustom);
+		crab1Custom.SetActive(isCustom);
+		crab2Custom.SetActive(isCustom);
+		if (isCustom)
+			base.SwitchSkin(currentSkin);
 	}
 }

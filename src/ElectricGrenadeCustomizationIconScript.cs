@@ -8,6 +8,6 @@ public class ElectricGrenadeCustomizationIconScript : MonoBehaviour {
 	// Electric Grenade Music Note Script.
 	private void Start()
 	{
-		
+		GetComponentInChildren<ParticleSystem>().Play();
 	}
 }

@@ -186,4 +186,19 @@ public static class GHTool {
     {
         iMaterial.SetFloat("_Scale", iScaler);
     }
+
+    /// <summary>
+    /// A frame of a back-and-forth swing: the angle goes from one side of iSwingAngle to the other
+    /// in iSwingTime, then turns.
+    /// </summary>
+    public static float Swing(ref float ioSwingTimer, ref bool ioSwingingRight, float iSwingAngle, float iSwingTime)
+    {
+        ioSwingTimer += Time.deltaTime;
+        if (ioSwingTimer >= iSwingTime)
+        {
+            ioSwingTimer -= iSwingTime;
+            ioSwingingRight = !ioSwingingRight;
+        }
+        return Mathf.Lerp(-iSwingAngle, iSwingAngle, ioSwingTimer / iSwingTime) * (ioSwingingRight ? 1 : -1);
+    }
 }

@@ -168,6 +168,7 @@ public class HUD : MonoBehaviour
 		closeMenuButton.OnClick += CloseMainMenuButtonHandler;
 		heartMenuButton.OnClick += HeartMenuButtonHandler;
 		optionButton.OnClick += OptionButtonHandler;
+		openWeaponCustomizationMenuButton.OnClick += OpenWeaponCustomizationMenuButtonHandler;
 		PlayerInfo.updateXPDelegate += UpdateXPHandler;
 
 		mainMenuGO.SetActive(false);
@@ -266,13 +267,19 @@ public class HUD : MonoBehaviour
     /// <param name="iButton"></param>
 	private void OpenWeaponCustomizationMenuButtonHandler( tk2dButton iButton )
 	{
+		OpenWeaponCustomizationMenu();
 	}
 
 	/// <summary>
-	/// Callback from the tk2dButton
+	/// Callback from the tk2dButton: the skins of the selected weapon, in place of the main menu.
 	/// </summary>
 	public void OpenWeaponCustomizationMenu()
     {
+		mainMenuGO.SetActive(false);
+		weaponCustomizationMenuGO.SetActive(true);
+		weaponCustomizationMenu.SwitchWeaponIconTo(GameModel.instance.playerModel.playerInfo.lastSelectedWeapon);
+		mainMenu.hasOpenWeaponCustomizationPanel = true;
+		isWeaponCustomizationMenuOpen = true;
     }
 
     /// <summary>
@@ -288,6 +295,9 @@ public class HUD : MonoBehaviour
 	/// </summary>
 	public void CloseWeaponCustomizationMenu()
     {
+		weaponCustomizationMenuGO.SetActive(false);
+		mainMenuGO.SetActive(true);
+		isWeaponCustomizationMenuOpen = false;
     }
 
     private void SetEditWeaponButtonActive()

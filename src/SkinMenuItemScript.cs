@@ -31,24 +31,43 @@ public class SkinMenuItemScript : MonoBehaviour
 	{	
 	}
 
+	/// <summary>
+	/// Paints the swatch with the skin's gradient, names it and locks it below its level.
+	/// </summary>
 	public void InitScript(SkinID iSkinID, SkinMenuItemClickedDelegate iSkinMenuItemClickedDelegate)
 	{
-
+		skinID = iSkinID;
+		skinMenuItemClickedDelegate = iSkinMenuItemClickedDelegate;
+		info = GameModel.instance.skinModel.allSkinInfo[skinID];
+		Material material = skinIcon.GetComponent<Renderer>().material;
+		material.SetTextureScale(GHConst.kPrimaryGradientMap, new Vector2(info.tilingX, info.tilingY));
+		material.SetTextureOffset(GHConst.kPrimaryGradientMap, new Vector2(info.offsetX, info.offsetY));
+		material.SetFloat("_Angle", info.rotation);
+		displayName.Text = info.skinName;
+		lockedIcon.SetActive(GameModel.instance.playerModel.playerInfo.level < info.levelToUnlock);
+		newIcon.SetActive(false);
+		ToggleSelectBox(false);
+		clickArea.AddInputDelegate(SkinMenuItemHandler);
+		newIconClickArea.AddInputDelegate(SkinMenuItemHandler);
 	}
 	
 	void SkinMenuItemHandler(ref POINTER_INFO ptr)
 	{
-
+		if (ptr.evt != POINTER_INFO.INPUT_EVENT.PRESS)
+			return;
+		newIcon.SetActive(false);
+		skinMenuItemClickedDelegate(skinID);
 	}
 	
 	public void ToggleSelectBox(bool turnOn)
 	{
-
+		selectBox.SetActive(turnOn);
 	}
 	
 	public void UnlockCustomizationIcon()
 	{
-
+		lockedIcon.SetActive(false);
+		newIcon.SetActive(true);
 	}
 
     

@@ -14,8 +14,12 @@ public class SqueakyHammerCustomizationIconScript : MonoBehaviour
 	protected bool swingingRight;
 
 	
+	/// <summary>
+	/// Swings back and forth by swingAngle, once each swingTime.
+	/// </summary>
 	private void Update()
 	{
-		
+		float angle = GHTool.Swing(ref swingTimer, ref swingingRight, swingAngle, swingTime);
+		transform.localEulerAngles = new Vector3(0f, 0f, angle);
 	}
 }

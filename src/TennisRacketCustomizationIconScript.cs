@@ -11,8 +11,12 @@ public class TennisRacketCustomizationIconScript : MonoBehaviour
 	protected float swingTimer;
 	protected bool swingingRight;
 	
+	/// <summary>
+	/// Swings back and forth by swingAngle, once each swingTime.
+	/// </summary>
 	private void Update()
 	{
-		
+		float angle = GHTool.Swing(ref swingTimer, ref swingingRight, swingAngle, swingTime);
+		transform.localEulerAngles = new Vector3(0f, 0f, angle);
 	}
 }

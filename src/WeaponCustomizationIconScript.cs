@@ -14,6 +14,8 @@ public class WeaponCustomizationIconScript : MonoBehaviour
 	/// </summary>
 	protected virtual void Start()
 	{
+		weaponCustomizationSprites = GetComponentsInChildren<WeaponCustomizationSprite>(true);
+		SwitchSkin(GameModel.instance.weaponModel.allWeaponInfo[weaponID].skinID);
 	}
 	
 	/// <summary>
@@ -21,7 +23,8 @@ public class WeaponCustomizationIconScript : MonoBehaviour
 	/// </summary>
 	public virtual void SwitchSkin(SkinID iSkinID)
 	{
-		
+		foreach (WeaponCustomizationSprite sprite in weaponCustomizationSprites)
+			sprite.SetSkin(iSkinID);
 	}
 	
     /// <summary>
@@ -29,6 +32,7 @@ public class WeaponCustomizationIconScript : MonoBehaviour
     /// </summary>
     public virtual void SetTextureScale(float iScale)
     {
-
+		foreach (WeaponCustomizationSprite sprite in weaponCustomizationSprites)
+			sprite.SetTextureScale(iScale);
     }
 }

@@ -14,6 +14,9 @@ public class WeaponCustomizationIconScriptLWF : WeaponCustomizationIconScript
 	/// </summary>
 	protected override void Start()
 	{
+		base.Start();
+		weaponLWFSprite.InitializeAnimationFlags();
+		weaponLWFSprite.PlayAnimation(animationToPlay, true);
 	}
 	
 	

@@ -54,22 +54,78 @@ public class WeaponCustomizationMenuScript : MonoBehaviour
     /// </summary>
     private void Start()
     {
-		
+		skinIcons = new Dictionary<SkinID, SkinMenuItemScript>();
+		skinCategoryButton[0].OnClick += SkinCategory1ButtonHandler;
+		skinCategoryButton[1].OnClick += SkinCategory2ButtonHandler;
+		skinCategoryButton[2].OnClick += SkinCategory3ButtonHandler;
+		skinCategoryButton[3].OnClick += SkinCategory4ButtonHandler;
+		applyButton.OnClick += ApplyButtonHandler;
+		closeButton.OnClick += CloseButtonHandler;
+		FillAllScollLists();
+		SelectSkinCategory(SkinCategory.Basic);
+		SelectSkinIcon(currentSkinID);
+		GameModel.instance.skinModel.skinUnlockedDelegate += HandleSkinUnlock;
+		GameModel.changedLanguageDelegate += UpdateLanguage;
+		UpdateLanguage(GameModel.language);
     }
 
     private void HandleSkinUnlock(SkinID skinID)
     {
-		
+		skinIcons[skinID].UnlockCustomizationIcon();
+		skinCategoryButtonNewIcon[(int)GameModel.instance.skinModel.allSkinInfo[skinID].skinCategory].SetActive(true);
     }
 
+    /// <summary>
+    /// One item for each skin in its category's list, the plain skin with the item of its own.
+    /// </summary>
     private void FillAllScollLists()
     {
-		
+		SkinModel skinModel = GameModel.instance.skinModel;
+		for (int category = 0; category < skinScrollList.Length; category++)
+		{
+			SkinInfo[] skins = skinModel.GetSkinsOfCategory((SkinCategory)category);
+			for (int i = 0; i < skins.Length; i++)
+			{
+				GameObject item = (GameObject)Instantiate(skins[i].skinID == SkinID.None ? prefabSkinMenuItemNone : prefabSkinMenuItem);
+				item.name = skins[i].skinID.ToString();
+				item.transform.parent = skinScrollList[category].transform;
+				item.transform.localPosition = new Vector3(i * 1.2f, 0f, 0f);
+				SkinMenuItemScript itemScript = item.GetComponent<SkinMenuItemScript>();
+				itemScript.InitScript(skins[i].skinID, SkinMenuItemClickedHandler);
+				skinIcons.Add(skins[i].skinID, itemScript);
+			}
+		}
     }
 
+    private void SelectSkinIcon(SkinID iSkinID)
+    {
+		foreach (KeyValuePair<SkinID, SkinMenuItemScript> pair in skinIcons)
+			pair.Value.ToggleSelectBox(pair.Key == iSkinID);
+    }
+
+    /// <summary>
+    /// A locked skin tells its level; any other is previewed on the weapon, and Apply is offered
+    /// for a skin the weapon does not wear yet.
+    /// </summary>
     private void SkinMenuItemClickedHandler(SkinID iSkinID)
     {
-		
+		SkinInfo info = GameModel.instance.skinModel.allSkinInfo[iSkinID];
+		PlayerInfo playerInfo = GameModel.instance.playerModel.playerInfo;
+		if (playerInfo.level < info.levelToUnlock)
+		{
+			HUD.instance.OpenLockedCustomizationPanel(info.levelToUnlock, playerInfo.rankInfo.levelUpCostDiamonds * (info.levelToUnlock - playerInfo.level));
+			return;
+		}
+		SelectSkinIcon(iSkinID);
+		currentSkinID = iSkinID;
+		iconScript.SwitchSkin(iSkinID);
+		if (!GameModel.instance.weaponModel.allWeaponInfo[weaponIconID].isCustomizable
+			|| iSkinID == GameModel.instance.weaponModel.allWeaponInfo[weaponIconID].skinID)
+			DisableApplyButton();
+		else if (info.skinCost == 0)
+			EnableApplyButtonWithFreeText();
+		else
+			EnableApplyButton();
     }
 
     /* 
@@ -78,7 +134,7 @@ public class WeaponCustomizationMenuScript : MonoBehaviour
     #region ButtonHandler
     private void SkinCategory1ButtonHandler(tk2dButton iButton)
     {
-       
+        SelectSkinCategory(SkinCategory.Basic);
     }
 
     /// <summary>
@@ -86,17 +142,17 @@ public class WeaponCustomizationMenuScript : MonoBehaviour
     /// </summary>
     private void SkinCategory2ButtonHandler(tk2dButton iButton)
     {
-       
+        SelectSkinCategory(SkinCategory.Pattern);
     }
 
     private void SkinCategory3ButtonHandler(tk2dButton iButton)
     {
-        
+        SelectSkinCategory(SkinCategory.Metal);
     }
 
     private void SkinCategory4ButtonHandler(tk2dButton iButton)
     {
-        
+        SelectSkinCategory(SkinCategory.Special);
     }
 
     /// <summary>
@@ -105,7 +161,11 @@ public class WeaponCustomizationMenuScript : MonoBehaviour
     /// </summary>
     private void SelectSkinCategory(SkinCategory iCategory)
     {
-        
+		currentSkinCategory = iCategory;
+		for (int i = 0; i < skinScrollList.Length; i++)
+			skinScrollList[i].gameObject.SetActive(i == (int)iCategory);
+		currentTabIcon.transform.position = skinCategoryButton[(int)iCategory].transform.position;
+		skinCategoryButtonNewIcon[(int)iCategory].SetActive(false);
     }
     #endregion
 
@@ -115,7 +175,22 @@ public class WeaponCustomizationMenuScript : MonoBehaviour
 	/// </summary>
 	public void SwitchWeaponIconTo(WeaponID iWeaponID)
 	{
-
+		DestroyIcon();
+		WeaponInfo info = GameModel.instance.weaponModel.allWeaponInfo[iWeaponID];
+		weaponIconID = iWeaponID;
+		Object prefab = Resources.Load(GHConst.RES_WEAPONS + iWeaponID + "Icon");
+		currentWeaponIcon = (GameObject)Instantiate(prefab != null ? prefab : Resources.Load(GHConst.RES_WEAPONS + "WeaponIcon"));
+		currentWeaponIcon.name = "WeaponIcon";
+		currentWeaponIcon.transform.parent = weaponIconTran;
+		currentWeaponIcon.transform.localPosition = Vector3.zero;
+		currentItemIcon = currentWeaponIcon;
+		iconScript = currentWeaponIcon.GetComponent<WeaponCustomizationIconScript>();
+		iconScript.weaponID = iWeaponID;
+		currentSkinID = info.skinID;
+		if (skinIcons != null)
+			SelectSkinIcon(currentSkinID);
+		weaponNotEditableGO.SetActive(!info.isCustomizable);
+		DisableApplyButton();
     }
 
     /* 
@@ -123,27 +198,46 @@ public class WeaponCustomizationMenuScript : MonoBehaviour
 	 */
 	private void ApplyButtonHandler(tk2dButton iButton)
 	{
-
+		GameModel gameModel = GameModel.instance;
+		float cost = gameModel.skinModel.allSkinInfo[currentSkinID].skinCost;
+		if (gameModel.playerModel.playerInfo.coins < cost)
+			return;
+		if (cost > 0)
+			gameModel.playerModel.SpendCoins(cost);
+		gameModel.weaponModel.allWeaponInfo[weaponIconID].SetSkinID(currentSkinID);
+		gameModel.saveModel.SetNeedToSaveWeaponModel();
+		DisableApplyButton();
     }
 
     private void DisableApplyButton()
     {
-		
+		applyButton.gameObject.SetActive(false);
     }
 
     private void EnableApplyButton()
     {
-		
+		applyButton.gameObject.SetActive(true);
+		freeText.Hide(true);
+		coinText.Hide(false);
+		coinSprite.gameObject.SetActive(true);
+		coinText.Text = GameModel.instance.skinModel.allSkinInfo[currentSkinID].skinCost.ToString();
     }
 
     private void EnableApplyButtonWithFreeText()
     {
-		
+		applyButton.gameObject.SetActive(true);
+		freeText.Hide(false);
+		coinText.Hide(true);
+		coinSprite.gameObject.SetActive(false);
     }
 
     private void DestroyIcon()
     {
-		
+		if (currentWeaponIcon != null)
+			Destroy(currentWeaponIcon);
+		currentWeaponIcon = null;
+		currentItemIcon = null;
+		iconScript = null;
     }
 
 	
@@ -152,6 +246,7 @@ public class WeaponCustomizationMenuScript : MonoBehaviour
 	 */
 	private void CloseButtonHandler(tk2dButton iButton)
 	{
+		HUD.instance.CloseWeaponCustomizationMenu();
 	}
 
 	
@@ -160,7 +255,10 @@ public class WeaponCustomizationMenuScript : MonoBehaviour
     /// </summary>
     private void OnDestroy()
     {
-		
+		if (skinIcons == null)
+			return;
+		GameModel.instance.skinModel.skinUnlockedDelegate -= HandleSkinUnlock;
+		GameModel.changedLanguageDelegate -= UpdateLanguage;
     }
 
     /* 
@@ -168,6 +266,12 @@ public class WeaponCustomizationMenuScript : MonoBehaviour
      */
     private void UpdateLanguage(Language iLanguage)
     {
-
+		FontModel fontModel = GameModel.instance.fontModel;
+		applyButtonText.Text = Localization.Localize("WEAPON_CUSTOMIZATION_PAINT");
+		freeText.Text = Localization.Localize("WEAPON_CUSTOMIZATION_FREE");
+		weaponNotEditableText.Text = Localization.Localize("WEAPON_CUSTOMIZATION_NOT_EDITABLE");
+		fontModel.SetWeaponCustomizationPaintFont(applyButtonText);
+		fontModel.SetWeaponCustomizationFREEFont(freeText);
+		fontModel.SetWeaponCustomizationWeaponNotEditableFont(weaponNotEditableText);
     }
 }

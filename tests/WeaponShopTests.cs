@@ -66,4 +66,87 @@ public class WeaponShopTests
 		GameStart.player.UpdateCoinsRate();
 		Assert.Equal(GHConst.INITIAL_COIN_RATE, GameStart.player.coinEarnRate);
 	}
+
+	[Fact]
+	public void TheSkinMenuPreviewsAppliesForCoinsAndUnlocksSkinsByLevel()
+	{
+		GameStart.NewGame();
+		const string MENU = "HUD/WeaponCustomizationMenu/";
+		WeaponInfo crab = Weapon(WeaponID.Crab);
+		GameStart.player.AddCoins(crab.costCoin + 50, IncomeType.IAP);
+		GameStart.Press("HUD/OpenMenuButton");
+		Tap(PAGE + "Crab");
+		GameStart.Press("HUD/MainMenu/EditWeaponButton");
+		Engine.Frame();
+		string icon = MENU + "WeaponIconPlace/WeaponIcon/";
+		Assert.True(GameObject.Find(icon + "Crab1").activeInHierarchy);
+		Assert.Null(GameObject.Find(MENU + "ApplyButton"));
+
+		// a pick is previewed on the icon; Apply pays for it and paints the weapon
+		List<SkinID> painted = new List<SkinID>();
+		crab.updatedWeaponSkinDelegate += (weapon, skin) => painted.Add(skin);
+		Tap(MENU + "BasicList/Red");
+		Assert.True(GameObject.Find(icon + "Crab1Custom").activeInHierarchy);
+		Assert.Null(GameObject.Find(icon + "Crab1"));
+		Assert.Equal("50", GameStart.TextAt(MENU + "ApplyButton/CoinText"));
+		GameStart.Press(MENU + "ApplyButton");
+		Assert.Equal(new[] { SkinID.Red }, painted);
+		Assert.Equal(SkinID.Red, crab.skinID);
+		Assert.Equal(0, GameStart.player.playerInfo.coins);
+
+		// a free skin says so and costs nothing
+		Tap(MENU + "BasicList/Blue");
+		Assert.NotNull(GameStart.TextAt(MENU + "ApplyButton/FreeText"));
+		GameStart.Press(MENU + "ApplyButton");
+		Assert.Equal(SkinID.Blue, crab.skinID);
+
+		// a locked skin tells its level and unlocks when the player gets there
+		GameStart.Press(MENU + "PatternTab");
+		Tap(MENU + "PatternList/Stripes");
+		Assert.NotNull(GameObject.Find("LockedCustomizationPanel(Clone)"));
+		Assert.Equal(SkinID.Blue, crab.skinID);
+		List<SkinID> unlocked = new List<SkinID>();
+		GameModel.instance.skinModel.skinUnlockedDelegate += skin => unlocked.Add(skin);
+		GameStart.player.playerInfo.LevelUp();
+		Assert.Equal(new[] { SkinID.Stripes }, unlocked);
+		Assert.Null(GameObject.Find(MENU + "PatternList/Stripes/LockedIcon"));
+		Assert.True(GameObject.Find(MENU + "PatternTab/NewIcon").activeSelf);
+	}
+
+	[Fact]
+	public void EachWeaponIconPlaysItsIdleAnimationWhileShown()
+	{
+		GameStart.NewGame();
+		WeaponID[] animated = { WeaponID.Blowfish, WeaponID.Cactus, WeaponID.Coffee, WeaponID.Crab, WeaponID.ElectricGrenade,
+			WeaponID.FlyingBird, WeaponID.Meteor, WeaponID.SqueakyHammer, WeaponID.TennisRacketA, WeaponID.VirusRegular };
+		GameStart.Press("HUD/OpenMenuButton");
+		foreach (WeaponID weaponID in animated)
+		{
+			GameStart.player.playerInfo.lastSelectedWeapon = weaponID;
+			GameStart.Press("HUD/MainMenu/EditWeaponButton");
+			Engine.Frame();
+			Engine.Step(0.7f);
+			GameObject icon = GameObject.Find("HUD/WeaponCustomizationMenu/WeaponIconPlace/WeaponIcon");
+			GameObject rest = (GameObject)Resources.Load(GHConst.RES_WEAPONS + weaponID + "Icon");
+			Assert.True(Pose(rest) != Pose(icon), weaponID + " stands still");
+			GameStart.Press("HUD/WeaponCustomizationMenu/CloseButton");
+		}
+	}
+
+	/// <summary>
+	/// Where each part of the icon is, how it turns, what it shows and what plays.
+	/// </summary>
+	static string Pose(GameObject iIcon)
+	{
+		string pose = "";
+		foreach (Transform part in iIcon.GetComponentsInChildren<Transform>(true))
+		{
+			tk2dSprite sprite = part.GetComponent<tk2dSprite>();
+			ParticleSystem effect = part.GetComponent<ParticleSystem>();
+			Vector3 position = part.localPosition, angles = part.localEulerAngles;
+			pose += string.Format("{0} {1:F3} {2:F3} {3:F1} {4} {5};", part == iIcon.transform ? "" : part.name, position.x, position.y, angles.z,
+				sprite != null ? sprite.spriteName : "", effect != null && effect.isPlaying);
+		}
+		return pose;
+	}
 }

@@ -1,5 +1,5 @@
 // Stand-in for the iTween plug-in: moves, scales and rotates an object (or counts a value) linearly over time,
-// then sends its "oncomplete" message. Easing is remembered but not shaped.
+// then sends its "oncomplete" message, or starts over when it loops. Easing is remembered but not shaped.
 using System.Collections;
 using UnityEngine;
 
@@ -93,6 +93,14 @@ public class iTween : MonoBehaviour
 		Apply(Vector3.Lerp(from, to, t));
 		if (t < 1f)
 			return;
+		if (args.ContainsKey("looptype") && (LoopType)args["looptype"] != LoopType.none)
+		{
+			// a loop starts over; a ping-pong comes back the way it went
+			if ((LoopType)args["looptype"] == LoopType.pingPong)
+				(from, to) = (to, from);
+			elapsed = delay;
+			return;
+		}
 		Destroy(this);
 		Send("oncomplete", args.ContainsKey("oncompleteparams") ? args["oncompleteparams"] : null);
 	}
