@@ -16,6 +16,7 @@ public class MainMenuScript : MonoBehaviour
 	public bool hasOpenBossPanel;
 	public bool hasOpenWeaponCustomizationPanel;
 	public bool hasOpenScratchCardPanel;
+	public UniqueWeaponPanel uniqueWeaponPanel;
 
 	private void Start()
 	{
@@ -43,8 +44,9 @@ public class MainMenuScript : MonoBehaviour
 	}
 
 	/// <summary>
-	/// A locked weapon is bought for its coins; pressing the selected weapon upgrades it; any
-	/// weapon pressed becomes the selected one. Too few coins buy nothing.
+	/// A locked weapon is bought for its coins, or assembled from parts on the unique weapon panel;
+	/// pressing the selected weapon upgrades it; any weapon pressed becomes the selected one. Too
+	/// few coins buy nothing.
 	/// </summary>
 	private void WeaponMenuItemClickedHandler(WeaponID iWeaponID)
 	{
@@ -53,7 +55,13 @@ public class MainMenuScript : MonoBehaviour
 		WeaponInfo info = gameModel.weaponModel.allWeaponInfo[iWeaponID];
 		if (!info.isUnlocked)
 		{
-			if (info.requiresParts || playerModel.playerInfo.coins < info.costCoin)
+			if (info.requiresParts)
+			{
+				uniqueWeaponPanel.UpdateUniqueWeaponPanel(iWeaponID);
+				uniqueWeaponPanel.OpenUniqueWeaponPanel();
+				return;
+			}
+			if (playerModel.playerInfo.coins < info.costCoin)
 				return;
 			playerModel.SpendCoins(info.costCoin);
 			playerModel.playerInfo.IncrementWeaponUnlock(iWeaponID);

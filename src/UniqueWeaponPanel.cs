@@ -28,6 +28,10 @@ public class UniqueWeaponPanel : MonoBehaviour
     public tk2dSprite[] reqPartSprites;
     public SpriteText[] reqPartNeedCounts;
     public SpriteText[] reqPartOwnCounts;
+    /// <summary>
+    /// The parts inventory that a part button opens.
+    /// </summary>
+    public GameObject prefabInventoryPanel;
 
     /// <summary>
     /// Private setter, so only this panel can change which weapon it shows.
@@ -53,14 +57,26 @@ public class UniqueWeaponPanel : MonoBehaviour
     /// </summary>
     private void Awake()
     {
-        
+        isShowing = false;
+        gameObject.SetActive(false);
     }
     
     
     
     private void Start()
     {
-        
+        closeButton.OnClick += CloseButtonHandler;
+        assembleButton.OnClick += AssembleButtonHandler;
+        speedUpButton.OnClick += SpeedUpButtonHandler;
+        getItNowButton.OnClick += GetItNowButtonHandler;
+        foreach (tk2dButton partButton in reqPartButton)
+            partButton.OnClick += InventoryButtonHandler;
+        WeaponModel weaponModel = GameModel.instance.weaponModel;
+        weaponModel.doneAssemblingDelegate += DoneAssemblingDelegate;
+        weaponModel.updateAssembleTimerDelegate += UpdateAssembleTimerDelegate;
+        WeaponPartInfo.weaponPartCountChangedDelegate += WeaponPartCountChangedHandler;
+        GameModel.changedLanguageDelegate += UpdateLanguage;
+        UpdateLanguage(GameModel.language);
     }
 
     /// <summary>
@@ -68,7 +84,11 @@ public class UniqueWeaponPanel : MonoBehaviour
     /// </summary>
     private void OnDestroy()
     {
-       
+        WeaponModel weaponModel = GameModel.instance.weaponModel;
+        weaponModel.doneAssemblingDelegate -= DoneAssemblingDelegate;
+        weaponModel.updateAssembleTimerDelegate -= UpdateAssembleTimerDelegate;
+        WeaponPartInfo.weaponPartCountChangedDelegate -= WeaponPartCountChangedHandler;
+        GameModel.changedLanguageDelegate -= UpdateLanguage;
     }
 
     /// <summary>
@@ -77,17 +97,39 @@ public class UniqueWeaponPanel : MonoBehaviour
     /// </summary>
     public void UpdateUniqueWeaponPanel(WeaponID iWeaponID)
     {
-       
+        weaponID = iWeaponID;
+        WeaponModel weaponModel = GameModel.instance.weaponModel;
+        WeaponInfo info = weaponModel.allWeaponInfo[weaponID];
+        weaponSprite.SetSprite(weaponID.ToString());
+        weaponNameText.Text = info.displayNameText;
+        bool hasAllParts = true;
+        for (int i = 0; i < GHConst.WEAPON_PARTS_PER_WEAPON; i++)
+        {
+            WeaponPartInfo part = weaponModel.allWeaponPartInfo[info.GetWeaponPart(i)];
+            reqPartButton[i].GetComponent<EnumWeaponPart>().weaponPartID = part.weaponPartID;
+            reqPartSprites[i].SetSprite(part.spriteName);
+            reqPartNeedCounts[i].Text = info.GetWeaponPartCount(i).ToString();
+            reqPartOwnCounts[i].Text = part.count.ToString();
+            hasAllParts &= part.count >= info.GetWeaponPartCount(i);
+        }
+        assemblingBarGO.SetActive(info.isAssembling);
+        requirementGO.SetActive(!info.isAssembling);
+        assembleButton.enabled = hasAllParts;
+        string price = weaponModel.GetCollectWeaponNowCost(weaponID).ToString();
+        getItNowDiamondPriceText.Text = price;
+        speedUpAssemblingDiamondPriceText.Text = price;
     }
 
     public void OpenUniqueWeaponPanel()
     {
-        
+        gameObject.SetActive(true);
+        isShowing = true;
     }
 
     public void CloseUniqueWeaponPanel()
     {
-        
+        gameObject.SetActive(false);
+        isShowing = false;
     }
 
 	
@@ -96,7 +138,8 @@ public class UniqueWeaponPanel : MonoBehaviour
 	 */
 	private void AssembleButtonHandler(tk2dButton iButton)
 	{
-        
+        GameModel.instance.weaponModel.AssembleWeapon(weaponID);
+        UpdateUniqueWeaponPanel(weaponID);
 	}
 
     /*
@@ -104,7 +147,7 @@ public class UniqueWeaponPanel : MonoBehaviour
 	 */
     private void SpeedUpButtonHandler(tk2dButton iButton)
     {
-        
+        GameModel.instance.weaponModel.CollectWeaponNow(weaponID);
     }
 
     /*
@@ -112,7 +155,7 @@ public class UniqueWeaponPanel : MonoBehaviour
 	 */
     private void GetItNowButtonHandler(tk2dButton iButton)
     {
-        
+        GameModel.instance.weaponModel.CollectWeaponNow(weaponID);
     }
 
     /* 
@@ -120,7 +163,7 @@ public class UniqueWeaponPanel : MonoBehaviour
 	 */
 	private void CloseButtonHandler(tk2dButton iButton)
 	{
-        
+        CloseUniqueWeaponPanel();
 	}
 
     /* 
@@ -128,7 +171,9 @@ public class UniqueWeaponPanel : MonoBehaviour
      */
     private void InventoryButtonHandler(tk2dButton iButton)
     {
-        
+        InventoryPanelScript inventory = ((GameObject)Instantiate(prefabInventoryPanel)).GetComponent<InventoryPanelScript>();
+        inventory.InitInventoryPanelScript();
+        inventory.Highlight(iButton.GetComponent<EnumWeaponPart>().weaponPartID);
     }
 
     /* 
@@ -136,7 +181,8 @@ public class UniqueWeaponPanel : MonoBehaviour
      */
     private void DoneAssemblingDelegate(WeaponInfo iWeaponInfo)
     {
-        
+        if (iWeaponInfo.weaponID == weaponID)
+            CloseUniqueWeaponPanel();
     }
 
     /* 
@@ -144,7 +190,13 @@ public class UniqueWeaponPanel : MonoBehaviour
      */
     private void UpdateAssembleTimerDelegate(WeaponInfo iWeaponInfo, string iTimer)
     {
-        
+        if (iWeaponInfo.weaponID != weaponID)
+            return;
+        WeaponModel weaponModel = GameModel.instance.weaponModel;
+        timerText.Text = iTimer;
+        float progress = 1f - (float)(weaponModel.GetAssembleTimeLeft(iWeaponInfo) / iWeaponInfo.assembleTime);
+        assembleBarSprite.scale = new Vector3(ASSEMBLER_TIMER_MAX_X_SCALE * progress, assembleBarSprite.scale.y, assembleBarSprite.scale.z);
+        speedUpAssemblingDiamondPriceText.Text = weaponModel.GetCollectWeaponNowCost(weaponID).ToString();
     }
 
     /// <summary>
@@ -152,7 +204,7 @@ public class UniqueWeaponPanel : MonoBehaviour
     /// </summary>
     private void WeaponPartCountChangedHandler(WeaponPartID iWeaponPartID, int iCount)
     {
-        
+        UpdateUniqueWeaponPanel(weaponID);
     }
 
     /// <summary>
@@ -160,6 +212,15 @@ public class UniqueWeaponPanel : MonoBehaviour
     /// </summary>
     private void UpdateLanguage(Language iLanguage)
     {
-        
+        FontModel fontModel = GameModel.instance.fontModel;
+        assembleLabel.Text = Localization.Localize("UNIQUE_WEAPON_ASSEMBLE");
+        assembleTitleText.Text = Localization.Localize("UNIQUE_WEAPON_ASSEMBLING");
+        getItNowLabel.Text = Localization.Localize("UNIQUE_WEAPON_GET_IT_NOW");
+        speedUpLabel.Text = Localization.Localize("UNIQUE_WEAPON_SPEED_UP");
+        reqTitleText.Text = Localization.Localize("UNIQUE_WEAPON_REQUIREMENT");
+        fontModel.SetUniqueWeaponPanelTitleFont(assembleTitleText);
+        fontModel.SetUniqueWeaponPanelSpeedUpGetItNowFont(getItNowLabel);
+        fontModel.SetUniqueWeaponPanelSpeedUpGetItNowFont(speedUpLabel);
+        fontModel.SetUniqueWeaponPanelRequirementFont(reqTitleText);
     }
 }

@@ -133,6 +133,66 @@ public class WeaponShopTests
 		}
 	}
 
+
+	[Fact]
+	public void AUniqueWeaponIsAssembledFromItsPartsOnATimerThatSurvivesARestart()
+	{
+		GameStart.NewGame();
+		const string PANEL = "HUD/MainMenu/UniqueWeaponPanel/";
+		WeaponModel weaponModel = GameModel.instance.weaponModel;
+		GameStart.Press("HUD/OpenMenuButton");
+		Tap(PAGE + "Tesla");
+		Assert.Equal("Tesla", GameStart.TextAt(PANEL + "WeaponName"));
+		Assert.Equal("2", GameStart.TextAt(PANEL + "Requirement/Part1/Need"));
+		Assert.Equal("0", GameStart.TextAt(PANEL + "Requirement/Part1/Own"));
+		Assert.False(GameObject.Find(PANEL + "Requirement/AssembleButton").GetComponent<tk2dButton>().Press());
+
+		weaponModel.IncrementWeaponPart(WeaponPartID.Battery);
+		weaponModel.IncrementWeaponPart(WeaponPartID.Coil);
+		weaponModel.IncrementWeaponPart(WeaponPartID.Coil);
+		weaponModel.IncrementWeaponPart(WeaponPartID.Cable);
+		Assert.Equal("2", GameStart.TextAt(PANEL + "Requirement/Part1/Own"));
+		GameStart.Press(PANEL + "Requirement/AssembleButton");
+		Assert.Equal(0, weaponModel.allWeaponPartInfo[WeaponPartID.Coil].count);
+		WeaponInfo tesla = Weapon(WeaponID.Tesla);
+		tesla.assembleStartTime = tesla.assembleStartTime.AddSeconds(-60); // a minute passes
+		Engine.Step(1.5f);
+		Assert.Equal("00:59:00", GameStart.TextAt(PANEL + "Assembling/Timer"));
+		Assert.True(GameObject.Find(PANEL + "Assembling/Bar").GetComponent<tk2dSprite>().scale.x > 0);
+
+		// the assembly goes on after a restart, and at zero the weapon is unlocked
+		GameStart.Restart();
+		weaponModel = GameModel.instance.weaponModel;
+		tesla = Weapon(WeaponID.Tesla);
+		Assert.True(tesla.isAssembling);
+		Assert.False(tesla.isUnlocked);
+		List<WeaponID> done = new List<WeaponID>();
+		weaponModel.doneAssemblingDelegate += info => done.Add(info.weaponID);
+		tesla.assembleStartTime = tesla.assembleStartTime.AddSeconds(-tesla.assembleTime);
+		Engine.Step(1.5f);
+		Assert.Equal(new[] { WeaponID.Tesla }, done);
+		Assert.True(tesla.isUnlocked);
+
+		// get it now pays the whole time at the server's ratio and the missing parts, once connected
+		GameStart.Press("HUD/OpenMenuButton");
+		Tap(PAGE + "Laser");
+		ServerVars serverVars = GameModel.instance.serverVars;
+		WeaponInfo laser = Weapon(WeaponID.Laser);
+		float cost = laser.assembleTime / serverVars.speedUpCostDiamondRatio * serverVars.getUniqueWeaponNowSpeedUpCostRatio;
+		for (int i = 0; i < GHConst.WEAPON_PARTS_PER_WEAPON; i++)
+			cost += laser.GetWeaponPartCount(i) * weaponModel.allWeaponPartInfo[laser.GetWeaponPart(i)].costDiamond;
+		Assert.Equal(cost.ToString(), GameStart.TextAt(PANEL + "Requirement/GetItNowButton/Price"));
+		GameStart.player.AddDiamonds(cost, IncomeType.IAP);
+		GameStart.Press(PANEL + "Requirement/GetItNowButton");
+		Assert.NotNull(GameObject.Find("AlertPanel(Clone)"));
+		Assert.False(laser.isUnlocked);
+		GameModel.instance.isConnectedToGHServer = true;
+		GameStart.Press(PANEL + "Requirement/GetItNowButton");
+		Assert.True(laser.isUnlocked);
+		Assert.Equal(0, GameStart.player.playerInfo.diamonds);
+		Assert.Null(GameObject.Find("HUD/MainMenu/UniqueWeaponPanel"));
+	}
+
 	/// <summary>
 	/// Where each part of the icon is, how it turns, what it shows and what plays.
 	/// </summary>
