@@ -79,6 +79,18 @@ public class InventoryPanelScript : PanelScript
     /// </summary>
     public void InitInventoryPanelScript()
     {
+        WeaponPartID[] allWeaponPartIDs = GameModel.instance.allWeaponPartIDs;
+        inventoryWeaponPart = new InventoryWeaponPart[allWeaponPartIDs.Length];
+        for (int i = 0; i < allWeaponPartIDs.Length; i++)
+        {
+            GameObject partGO = (GameObject)Instantiate(inventoryWeaponPartGO);
+            partGO.name = allWeaponPartIDs[i].ToString();
+            partGO.transform.parent = transform;
+            partGO.transform.localPosition = new Vector3(i % 3 * 1.2f - 1.2f, 1f - i / 3 * 1.2f, 0f);
+            inventoryWeaponPart[i] = partGO.GetComponent<InventoryWeaponPart>();
+            inventoryWeaponPart[i].weaponPartID = allWeaponPartIDs[i];
+            inventoryWeaponPart[i].partButton.OnClick += PartButtonHandler;
+        }
 	}
 
 	/// <summary>
@@ -86,6 +98,13 @@ public class InventoryPanelScript : PanelScript
 	/// </summary>
 	private void Start()
     {
+        closeButton.OnClick += CloseButtonHandler;
+        darkScreenButton.OnClick += CloseButtonHandler;
+        buyButton.OnClick += BuyButtonHandler;
+        sellButton.OnClick += SellButtonHandler;
+        WeaponPartInfo.weaponPartCountChangedDelegate += WeaponPartCountChangedHandler;
+        GameModel.changedLanguageDelegate += UpdateLanguage;
+        UpdateLanguage(GameModel.language);
     }
 
     /// <summary>
@@ -94,6 +113,7 @@ public class InventoryPanelScript : PanelScript
     /// </summary>
     public void Highlight( WeaponPartID iWeaponPartID )
     {
+        HighlightHelper(GameModel.instance.weaponModel.allWeaponPartInfo[iWeaponPartID]);
     }
 
     /// <summary>
@@ -102,6 +122,14 @@ public class InventoryPanelScript : PanelScript
     /// <param name="iWeaponPartInfo"></param>
     private void HighlightHelper( WeaponPartInfo iWeaponPartInfo )
     {
+        currentSelectedWeaponPartID = iWeaponPartInfo.weaponPartID;
+        highlighterSprite.transform.position = inventoryWeaponPart[(int)currentSelectedWeaponPartID].transform.position;
+        currentPartSprite.SetSprite(iWeaponPartInfo.spriteName);
+        currentPartNameText.Text = iWeaponPartInfo.displayNameText;
+        currentPartOwnCountText.Text = iWeaponPartInfo.count.ToString();
+        buyDiamondPriceText.Text = iWeaponPartInfo.costDiamond.ToString();
+        sellCoinPriceText.Text = iWeaponPartInfo.sellPrice.ToString();
+        sellButton.enabled = iWeaponPartInfo.count > 0;
     }
 
     /// <summary>
@@ -109,6 +137,8 @@ public class InventoryPanelScript : PanelScript
     /// </summary>
     private void OnDestroy()
     {
+        WeaponPartInfo.weaponPartCountChangedDelegate -= WeaponPartCountChangedHandler;
+        GameModel.changedLanguageDelegate -= UpdateLanguage;
     }
 
     /// <summary>
@@ -117,6 +147,7 @@ public class InventoryPanelScript : PanelScript
     /// </summary>
     private void PartButtonHandler(tk2dButton iButton)
     {
+        Highlight(iButton.GetComponent<InventoryWeaponPart>().weaponPartID);
     }
 
     /// <summary>
@@ -126,6 +157,7 @@ public class InventoryPanelScript : PanelScript
     /// <param name="iButton">tk2dButton argument of weapon part that's clicked</param>
     private void BuyButtonHandler(tk2dButton iButton)
     {
+        GameModel.instance.weaponModel.BuyWeaponPart(currentSelectedWeaponPartID);
     }
 
     /// <summary>
@@ -135,6 +167,7 @@ public class InventoryPanelScript : PanelScript
     /// <param name="iButton">tk2dButton argument of weapon part that's clicked</param>
     private void SellButtonHandler(tk2dButton iButton)
     {
+        GameModel.instance.weaponModel.SellWeaponPart(currentSelectedWeaponPartID);
     }
 
 	/// <summary>
@@ -143,6 +176,7 @@ public class InventoryPanelScript : PanelScript
 	/// <param name="iButton">tk2dButton argument of weapon part that's clicked</param>
 	private void CloseButtonHandler(tk2dButton iButton)
     {
+        Destroy(gameObject);
     }
 
     /// <summary>
@@ -151,10 +185,21 @@ public class InventoryPanelScript : PanelScript
     /// <param name="iCount"></param>
     private void WeaponPartCountChangedHandler( WeaponPartID iWeaponPartID, int iCount )
     {
+        inventoryWeaponPart[(int)iWeaponPartID].partCountText.Text = iCount.ToString();
+        if (iWeaponPartID == currentSelectedWeaponPartID)
+            Highlight(iWeaponPartID);
     }
 
 	// for bottom panel test languages
 	public void UpdateLanguage(Language iLanguage)
 	{
+        FontModel fontModel = GameModel.instance.fontModel;
+        titleText.Text = Localization.Localize("INVENTORY_TITLE");
+        buyLabel.Text = Localization.Localize("INVENTORY_BUY");
+        sellLabel.Text = Localization.Localize("INVENTORY_SELL");
+        currentPartNameText.Text = GameModel.instance.weaponModel.allWeaponPartInfo[currentSelectedWeaponPartID].displayNameText;
+        fontModel.SetInventoryPanelTitleFont(titleText);
+        fontModel.SetInventoryPanelBuySellFont(buyLabel);
+        fontModel.SetInventoryPanelBuySellFont(sellLabel);
 	}
 }

@@ -17,8 +17,15 @@ public class InventoryWeaponPart : MonoBehaviour
 	
 	// Property
     public WeaponPartID weaponPartID {
+        get {
+            return _weaponPartID;
+        }
 
         set {
+            _weaponPartID = value;
+            WeaponPartInfo info = GameModel.instance.weaponModel.allWeaponPartInfo[_weaponPartID];
+            partSprite.SetSprite(info.spriteName);
+            partCountText.Text = info.count.ToString();
         }
     }
 }

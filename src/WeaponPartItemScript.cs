@@ -36,19 +36,44 @@ public class WeaponPartItemScript : MonoBehaviour
 	/// </summary>
 	virtual public void Start()
 	{
-
+        icon.SetSprite(GameModel.instance.weaponModel.allWeaponPartInfo[weaponPartID].spriteName);
+        itemTopClosed.gameObject.SetActive(true);
+        itemTopOpen.gameObject.SetActive(false);
+        boxState = BOX_CLOSED;
+        if (!initialized)
+            GetComponent<tk2dButton>().OnClick += WeaponPartClickedHandler;
+        initialized = true;
     }
 
 	/// <summary>
 	/// Public, with the tk2dButton callback signature.
 	/// </summary>
+	/// <summary>
+	/// The first press opens the box; the second adds its part, which flies off with the box.
+	/// </summary>
 	public void WeaponPartClickedHandler(tk2dButton iButton)
 	{
-
+        if (boxState == BOX_CLOSED)
+        {
+            boxState = BOX_OPENED;
+            itemTopClosed.gameObject.SetActive(false);
+            itemTopOpen.gameObject.SetActive(true);
+            SoundManager.PlaySound(openSound, gameObject, false);
+            emitPS.Emit();
+        }
+        else if (boxState == BOX_OPENED)
+        {
+            boxState = BOX_DONE;
+            GameModel.instance.weaponModel.IncrementWeaponPart(weaponPartID);
+            SoundManager.PlaySound(collectSound, gameObject, false);
+            iTween.MoveBy(gameObject, iTween.Hash("y", 1f, "time", FLY_TIME));
+            Destroy(gameObject, FLY_TIME);
+        }
     }
 
     public void setColor(Color iColor)
     {
-
+        foreach (tk2dSprite sprite in new tk2dSprite[] { icon, iconBG, itemTopOpen, itemTopClosed, itemBottom })
+            sprite.color = iColor;
     }
 }

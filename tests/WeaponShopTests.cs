@@ -193,6 +193,94 @@ public class WeaponShopTests
 		Assert.Null(GameObject.Find("HUD/MainMenu/UniqueWeaponPanel"));
 	}
 
+
+	[Fact]
+	public void TheInventoryBuysAndSellsPartsAndEveryCountFollows()
+	{
+		GameStart.NewGame();
+		const string INVENTORY = "InventoryPanel(Clone)/";
+		WeaponModel weaponModel = GameModel.instance.weaponModel;
+		GameStart.Press("HUD/OpenMenuButton");
+		Tap(PAGE + "Tesla");
+		GameStart.Press("HUD/MainMenu/UniqueWeaponPanel/Requirement/Part0");
+		Engine.Frame();
+		WeaponPartInfo battery = weaponModel.allWeaponPartInfo[WeaponPartID.Battery];
+		Assert.Equal("Battery", GameStart.TextAt(INVENTORY + "Bottom/Name"));
+		Assert.Equal(battery.costDiamond.ToString(), GameStart.TextAt(INVENTORY + "Bottom/BuyButton/Price"));
+		Assert.False(GameObject.Find(INVENTORY + "Bottom/SellButton").GetComponent<tk2dButton>().Press());
+
+		// too few diamonds buy nothing
+		GameStart.Press(INVENTORY + "Bottom/BuyButton");
+		Assert.Equal(0, battery.count);
+		GameStart.player.AddDiamonds(battery.costDiamond, IncomeType.IAP);
+		GameStart.Press(INVENTORY + "Bottom/BuyButton");
+		Assert.Equal(1, battery.count);
+		Assert.Equal(0, GameStart.player.playerInfo.diamonds);
+		Assert.Equal("1", GameStart.TextAt(INVENTORY + "Battery/Count"));
+		Assert.Equal("1", GameStart.TextAt(INVENTORY + "Bottom/OwnCount"));
+		Assert.Equal("1", GameStart.TextAt("HUD/MainMenu/UniqueWeaponPanel/Requirement/Part0/Own"));
+
+		GameStart.Press(INVENTORY + "Bottom/SellButton");
+		Assert.Equal(0, battery.count);
+		Assert.Equal(battery.sellPrice, GameStart.player.playerInfo.coins);
+		Assert.False(GameObject.Find(INVENTORY + "Bottom/SellButton").GetComponent<tk2dButton>().Press());
+
+		GameStart.Press(INVENTORY + "Lens");
+		Assert.Equal("Lens", GameStart.TextAt(INVENTORY + "Bottom/Name"));
+		GameStart.Press(INVENTORY + "CloseButton");
+		Assert.Null(GameObject.Find("InventoryPanel(Clone)"));
+	}
+
+	[Fact]
+	public void TheBossPartDropChanceIsSpreadByThePartsStillNeeded()
+	{
+		GameStart.NewGame();
+		WeaponModel weaponModel = GameModel.instance.weaponModel;
+		ServerVars serverVars = GameModel.instance.serverVars;
+		Dictionary<WeaponPartID, WeaponPartInfo> parts = weaponModel.allWeaponPartInfo;
+		// Tesla lacks a battery, two coils and a cable; Laser two lenses, a mirror and a crystal
+		Assert.Equal(serverVars.bossWeaponPartDropChance * 2 / 8, parts[WeaponPartID.Coil].dropChance, 5);
+		Assert.Equal(serverVars.bossWeaponPartDropChance / 8, parts[WeaponPartID.Battery].dropChance, 5);
+
+		weaponModel.IncrementWeaponPart(WeaponPartID.Coil);
+		weaponModel.IncrementWeaponPart(WeaponPartID.Coil);
+		weaponModel.IncrementWeaponPart(WeaponPartID.Coil);
+		Engine.Step(0.5f);
+		Assert.Equal(0, parts[WeaponPartID.Coil].dropChance);
+		Assert.Equal(serverVars.bossWeaponPartDropChance / 6, parts[WeaponPartID.Battery].dropChance, 5);
+
+		// no part gets more than the server's maximum
+		serverVars.LoadFromJSON("{\"BossWeaponPartDropChance\": 1.0, \"BossWeaponPartDropChanceMax\": 0.25}", false);
+		weaponModel.IncrementWeaponPart(WeaponPartID.Battery);
+		Engine.Step(0.5f);
+		Assert.Equal(0.25f, parts[WeaponPartID.Lens].dropChance, 5);
+		Assert.Equal(0.2f, parts[WeaponPartID.Cable].dropChance, 5);
+	}
+
+	[Fact]
+	public void WeaponLevelsSkinsPartsAndUnlocksComeBackAfterARestart()
+	{
+		GameStart.NewGame();
+		WeaponModel weaponModel = GameModel.instance.weaponModel;
+		Weapon(WeaponID.Fan).UnlockWeapon();
+		Weapon(WeaponID.Fan).UpgradeWeapon();
+		Weapon(WeaponID.Fan).SetSkinID(SkinID.Gold);
+		Weapon(WeaponID.Fan).ClearNewWeaponStatus();
+		Weapon(WeaponID.Magnet).UnlockWeapon();
+		weaponModel.IncrementWeaponPart(WeaponPartID.Mirror);
+		weaponModel.IncrementWeaponPart(WeaponPartID.Mirror);
+
+		GameStart.Restart();
+		weaponModel = GameModel.instance.weaponModel;
+		Assert.Equal(WeaponLevel.Medium, Weapon(WeaponID.Fan).weaponLevel);
+		Assert.Equal(SkinID.Gold, Weapon(WeaponID.Fan).skinID);
+		Assert.False(Weapon(WeaponID.Fan).isWeaponNew);
+		Assert.True(Weapon(WeaponID.Magnet).isWeaponNew);
+		Assert.Equal(WeaponLevel.Small, Weapon(WeaponID.Magnet).weaponLevel);
+		Assert.False(Weapon(WeaponID.Boomerang).isUnlocked);
+		Assert.Equal(2, weaponModel.allWeaponPartInfo[WeaponPartID.Mirror].count);
+	}
+
 	/// <summary>
 	/// Where each part of the icon is, how it turns, what it shows and what plays.
 	/// </summary>
