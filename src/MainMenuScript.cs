@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 /// <summary>
 /// The main menu: its tab buttons (each carrying an EnumHUDTab) show that tab's page. HUD marks
@@ -17,6 +18,8 @@ public class MainMenuScript : MonoBehaviour
 	public bool hasOpenWeaponCustomizationPanel;
 	public bool hasOpenScratchCardPanel;
 	public UniqueWeaponPanel uniqueWeaponPanel;
+
+	private Dictionary<WeaponID, WeaponMenuItemScript> weaponMenuItems = new Dictionary<WeaponID, WeaponMenuItemScript>();
 
 	private void Start()
 	{
@@ -38,9 +41,33 @@ public class MainMenuScript : MonoBehaviour
 			tile.name = weaponID.ToString();
 			tile.transform.parent = tabPages[(int)HUDTab.WEAPONS].transform;
 			tile.transform.localPosition = new Vector3(index % 4 * 1.2f, -(index / 4) * 1.2f, 0f);
-			tile.GetComponent<WeaponMenuItemScript>().InitScript(weaponID, WeaponMenuItemClickedHandler);
+			weaponMenuItems[weaponID] = tile.GetComponent<WeaponMenuItemScript>();
+			weaponMenuItems[weaponID].InitScript(weaponID, WeaponMenuItemClickedHandler);
 			index++;
 		}
+		GameModel.instance.weaponModel.updateAssembleTimerDelegate += UpdateAssembleTimerHandler;
+		GameModel.instance.weaponModel.doneAssemblingDelegate += DoneAssemblingHandler;
+	}
+
+	private void OnDestroy()
+	{
+		if (weaponMenuItems.Count == 0)
+			return;
+		GameModel.instance.weaponModel.updateAssembleTimerDelegate -= UpdateAssembleTimerHandler;
+		GameModel.instance.weaponModel.doneAssemblingDelegate -= DoneAssemblingHandler;
+	}
+
+	/// <summary>
+	/// A weapon's tile shows the time left to assemble it.
+	/// </summary>
+	private void UpdateAssembleTimerHandler(WeaponInfo iWeaponInfo, string iTimer)
+	{
+		weaponMenuItems[iWeaponInfo.weaponID].UpdateWeaponMenuIconTimer(iTimer);
+	}
+
+	private void DoneAssemblingHandler(WeaponInfo iWeaponInfo)
+	{
+		weaponMenuItems[iWeaponInfo.weaponID].RemoveTimer();
 	}
 
 	/// <summary>

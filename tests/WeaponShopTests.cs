@@ -158,6 +158,9 @@ public class WeaponShopTests
 		tesla.assembleStartTime = tesla.assembleStartTime.AddSeconds(-60); // a minute passes
 		Engine.Step(1.5f);
 		Assert.Equal("00:59:00", GameStart.TextAt(PANEL + "Assembling/Timer"));
+		Assert.Equal("00:59:00", GameStart.TextAt(PAGE + "Tesla/AssembleTimer"));
+		// speeding up pays the time left at the server's ratio
+		Assert.Equal("59", GameStart.TextAt(PANEL + "Assembling/SpeedUpButton/Price"));
 		Assert.True(GameObject.Find(PANEL + "Assembling/Bar").GetComponent<tk2dSprite>().scale.x > 0);
 
 		// the assembly goes on after a restart, and at zero the weapon is unlocked
