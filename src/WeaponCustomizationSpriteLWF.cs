@@ -4,14 +4,20 @@ public class WeaponCustomizationSpriteLWF : WeaponCustomizationSprite
 {
 	public WeaponID weaponID;
 	
-	protected override void Start()
+	/// <summary>
+	/// The material is ready before any Start, as the icon script may skin this sprite first.
+	/// </summary>
+	protected void Awake()
 	{
 		// Reading .material after assigning the shared prefab yields a per-renderer copy, so skin
 		// settings stay on this weapon only.
 		GetComponent<Renderer>().material = GameModel.instance.gradientMatPrefab;
 		
 		mat = GetComponent<Renderer>().material;
-		
+	}
+
+	protected override void Start()
+	{
 		// Does not call base.Start. The skin is applied before the texture scale.
 		SetSkin(GameModel.instance.weaponModel.allWeaponInfo[weaponID].skinID);
 		SetTextureScale(GHConst.WeaponCustomizationTexRatio);

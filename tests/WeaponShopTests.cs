@@ -131,6 +131,12 @@ public class WeaponShopTests
 			Assert.True(Pose(rest) != Pose(icon), weaponID + " stands still");
 			GameStart.Press("HUD/WeaponCustomizationMenu/CloseButton");
 		}
+
+		// a Flash-made icon loops its animation
+		GameStart.player.playerInfo.lastSelectedWeapon = WeaponID.Tesla;
+		GameStart.Press("HUD/MainMenu/EditWeaponButton");
+		Engine.Frame();
+		Assert.True(GameObject.Find("HUD/WeaponCustomizationMenu/WeaponIconPlace/WeaponIcon/Movie").GetComponent<LWFSprite>().isLooping);
 	}
 
 
