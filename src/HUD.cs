@@ -271,7 +271,7 @@ public class HUD : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Callback from the tk2dButton: the skins of the selected weapon, in place of the main menu.
+	/// Callback from the tk2dButton
 	/// </summary>
 	public void OpenWeaponCustomizationMenu()
     {
