@@ -196,4 +196,27 @@ public static class GHTool {
     {
     }
     #endregion
+
+    /// <summary>
+    /// Sets the skin shader's size factor on the material.
+    /// </summary>
+    public static void UpdateShaderSize(Material iMaterial, float iScaler)
+    {
+        iMaterial.SetFloat("_Scale", iScaler);
+    }
+
+    /// <summary>
+    /// A frame of a back-and-forth swing: the angle goes from one side of iSwingAngle to the other
+    /// in iSwingTime, then turns.
+    /// </summary>
+    public static float Swing(ref float ioSwingTimer, ref bool ioSwingingRight, float iSwingAngle, float iSwingTime)
+    {
+        ioSwingTimer += Time.deltaTime;
+        if (ioSwingTimer >= iSwingTime)
+        {
+            ioSwingTimer -= iSwingTime;
+            ioSwingingRight = !ioSwingingRight;
+        }
+        return Mathf.Lerp(-iSwingAngle, iSwingAngle, ioSwingTimer / iSwingTime) * (ioSwingingRight ? 1 : -1);
+    }
 }

@@ -170,6 +170,7 @@ public class HUD : MonoBehaviour
 		heartMenuButton.OnClick += HeartMenuButtonHandler;
 		optionButton.OnClick += OptionButtonHandler;
 		scratchCardButton.OnClick += ScratchCardButtonHandler;
+		openWeaponCustomizationMenuButton.OnClick += OpenWeaponCustomizationMenuButtonHandler;
 		PlayerInfo.updateXPDelegate += UpdateXPHandler;
 
 		mainMenuGO.SetActive(false);
@@ -268,6 +269,7 @@ public class HUD : MonoBehaviour
     /// <param name="iButton"></param>
 	private void OpenWeaponCustomizationMenuButtonHandler( tk2dButton iButton )
 	{
+		OpenWeaponCustomizationMenu();
 	}
 
 	/// <summary>
@@ -275,6 +277,11 @@ public class HUD : MonoBehaviour
 	/// </summary>
 	public void OpenWeaponCustomizationMenu()
     {
+		mainMenuGO.SetActive(false);
+		weaponCustomizationMenuGO.SetActive(true);
+		weaponCustomizationMenu.SwitchWeaponIconTo(GameModel.instance.playerModel.playerInfo.lastSelectedWeapon);
+		mainMenu.hasOpenWeaponCustomizationPanel = true;
+		isWeaponCustomizationMenuOpen = true;
     }
 
     /// <summary>
@@ -290,6 +297,9 @@ public class HUD : MonoBehaviour
 	/// </summary>
 	public void CloseWeaponCustomizationMenu()
     {
+		weaponCustomizationMenuGO.SetActive(false);
+		mainMenuGO.SetActive(true);
+		isWeaponCustomizationMenuOpen = false;
     }
 
     private void SetEditWeaponButtonActive()

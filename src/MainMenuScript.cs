@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 /// <summary>
 /// The main menu: its tab buttons (each carrying an EnumHUDTab) show that tab's page. HUD marks
@@ -16,12 +17,95 @@ public class MainMenuScript : MonoBehaviour
 	public bool hasOpenBossPanel;
 	public bool hasOpenWeaponCustomizationPanel;
 	public bool hasOpenScratchCardPanel;
+	public UniqueWeaponPanel uniqueWeaponPanel;
+
+	private Dictionary<WeaponID, WeaponMenuItemScript> weaponMenuItems = new Dictionary<WeaponID, WeaponMenuItemScript>();
 
 	private void Start()
 	{
 		foreach (EnumHUDTab tab in GetComponentsInChildren<EnumHUDTab>(true))
 			tab.GetComponent<tk2dButton>().OnClick += TabButtonHandler;
 		SelectTab(currentTab);
+		FillWeaponsPage();
+	}
+
+	/// <summary>
+	/// One tile for each weapon of the catalog on the weapons page, in rows of four.
+	/// </summary>
+	private void FillWeaponsPage()
+	{
+		int index = 0;
+		foreach (WeaponID weaponID in GameModel.instance.weaponModel.allWeaponInfo.Keys)
+		{
+			GameObject tile = (GameObject)Instantiate(HUD.instance.prefabWeaponMenuItem);
+			tile.name = weaponID.ToString();
+			tile.transform.parent = tabPages[(int)HUDTab.WEAPONS].transform;
+			tile.transform.localPosition = new Vector3(index % 4 * 1.2f, -(index / 4) * 1.2f, 0f);
+			weaponMenuItems[weaponID] = tile.GetComponent<WeaponMenuItemScript>();
+			weaponMenuItems[weaponID].InitScript(weaponID, WeaponMenuItemClickedHandler);
+			index++;
+		}
+		GameModel.instance.weaponModel.updateAssembleTimerDelegate += UpdateAssembleTimerHandler;
+		GameModel.instance.weaponModel.doneAssemblingDelegate += DoneAssemblingHandler;
+	}
+
+	private void OnDestroy()
+	{
+		if (weaponMenuItems.Count == 0)
+			return;
+		GameModel.instance.weaponModel.updateAssembleTimerDelegate -= UpdateAssembleTimerHandler;
+		GameModel.instance.weaponModel.doneAssemblingDelegate -= DoneAssemblingHandler;
+	}
+
+	/// <summary>
+	/// A weapon's tile shows the time left to assemble it.
+	/// </summary>
+	private void UpdateAssembleTimerHandler(WeaponInfo iWeaponInfo, string iTimer)
+	{
+		weaponMenuItems[iWeaponInfo.weaponID].UpdateWeaponMenuIconTimer(iTimer);
+	}
+
+	private void DoneAssemblingHandler(WeaponInfo iWeaponInfo)
+	{
+		weaponMenuItems[iWeaponInfo.weaponID].RemoveTimer();
+	}
+
+	/// <summary>
+	/// A locked weapon is bought for its coins, or assembled from parts on the unique weapon panel;
+	/// pressing the selected weapon upgrades it; any weapon pressed becomes the selected one. Too
+	/// few coins buy nothing.
+	/// </summary>
+	private void WeaponMenuItemClickedHandler(WeaponID iWeaponID)
+	{
+		GameModel gameModel = GameModel.instance;
+		PlayerModel playerModel = gameModel.playerModel;
+		WeaponInfo info = gameModel.weaponModel.allWeaponInfo[iWeaponID];
+		if (!info.isUnlocked)
+		{
+			if (info.requiresParts)
+			{
+				uniqueWeaponPanel.UpdateUniqueWeaponPanel(iWeaponID);
+				uniqueWeaponPanel.OpenUniqueWeaponPanel();
+				return;
+			}
+			if (playerModel.playerInfo.coins < info.costCoin)
+				return;
+			playerModel.SpendCoins(info.costCoin);
+			playerModel.playerInfo.IncrementWeaponUnlock(iWeaponID);
+			info.UnlockWeapon();
+			playerModel.UpdateCoinsRate();
+			gameModel.saveModel.SetNeedToSaveWeaponModel();
+		}
+		else if (playerModel.playerInfo.lastSelectedWeapon == iWeaponID && (int)info.weaponLevel < GHConst.WEAPON_MAX_LEVEL)
+		{
+			if (playerModel.playerInfo.coins < info.costUpgrade)
+				return;
+			playerModel.SpendCoins(info.costUpgrade);
+			playerModel.playerInfo.IncrementWeaponUpgrade(iWeaponID, info.costUpgrade);
+			info.UpgradeWeapon();
+			gameModel.saveModel.SetNeedToSaveWeaponModel();
+		}
+		playerModel.playerInfo.lastSelectedWeapon = iWeaponID;
 	}
 
 	private void TabButtonHandler(tk2dButton iButton)
