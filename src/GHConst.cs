@@ -113,6 +113,21 @@ public static class GHConst
     public const string URL_APP_STORE = "http://studio.example/app";
     #endregion
 
+    #region Game server routes (the connection library adds the host)
+    public const string URL_SERVER_DATA = "/player/sync";
+    public const string URL_DAILY_FREEBIE_COUNTS = "/freebies/daily";
+    public const string URL_REQUEST_REWARD = "/reward/request";
+    public const string URL_SYNC_SERVER_VARS = "/settings/sync";
+    public const string URL_LOG_CUSTOMER_SERVICE = "/customer_service";
+    public const string URL_AD_ID_CHANGED_WEB = "/ad_id";
+    public const string URL_GET_NOTIFICATIONS = "/notifications";
+    public const string URL_SERVER_CHECK = "/server_check";
+    public const string URL_GET_SERVER_TIME = "/server_time";
+    public const string URL_VERIFY_RECEIPT_IOS = "/receipt/ios";
+    public const string URL_VERIFY_RECEIPT_ANDROID = "/receipt/android";
+    public const string URL_VERIFY_RECEIPT_AMAZON = "/receipt/amazon";
+    #endregion
+
     #region File Paths
     public const string BOSS_CUSTOMIZATION_FILE =  "Documents/BossCustomizationInfo";
     public const string BOSS_TEXT_FILE = "Documents/BossText";

@@ -299,6 +299,7 @@ public class GameModel : MonoBehaviour
         gameObject.AddComponent<GHEncryption>();
         fontModel = gameObject.AddComponent<FontModel>();
         gameObject.AddComponent<AdsModel>();
+        gameObject.AddComponent<WebModel>();
 
         saveModel.LoadGame();
         isNewGame = saveModel.saveCount == 0;
@@ -314,6 +315,51 @@ public class GameModel : MonoBehaviour
         PlayerInfo player = playerModel.playerInfo;
         Debug.Log((isNewGame ? "New game" : "Loaded save " + saveModel.saveCount) + ": level " + player.level + ", xp " + player.xp
                   + ", coins " + player.coins + ", diamonds " + player.diamonds + ", hearts " + player.revives);
+    }
+
+    private void Start()
+    {
+        RequestServerTime();
+    }
+
+    /// <summary>
+    /// Asks the server for its time; an answer slower than the latency cap is asked again, up to
+    /// the request cap. The difference to the device's clock is kept as the device offset.
+    /// </summary>
+    private void RequestServerTime()
+    {
+        serverTimeRequestCount++;
+        serverTimeRequestedAt = DateTime.UtcNow;
+        WebModel.instance.GetServerTime(GetServerTimeSuccessfulHandler, GetServerTimeFailedHandler);
+    }
+
+    private DateTime serverTimeRequestedAt;
+
+    private void GetServerTimeSuccessfulHandler(System.Collections.Generic.Dictionary<string, object> iResult, object iSenderID)
+    {
+        DateTime now = DateTime.UtcNow;
+        if ((now - serverTimeRequestedAt).TotalSeconds > MAX_SERVER_TIME_REQUEST_LATENCY && serverTimeRequestCount < MAX_SERVER_TIME_REQUEST_COUNT)
+        {
+            RequestServerTime();
+            return;
+        }
+        playerModel.playerInfo.UpdateDeviceTimeOffset(new DateTime(Convert.ToInt64(iResult["server_time"]), DateTimeKind.Utc) - now);
+        SetConnectedToGHServer(true);
+    }
+
+    private void GetServerTimeFailedHandler(string iErrorCode, string iErrorMessage, System.Collections.Generic.Dictionary<string, object> iResult, object iSenderID)
+    {
+        if (serverTimeRequestCount < MAX_SERVER_TIME_REQUEST_COUNT)
+            RequestServerTime();
+        else
+            SetConnectedToGHServer(false);
+    }
+
+    private void SetConnectedToGHServer(bool iIsConnected)
+    {
+        isConnectedToGHServer = iIsConnected;
+        if (gHConnectionStateChangedDelegate != null)
+            gHConnectionStateChangedDelegate(iIsConnected);
     }
 
     /// <summary>

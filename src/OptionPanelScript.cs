@@ -224,6 +224,7 @@ public class OptionPanelScript : MonoBehaviour
 
 		this.isRequestingForCustomerService = true;
 
+		WebModel.instance.LogCustomerService(LogCustomerServiceSuccessfulHander, LogCustomerServiceFailedfulHander);
 	}
 	
 	private void LogCustomerServiceSuccessfulHander(System.Collections.Generic.Dictionary<string, object> iResult, object iSenderID)

@@ -655,6 +655,7 @@ public class PlayerInfo
 		
 	public void UpdateDeviceTimeOffset(TimeSpan iTimeOffset)
 	{
+		deviceTimeOffset = iTimeOffset;
 	}
 	
 	public void IncrementIAPBought( IAPItem iIAPItem )

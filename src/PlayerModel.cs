@@ -203,9 +203,25 @@ public class PlayerModel : MonoBehaviour
 	
 	}
 	
+	/// <summary>
+	/// The player is synced with the server at the start, and again on coming back to the game once
+	/// the server's wait has passed.
+	/// </summary>
+	private void Start()
+	{
+		SyncPlayerModel(true);
+	}
+	
+	private void OnApplicationPause(bool iPaused)
+	{
+		if ( !iPaused )
+			SyncPlayerModel(false);
+	}
+	
 	public void SyncPlayerModel(bool iForceToSync)
 	{
-		
+		if ( iForceToSync || (DateTime.Now - playerInfo.lastSyncTime).TotalSeconds >= GameModel.instance.serverVars.syncPlayerModelWait )
+			WebModel.instance.SyncPlayerModel(SyncPlayerModelSuccessfulHander, SyncPlayerModelFailedfulHander, this);
 	}
 	
 	/// <summary>
@@ -214,7 +230,15 @@ public class PlayerModel : MonoBehaviour
 	/// </summary>
 	private void SyncPlayerModelSuccessfulHander( Dictionary< string , object > iResult , object iSenderID)
 	{
+		bool isFirstTime = !playerInfoSynced;
+		playerInfo.evtaZoToken = (string)iResult["token"];
+		if ( (bool)iResult["is_hacker"] )
+			playerInfo.setIsHacker(HackerType.ByEvtaZo);
+		playerInfo.lastSyncTime = DateTime.Now;
+		playerInfoSynced = true;
 		
+		if ( playerSyncedDelegate != null )
+			playerSyncedDelegate(isFirstTime);
 	}
 	
 	private void SyncPlayerModelFailedfulHander( string iErrorCode , string iErrorMessage , Dictionary< string , object > iResult , object iSenderID)

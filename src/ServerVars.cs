@@ -104,6 +104,7 @@ public partial class ServerVars : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{	
+		WebModel.instance.SyncServerVars(SyncServerVarsSuccessfulHander, SyncServerVarsFailedfulHander);
 	}
 
     //---------------------------------------------------------------------------------------------------

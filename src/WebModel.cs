@@ -38,12 +38,19 @@ public class WebModel : MonoBehaviour {
 	public static string field_diamonds = "diamonds";
 	public static string field_device_id = "device_id";
 	private static WebModel sharedInstance;
+	public static WebModel instance
+	{
+		get { return sharedInstance; }
+	}
 	public static UTF8Encoding webEncode = new UTF8Encoding();
 	public delegate void ConnectionSuccessfulDelegate (Dictionary<string, object> iResult, object iSenderID);
 	public ConnectionSuccessfulDelegate connectionSuccessfulDelegate;
 	public delegate void ConnectionFailedDelegate (string iErrorCode, string iErrorMessage, Dictionary<string, object> iResult, object iSenderID);
 	public ConnectionFailedDelegate connectionFailedDelegate;
 	void Awake () {
+		sharedInstance = this;
+		link_param_version = GameModel.appVersion;
+		link_param_device_type = GameModel.deviceType.ToString();
 	}
 	// Use this for initialization
 	void Start () {
@@ -58,12 +65,12 @@ public class WebModel : MonoBehaviour {
 	public void SyncPlayerModel(ConnectionSuccessfulDelegate iConnectionSuccessfulHandler, ConnectionFailedDelegate iConnectionFailedHandler, object iSenderID)
 	{
 		// With no request data, only whatever the node appends to the URL is sent.
-		OpenGHURL( iConnectionSuccessfulHandler, iConnectionFailedHandler, EvtaZo.serverDataURL, null, ConnectionType.POST, iSenderID);
+		OpenGHURL( iConnectionSuccessfulHandler, iConnectionFailedHandler, GHConst.URL_SERVER_DATA, null, ConnectionType.POST, iSenderID);
 	}
 	
 	public void UpdateDailyFreebieCounts(ConnectionSuccessfulDelegate iConnectionSuccessfulHandler, ConnectionFailedDelegate iConnectionFailedHandler, object iSenderID)
 	{
-		OpenGHURL( iConnectionSuccessfulHandler, iConnectionFailedHandler, EvtaZo.dailyFreebieCountsURL, null, ConnectionType.POST, iSenderID);
+		OpenGHURL( iConnectionSuccessfulHandler, iConnectionFailedHandler, GHConst.URL_DAILY_FREEBIE_COUNTS, null, ConnectionType.POST, iSenderID);
 	}
 	
 	public void RequestReward(string iEvtaZoRewardType, ConnectionSuccessfulDelegate iConnectionSuccessfulHandler, ConnectionFailedDelegate iConnectionFailedHandler, object iSenderID)
@@ -71,45 +78,45 @@ public class WebModel : MonoBehaviour {
 		Hashtable lHashTable = new Hashtable();
 		// The reward type string goes to the server unchanged under the "type" key.
 		lHashTable["type"] = iEvtaZoRewardType;
-		OpenGHURL( iConnectionSuccessfulHandler, iConnectionFailedHandler, EvtaZo.requestRewardURL, lHashTable, ConnectionType.POST, iSenderID);
+		OpenGHURL( iConnectionSuccessfulHandler, iConnectionFailedHandler, GHConst.URL_REQUEST_REWARD, lHashTable, ConnectionType.POST, iSenderID);
 	}
 	
 	public void SyncServerVars(ConnectionSuccessfulDelegate iConnectionSuccessfulHandler, ConnectionFailedDelegate iConnectionFailedHandler)
 	{
 		// Calls that take no sender id pass an empty string, so handlers get "" rather than null
 		// as iSenderID.
-		OpenGHURL( iConnectionSuccessfulHandler, iConnectionFailedHandler, EvtaZo.syncServerVarsURL, null, ConnectionType.POST, "");
+		OpenGHURL( iConnectionSuccessfulHandler, iConnectionFailedHandler, GHConst.URL_SYNC_SERVER_VARS, null, ConnectionType.POST, "");
 	}
 	
     public void LogCustomerService(ConnectionSuccessfulDelegate iConnectionSuccessfulHandler, ConnectionFailedDelegate iConnectionFailedHandler)
 	{
 		Hashtable logCustomerServiceHT = new Hashtable();
 		logCustomerServiceHT["action"] = "customer_service_opened_from_in_app_message";
-		OpenGHURL( iConnectionSuccessfulHandler, iConnectionFailedHandler, EvtaZo.logCustomerServiceURL, logCustomerServiceHT, ConnectionType.POST, "");
+		OpenGHURL( iConnectionSuccessfulHandler, iConnectionFailedHandler, GHConst.URL_LOG_CUSTOMER_SERVICE, logCustomerServiceHT, ConnectionType.POST, "");
 	}
 	
 	public void SendNewAdvertisingID(string iNewID, ConnectionSuccessfulDelegate iConnectionSuccessfulHandler, ConnectionFailedDelegate iConnectionFailedHandler, object iSenderID)
 	{
 		Hashtable lHashTable = new Hashtable();
 		lHashTable["new_advertising_id"] = iNewID;
-		OpenGHURL( iConnectionSuccessfulHandler, iConnectionFailedHandler, EvtaZo.adIdChangedWebURL, lHashTable, ConnectionType.POST, iSenderID);
+		OpenGHURL( iConnectionSuccessfulHandler, iConnectionFailedHandler, GHConst.URL_AD_ID_CHANGED_WEB, lHashTable, ConnectionType.POST, iSenderID);
 	}
 	
 	public void GetUnreadNotifications(ConnectionSuccessfulDelegate iConnectionSuccessfulHandler, ConnectionFailedDelegate iConnectionFailedHandler)
 	{
-		OpenGHURL( iConnectionSuccessfulHandler, iConnectionFailedHandler, EvtaZo.getNotificationsURL, null, ConnectionType.POST, "");
+		OpenGHURL( iConnectionSuccessfulHandler, iConnectionFailedHandler, GHConst.URL_GET_NOTIFICATIONS, null, ConnectionType.POST, "");
 	}
 
 	void CheckAndPromptNeedToConnectToGHServerYesHandler(PanelScript iPanelScript)
 	{
 		// Uses the instance delegate fields instead of parameters, with this component as sender.
 		// Whatever is assigned to those fields at call time receives the result.
-		OpenGHURL( connectionSuccessfulDelegate, connectionFailedDelegate, EvtaZo.serverCheckURL, null, ConnectionType.POST, this);
+		OpenGHURL( connectionSuccessfulDelegate, connectionFailedDelegate, GHConst.URL_SERVER_CHECK, null, ConnectionType.POST, this);
 	}
 	
 	public void GetServerTime (ConnectionSuccessfulDelegate iConnectionSuccessfulHandler, ConnectionFailedDelegate iConnectionFailedHandler)
 	{
-		OpenGHURL( iConnectionSuccessfulHandler, iConnectionFailedHandler, EvtaZo.getServerTimeURL, null, ConnectionType.POST, "");
+		OpenGHURL( iConnectionSuccessfulHandler, iConnectionFailedHandler, GHConst.URL_GET_SERVER_TIME, null, ConnectionType.POST, "");
 	}
 	
   	/// <summary>
@@ -124,7 +131,7 @@ public class WebModel : MonoBehaviour {
 		verifyPurchaseHashtable[field_user_id] = iUserID;
 		// The testing flag is stored as a boxed int, not a bool, so it is serialized as a number.
 		verifyPurchaseHashtable[field_testing] = iTesting;
-		OpenGHURL( iConnectionSuccessfulHandler, iConnectionFailedHandler, EvtaZo.verifyReceiptURL_IOS, verifyPurchaseHashtable, ConnectionType.POST, iSenderID);
+		OpenGHURL( iConnectionSuccessfulHandler, iConnectionFailedHandler, GHConst.URL_VERIFY_RECEIPT_IOS, verifyPurchaseHashtable, ConnectionType.POST, iSenderID);
 	}
 	
 	public void VerifyReceiptAndroid(string iRecipt, string iProductID, string iUserID, string iData, string iSignature, int iTesting, ConnectionSuccessfulDelegate iConnectionSuccessfulHandler, ConnectionFailedDelegate iConnectionFailedHandler, object iSenderID)
@@ -137,7 +144,7 @@ public class WebModel : MonoBehaviour {
 		verifyPurchaseHashtable[field_data] = iData;
 		verifyPurchaseHashtable[field_signature] = iSignature;
 		verifyPurchaseHashtable[field_testing] = iTesting;
-		OpenGHURL( iConnectionSuccessfulHandler, iConnectionFailedHandler, EvtaZo.verifyReceiptURL_Android, verifyPurchaseHashtable, ConnectionType.POST, iSenderID);
+		OpenGHURL( iConnectionSuccessfulHandler, iConnectionFailedHandler, GHConst.URL_VERIFY_RECEIPT_ANDROID, verifyPurchaseHashtable, ConnectionType.POST, iSenderID);
 	}
 	
 	public void VerifyReceiptAmazon(string iRecipt, string iProductID, string iUserID, string iData, string iSignature, int iTesting, ConnectionSuccessfulDelegate iConnectionSuccessfulHandler, ConnectionFailedDelegate iConnectionFailedHandler, object iSenderID)
@@ -147,7 +154,7 @@ public class WebModel : MonoBehaviour {
 		verifyPurchaseHashtable[field_product_id] = (object)iProductID;
 		verifyPurchaseHashtable[field_user_id] = iUserID;
 		verifyPurchaseHashtable[field_testing] = iTesting;
-		OpenGHURL( iConnectionSuccessfulHandler, iConnectionFailedHandler, EvtaZo.verifyReceiptURL_Amazon, verifyPurchaseHashtable, ConnectionType.POST, iSenderID);
+		OpenGHURL( iConnectionSuccessfulHandler, iConnectionFailedHandler, GHConst.URL_VERIFY_RECEIPT_AMAZON, verifyPurchaseHashtable, ConnectionType.POST, iSenderID);
 	}
 	
 	/// <summary>

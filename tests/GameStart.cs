@@ -17,6 +17,9 @@ public static class GameStart
 	{
 		saveFolder = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(saveFolder);
+		ThePortal.GameServer.Reset();
+		ThePortal.ConnectionManager.online = true;
+		Prime31.StoreKitBinding.Reset();
 		return Boot();
 	}
 

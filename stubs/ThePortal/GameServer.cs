@@ -1,0 +1,83 @@
+// Stand-in for the game's server, answering in-process by route path. Its values come from its own
+// settings file, GameServer.json, next to the program: the settings text it syncs, the daily freebie
+// counts, the rewards per reward type (each claimed once, or once a day when "daily") and whether
+// it flags the player as a hacker. It verifies store receipts with the store's stand-in.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Text.Json;
+
+namespace ThePortal;
+
+public static class GameServer
+{
+	static JsonElement settings;
+	static readonly Dictionary<string, DateTime> claimed = new Dictionary<string, DateTime>();
+	static readonly HashSet<string> usedReceipts = new HashSet<string>();
+	public static readonly List<string> customerServiceLog = new List<string>();
+	public static string token = Guid.NewGuid().ToString("N");
+
+	static GameServer() { Reset(); }
+
+	/// <summary>Forgets claims, receipts and logs and reads the settings file again.</summary>
+	public static void Reset()
+	{
+		settings = JsonDocument.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "GameServer.json"))).RootElement;
+		claimed.Clear(); usedReceipts.Clear(); customerServiceLog.Clear();
+	}
+
+	public static Dictionary<string, object> Answer(string iRoute, Hashtable iRequest)
+	{
+		var answer = new Dictionary<string, object>();
+		switch (iRoute)
+		{
+			case "/server_time":
+				answer["server_time"] = DateTime.UtcNow.Ticks;
+				break;
+			case "/player/sync":
+				answer["token"] = token;
+				answer["is_hacker"] = settings.GetProperty("is_hacker").GetBoolean();
+				break;
+			case "/settings/sync":
+				answer["sync_setting"] = settings.GetProperty("settings").GetRawText();
+				break;
+			case "/freebies/daily":
+				foreach (JsonProperty count in settings.GetProperty("daily_freebie_counts").EnumerateObject())
+					answer[count.Name] = count.Value.GetInt32();
+				break;
+			case "/reward/request":
+				string type = (string)iRequest["type"];
+				if (!settings.GetProperty("rewards").TryGetProperty(type ?? "", out JsonElement reward))
+					return Error(answer, "ERR_100001", "no reward " + type);
+				bool daily = reward.TryGetProperty("daily", out JsonElement d) && d.GetBoolean();
+				if (claimed.TryGetValue(type, out DateTime at) && (!daily || at.Date == DateTime.Now.Date))
+					return Error(answer, "ERR_5002", "reward already claimed");
+				claimed[type] = DateTime.Now;
+				answer["coins"] = reward.GetProperty("coins").GetDouble();
+				answer["diamonds"] = reward.GetProperty("diamonds").GetDouble();
+				break;
+			case "/receipt/ios":
+			case "/receipt/android":
+			case "/receipt/amazon":
+				string receipt = (string)iRequest["receipt"];
+				answer["verification_result"] = Prime31.StoreKitBinding.IsIssuedReceipt(receipt, (string)iRequest["product_id"]) && usedReceipts.Add(receipt);
+				break;
+			case "/customer_service":
+				customerServiceLog.Add((string)iRequest["action"]);
+				break;
+			case "/ad_id": case "/notifications": case "/server_check":
+				break;
+			default:
+				return null;
+		}
+		return answer;
+	}
+
+	static Dictionary<string, object> Error(Dictionary<string, object> iAnswer, string iCode, string iMessage)
+	{
+		iAnswer["error_response"] = iCode;
+		iAnswer["error_message"] = iMessage;
+		return iAnswer;
+	}
+}
