@@ -58,6 +58,14 @@ public class AdsModel : MonoBehaviour
     private bool isTapjoyVideoFetched;
 
     /// <summary>
+    /// Whether a rewarded video can be played now.
+    /// </summary>
+    public bool isVideoReady
+    {
+        get { return isFlurryVideoFetched || isTapjoyVideoFetched; }
+    }
+
+    /// <summary>
     /// Static, so it outlives any one AdsModel. Subscribers should use += and -= because = replaces
     /// every other handler. Invoking it while it is null throws.
     /// </summary>

@@ -1,10 +1,10 @@
 /*
  * A bank shop entry that shows a price, a reward amount and an optional bonus amount, and reports
- * presses with its BankItemID. InitScript stores the ID and callback, formats the price once, and
- * subscribes to IapController's static list-loaded delegate so the price is formatted again when a
+ * presses with its IAPItem. InitScript stores the ID and callback, formats the price once, and
+ * subscribes to IAPModel's static list-loaded delegate so the price is formatted again when a
  * price list arrives. The price text becomes FREE or gets a sale prefix, depending on
- * CrossPromoController's saleEndsIn and the item ID. The bonus display waits 0.2 seconds before
- * reading CrossPromoController's bonuses.
+ * ServerVars' saleEndsIn and the item ID. The bonus display waits 0.2 seconds before
+ * reading ServerVars' iapBonuses.
  */
 using UnityEngine;
 using System.Collections;
@@ -16,7 +16,7 @@ public class BankMenuItemScript : MonoBehaviour {
 	/// </summary>
 	const float REGULAR_REWARD_CHAR_SIZE = 0.11f;
 	const float CROSSOUT_REWARD_CHAR_SIZE = 0.076f;
-	public BankItemID bankItemID;
+	public IAPItem bankItemID;
 	
 	public SpriteText itemPrice;
 	public SpriteText itemReward;
@@ -25,19 +25,19 @@ public class BankMenuItemScript : MonoBehaviour {
 	private tk2dSprite crossoutLine;
 	private GameObject hotIcon;
 	public BankMenuItemClickedDelegate bankMenuItemClickedDelegate;
-	public delegate void BankMenuItemClickedDelegate (BankItemID iBankItemID);
+	public delegate void BankMenuItemClickedDelegate (IAPItem iIAPItem);
 	
 	/// <summary>
 	/// The ID is stored before UpdatePrice runs because the price switch branches on bankItemID.
 	/// </summary>
-	public void InitScript (BankItemID iBankItemID, BankMenuItemClickedDelegate iBankMenuItemClickedDelegate) {
-		bankItemID = iBankItemID;
+	public void InitScript (IAPItem iIAPItem, BankMenuItemClickedDelegate iBankMenuItemClickedDelegate) {
+		bankItemID = iIAPItem;
 		bankMenuItemClickedDelegate = iBankMenuItemClickedDelegate;
 		UpdatePrice(false);
 		// This is a '+=' on a static delegate, so the handler stays registered until something
 		// removes it. Calling InitScript twice registers it twice, and one list load then runs
 		// UpdatePrice twice.
-		IapController.doneLoadingIAPListDelegate += IAPLoadedHandler;
+		IAPModel.iAPLoadedDelegate += IAPLoadedHandler;
 	}
 	
 	public void UpdatePrice (bool iUseServerPrice) {
@@ -49,21 +49,21 @@ public class BankMenuItemScript : MonoBehaviour {
 		// update with sale price if applicable
 		switch (bankItemID) {
 		// Listed items get the discount prefix only when three things hold: saleEndsIn equals
-		// Constants.UNLIMITED, the price is not FREE, and the item is not HDWEAPONS with the HD
+		// GHConst.SALE_UNLIMITED, the price is not FREE, and the item is not HDWEAPONS with the HD
 		// pack purchase flag set. For example, K500 at "$4.99" with an unlimited sale shows "65%
 		// Off!" on one line and "Now $4.99" below. With a timed sale it keeps "$4.99".
-		case BankItemID.K200:
-		case BankItemID.K500:
-		case BankItemID.K2000:
-		case BankItemID.K5000:
-		case BankItemID.K12000:
-		case BankItemID.HDWEAPONS:
-		case BankItemID.FREEWEAPONX5:
-		case BankItemID.NOADS:
-		case BankItemID.NORADS:
-		case BankItemID.CUSTOMHERO:
-		case BankItemID.REMOVETR:
-			if (CrossPromoController.GetInstance().saleEndsIn == Constants.UNLIMITED && itemPrice.Text != "FREE" && !(PlayerPrefsExt.GetBool(Constants.HAS_BOUGHT_HDPACK, false) && bankItemID == BankItemID.HDWEAPONS)) {
+		case IAPItem.K200:
+		case IAPItem.K500:
+		case IAPItem.K2000:
+		case IAPItem.K5000:
+		case IAPItem.K12000:
+		case IAPItem.HDWEAPONS:
+		case IAPItem.FREEWEAPONX5:
+		case IAPItem.NOADS:
+		case IAPItem.NORADS:
+		case IAPItem.CUSTOMHERO:
+		case IAPItem.REMOVETR:
+			if (GameModel.instance.serverVars.saleEndsIn == GHConst.SALE_UNLIMITED && itemPrice.Text != "FREE" && !(PlayerPrefs.GetInt(GHConst.PREF_HAS_BOUGHT_HDPACK, 0) == 1 && bankItemID == IAPItem.HDWEAPONS)) {
 				itemPrice.Text = "65% Off!\nNow " + itemPrice.Text;
 			}
 			break;
@@ -72,8 +72,8 @@ public class BankMenuItemScript : MonoBehaviour {
 		// then "Now" and the price, on three lines.
 		default:
 			if (itemPrice.Text != "FREE") {
-				if (CrossPromoController.GetInstance().saleEndsIn == Constants.UNLIMITED) itemPrice.Text = "65% Off!\nNow " + itemPrice.Text;
-				else itemPrice.Text = "Sale Ends In\n" + CrossPromoController.GetInstance().saleEndsIn + "\nNow " + itemPrice.Text;
+				if (GameModel.instance.serverVars.saleEndsIn == GHConst.SALE_UNLIMITED) itemPrice.Text = "65% Off!\nNow " + itemPrice.Text;
+				else itemPrice.Text = "Sale Ends In\n" + GameModel.instance.serverVars.saleEndsIn + "\nNow " + itemPrice.Text;
 			}
 			break;
 		}
@@ -109,7 +109,7 @@ public class BankMenuItemScript : MonoBehaviour {
 		// bonuses is read after the wait, so a change made during those 0.2 seconds is picked up.
 		// Zero gives the same reset as RemoveBonusAmount. Any other value shows the crossout and
 		// tints the bonus text, leaving itemReward's scale unchanged.
-		if (CrossPromoController.GetInstance().bonuses == 0) {
+		if (GameModel.instance.serverVars.iapBonuses == 0) {
 			crossoutLine.active = false;
 			bonusItemReward.color = new Color (1, 1, 1);
 			bonusItemReward.active = false;
@@ -126,52 +126,52 @@ public class BankMenuItemScript : MonoBehaviour {
 		// position and the bonus text are set in both cases. IDs without a case keep their current
 		// layout and text.
 		switch (bankItemID) {
-		case BankItemID.K200:
+		case IAPItem.K200:
 			if (crossoutLine.active) crossoutLine.transform.localPosition = new Vector3 (0.055f, 0.0325f, 0);
 			itemReward.transform.localPosition = new Vector3 (-0.32f, -0.015f, -0.0051f);
 			bonusItemReward.text = "210";
 			break;
-		case BankItemID.K500:
+		case IAPItem.K500:
 			if (crossoutLine.active) crossoutLine.transform.localPosition = new Vector3 (0.012f, 0.0331f, 0);
 			itemReward.transform.localPosition = new Vector3 (-0.28f, -0.015f, -0.0051f);
 			bonusItemReward.text = "550";
 			break;
-		case BankItemID.K2000:
+		case IAPItem.K2000:
 			if (crossoutLine.active) crossoutLine.transform.localPosition = new Vector3 (0.011f, 0.0331f, 0);
 			itemReward.transform.localPosition = new Vector3 (-0.28f, -0.015f, -0.0051f);
 			bonusItemReward.text = "2,400";
 			break;
-		case BankItemID.K5000:
+		case IAPItem.K5000:
 			if (crossoutLine.active) crossoutLine.transform.localPosition = new Vector3 (0.013f, 0.0331f, 0);
 			itemReward.transform.localPosition = new Vector3 (-0.28f, -0.015f, -0.0051f);
 			bonusItemReward.text = "6,000";
 			break;
-		case BankItemID.K12000:
+		case IAPItem.K12000:
 			if (crossoutLine.active) crossoutLine.transform.localPosition = new Vector3 (0.012f, 0.0331f, 0);
 			itemReward.transform.localPosition = new Vector3 (-0.28f, -0.015f, -0.0051f);
 			bonusItemReward.text = "15,000";
 			break;
-		case BankItemID.DIAMOND10:
+		case IAPItem.DIAMOND10:
 			if (crossoutLine.active) crossoutLine.transform.localPosition = new Vector3 (0.008f, 0.033f, 0);
 			itemReward.transform.localPosition = new Vector3 (-0.294f, -0.012f, -0.0046f);
 			bonusItemReward.text = "13";
 			break;
-		case BankItemID.DIAMOND25:
+		case IAPItem.DIAMOND25:
 			if (crossoutLine.active) crossoutLine.transform.localPosition = new Vector3 (0.006f, 0.033f, 0);
 			itemReward.transform.localPosition = new Vector3 (-0.295f, -0.0048f, -0.0046f);
 			bonusItemReward.text = "30";
 			break;
-		case BankItemID.DIAMOND54:
+		case IAPItem.DIAMOND54:
 			if (crossoutLine.active) crossoutLine.transform.localPosition = new Vector3 (0.007f, 0.033f, 0);
 			itemReward.transform.localPosition = new Vector3 (-0.292f, -0.015f, -0.0046f);
 			bonusItemReward.text = "70";
 			break;
-		case BankItemID.DIAMOND119:
+		case IAPItem.DIAMOND119:
 			if (crossoutLine.active) crossoutLine.transform.localPosition = new Vector3 (0.008f, 0.033f, 0);
 			itemReward.transform.localPosition = new Vector3 (-0.294f, -0.012f, -0.0046f);
 			bonusItemReward.text = "154";
 			break;
-		case BankItemID.DIAMOND299:
+		case IAPItem.DIAMOND299:
 			if (crossoutLine.active) crossoutLine.transform.localPosition = new Vector3 (0.008f, 0.033f, 0);
 			itemReward.transform.localPosition = new Vector3 (-0.3f, 0, -0.004f);
 			bonusItemReward.text = "389";
@@ -183,7 +183,7 @@ public class BankMenuItemScript : MonoBehaviour {
 	
 	/// <summary>
 	/// Only stores the reference. The press handler later hides this object and records the click
-	/// in PlayerPrefsExt.
+	/// in PlayerPrefs.
 	/// </summary>
 	public void AddHotIcon (GameObject iHotIcon) {
 		hotIcon = iHotIcon;
@@ -206,7 +206,7 @@ public class BankMenuItemScript : MonoBehaviour {
 					hotIcon.SetActive(false);
 					// The flag is persisted, so the click is remembered beyond this object's
 					// lifetime.
-					PlayerPrefsExt.SetBool(Constants.HAS_HOTICON_CLICKED, true);
+					PlayerPrefs.SetInt(GHConst.PREF_HAS_HOTICON_CLICKED, 1);
 				}
 				clickArea.enabled = false; // turn it off so that the menu is not clickable for the next 0.2 seconds
 				bankMenuItemClickedDelegate(bankItemID);

@@ -80,9 +80,9 @@ public class FundingPanelScript : MonoBehaviour
     public IAPItem valuePackage;
 
     /// <summary>
-    /// Starts as ConvertNA with a null note; InitPanel takes a value of each type.
+    /// Starts as NONE with a null note; InitPanel takes a value of each type.
     /// </summary>
-    public IAPConvertType iAPConvertType = IAPConvertType.ConvertNA;
+    public IAPConvertType iAPConvertType = IAPConvertType.NONE;
     public string iAPConvertNote = null;
 
     /// <summary>
@@ -91,6 +91,7 @@ public class FundingPanelScript : MonoBehaviour
     /// </summary>
     private bool isShowingFreePackage = false;
     private bool isDiamond = false;
+    private float amountNeeded;
 
     // Show and Hide IAP Promo at the start of panel
     public UIButton iapPromoButton;
@@ -114,6 +115,11 @@ public class FundingPanelScript : MonoBehaviour
 	// Use this for initialization
 	void Awake()
 	{
+        closeButton.AddInputDelegate(CloseButtonHandler);
+        backgroundCloseButton.AddInputDelegate(BackgroundCloseButtonHandler);
+        cheapestButton.AddInputDelegate(CheapestButtonHandler);
+        valueButton.AddInputDelegate(ValueButtonHandler);
+        freeButton.AddInputDelegate(FreeButtonHandler);
 	}
 
     /// <summary>
@@ -121,10 +127,12 @@ public class FundingPanelScript : MonoBehaviour
     /// </summary>
     void Start()
     {
+        GameModel.changedLanguageDelegate += UpdateLanguage;
     }
 
     void OnDestroy()
     {
+        GameModel.changedLanguageDelegate -= UpdateLanguage;
     }
 
     /// <summary>
@@ -132,22 +140,36 @@ public class FundingPanelScript : MonoBehaviour
     /// </summary>
     public void InitPanel(bool iIsDiamond, float iAmountNeeded, IAPConvertType iIAPConvertType, string iIAPConversionNote )
     {
+        isDiamond = iIsDiamond;
+        amountNeeded = iAmountNeeded;
+        iAPConvertType = iIAPConvertType;
+        iAPConvertNote = iIAPConversionNote;
+        SetIcon(iIsDiamond);
+        // the free offer stands while a video is ready to be watched
+        isShowingFreePackage = AdsModel.instance.isVideoReady;
+        freeButton.gameObject.SetActive(isShowingFreePackage);
+        UpdateLanguage(GameModel.language);
     }
 
     /// <summary>
-    /// close button: act as buy crown when crownclick is set to true
+    /// Buttons act on the press, as the bank's items do.
     /// </summary>
-    /// <param name="ptr"></param>
     private void CloseButtonHandler(ref POINTER_INFO ptr)
     {
+        if (ptr.evt != POINTER_INFO.INPUT_EVENT.PRESS)
+            return;
+        if (closeButtonDelegate != null)
+            closeButtonDelegate(this);
+        Destroy(gameObject);
     }
 
-    /// <summary>
-    /// background will flash not in a good case so close button will kick in
-    /// </summary>
-    /// <param name="ptr"></param>
     private void BackgroundCloseButtonHandler(ref POINTER_INFO ptr)
     {
+        if (ptr.evt != POINTER_INFO.INPUT_EVENT.PRESS)
+            return;
+        if (backgroundCloseButtonDelegate != null)
+            backgroundCloseButtonDelegate(this);
+        Destroy(gameObject);
     }
 
     /// <summary>
@@ -156,14 +178,28 @@ public class FundingPanelScript : MonoBehaviour
     /// </summary>
     private void CheapestButtonHandler(ref POINTER_INFO ptr)
     {
+        if (ptr.evt == POINTER_INFO.INPUT_EVENT.PRESS && cheapestButtonDelegate != null)
+            cheapestButtonDelegate(this);
     }
 
     private void ValueButtonHandler(ref POINTER_INFO ptr)
     {
+        if (ptr.evt == POINTER_INFO.INPUT_EVENT.PRESS && valueButtonDelegate != null)
+            valueButtonDelegate(this);
     }
 
+    /// <summary>
+    /// The free offer plays a video for coins or diamonds and closes the panel.
+    /// </summary>
     private void FreeButtonHandler(ref POINTER_INFO ptr)
     {
+        if (ptr.evt != POINTER_INFO.INPUT_EVENT.PRESS)
+            return;
+        if (isDiamond)
+            AdsModel.instance.DoNextFreeDiamondAds();
+        else
+            AdsModel.instance.DoNextFreeCoinAds();
+        Destroy(gameObject);
     }
 
     /// <summary>
@@ -173,6 +209,7 @@ public class FundingPanelScript : MonoBehaviour
     /// <param name="iUpdatePosition"></param>
     public void SetTitle(string iString, bool iUpdatePosition)
     {
+        title.Text = iString;
     }
 
     /// <summary>
@@ -182,6 +219,7 @@ public class FundingPanelScript : MonoBehaviour
     /// <param name="iUpdatePosition"></param>
     public void SetDescription(string iDescription, bool iUpdatePosition)
     {
+        description.Text = iDescription;
     }
 
     /// <summary>
@@ -190,6 +228,8 @@ public class FundingPanelScript : MonoBehaviour
     /// <param name="iText"></param>
     public void SetBuy(string iText)
     {
+        cheapestBuyString.Text = iText;
+        valueBuyString.Text = iText;
     }
 
     /// <summary>
@@ -198,6 +238,12 @@ public class FundingPanelScript : MonoBehaviour
     /// <param name="iIsDiamond"></param>
     public void SetIcon(bool iIsDiamond)
     {
+        cheapestCoinIcon.SetActive(!iIsDiamond);
+        cheapestDiamondIcon.SetActive(iIsDiamond);
+        valueCoinIcon.SetActive(!iIsDiamond);
+        valueDiamondIcon.SetActive(iIsDiamond);
+        freeCoinSprite.gameObject.SetActive(!iIsDiamond);
+        freeDiamondSprite.gameObject.SetActive(iIsDiamond);
     }
 
     /// <summary>
@@ -206,26 +252,32 @@ public class FundingPanelScript : MonoBehaviour
     /// </summary>
     public void SetCheapestDescription(string iText)
     {
+        cheapestDescription.Text = iText;
     }
     
     public void SetCheapestPrice(string iText)
     {
+        cheapestPrice.Text = iText;
     }
     
     public void SetCheapestReward(string iText)
     {
+        cheapestReward.Text = iText;
     }
 
     public void SetValueDescription(string iText)
     {
+        valueDescription.Text = iText;
     }
     
     public void SetValuePrice(string iText)
     {
+        valuePrice.Text = iText;
     }
 
     public void SetValueReward(string iText)
     {
+        valueReward.Text = iText;
     }    
 
     /// <summary>
@@ -245,5 +297,13 @@ public class FundingPanelScript : MonoBehaviour
     /// </summary>
     private void UpdateLanguage(Language iLanguage)
     {
+        string currency = isDiamond ? "DIAMONDS" : "COINS";
+        SetTitle(Localization.Localize("FUNDING_PANEL_TITLE_" + currency), false);
+        SetDescription(string.Format(Localization.Localize("FUNDING_PANEL_DESCRIPTION_" + currency), Localization.FormatNumberCash(amountNeeded)), false);
+        SetBuy(Localization.Localize("FUNDING_PANEL_BUY"));
+        SetCheapestDescription(Localization.Localize("FUNDING_PANEL_CHEAPEST"));
+        SetValueDescription(Localization.Localize("FUNDING_PANEL_VALUE"));
+        float freeAmount = isDiamond ? GameModel.instance.serverVars.checkOutVideoReward : GameModel.instance.serverVars.freeCoinTaskRewardAmount;
+        freeDescription.Text = string.Format(Localization.Localize("FUNDING_PANEL_FREE"), Localization.FormatNumberCash(freeAmount));
     }
 }

@@ -78,6 +78,11 @@ public static class GHConst
     #endregion
     public const int MAX_RATE_GAME_COUNT = 3;
 
+    // the bank's sale without an end, and the bank's player prefs
+    public const string SALE_UNLIMITED = "unlimited";
+    public const string PREF_HAS_BOUGHT_HDPACK = "HasBoughtHDPack";
+    public const string PREF_HAS_HOTICON_CLICKED = "HasHotIconClicked";
+
     // key of the settings JSON text in the server's sync answer
     public const string SYNC_SETTING_TABLE_KEY = "sync_setting";
 

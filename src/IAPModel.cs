@@ -1,5 +1,6 @@
 #region Using Statements
 
+using System;
 using System.Collections.Generic;
 
 using UnityEngine;
@@ -17,6 +18,15 @@ public class IAPModel : MonoBehaviour
     /// Static, so every IAPModel instance sees the same reference.
     /// </summary>
     private static IAPModel sharedInstance;
+    public static IAPModel instance
+    {
+        get { return sharedInstance; }
+    }
+    /// <summary>
+    /// The coin and the diamond packs the funding panel offers, smallest first.
+    /// </summary>
+    private static readonly IAPItem[] COIN_PACKS = { IAPItem.K200, IAPItem.K500, IAPItem.K2000, IAPItem.K5000, IAPItem.K12000 };
+    private static readonly IAPItem[] DIAMOND_PACKS = { IAPItem.DIAMOND10, IAPItem.DIAMOND25, IAPItem.DIAMOND54, IAPItem.DIAMOND119, IAPItem.DIAMOND299 };
     private const int AMZ_MAX_ATTEMPTS = 10;
     public GameObject fundingPanelPrefab;
     private string[] allIAPProductIdentifiers;
@@ -49,7 +59,10 @@ public class IAPModel : MonoBehaviour
 	 */
 	private void Awake()
 	{
-        
+        sharedInstance = this;
+        allIAPProducts = new Dictionary<IAPItem, IAPProduct>();
+        // the store knows each product by the item's name
+        allIAPProductIdentifiers = Enum.GetNames(typeof(IAPItem));
     }
 	
 	/*
@@ -57,7 +70,8 @@ public class IAPModel : MonoBehaviour
 	 */
 	private void Start()
 	{
-
+        InitIAPProducts();
+        VerifyBackupIAP();
     }
 
     /* 
@@ -65,7 +79,11 @@ public class IAPModel : MonoBehaviour
      */
     private void OnEnable()
     {
-
+        StoreKitManager.productListReceivedEvent += productListReceived;
+        StoreKitManager.productListRequestFailedEvent += productListRequestFailed;
+        StoreKitManager.purchaseSuccessfulEvent += purchaseSuccessful;
+        StoreKitManager.purchaseFailedEvent += purchaseFailed;
+        StoreKitManager.purchaseCancelledEvent += purchaseCancelled;
     }
 
     /* 
@@ -73,7 +91,11 @@ public class IAPModel : MonoBehaviour
      */
     private void OnDisable()
     {
-
+        StoreKitManager.productListReceivedEvent -= productListReceived;
+        StoreKitManager.productListRequestFailedEvent -= productListRequestFailed;
+        StoreKitManager.purchaseSuccessfulEvent -= purchaseSuccessful;
+        StoreKitManager.purchaseFailedEvent -= purchaseFailed;
+        StoreKitManager.purchaseCancelledEvent -= purchaseCancelled;
     }
 
     /// <summary>
@@ -81,12 +103,58 @@ public class IAPModel : MonoBehaviour
     /// </summary>
     public void InitIAPProducts()
     {
-
+        StoreKitBinding.requestProductData(allIAPProductIdentifiers);
     }
 
     private void IAPProductInitializaedHandler()
     {
+        iAPModelInitialized = true;
+        if (iAPLoadedDelegate != null)
+            iAPLoadedDelegate();
+    }
 
+    /// <summary>
+    /// Opens the funding panel where the player is short of coins or diamonds: it offers the
+    /// cheapest pack that covers the amount needed and the next larger one for value.
+    /// </summary>
+    public void ShowFundingPanel(bool iIsDiamond, float iAmountNeeded, IAPConvertType iIAPConvertType, string iIAPConvertNote)
+    {
+        lastIAPConvertType = iIAPConvertType;
+        lastConvertNote = iIAPConvertNote;
+        fundingPanelScript = ((GameObject)Instantiate(fundingPanelPrefab)).GetComponent<FundingPanelScript>();
+        fundingPanelScript.InitPanel(iIsDiamond, iAmountNeeded, iIAPConvertType, iIAPConvertNote);
+
+        List<IAPItem> packs = new List<IAPItem>();
+        foreach (IAPItem pack in iIsDiamond ? DIAMOND_PACKS : COIN_PACKS)
+            if (allIAPProducts.ContainsKey(pack))
+                packs.Add(pack);
+        if (packs.Count == 0)
+            return;
+        int cheapest = packs.FindIndex(pack => GameModel.instance.serverVars.IAPAmount[(int)pack] >= iAmountNeeded);
+        if (cheapest < 0)
+            cheapest = packs.Count - 1;
+        fundingPanelScript.cheapPackage = packs[cheapest];
+        fundingPanelScript.valuePackage = packs[Math.Min(cheapest + 1, packs.Count - 1)];
+        fundingPanelScript.SetCheapestPrice(allIAPProducts[fundingPanelScript.cheapPackage].formattedPrice);
+        fundingPanelScript.SetCheapestReward(Localization.FormatNumberCash(GameModel.instance.serverVars.IAPAmount[(int)fundingPanelScript.cheapPackage]));
+        fundingPanelScript.SetValuePrice(allIAPProducts[fundingPanelScript.valuePackage].formattedPrice);
+        fundingPanelScript.SetValueReward(Localization.FormatNumberCash(GameModel.instance.serverVars.IAPAmount[(int)fundingPanelScript.valuePackage]));
+        fundingPanelScript.cheapestButtonDelegate = iPanel => BuyProduct(iPanel.cheapPackage);
+        fundingPanelScript.valueButtonDelegate = iPanel => BuyProduct(iPanel.valuePackage);
+    }
+
+    /// <summary>
+    /// Starts the store's purchase of the item; the store answers through its events.
+    /// </summary>
+    public void BuyProduct(IAPItem iIAPItem)
+    {
+        StoreKitBinding.purchaseProduct(allIAPProductIdentifiers[(int)iIAPItem], 1);
+    }
+
+    private void CloseFundingPanel()
+    {
+        if (fundingPanelScript != null)
+            Destroy(fundingPanelScript.gameObject);
     }
 
     #region IAP Funding Panel
@@ -96,16 +164,22 @@ public class IAPModel : MonoBehaviour
     /// </summary>
     private void SaveBackupIAP(string iProductIdentifier, string iBase64EncodedTransactionReceipt)
     {
-
+        PlayerInfo playerInfo = GameModel.instance.playerModel.playerInfo;
+        playerInfo.backupIAPProductIdentifier = iProductIdentifier;
+        playerInfo.backupIAPBase64EncodedTransactionReceipt = iBase64EncodedTransactionReceipt;
+        GameModel.instance.saveModel.SaveToSaveFile();
     }
 
     private void ClearBackupIAP()
     {
-
+        SaveBackupIAP(null, null);
     }
 
     public void VerifyBackupIAP()
     {
+        PlayerInfo playerInfo = GameModel.instance.playerModel.playerInfo;
+        if (!string.IsNullOrEmpty(playerInfo.backupIAPProductIdentifier))
+            VerifyIAPReceipt(playerInfo.backupIAPProductIdentifier, playerInfo.backupIAPBase64EncodedTransactionReceipt);
     }
     #endregion
 
@@ -115,7 +189,12 @@ public class IAPModel : MonoBehaviour
     /// </summary>
     private void IAPPurchaseApproved(string iProductIdentifier, bool iIsVerified)
     {
-
+        if (iIsVerified)
+            RewardIAP((IAPItem)Array.IndexOf(allIAPProductIdentifiers, iProductIdentifier));
+        else
+            GameModel.instance.playerModel.playerInfo.setIsHacker(HackerType.IAPHacker);
+        ClearBackupIAP();
+        CloseFundingPanel();
     }
 
     private void IAPPurchaseApproved(string iProductIdentifier)
@@ -125,7 +204,20 @@ public class IAPModel : MonoBehaviour
 
     private void RewardIAP(IAPItem iIAPItem)
     {
+        PlayerModel playerModel = GameModel.instance.playerModel;
+        float amount = GameModel.instance.serverVars.IAPAmount[(int)iIAPItem];
+        if (Array.IndexOf(COIN_PACKS, iIAPItem) >= 0)
+            playerModel.AddCoins(amount, IncomeType.IAP);
+        else if (Array.IndexOf(DIAMOND_PACKS, iIAPItem) >= 0)
+            playerModel.AddDiamonds(amount, IncomeType.IAP);
 
+        playerModel.playerInfo.IncrementIAPBought(iIAPItem);
+        IAPProduct product;
+        if (allIAPProducts.TryGetValue(iIAPItem, out product))
+            playerModel.playerInfo.totalIAPSpendingInUSD += product.priceInUSD;
+        StatsModel.instance.LogFlurryIAPPurhcase(iIAPItem, lastIAPConvertType, lastConvertNote);
+        StatsModel.instance.LogIAPConvert(lastIAPConvertType, lastConvertNote);
+        GameModel.instance.saveModel.SaveToSaveFile();
     }
 
     #region IAP Receipt Verification Public Callbacks
@@ -134,7 +226,7 @@ public class IAPModel : MonoBehaviour
      */
     private void VerifyReceiptSuccessfulHander(Dictionary<string, object> iResult, object iSenderID)
     {
-
+        IAPPurchaseApproved((string)iSenderID, (bool)iResult[WebModel.field_verification_result]);
     }
 
     /// <summary>
@@ -142,7 +234,10 @@ public class IAPModel : MonoBehaviour
     /// </summary>
     private void VerifyReceiptFailedfulHander(string iErrorCode, string iErrorMessage, Dictionary<string, object> iResult, object iSenderID)
     {
-
+        // the backup stays, so the purchase is verified again at the next start
+        Debug.Log("IAP verification failed: " + iErrorCode + " " + iErrorMessage);
+        if (fundingPanelScript != null)
+            fundingPanelScript.SetDescription(Localization.Localize("IAP_VERIFY_FAILED"), false);
     }
 
     /* 
@@ -150,22 +245,38 @@ public class IAPModel : MonoBehaviour
      */
     private void productListReceived(List<StoreKitProduct> allProducts)
     {
-
+        foreach (StoreKitProduct storeKitProduct in allProducts)
+        {
+            IAPProduct product = new IAPProduct();
+            product.productIdentifier = storeKitProduct.productIdentifier;
+            product.title = storeKitProduct.title;
+            product.description = storeKitProduct.description;
+            product.priceInUSD = float.Parse(storeKitProduct.price, System.Globalization.CultureInfo.InvariantCulture);
+            product.formattedPrice = storeKitProduct.formattedPrice;
+            product.iAPItem = (IAPItem)Array.IndexOf(allIAPProductIdentifiers, storeKitProduct.productIdentifier);
+            allIAPProducts[product.iAPItem] = product;
+        }
+        IAPProductInitializaedHandler();
     }
 
     private void productListRequestFailed(string error)
     {
-
+        Debug.Log("IAP product list failed: " + error);
     }
 
+    /// <summary>
+    /// Nothing was paid: the funding panel says so and stays open.
+    /// </summary>
     private void purchaseFailed(string error)
     {
-
+        Debug.Log("IAP purchase failed: " + error);
+        if (fundingPanelScript != null)
+            fundingPanelScript.SetDescription(Localization.Localize("IAP_PURCHASE_FAILED"), false);
     }
 
     private void purchaseCancelled(string error)
     {
-
+        purchaseFailed(error);
     }
 
     /// <summary>
@@ -185,7 +296,8 @@ public class IAPModel : MonoBehaviour
      */
     private void purchaseSuccessful(StoreKitTransaction transaction)
     {
-
+        SaveBackupIAP(transaction.productIdentifier, transaction.base64EncodedTransactionReceipt);
+        VerifyIAPReceipt(transaction);
     }
 
     private void restoreTransactionsFailed(string error)
@@ -212,7 +324,7 @@ public class IAPModel : MonoBehaviour
      */
     private void VerifyIAPReceipt(StoreKitTransaction iTransaction)
     {
-
+        VerifyIAPReceipt(iTransaction.productIdentifier, iTransaction.base64EncodedTransactionReceipt);
     }
 
     public void TEST_VerifyIAPReceipt()
@@ -226,6 +338,13 @@ public class IAPModel : MonoBehaviour
     /// </summary>
     private void VerifyIAPReceipt(string iProductIdentifier, string iBase64EncodedTransactionReceipt)
     {
-
+        string userID = GameModel.instance.playerModel.playerInfo.deviceID;
+        int testing = GameModel.isTestMode ? 1 : 0;
+        if (GameModel.isAmazonAppStore)
+            WebModel.instance.VerifyReceiptAmazon(iBase64EncodedTransactionReceipt, iProductIdentifier, userID, null, null, testing, VerifyReceiptSuccessfulHander, VerifyReceiptFailedfulHander, iProductIdentifier);
+        else if (Application.platform == RuntimePlatform.Android)
+            WebModel.instance.VerifyReceiptAndroid(iBase64EncodedTransactionReceipt, iProductIdentifier, userID, null, null, testing, VerifyReceiptSuccessfulHander, VerifyReceiptFailedfulHander, iProductIdentifier);
+        else
+            WebModel.instance.VerifyReceiptIOS(iBase64EncodedTransactionReceipt, iProductIdentifier, userID, null, null, testing, VerifyReceiptSuccessfulHander, VerifyReceiptFailedfulHander, iProductIdentifier);
     }
 }

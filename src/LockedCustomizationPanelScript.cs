@@ -76,7 +76,10 @@ public class LockedCustomizationPanelScript : MonoBehaviour
     {
         PlayerModel playerModel = GameModel.instance.playerModel;
         if (playerModel.playerInfo.diamonds < diamondCost)
+        {
+            IAPModel.instance.ShowFundingPanel(true, diamondCost - playerModel.playerInfo.diamonds, IAPConvertType.LEVEL_UP, "level " + levelToUnlock);
             return;
+        }
 
         // The diamonds buy the levels up to the one that unlocks the item.
         playerModel.SpendDiamonds(diamondCost);

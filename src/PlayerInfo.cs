@@ -660,6 +660,7 @@ public class PlayerInfo
 	
 	public void IncrementIAPBought( IAPItem iIAPItem )
 	{	
+		totalIAPBought++;
 	}
 	
 	public void IncrementTotalGameTime( TimeSpan iTimeSpan )

@@ -170,7 +170,10 @@ public class PlayerModel : MonoBehaviour
 	public void BuyHeart()
 	{
 		if ( playerInfo.diamonds < GHConst.HEART_PACK_DIAMOND_COST )
+		{
+			IAPModel.instance.ShowFundingPanel(true, GHConst.HEART_PACK_DIAMOND_COST - playerInfo.diamonds, IAPConvertType.HEART, "heart pack");
 			return;
+		}
 		
 		SpendDiamonds(GHConst.HEART_PACK_DIAMOND_COST);
 		StatsModel.instance.IncrementDiamondSpentRevive(GHConst.HEART_PACK_DIAMOND_COST);
@@ -181,7 +184,10 @@ public class PlayerModel : MonoBehaviour
 	{
 		float cost = playerInfo.rankInfo.levelUpCostDiamonds;
 		if ( playerInfo.diamonds < cost )
+		{
+			IAPModel.instance.ShowFundingPanel(true, cost - playerInfo.diamonds, IAPConvertType.LEVEL_UP, "level " + (playerInfo.level + 1));
 			return;
+		}
 		
 		int level = playerInfo.level;
 		playerInfo.LevelUp();

@@ -80,6 +80,12 @@ public partial class ServerVars : MonoBehaviour
     public int		giveawayScratchCardCountMax;
 	
 	public string 	latestVersion;
+
+	/// <summary>
+	/// The bank's sale: how long it lasts (GHConst.SALE_UNLIMITED for no end) and its bonus.
+	/// </summary>
+	public string	saleEndsIn;
+	public int		iapBonuses;
 	
 	public int		syncPlayerModelWait;
 	public int		maxPlayerLevel;
@@ -186,6 +192,8 @@ public partial class ServerVars : MonoBehaviour
 		J.DecodeServerVars(iJSONString,  ref this.giveawayScratchCardCountMax , "GiveawayScratchCardCountMax");
 		
 		J.DecodeServerVars(iJSONString,  ref this.latestVersion , "LatestVersion");
+		J.DecodeServerVars(iJSONString,  ref this.saleEndsIn , "SaleEndsIn");
+		J.DecodeServerVars(iJSONString,  ref this.iapBonuses , "IAPBonuses");
 		
 		J.DecodeServerVars(iJSONString,  ref this.syncPlayerModelWait , "SyncPlayerModelWait");
 		

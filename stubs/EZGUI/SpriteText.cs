@@ -40,6 +40,13 @@ public class SpriteText : MonoBehaviour
 		set { color = value; }
 	}
 
+	/// <summary>The label's scale, kept on its transform.</summary>
+	public Vector3 Scale
+	{
+		get { return transform.localScale; }
+		set { transform.localScale = value; }
+	}
+
 	public void SetColor(Color iColor)
 	{
 		color = iColor;
