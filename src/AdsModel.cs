@@ -1,4 +1,5 @@
 using UnityEngine;
+using System;
 using System.Collections.Generic;
 
 /// <summary>
@@ -62,8 +63,20 @@ public class AdsModel : MonoBehaviour
     /// </summary>
     public bool isVideoReady
     {
-        get { return isFlurryVideoFetched || isTapjoyVideoFetched; }
+        get { return (isFlurryVideoFetched && GameModel.instance.serverVars.canDoFlurryVideo) || isTapjoyVideoFetched; }
     }
+
+    /// <summary>
+    /// The Flurry ad space of the rewarded video and the Chartboost location of interstitials.
+    /// </summary>
+    private const string FLURRY_VIDEO_SPACE = "video";
+    private const string CHARTBOOST_LOCATION = "Default";
+    /// <summary>
+    /// Kills between two in-game free rewards, once more for each one the player ignored.
+    /// </summary>
+    private const int IN_GAME_FREE_REWARD_KILL_COUNT = 10;
+    private bool isRewardingDiamonds;
+    private DateTime lastDailyFreebieUpdate;
 
     /// <summary>
     /// Static, so it outlives any one AdsModel. Subscribers should use += and -= because = replaces
@@ -78,10 +91,13 @@ public class AdsModel : MonoBehaviour
     void Awake()
     {
         sharedInstance = this;
+        evtaZoAdsDoneCount = new Dictionary<string, int>();
     }
 
     void Start()
     {
+        InitFlurry();
+        InitChartboost();
     }
 
     /// <summary>
@@ -89,6 +105,13 @@ public class AdsModel : MonoBehaviour
     /// </summary>
     void OnDisable()
     {
+        FlurryManager.adAvailableForSpaceEvent -= adAvailableForSpaceEvent;
+        FlurryManager.adNotAvailableForSpaceEvent -= adNotAvailableForSpaceEvent;
+        FlurryManager.spaceDidDismissEvent -= FlurrySpaceDidDismissEvent;
+        ChartboostManager.didCacheInterstitialEvent -= didCacheInterstitialEvent;
+        ChartboostManager.didFinishInterstitialEvent -= didFinishInterstitialEvent;
+        WeaponManager.BossDeathDelegate -= BossDeathHandler;
+        PlayerModel.playerSyncedDelegate -= PlayerSyncedHandler;
     }
 
     public void Initialize(string iJSONString) {
@@ -118,6 +141,13 @@ public class AdsModel : MonoBehaviour
 
     void OnEnable()
     {
+        FlurryManager.adAvailableForSpaceEvent += adAvailableForSpaceEvent;
+        FlurryManager.adNotAvailableForSpaceEvent += adNotAvailableForSpaceEvent;
+        FlurryManager.spaceDidDismissEvent += FlurrySpaceDidDismissEvent;
+        ChartboostManager.didCacheInterstitialEvent += didCacheInterstitialEvent;
+        ChartboostManager.didFinishInterstitialEvent += didFinishInterstitialEvent;
+        WeaponManager.BossDeathDelegate += BossDeathHandler;
+        PlayerModel.playerSyncedDelegate += PlayerSyncedHandler;
     }
     #endregion
     #region Tapjoy
@@ -181,13 +211,30 @@ public class AdsModel : MonoBehaviour
     #endregion
     #region Chartboost
 
+    /// <summary>
+    /// Caches an interstitial, and shows one at the start when the server allows it.
+    /// </summary>
     void InitChartboost()
     {
+        Chartboost.cacheInterstitial(CHARTBOOST_LOCATION);
+        ServerVars serverVars = GameModel.instance.serverVars;
+        if (serverVars.canShowStartUpAds && GameModel.instance.playerModel.playerInfo.level >= serverVars.levelToStartShowingAds)
+            ShowChartboostAds(AdsType.INTERSTITIAL);
     }
 
     #region Chartboost direct playable ads demo
+    /// <summary>
+    /// A video shown through Chartboost pays its reward when it closes.
+    /// </summary>
     public void ShowChartboostAds(AdsType iAdsType)
     {
+        if (iAdsType == AdsType.MORE_APPS)
+        {
+            Chartboost.showMoreApps();
+            return;
+        }
+        needToRewardChartboost = iAdsType == AdsType.VIDEO;
+        Chartboost.showInterstitial(CHARTBOOST_LOCATION);
     }
 
 
@@ -202,6 +249,10 @@ public class AdsModel : MonoBehaviour
 
     void didFinishInterstitialEvent(string reason)
     {
+        if (needToRewardChartboost)
+            RewardVideo();
+        needToRewardChartboost = false;
+        Chartboost.cacheInterstitial(CHARTBOOST_LOCATION);
     }
 
     void didCacheMoreAppsEvent()
@@ -224,15 +275,21 @@ public class AdsModel : MonoBehaviour
 
     void InitFlurry()
     {
+        FetchFlurryVideo();
     }
 
     #region Flurry single video ad campaign
     public void ShowFlurryVideoAds()
     {
+        if (!isFlurryVideoFetched || !GameModel.instance.serverVars.canDoFlurryVideo)
+            return;
+        isFlurryVideoFetched = false;
+        FlurryAds.displayAdForSpace(FLURRY_VIDEO_SPACE);
     }
 
     public void FetchFlurryVideo()
     {
+        FlurryAds.fetchAdForSpace(FLURRY_VIDEO_SPACE);
     }
 
     #endregion
@@ -242,11 +299,13 @@ public class AdsModel : MonoBehaviour
     //AdAvailableForSpace
     void adAvailableForSpaceEvent(string adSpace)
     {
+        isFlurryVideoFetched = true;
     }
 
     //adnotavailableforspace
     void adNotAvailableForSpaceEvent(string adSpace)
     {
+        isFlurryVideoFetched = false;
     }
     //SpaceDidReceiveAd
     void FlurrySpaceDidReceiveAdEvent(string iString)
@@ -258,8 +317,25 @@ public class AdsModel : MonoBehaviour
     {
     }
 
+    /// <summary>
+    /// The video was watched: it pays, and the next one is fetched.
+    /// </summary>
     void FlurrySpaceDidDismissEvent(string iString)
     {
+        RewardVideo();
+        FetchFlurryVideo();
+    }
+
+    /// <summary>
+    /// A watched video pays the server's free coins, or its video diamonds when diamonds were asked for.
+    /// </summary>
+    void RewardVideo()
+    {
+        ServerVars serverVars = GameModel.instance.serverVars;
+        if (isRewardingDiamonds)
+            GameModel.instance.playerModel.AddDiamonds(serverVars.checkOutVideoReward, IncomeType.ADS);
+        else
+            GameModel.instance.playerModel.AddCoins(serverVars.freeCoinTaskRewardAmount, IncomeType.ADS);
     }
 
 
@@ -267,23 +343,56 @@ public class AdsModel : MonoBehaviour
 
     #endregion
 
+    /// <summary>
+    /// Plays a rewarded video on the first network that has one: Flurry, else Chartboost.
+    /// </summary>
     public void DoNextFreeCoinAds()
     {
+        isRewardingDiamonds = false;
+        if (isVideoReady)
+            ShowFlurryVideoAds();
+        else
+            ShowChartboostAds(AdsType.VIDEO);
     }
 
     public void DoNextFreeDiamondAds() {
+        isRewardingDiamonds = true;
+        if (isVideoReady)
+            ShowFlurryVideoAds();
+        else
+            ShowChartboostAds(AdsType.VIDEO);
     }
 
     public void SetDailyFreebieCountByServer(string iEvtaZoRewradType, int iNewCount) {
+        switch (iEvtaZoRewradType)
+        {
+            case EvtaZoRewardType.CheckOutGames: dailyCheckOutGamesCount = iNewCount; break;
+            case EvtaZoRewardType.FreeScratchCard: dailyScratchCardCount = iNewCount; break;
+            case EvtaZoRewardType.InstantBattle: dailyInstantBattleCount = iNewCount; break;
+        }
     }
 
     #region EvtaZo CP Free Reward Ads
+    /// <summary>
+    /// Offers a reward task; the panel carries the task's type. Rating is offered a few times at most.
+    /// </summary>
     public void ShowEvtaZoAds(string iEvtaZoRewardType)
     {
+        int doneCount;
+        evtaZoAdsDoneCount.TryGetValue(iEvtaZoRewardType, out doneCount);
+        if (iEvtaZoRewardType == EvtaZoRewardType.RateGame && doneCount >= GHConst.MAX_RATE_GAME_COUNT)
+            return;
+        PanelScript panel = HUD.instance.panelModel.ShowAlertPanel(Localization.Localize("REWARD_TASK_TITLE"),
+            Localization.Localize("REWARD_TASK_" + iEvtaZoRewardType.ToUpperInvariant()),
+            Localization.Localize("YES"), EvtaZoAdsAcceptedHandler, Localization.Localize("NO"), EvtaZoAdsRejectedHandler);
+        panel.parameter1 = iEvtaZoRewardType;
     }
 
     public void IncrementEvtaZoAdsDoneCount(string iEvtaZoRewardType)
     {
+        int doneCount;
+        evtaZoAdsDoneCount.TryGetValue(iEvtaZoRewardType, out doneCount);
+        evtaZoAdsDoneCount[iEvtaZoRewardType] = doneCount + 1;
     }
 
     public void ResetRateGameCount()
@@ -293,15 +402,30 @@ public class AdsModel : MonoBehaviour
     #region Facebook Page
     public void ShowFacebookPage()
     {
+        Application.OpenURL(GHConst.URL_FACEBOOK_PAGE);
     }
     #endregion
     #region Website
     public void ShowEvtaZoWebsite()
     {
+        Application.OpenURL(GHConst.URL_WEBSITE);
     }
     #endregion
+    /// <summary>
+    /// The task's link opens, then the server is asked for its reward.
+    /// </summary>
     void EvtaZoAdsAcceptedHandler(PanelScript iPanelScript)
     {
+        string rewardType = (string)iPanelScript.parameter1;
+        switch (rewardType)
+        {
+            case EvtaZoRewardType.LikeFacebook: ShowFacebookPage(); break;
+            case EvtaZoRewardType.RateGame: OpenAppInAppStore(); break;
+            case EvtaZoRewardType.FollowTwitter: Application.OpenURL(GHConst.URL_TWITTER); break;
+            case EvtaZoRewardType.CheckOutGames: OpenMoreGamesLink(); break;
+            default: ShowEvtaZoWebsite(); break;
+        }
+        RequestReward(rewardType);
     }
 
     /// <summary>
@@ -309,19 +433,34 @@ public class AdsModel : MonoBehaviour
     /// </summary>
     public void RewardPlayer(string iEvtaZoRewardType, float iCoinAmount, float iDiamondsAmount)
     {
+        PlayerModel playerModel = GameModel.instance.playerModel;
+        if (iCoinAmount > 0)
+            playerModel.AddCoins(iCoinAmount, IncomeType.ADS);
+        if (iDiamondsAmount > 0)
+            playerModel.AddDiamonds(iDiamondsAmount, IncomeType.ADS);
+        IncrementEvtaZoAdsDoneCount(iEvtaZoRewardType);
+        HUD.instance.panelModel.ShowAlertPanel(Localization.Localize("REWARD_TASK_TITLE"),
+            string.Format(Localization.Localize("REWARD_TASK_PAID"), iCoinAmount, iDiamondsAmount), Localization.Localize("YES"), null, null, null);
 	}
 
     public void RequestReward(string iEvtaZoRewardType)
     {
+        WebModel.instance.RequestReward(iEvtaZoRewardType, RequestRewardSuccessfulHander, RequestRewardFailedfulHander, iEvtaZoRewardType);
     }
 
     #region Callback functions
     void RequestRewardSuccessfulHander(Dictionary<string,object> iResult, object iSenderID)
     {
+        RewardPlayer((string)iSenderID, Convert.ToSingle(iResult[WebModel.field_coins]), Convert.ToSingle(iResult[WebModel.field_diamonds]));
     }
 
+    /// <summary>
+    /// A reward already claimed says so; any other failure asks the player to try again later.
+    /// </summary>
     void RequestRewardFailedfulHander(string iErrorCode, string iErrorMessage, Dictionary<string,object> iResult, object iSenderID)
     {
+        string key = iErrorCode == WebModel.ERROR_CODE_REWARDS_CLAIMED ? "REWARD_TASK_CLAIMED" : "REWARD_TASK_FAILED";
+        HUD.instance.panelModel.ShowAlertPanel(Localization.Localize("REWARD_TASK_TITLE"), Localization.Localize(key), Localization.Localize("YES"), null, null, null);
     }
     #endregion
 
@@ -339,29 +478,56 @@ public class AdsModel : MonoBehaviour
     }
     #endregion
 
+    /// <summary>
+    /// From the ads level on, with a video ready, the free reward button shows after enough kills
+    /// since it last showed; each ignored one makes the wait longer.
+    /// </summary>
     public void CheckAndShowInGameFreeReward()
     {
+        PlayerInfo playerInfo = GameModel.instance.playerModel.playerInfo;
+        ServerVars serverVars = GameModel.instance.serverVars;
+        if (playerInfo.level < serverVars.levelToStartShowingAds || !isVideoReady)
+            return;
+        if (sessionKillCount - lastIGFRShownKillCount < IN_GAME_FREE_REWARD_KILL_COUNT * (1 + playerInfo.inGameFreeRewardIgnoreCount))
+            return;
+        lastIGFRShownKillCount = sessionKillCount;
+        HUD.instance.freeCoinText.Text = Localization.Localize("HUD_FREE_COINS");
+        HUD.instance.freeCoinAmountText.Text = Localization.FormatNumberCash(serverVars.freeCoinTaskRewardAmount);
+        HUD.instance.ShowFreeCoinButton();
     }
 
     public void DoInGameFreeReward()
     {
+        DoNextFreeCoinAds();
     }
 
     public void IgnoreInGameFreeReward()
     {
     }
 
+    /// <summary>
+    /// Asks the server for today's freebie counts, once a day unless forced.
+    /// </summary>
     public void UpdateDailyFreebieCounts(bool iForced)
     {
+        if (!iForced && lastDailyFreebieUpdate.Date == DateTime.Now.Date)
+            return;
+        WebModel.instance.UpdateDailyFreebieCounts(UpdateDailyFreebieCountsSuccessfulHander, UpdateDailyFreebieCountsFailedfulHander, this);
     }
 
     #region Callback functions
     void UpdateDailyFreebieCountsSuccessfulHander(Dictionary<string,object> iResult, object iSenderID)
     {
+        lastDailyFreebieUpdate = DateTime.Now;
+        foreach (KeyValuePair<string, object> count in iResult)
+            SetDailyFreebieCountByServer(count.Key, Convert.ToInt32(count.Value));
+        if (newDailyFreebiesUpdatedDelegate != null)
+            newDailyFreebiesUpdatedDelegate();
     }
 
     void UpdateDailyFreebieCountsFailedfulHander(string iErrorCode, string iErrorMessage, Dictionary<string,object> iResult, object iSenderID)
     {
+        Debug.Log("Daily freebie counts failed: " + iErrorCode + " " + iErrorMessage);
     }
     #endregion
 
@@ -379,13 +545,28 @@ public class AdsModel : MonoBehaviour
     #endregion
 
     #region bossdeath check Instant Battle Rewards
+    /// <summary>
+    /// A free reward button left unpressed until the next kill counts as ignored. From the ads
+    /// level on, a boss death shows an interstitial by the server's chance when the server allows it.
+    /// </summary>
     void BossDeathHandler(bool iIsDramaticKill, WeaponID iWeaponID, BodyPart iBodyPart, bool iHadCrown)
     {
+        if (HUD.instance.freeCoinButton.gameObject.activeSelf)
+            HUD.instance.HideAndIgnoreFreeCoinButton();
+        sessionKillCount++;
+        CheckAndShowInGameFreeReward();
+
+        ServerVars serverVars = GameModel.instance.serverVars;
+        if (serverVars.canShowBossDeathVideo && GameModel.instance.playerModel.playerInfo.level >= serverVars.levelToStartShowingAds
+            && UnityEngine.Random.value < serverVars.bossDeathAdsChance)
+            ShowChartboostAds(AdsType.INTERSTITIAL);
     }
     #endregion
     #region call check methods
     void PlayerSyncedHandler(bool iFirstTimeSynced)
     {
+        if (iFirstTimeSynced)
+            UpdateDailyFreebieCounts(false);
     }
 
     void MainMenuStateChangedHandler(bool iIsMainMenuOpen) {

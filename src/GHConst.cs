@@ -116,6 +116,9 @@ public static class GHConst
     #region Links (placeholder addresses)
     public const string URL_MORE_GAMES = "http://studio.example/moregames";
     public const string URL_APP_STORE = "http://studio.example/app";
+    public const string URL_FACEBOOK_PAGE = "http://studio.example/facebook";
+    public const string URL_TWITTER = "http://studio.example/twitter";
+    public const string URL_WEBSITE = "http://studio.example/";
     #endregion
 
     #region Game server routes (the connection library adds the host)

@@ -170,6 +170,7 @@ public class HUD : MonoBehaviour
 		heartMenuButton.OnClick += HeartMenuButtonHandler;
 		optionButton.OnClick += OptionButtonHandler;
 		scratchCardButton.OnClick += ScratchCardButtonHandler;
+		freeCoinButton.OnClick += FreeCoinButtonHandler;
 		PlayerInfo.updateXPDelegate += UpdateXPHandler;
 
 		mainMenuGO.SetActive(false);
@@ -567,6 +568,8 @@ public class HUD : MonoBehaviour
 	// open a popup with unity ads as it's being displayed, adding 1 minute to total game time
 	private void FreeCoinButtonHandler( tk2dButton iButton )
 	{
+		HideFreeCoinButton();
+		AdsModel.instance.DoInGameFreeReward();
 	}
 
 	/// <summary>

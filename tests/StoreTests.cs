@@ -29,7 +29,7 @@ public class StoreTests
 		Assert.Equal("$4.99", GameStart.TextAt("FundingPanel(Clone)/Cheapest/Price"));
 		Assert.Equal("54", GameStart.TextAt("FundingPanel(Clone)/Cheapest/Reward"));
 		Assert.Equal("$9.99", GameStart.TextAt("FundingPanel(Clone)/Value/Price"));
-		Assert.Null(GameObject.Find("FundingPanel(Clone)/Free"));
+		Assert.Equal("Watch a video for 25 free", GameStart.TextAt("FundingPanel(Clone)/Free/Description"));
 		Assert.Null(GameObject.Find("FundingPanel(Clone)/Cheapest/CoinIcon"));
 
 		Tap("FundingPanel(Clone)/Cheapest");
@@ -38,10 +38,15 @@ public class StoreTests
 		Tap("FundingPanel(Clone)/CloseButton");
 		Assert.Null(GameObject.Find("FundingPanel(Clone)"));
 
+		OpenHeartFundingPanel();
+		Tap("FundingPanel(Clone)/Free");
+		Assert.Equal(25, player.diamonds);
+		Assert.Null(GameObject.Find("FundingPanel(Clone)"));
+
 		StoreKitBinding.paid = true;
 		OpenHeartFundingPanel();
 		Tap("FundingPanel(Clone)/Value");
-		Assert.Equal(119, player.diamonds);
+		Assert.Equal(25 + 25, player.diamonds);
 		Assert.Equal(1, player.totalIAPBought);
 		Assert.Null(player.backupIAPProductIdentifier);
 		Assert.Null(GameObject.Find("FundingPanel(Clone)"));
