@@ -122,10 +122,19 @@ public static class GHTool {
 
     public static void CancelAllLocalNotifications()
     {
+        NotificationServices.CancelAllLocalNotifications();
     }
 
+    /// <summary>
+    /// Schedules a local notification that many seconds from now.
+    /// </summary>
     public static void DoLocalNotification(int iWaitSecond, string iText, string iAction)
     {
+        LocalNotification notification = new LocalNotification();
+        notification.fireDate = System.DateTime.Now.AddSeconds(iWaitSecond);
+        notification.alertBody = iText;
+        notification.alertAction = iAction;
+        NotificationServices.ScheduleLocalNotification(notification);
     }
 
     public static void DoLocalNotification(int iWaitSecond, string iText, string iAction, int iNotificationId)

@@ -300,6 +300,7 @@ public class GameModel : MonoBehaviour
         fontModel = gameObject.AddComponent<FontModel>();
         gameObject.AddComponent<AdsModel>();
         gameObject.AddComponent<WebModel>();
+        instantBattleModel = gameObject.AddComponent<InstantBattleModel>();
         gameObject.AddComponent<IAPModel>().fundingPanelPrefab = (GameObject)Resources.Load("Prefabs/FundingPanel");
 
         saveModel.LoadGame();

@@ -171,6 +171,7 @@ public class HUD : MonoBehaviour
 		optionButton.OnClick += OptionButtonHandler;
 		scratchCardButton.OnClick += ScratchCardButtonHandler;
 		freeCoinButton.OnClick += FreeCoinButtonHandler;
+		instantCrownBossButton.OnClick += InstantCrownBossButtonHandler;
 		PlayerInfo.updateXPDelegate += UpdateXPHandler;
 
 		mainMenuGO.SetActive(false);
@@ -540,6 +541,8 @@ public class HUD : MonoBehaviour
 	
 	private void InstantCrownBossButtonHandler( tk2dButton iButton )
 	{
+		HideInstantCrownBossButton();
+		GameModel.instance.instantBattleModel.InstantBattleAccepted();
 	}
 
 	public void ShowFreeCoinButton()

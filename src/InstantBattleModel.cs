@@ -7,6 +7,7 @@
  * amounts or by battle type.
  */
 using UnityEngine;
+using System;
 using System.Collections.Generic;
 
 /// <summary>
@@ -68,6 +69,11 @@ public class InstantBattleModel : MonoBehaviour {
         get { return mCurrentInstantBattle; }
         private set { mCurrentInstantBattle = value; }
     }
+    /// <summary>
+    /// The day the done flags belong to; a new day clears them.
+    /// </summary>
+    private DateTime battleDay;
+
     #region MonoBehaviours
     /// <summary>
     /// Unity calls Awake once as the component loads, Start before its first frame, then Update
@@ -75,14 +81,48 @@ public class InstantBattleModel : MonoBehaviour {
     /// </summary>
     private void Awake()
     {
+        WeaponManager.BossDeathDelegate += BossDeathHandler;
+        AdsModel.newDailyFreebiesUpdatedDelegate += NewDailyFreebiesUpdatedHandler;
+    }
+
+    private void OnDestroy()
+    {
+        WeaponManager.BossDeathDelegate -= BossDeathHandler;
+        AdsModel.newDailyFreebiesUpdatedDelegate -= NewDailyFreebiesUpdatedHandler;
     }
 
     private void Start()
     {
+        battle1Hour = UnityEngine.Random.Range(BATTLE_1_HOUR_MIN, BATTLE_1_HOUR_MAX + 1);
+        battle2Hour = battle1Hour + BATTLE_2_OFFSET;
+        currentInstantBattle = InstantBattleType.None;
+        SetLocalNotifications();
     }
 
+    /// <summary>
+    /// From the crown boss level on, while the server grants instant battles today, each battle's
+    /// hour (by the server's clock) offers a crowned boss once.
+    /// </summary>
     private void Update()
     {
+        DateTime now = DateTime.Now + GameModel.instance.playerModel.playerInfo.deviceTimeOffset;
+        if (battleDay != now.Date)
+        {
+            battleDay = now.Date;
+            battle1Done = false;
+            battle2Done = false;
+        }
+        if (currentInstantBattle != InstantBattleType.None || AdsModel.instance.dailyInstantBattleCount <= 0
+            || GameModel.instance.playerModel.playerInfo.level < GHConst.LEVEL_TO_UNLOCK_CROWN_BOSS)
+            return;
+
+        if (!battle2Done && now.Hour >= battle2Hour)
+            currentInstantBattle = InstantBattleType.InstantBattle2;
+        else if (!battle1Done && now.Hour >= battle1Hour && now.Hour < battle2Hour)
+            currentInstantBattle = InstantBattleType.InstantBattle1;
+        else
+            return;
+        HUD.instance.ShowInstantCrownBossButton();
     }
     #endregion
 
@@ -109,7 +149,14 @@ public class InstantBattleModel : MonoBehaviour {
     /// <param name="iInstantBattleType">Instant battle type.</param>
     public void AddInstantBattleCrownToBoss(string iInstantBattleType)
     {
+        currentInstantBattle = iInstantBattleType;
+        isCrowned = true;
     }
+
+    /// <summary>
+    /// Whether the boss wears the instant battle's crown, with ServerVars' instantBattleHP.
+    /// </summary>
+    public bool isCrowned { get; private set; }
 
     #region Callback Handlers
     /// <summary>
@@ -118,6 +165,7 @@ public class InstantBattleModel : MonoBehaviour {
     /// </summary>
     private void RequestRewardSuccessfulHander(Dictionary<string, object> iResult, object iSenderID)
     {
+        GameModel.instance.playerModel.AddDiamonds(GameModel.instance.serverVars.instantBattleDiamonds, IncomeType.INSTANT_BATTLE);
     }
 
     private void RequestRewardFailedfulHander(string iErrorCode, string iErrorMessage, Dictionary<string, object> iResult, object iSenderID)
@@ -135,10 +183,12 @@ public class InstantBattleModel : MonoBehaviour {
 
     public void InstantBattleAccepted()
     {
+        AddInstantBattleCrownToBoss(currentInstantBattle);
     }
     
     public void NewDailyFreebiesUpdatedHandler()
     {
+        SetLocalNotifications();
     }
 
     /// <summary>
@@ -146,6 +196,15 @@ public class InstantBattleModel : MonoBehaviour {
     /// </summary>
     public void SetLocalNotifications()
     {
+        GHTool.CancelAllLocalNotifications();
+        DateTime now = DateTime.Now + GameModel.instance.playerModel.playerInfo.deviceTimeOffset;
+        foreach (int hour in new int[] { battle1Hour, battle2Hour })
+        {
+            DateTime fireDate = now.Date.AddHours(hour);
+            if (fireDate <= now)
+                fireDate = fireDate.AddDays(1);
+            GHTool.DoLocalNotification((int)(fireDate - now).TotalSeconds, Localization.Localize("INSTANT_BATTLE_NOTIFICATION"), Localization.Localize("INSTANT_BATTLE_NOTIFICATION_ACTION"));
+        }
     }
 
     #region Event Handlers
@@ -153,8 +212,20 @@ public class InstantBattleModel : MonoBehaviour {
     /// Boss death signature: a dramatic-kill flag, the weapon, the body part hit, and whether the
     /// boss wore a crown.
     /// </summary>
+    /// <summary>
+    /// The crowned boss's death ends the battle and asks the server for its reward.
+    /// </summary>
     private void BossDeathHandler(bool iIsDramaticKill, WeaponID iWeaponID, BodyPart iBodyPart, bool iHadCrown)
     {
+        if (!iHadCrown || !isCrowned)
+            return;
+        isCrowned = false;
+        if (currentInstantBattle == InstantBattleType.InstantBattle1)
+            battle1Done = true;
+        else
+            battle2Done = true;
+        currentInstantBattle = InstantBattleType.None;
+        WebModel.instance.RequestReward(EvtaZoRewardType.InstantBattle, RequestRewardSuccessfulHander, RequestRewardFailedfulHander, this);
     }
     #endregion
 }
