@@ -313,6 +313,7 @@ public class GameModel : MonoBehaviour
         bossVoiceVolume = PlayerPrefs.GetInt("BossVoice", 1) == 1 ? 1f : 0f;
         bossTalkBubbleIsOn = PlayerPrefs.GetInt("BossTalkBubble", 1) == 1;
         Instantiate(Resources.Load("Prefabs/HUD")).name = "HUD";
+        new GameObject("EveryplayManager").AddComponent<EveryplayManager>();
 
         PlayerInfo player = playerModel.playerInfo;
         Debug.Log((isNewGame ? "New game" : "Loaded save " + saveModel.saveCount) + ": level " + player.level + ", xp " + player.xp

@@ -172,6 +172,8 @@ public class HUD : MonoBehaviour
 		scratchCardButton.OnClick += ScratchCardButtonHandler;
 		freeCoinButton.OnClick += FreeCoinButtonHandler;
 		instantCrownBossButton.OnClick += InstantCrownBossButtonHandler;
+		everyplayButton.OnClick += EveryplayButtonHandler;
+		replayButton.OnClick += OpenReplay;
 		PlayerInfo.updateXPDelegate += UpdateXPHandler;
 
 		mainMenuGO.SetActive(false);
@@ -471,6 +473,7 @@ public class HUD : MonoBehaviour
     /// </summary>
     private void EveryplayButtonHandler(tk2dButton iButton)
     {
+		EveryplayManager.OpenEveryplay();
     }
 
 	/// <summary>
@@ -478,6 +481,7 @@ public class HUD : MonoBehaviour
 	/// </summary>
 	private void OpenReplay(tk2dButton iButton)
 	{
+		EveryplayManager.ShowLastRecording();
 	}
 
 	public void ShowReplayButton()

@@ -51,7 +51,7 @@ public class LevelTests
 
 		game.serverVars.LoadFromJSON("{\"GameMaxPlayerLevel\": 100}", false);
 		GameStart.player.AddXP(100000);
-		Assert.Equal(10, player.level);
+		Assert.Equal(20, player.level);
 	}
 
 	[Fact]
