@@ -9,6 +9,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
+using LitJson;
 
 /// <summary>
 /// InstantBattleType
@@ -91,10 +92,16 @@ public class InstantBattleModel : MonoBehaviour {
         AdsModel.newDailyFreebiesUpdatedDelegate -= NewDailyFreebiesUpdatedHandler;
     }
 
+    /// <summary>
+    /// A new game picks the battles' hours; a loaded one keeps its own.
+    /// </summary>
     private void Start()
     {
-        battle1Hour = UnityEngine.Random.Range(BATTLE_1_HOUR_MIN, BATTLE_1_HOUR_MAX + 1);
-        battle2Hour = battle1Hour + BATTLE_2_OFFSET;
+        if (battle1Hour == 0)
+        {
+            battle1Hour = UnityEngine.Random.Range(BATTLE_1_HOUR_MIN, BATTLE_1_HOUR_MAX + 1);
+            battle2Hour = battle1Hour + BATTLE_2_OFFSET;
+        }
         currentInstantBattle = InstantBattleType.None;
         SetLocalNotifications();
     }
@@ -132,6 +139,28 @@ public class InstantBattleModel : MonoBehaviour {
     /// <param name="iJSONString">JSON string</param>
     public void LoadFromJSON(string iJSONString)
     {
+        JsonData data = J.Parse(iJSONString);
+        long day = 0;
+        J.Decode(data, ref mBattle1Done, "battle1Done");
+        J.Decode(data, ref mBattle2Done, "battle2Done");
+        J.Decode(data, ref mBattle1Hour, "battle1Hour");
+        J.Decode(data, ref mBattle2Hour, "battle2Hour");
+        J.Decode(data, ref day, "battleDay");
+        battleDay = new DateTime(day);
+    }
+
+    /// <summary>
+    /// The save string that LoadFromJSON reads.
+    /// </summary>
+    public string ToJSONString()
+    {
+        JsonData data = new JsonData();
+        data["battle1Done"] = battle1Done;
+        data["battle2Done"] = battle2Done;
+        data["battle1Hour"] = battle1Hour;
+        data["battle2Hour"] = battle2Hour;
+        data["battleDay"] = battleDay.Ticks;
+        return data.ToJson();
     }
 
     /// <summary>

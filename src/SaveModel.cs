@@ -34,6 +34,7 @@ public class SaveModel : MonoBehaviour
 	public void SaveToSaveFile()
 	{	
 		currentSaveFile.playerInfoSaveString = GameModel.instance.playerModel.playerInfo.ToJSONString();
+		currentSaveFile.instantBattleModelSaveString = GameModel.instance.instantBattleModel.ToJSONString();
 		currentSaveFile.saveCount++;
 		currentSaveFile.lastSavedVersion = GameModel.appVersion;
 		currentSaveFile.Save();
@@ -77,6 +78,7 @@ public class SaveModel : MonoBehaviour
 		if ( !string.IsNullOrEmpty(currentSaveFile.serverVarsSaveString) )
 			gameModel.serverVars.LoadFromJSON(currentSaveFile.serverVarsSaveString, false);
 		gameModel.playerModel.InitializePlayerModel(currentSaveFile);
+		gameModel.instantBattleModel.LoadFromJSON(currentSaveFile.instantBattleModelSaveString);
 	}
 
 	public static void WriteSaveFile(string filename, object obj , Type iFileType)

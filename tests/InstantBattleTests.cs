@@ -44,6 +44,14 @@ public class InstantBattleTests
 		KillCrownedBoss();
 		Assert.Equal(5, GameStart.player.playerInfo.diamonds);
 
+		// the day's battles and hours are kept over a restart
+		int hour = battle.battle1Hour;
+		GameStart.Restart();
+		battle = GameModel.instance.instantBattleModel;
+		Assert.Equal(hour, battle.battle1Hour);
+		SetClockTo(battle.battle1Hour);
+		Assert.Null(GameObject.Find("HUD/InstantCrownBossButton"));
+
 		SetClockTo(battle.battle2Hour);
 		GameStart.Press("HUD/InstantCrownBossButton");
 		KillCrownedBoss();
