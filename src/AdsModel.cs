@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
+using LitJson;
 
 /// <summary>
 /// Plain string constants rather than an enum. The reward-type parameters below accept any string,
@@ -114,7 +115,34 @@ public class AdsModel : MonoBehaviour
         PlayerModel.playerSyncedDelegate -= PlayerSyncedHandler;
     }
 
+    /// <summary>
+    /// Restores how often each reward task was done and the day's freebie counts.
+    /// </summary>
     public void Initialize(string iJSONString) {
+        JsonData data = J.Parse(iJSONString);
+        if (data == null)
+            return;
+        J.Decode(data, ref dailyCheckOutGamesCount, "dailyCheckOutGamesCount");
+        J.Decode(data, ref dailyScratchCardCount, "dailyScratchCardCount");
+        J.Decode(data, ref dailyInstantBattleCount, "dailyInstantBattleCount");
+        foreach (string rewardType in data["evtaZoAdsDoneCount"].Keys)
+            evtaZoAdsDoneCount[rewardType] = (int)data["evtaZoAdsDoneCount"][rewardType];
+    }
+
+    /// <summary>
+    /// The save string that Initialize reads.
+    /// </summary>
+    public string ToJSONString()
+    {
+        JsonData data = new JsonData();
+        data["dailyCheckOutGamesCount"] = dailyCheckOutGamesCount;
+        data["dailyScratchCardCount"] = dailyScratchCardCount;
+        data["dailyInstantBattleCount"] = dailyInstantBattleCount;
+        data["evtaZoAdsDoneCount"] = new JsonData();
+        data["evtaZoAdsDoneCount"].SetJsonType(JsonType.Object);
+        foreach (KeyValuePair<string, int> doneCount in evtaZoAdsDoneCount)
+            data["evtaZoAdsDoneCount"][doneCount.Key] = doneCount.Value;
+        return data.ToJson();
     }
 
     void UpdateFlurryUserCookie()

@@ -35,6 +35,7 @@ public class SaveModel : MonoBehaviour
 	{	
 		currentSaveFile.playerInfoSaveString = GameModel.instance.playerModel.playerInfo.ToJSONString();
 		currentSaveFile.instantBattleModelSaveString = GameModel.instance.instantBattleModel.ToJSONString();
+		currentSaveFile.adsModelSaveString = AdsModel.instance.ToJSONString();
 		currentSaveFile.saveCount++;
 		currentSaveFile.lastSavedVersion = GameModel.appVersion;
 		currentSaveFile.Save();
@@ -79,6 +80,7 @@ public class SaveModel : MonoBehaviour
 			gameModel.serverVars.LoadFromJSON(currentSaveFile.serverVarsSaveString, false);
 		gameModel.playerModel.InitializePlayerModel(currentSaveFile);
 		gameModel.instantBattleModel.LoadFromJSON(currentSaveFile.instantBattleModelSaveString);
+		AdsModel.instance.Initialize(currentSaveFile.adsModelSaveString);
 	}
 
 	public static void WriteSaveFile(string filename, object obj , Type iFileType)

@@ -94,11 +94,12 @@ public class AdsTests
 	}
 
 	[Fact]
-	public void RatingIsOfferedThreeTimesAtMost()
+	public void RatingIsOfferedThreeTimesAtMostOverRestarts()
 	{
 		GameStart.NewGame();
 		for (int i = 0; i < GHConst.MAX_RATE_GAME_COUNT; i++)
 			AdsModel.instance.RewardPlayer(EvtaZoRewardType.RateGame, 0, 0);
+		GameStart.Restart();
 		int panels = Object.FindObjectsOfType<PanelScript>().Length;
 		AdsModel.instance.ShowEvtaZoAds(EvtaZoRewardType.RateGame);
 		Assert.Equal(panels, Object.FindObjectsOfType<PanelScript>().Length);
