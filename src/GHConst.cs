@@ -78,6 +78,11 @@ public static class GHConst
     #endregion
     public const int MAX_RATE_GAME_COUNT = 3;
 
+    // the bank's sale without an end, and the bank's player prefs
+    public const string SALE_UNLIMITED = "unlimited";
+    public const string PREF_HAS_BOUGHT_HDPACK = "HasBoughtHDPack";
+    public const string PREF_HAS_HOTICON_CLICKED = "HasHotIconClicked";
+
     // key of the settings JSON text in the server's sync answer
     public const string SYNC_SETTING_TABLE_KEY = "sync_setting";
 
@@ -114,6 +119,24 @@ public static class GHConst
     #region Links (placeholder addresses)
     public const string URL_MORE_GAMES = "http://studio.example/moregames";
     public const string URL_APP_STORE = "http://studio.example/app";
+    public const string URL_FACEBOOK_PAGE = "http://studio.example/facebook";
+    public const string URL_TWITTER = "http://studio.example/twitter";
+    public const string URL_WEBSITE = "http://studio.example/";
+    #endregion
+
+    #region Game server routes (the connection library adds the host)
+    public const string URL_SERVER_DATA = "/player/sync";
+    public const string URL_DAILY_FREEBIE_COUNTS = "/freebies/daily";
+    public const string URL_REQUEST_REWARD = "/reward/request";
+    public const string URL_SYNC_SERVER_VARS = "/settings/sync";
+    public const string URL_LOG_CUSTOMER_SERVICE = "/customer_service";
+    public const string URL_AD_ID_CHANGED_WEB = "/ad_id";
+    public const string URL_GET_NOTIFICATIONS = "/notifications";
+    public const string URL_SERVER_CHECK = "/server_check";
+    public const string URL_GET_SERVER_TIME = "/server_time";
+    public const string URL_VERIFY_RECEIPT_IOS = "/receipt/ios";
+    public const string URL_VERIFY_RECEIPT_ANDROID = "/receipt/android";
+    public const string URL_VERIFY_RECEIPT_AMAZON = "/receipt/amazon";
     #endregion
 
     #region File Paths

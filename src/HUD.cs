@@ -171,6 +171,10 @@ public class HUD : MonoBehaviour
 		optionButton.OnClick += OptionButtonHandler;
 		scratchCardButton.OnClick += ScratchCardButtonHandler;
 		openWeaponCustomizationMenuButton.OnClick += OpenWeaponCustomizationMenuButtonHandler;
+		freeCoinButton.OnClick += FreeCoinButtonHandler;
+		instantCrownBossButton.OnClick += InstantCrownBossButtonHandler;
+		everyplayButton.OnClick += EveryplayButtonHandler;
+		replayButton.OnClick += OpenReplay;
 		PlayerInfo.updateXPDelegate += UpdateXPHandler;
 
 		mainMenuGO.SetActive(false);
@@ -479,6 +483,7 @@ public class HUD : MonoBehaviour
     /// </summary>
     private void EveryplayButtonHandler(tk2dButton iButton)
     {
+		EveryplayManager.OpenEveryplay();
     }
 
 	/// <summary>
@@ -486,6 +491,7 @@ public class HUD : MonoBehaviour
 	/// </summary>
 	private void OpenReplay(tk2dButton iButton)
 	{
+		EveryplayManager.ShowLastRecording();
 	}
 
 	public void ShowReplayButton()
@@ -549,6 +555,8 @@ public class HUD : MonoBehaviour
 	
 	private void InstantCrownBossButtonHandler( tk2dButton iButton )
 	{
+		HideInstantCrownBossButton();
+		GameModel.instance.instantBattleModel.InstantBattleAccepted();
 	}
 
 	public void ShowFreeCoinButton()
@@ -577,6 +585,8 @@ public class HUD : MonoBehaviour
 	// open a popup with unity ads as it's being displayed, adding 1 minute to total game time
 	private void FreeCoinButtonHandler( tk2dButton iButton )
 	{
+		HideFreeCoinButton();
+		AdsModel.instance.DoInGameFreeReward();
 	}
 
 	/// <summary>

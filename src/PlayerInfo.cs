@@ -657,10 +657,12 @@ public class PlayerInfo
 		
 	public void UpdateDeviceTimeOffset(TimeSpan iTimeOffset)
 	{
+		deviceTimeOffset = iTimeOffset;
 	}
 	
 	public void IncrementIAPBought( IAPItem iIAPItem )
 	{	
+		totalIAPBought++;
 	}
 	
 	public void IncrementTotalGameTime( TimeSpan iTimeSpan )

@@ -178,7 +178,10 @@ public class PlayerModel : MonoBehaviour
 	public void BuyHeart()
 	{
 		if ( playerInfo.diamonds < GHConst.HEART_PACK_DIAMOND_COST )
+		{
+			IAPModel.instance.ShowFundingPanel(true, GHConst.HEART_PACK_DIAMOND_COST - playerInfo.diamonds, IAPConvertType.HEART, "heart pack");
 			return;
+		}
 		
 		SpendDiamonds(GHConst.HEART_PACK_DIAMOND_COST);
 		StatsModel.instance.IncrementDiamondSpentRevive(GHConst.HEART_PACK_DIAMOND_COST);
@@ -189,7 +192,10 @@ public class PlayerModel : MonoBehaviour
 	{
 		float cost = playerInfo.rankInfo.levelUpCostDiamonds;
 		if ( playerInfo.diamonds < cost )
+		{
+			IAPModel.instance.ShowFundingPanel(true, cost - playerInfo.diamonds, IAPConvertType.LEVEL_UP, "level " + (playerInfo.level + 1));
 			return;
+		}
 		
 		int level = playerInfo.level;
 		playerInfo.LevelUp();
@@ -211,9 +217,25 @@ public class PlayerModel : MonoBehaviour
 	
 	}
 	
+	/// <summary>
+	/// The player is synced with the server at the start, and again on coming back to the game once
+	/// the server's wait has passed.
+	/// </summary>
+	private void Start()
+	{
+		SyncPlayerModel(true);
+	}
+	
+	private void OnApplicationPause(bool iPaused)
+	{
+		if ( !iPaused )
+			SyncPlayerModel(false);
+	}
+	
 	public void SyncPlayerModel(bool iForceToSync)
 	{
-		
+		if ( iForceToSync || (DateTime.Now - playerInfo.lastSyncTime).TotalSeconds >= GameModel.instance.serverVars.syncPlayerModelWait )
+			WebModel.instance.SyncPlayerModel(SyncPlayerModelSuccessfulHander, SyncPlayerModelFailedfulHander, this);
 	}
 	
 	/// <summary>
@@ -222,7 +244,15 @@ public class PlayerModel : MonoBehaviour
 	/// </summary>
 	private void SyncPlayerModelSuccessfulHander( Dictionary< string , object > iResult , object iSenderID)
 	{
+		bool isFirstTime = !playerInfoSynced;
+		playerInfo.evtaZoToken = (string)iResult["token"];
+		if ( (bool)iResult["is_hacker"] )
+			playerInfo.setIsHacker(HackerType.ByEvtaZo);
+		playerInfo.lastSyncTime = DateTime.Now;
+		playerInfoSynced = true;
 		
+		if ( playerSyncedDelegate != null )
+			playerSyncedDelegate(isFirstTime);
 	}
 	
 	private void SyncPlayerModelFailedfulHander( string iErrorCode , string iErrorMessage , Dictionary< string , object > iResult , object iSenderID)

@@ -35,6 +35,8 @@ public class SaveModel : MonoBehaviour
 	{	
 		currentSaveFile.playerInfoSaveString = GameModel.instance.playerModel.playerInfo.ToJSONString();
 		currentSaveFile.weaponModelSaveString = GameModel.instance.weaponModel.ToJSONString();
+		currentSaveFile.instantBattleModelSaveString = GameModel.instance.instantBattleModel.ToJSONString();
+		currentSaveFile.adsModelSaveString = AdsModel.instance.ToJSONString();
 		currentSaveFile.saveCount++;
 		currentSaveFile.lastSavedVersion = GameModel.appVersion;
 		currentSaveFile.Save();
@@ -81,6 +83,8 @@ public class SaveModel : MonoBehaviour
 		gameModel.weaponModel.InitializeWeaponModel(currentSaveFile.weaponModelSaveString);
 		gameModel.playerModel.InitializePlayerModel(currentSaveFile);
 		gameModel.skinModel.Initialize(currentSaveFile);
+		gameModel.instantBattleModel.LoadFromJSON(currentSaveFile.instantBattleModelSaveString);
+		AdsModel.instance.Initialize(currentSaveFile.adsModelSaveString);
 	}
 
 	public static void WriteSaveFile(string filename, object obj , Type iFileType)

@@ -192,6 +192,8 @@ public class WeaponShopTests
 			cost += laser.GetWeaponPartCount(i) * weaponModel.allWeaponPartInfo[laser.GetWeaponPart(i)].costDiamond;
 		Assert.Equal(cost.ToString(), GameStart.TextAt(PANEL + "Requirement/GetItNowButton/Price"));
 		GameStart.player.AddDiamonds(cost, IncomeType.IAP);
+		// away from the server, get it now only tells so
+		GameModel.instance.isConnectedToGHServer = false;
 		GameStart.Press(PANEL + "Requirement/GetItNowButton");
 		Assert.NotNull(GameObject.Find("AlertPanel(Clone)"));
 		Assert.False(laser.isUnlocked);
