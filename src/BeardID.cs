@@ -3,5 +3,6 @@
 /// </summary>
 public enum BeardID
 {
-	none
+	none,
+	Full
 }

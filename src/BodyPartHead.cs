@@ -79,15 +79,15 @@ public class BodyPartHead : BodyPart
 	}
 	
 	/// <summary>
-	/// Sets only the GuiBaseSprite's name. Objects without one are left alone, but iAccessoryGO
+	/// Sets only the accessory sprite's name. Objects without one are left alone, but iAccessoryGO
 	/// itself must not be null.
 	/// </summary>
 	protected virtual void SetAccessorySequence( GameObject iAccessoryGO, string iSpriteName, int iSequence )
 	{
-		GuiBaseSprite accessorySprite = iAccessoryGO.GetComponent<GuiBaseSprite>();
+		tk2dSprite accessorySprite = iAccessoryGO.GetComponent<tk2dSprite>();
 		
 		if ( accessorySprite != null )
-			accessorySprite.spriteName = iSpriteName;
+			accessorySprite.SetSprite(iSpriteName);
 		
 	}
 }

@@ -216,6 +216,28 @@ public class BossBodyPartHeadLWF : BossBodyPartLWF
 	}
 	
 	/// <summary>
+	/// Plays an expression's start clip once, then its loop; an expression without clips shows the
+	/// normal face.
+	/// </summary>
+	public void PlayExpression( BossExpression iExpression )
+	{
+		currentExpression = iExpression;
+		ExpressionAnimation startAnimation = ExpressionAnimation.none;
+		if ( System.Enum.IsDefined(typeof(ExpressionAnimation), iExpression + "Start") )
+		{
+			startAnimation = (ExpressionAnimation)System.Enum.Parse(typeof(ExpressionAnimation), iExpression + "Start");
+			currentAnimation = startAnimation + 1;
+		}
+		else
+			currentAnimation = ExpressionAnimation.none;
+		
+		bodyPartLWFSprite.RemoveFinishFrameNotifyListener( PlayLoopExpressionAfterStart );
+		if ( startAnimation != ExpressionAnimation.none )
+			bodyPartLWFSprite.AddFinishFrameNotifyListener( PlayLoopExpressionAfterStart );
+		PlayExpressionClipOnce( startAnimation );
+	}
+	
+	/// <summary>
 	/// Finish-frame callback. It unhooks itself first so it fires only once per start clip, then
 	/// loops currentAnimation.
 	/// </summary>

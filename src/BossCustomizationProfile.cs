@@ -1,8 +1,7 @@
 /*
  * Holds one boss's chosen look: a base and a voice, one ID for each of nine wearable or facial
  * slots, and a name and an int index. A profile can be built from a saved string-keyed dictionary,
- * from a single bool, or from every value given explicitly. The slot properties are write-only, so
- * outside code can assign a slot but never read it back through this type. Name and index are
+ * from a single bool, or from every value given explicitly. Name and index are
  * readable but privately set. BossModel stores these profiles by int key and holds the selected
  * one.
  */
@@ -13,10 +12,6 @@ using System.Collections.Generic;
 /// </summary>
 public class BossCustomizationProfile
 {
-    /// <summary>
-    /// These slot fields can be read only inside this class, because the matching public properties
-    /// have setters and no getters.
-    /// </summary>
     private BossBaseID mBossBaseID;
     private BossVoiceID mBossVoiceID;
     private ClothingID mClothingID;
@@ -40,10 +35,24 @@ public class BossCustomizationProfile
     /// </summary>
     public BossCustomizationProfile(Dictionary<string, object> iSavedDictionary)
     {
+        mBossBaseID = (BossBaseID)System.Convert.ToInt32(iSavedDictionary["bossBaseID"]);
+        mBossVoiceID = (BossVoiceID)System.Convert.ToInt32(iSavedDictionary["bossVoiceID"]);
+        mClothingID = (ClothingID)System.Convert.ToInt32(iSavedDictionary["clothingID"]);
+        mShoeID = (ShoeID)System.Convert.ToInt32(iSavedDictionary["shoeID"]);
+        mBeardID = (BeardID)System.Convert.ToInt32(iSavedDictionary["beardID"]);
+        mEyeID = (EyeID)System.Convert.ToInt32(iSavedDictionary["eyeID"]);
+        mHairID = (HairID)System.Convert.ToInt32(iSavedDictionary["hairID"]);
+        mMouthID = (MouthID)System.Convert.ToInt32(iSavedDictionary["mouthID"]);
+        mNoseID = (NoseID)System.Convert.ToInt32(iSavedDictionary["noseID"]);
+        mHatID = (HatID)System.Convert.ToInt32(iSavedDictionary["hatID"]);
+        mGlassesID = (GlassesID)System.Convert.ToInt32(iSavedDictionary["glassesID"]);
+        mBossName = (string)iSavedDictionary["bossName"];
+        mBossIndex = System.Convert.ToInt32(iSavedDictionary["bossIndex"]);
     }
 
     public BossCustomizationProfile(bool iJoe)
     {
+        mBossName = iJoe ? "Joe" : "";
     }
 
     public BossCustomizationProfile(BossBaseID bossBaseID,
@@ -60,64 +69,84 @@ public class BossCustomizationProfile
                                     string bossName,
                                     int iBossIndex)
     {
+        mBossBaseID = bossBaseID;
+        mBossVoiceID = bossVoiceID;
+        mClothingID = clothingID;
+        mShoeID = shoeID;
+        mBeardID = beardID;
+        mEyeID = eyeID;
+        mHairID = hairID;
+        mMouthID = mouthID;
+        mNoseID = noseID;
+        mHatID = hatID;
+        mGlassesID = glassesID;
+        mBossName = bossName;
+        mBossIndex = iBossIndex;
     }
 
-    /// <summary>
-    /// Reading bossBaseID from outside fails to compile, and the same holds for every slot property
-    /// down to glassesID.
-    /// </summary>
     public BossBaseID bossBaseID
     {
+        get { return mBossBaseID; }
         set { mBossBaseID = value; }
     }
 
     public BossVoiceID bossVoiceID
     {
+        get { return mBossVoiceID; }
         set { mBossVoiceID = value; }
     }
 
     public ClothingID clothingID
     {
+        get { return mClothingID; }
         set { mClothingID = value; }
     }
 
     public ShoeID shoeID
     {
+        get { return mShoeID; }
         set { mShoeID = value; }
     }
 
     public BeardID beardID
     {
+        get { return mBeardID; }
         set { mBeardID = value; }
     }
 
     public EyeID eyeID
     {
+        get { return mEyeID; }
         set { mEyeID = value; }
     }
 
     public HairID hairID
     {
+        get { return mHairID; }
         set { mHairID = value; }
     }
 
     public MouthID mouthID
     {
+        get { return mMouthID; }
         set { mMouthID = value; }
     }
 
     public NoseID noseID
     {
+        get { return mNoseID; }
         set { mNoseID = value; }
     }
 
     public HatID hatID
     {
+        get { return mHatID; }
         set { mHatID = value; }
     }
 
     public GlassesID glassesID
     {
+        get { return mGlassesID; }
         set { mGlassesID = value; }
     }
 
@@ -136,53 +165,66 @@ public class BossCustomizationProfile
 
     public void UpdateIndex(int index)
     {
+        mBossIndex = index;
     }
 
     public void UpdateName(string iName)
     {
+        mBossName = iName;
     }
 
     public void UpdateVoice(BossVoiceID iVoice)
     {
+        mBossVoiceID = iVoice;
     }
 
     public void UpdateBossBase(BossBaseID iBossBase)
     {
+        mBossBaseID = iBossBase;
     }
 
     public void UpdateClothing(ClothingID iClothing)
     {
+        mClothingID = iClothing;
     }
 
     public void UpdateShoes(ShoeID iShoes)
     {
+        mShoeID = iShoes;
     }
 
     public void UpdateBeard(BeardID iBeard)
     {
+        mBeardID = iBeard;
     }
 
     public void UpdateEye(EyeID iEye)
     {
+        mEyeID = iEye;
     }
 
     public void UpdateHair(HairID iHair)
     {
+        mHairID = iHair;
     }
 
     public void UpdateMouth(MouthID iMouth)
     {
+        mMouthID = iMouth;
     }
 
     public void UpdateNose(NoseID iNose)
     {
+        mNoseID = iNose;
     }
 
     public void UpdateHat(HatID iHat)
     {
+        mHatID = iHat;
     }
 
     public void UpdateGlasses(GlassesID iGlasses)
     {
+        mGlassesID = iGlasses;
     }
 }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 using System.Collections.Generic;
 
 public partial class BossHandler : MonoBehaviour 
@@ -17,8 +18,10 @@ public partial class BossHandler : MonoBehaviour
 	public GameObject limbSeveredPS;
 	public GameObject limbSeveredPSSmall;
 	public GameObject limbSeveredPSLimb;
+	public GameObject bossPrefab;
+	public Vector3 bossSpawnPosition;
 	
-	int custLevel = BossCustomizationProfile.cCustLevelBossBase;
+	public static BossHandler instance { get; private set; }
 	
 	BossScript currentBoss;
 	List<BossScript> allBosses = new List<BossScript>();
@@ -28,8 +31,78 @@ public partial class BossHandler : MonoBehaviour
 	public delegate void SpawnBossDelegate();
 	public static SpawnBossDelegate spawnBossDelegate;
 	
+	void Awake()
+	{
+		instance = this;
+		spawnBossDelegate += SpawnBoss;
+		HUD.mainMenuStateChangedDelegate += MainMenuStateChangedHandler;
+	}
+	
+	void Start()
+	{
+		ReviveBoss();
+	}
+	
 	void Update () 
 	{
+	}
+	
+	void OnDestroy()
+	{
+		spawnBossDelegate -= SpawnBoss;
+		HUD.mainMenuStateChangedDelegate -= MainMenuStateChangedHandler;
+	}
+	
+	/// <summary>
+	/// The boss hangs still while the main menu is open and comes back to life after.
+	/// </summary>
+	private void MainMenuStateChangedHandler(bool iIsMenuOpen)
+	{
+		if ( iIsMenuOpen )
+		{
+			RememberBossHP();
+			MakeBossKinematic();
+		}
+		else
+			MakeBossNotKinematic();
+	}
+	
+	/// <summary>
+	/// Makes the boss from its prefab, registers it and dresses it from the loaded profile.
+	/// </summary>
+	private void SpawnBoss()
+	{
+		GameObject bossGO = (GameObject)Instantiate(bossPrefab, bossSpawnPosition, Quaternion.identity);
+		BossScript boss = bossGO.GetComponent<BossScript>();
+		AddBoss(boss);
+		boss.LoadCustomization(bossCustomizationProfile);
+	}
+	
+	IEnumerator DelayedKinematic(BossScript iBoss)
+	{
+		yield return null;
+		if ( !iBoss || iBoss.isDead )
+			yield break;
+		iBoss.enabled = false;
+		foreach ( Rigidbody body in iBoss.GetComponentsInChildren<Rigidbody>() )
+		{
+			body.isKinematic = true;
+			body.velocity = Vector3.zero;
+		}
+	}
+	
+	IEnumerator DelayedNotKinematic(BossScript iBoss)
+	{
+		yield return null;
+		if ( !iBoss || iBoss.isDead )
+			yield break;
+		if ( iBoss.rigidbody == null )
+			iBoss.gameObject.AddComponent<Rigidbody>();
+		iBoss.collider.enabled = true;
+		iBoss.rigidbody.detectCollisions = true;
+		iBoss.enabled = true;
+		foreach ( Rigidbody body in iBoss.GetComponentsInChildren<Rigidbody>() )
+			body.isKinematic = false;
 	}
 	
 	BossCustomizationProfile nr;
@@ -89,12 +162,8 @@ public partial class BossHandler : MonoBehaviour
 		if(currentBoss)
 			return;
 		
-		if(DatabaseManager.limitedTimeMode.isActive)
-			LoadBossCustomizationProfile(BossCustomizationProfile.LimitedTimeProfile);
-		else
-			LoadBossCustomizationProfile(null);
+		LoadBossCustomizationProfile(GameModel.instance.bossModel.currentSelectedBoss);
 	
-		// Throws if no handler is subscribed.
 		spawnBossDelegate();
 	}
 	
@@ -130,7 +199,7 @@ public partial class BossHandler : MonoBehaviour
 	public void AddBoss(BossScript iBossScript)
 	{
 		currentBoss = iBossScript;
-		// This does not add the boss to allBosses.
+		allBosses.Add(iBossScript);
 		currentBoss.name = "Boss";
 	}
 	
@@ -144,16 +213,15 @@ public partial class BossHandler : MonoBehaviour
 		if(allBosses.Contains(iBossScript))
 			allBosses.Remove(iBossScript);
 		
-		// Destroys the boss even if it was not in allBosses.
 		if(destroyBoss)
-			iBossScript.Destroy();
+			Destroy(iBossScript.gameObject);
 	}
 	
 	public void RemoveAllBosses()
 	{
 		foreach(BossScript curBoss in allBosses)
 		{
-			curBoss.Destroy();
+			Destroy(curBoss.gameObject);
 		}
 		// Cleared after the loop, because changing a List while a foreach walks it throws.
 		allBosses.Clear();
@@ -164,61 +232,58 @@ public partial class BossHandler : MonoBehaviour
 		this.bossCustomizationProfile = bossCustomizationProfile;
 	}
 	
-	/// <summary>
-	/// Every Set method needs a loaded profile; ReviveBoss loads null outside limited-time mode.
-	/// </summary>
 	public void SetBossBase(BossBaseID bossBaseID)
 	{
-		bossCustomizationProfile.SetBossBase(bossBaseID);
+		bossCustomizationProfile.UpdateBossBase(bossBaseID);
 	}
 	
 	public void SetBossShoes(ShoeID shoeID)
 	{
-		bossCustomizationProfile.SetShoeID(shoeID, custLevel);
+		bossCustomizationProfile.UpdateShoes(shoeID);
 	}
 	
 	public void SetBossClothing(ClothingID clothingID)
 	{
-		bossCustomizationProfile.SetClothingID(clothingID, custLevel);
+		bossCustomizationProfile.UpdateClothing(clothingID);
 	}
 	
 	public void SetBossBeard(BeardID beardID)
 	{
-		bossCustomizationProfile.SetBeardID(beardID, custLevel);
+		bossCustomizationProfile.UpdateBeard(beardID);
 	}
 	
 	public void SetBossEye(EyeID eyeID)
 	{
-		bossCustomizationProfile.SetEyeID(eyeID, custLevel);
+		bossCustomizationProfile.UpdateEye(eyeID);
 	}
 	
 	public void SetBossHair(HairID hairID)
 	{
-		bossCustomizationProfile.SetHairID(hairID, custLevel);
+		bossCustomizationProfile.UpdateHair(hairID);
 	}
 	
 	public void SetBossMouth(MouthID mouthID)
 	{
-		bossCustomizationProfile.SetMouthID(mouthID, custLevel);
+		bossCustomizationProfile.UpdateMouth(mouthID);
 	}
 	
 	public void SetBossNose(NoseID noseID)
 	{
-		bossCustomizationProfile.SetNoseID(noseID, custLevel);
+		bossCustomizationProfile.UpdateNose(noseID);
 	}
 	
 	public void SetBossHat(HatID hatID)
 	{
-		bossCustomizationProfile.SetHatID(hatID, custLevel);
+		bossCustomizationProfile.UpdateHat(hatID);
 	}
 	
 	public void SetBossGlasses(GlassesID glassesID)
 	{
-		bossCustomizationProfile.SetGlassesID(glassesID, custLevel);
+		bossCustomizationProfile.UpdateGlasses(glassesID);
 	}
 
 	public void SetBossVoice(BossVoiceID bossVoiceID)
 	{
-		bossCustomizationProfile.SetBossVoice(bossVoiceID, custLevel);
+		bossCustomizationProfile.UpdateVoice(bossVoiceID);
 	}
 }

@@ -9,6 +9,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
+using LitJson;
 
 /**
  * Manages all data about bosses
@@ -205,6 +206,25 @@ public class BossModel : MonoBehaviour
     /// <param name="iJSONString">JSON string</param>
     public void Initialize(string iJSONString)
     {
+        allUserBossCustomizations = new Dictionary<int, BossCustomizationProfile>();
+        Dictionary<string, bool> savedNewCustomizations = new Dictionary<string, bool>();
+        if ( !string.IsNullOrEmpty(iJSONString) )
+        {
+            JsonData data = JsonMapper.ToObject(iJSONString);
+            foreach ( JsonData saved in data["profiles"] )
+            {
+                Dictionary<string, object> profile = new Dictionary<string, object>();
+                foreach ( string key in saved.Keys )
+                    profile[key] = saved[key].IsString ? (object)(string)saved[key] : (int)saved[key];
+                allUserBossCustomizations[(int)saved["bossIndex"]] = new BossCustomizationProfile(profile);
+            }
+        }
+        if ( allUserBossCustomizations.Count == 0 )
+            allUserBossCustomizations[0] = new BossCustomizationProfile(true);
+
+        LoadAllBossCustomizationInfo(savedNewCustomizations);
+        LoadAllBossText();
+        SetSelectedBossCustomizationProfile(GameModel.instance.playerModel.playerInfo.lastSelectedBossIndex);
     }
 
     /// <summary>
@@ -229,5 +249,12 @@ public class BossModel : MonoBehaviour
     /// <param name="bossIndex">Index of the selected user customized boss</param>
     public void SetSelectedBossCustomizationProfile(int bossIndex)
     {
+        if ( !allUserBossCustomizations.TryGetValue(bossIndex, out currentSelectedBoss) )
+        {
+            bossIndex = 0;
+            currentSelectedBoss = allUserBossCustomizations[0];
+        }
+        GameModel.instance.playerModel.playerInfo.lastSelectedBossIndex = bossIndex;
+        GameModel.instance.saveModel.SetNeedToSaveBossModel();
     }
 }

@@ -3,4 +3,7 @@
 /// </summary>
 public enum BossVoiceID
 {
+	Deep,
+	High,
+	Gruff
 }

@@ -3,5 +3,7 @@
 /// </summary>
 public enum ClothingID
 {
-	none
+	none,
+	Suit,
+	Sweater
 }

@@ -299,6 +299,7 @@ public class GameModel : MonoBehaviour
         gameObject.AddComponent<GHEncryption>();
         fontModel = gameObject.AddComponent<FontModel>();
         gameObject.AddComponent<AdsModel>();
+        bossModel = gameObject.AddComponent<BossModel>();
 
         saveModel.LoadGame();
         isNewGame = saveModel.saveCount == 0;
@@ -310,6 +311,7 @@ public class GameModel : MonoBehaviour
         bossVoiceVolume = PlayerPrefs.GetInt("BossVoice", 1) == 1 ? 1f : 0f;
         bossTalkBubbleIsOn = PlayerPrefs.GetInt("BossTalkBubble", 1) == 1;
         Instantiate(Resources.Load("Prefabs/HUD")).name = "HUD";
+        Instantiate(Resources.Load("Prefabs/BossHandler"));
 
         PlayerInfo player = playerModel.playerInfo;
         Debug.Log((isNewGame ? "New game" : "Loaded save " + saveModel.saveCount) + ": level " + player.level + ", xp " + player.xp

@@ -3,5 +3,6 @@
 /// </summary>
 public enum GlassesID
 {
-	none
+	none,
+	Round
 }

@@ -3,5 +3,7 @@
 /// </summary>
 public enum HairID
 {
-	none
+	none,
+	Short,
+	Curly
 }

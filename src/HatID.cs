@@ -3,5 +3,6 @@
 /// </summary>
 public enum HatID
 {
-	none
+	none,
+	Cap
 }

@@ -3,5 +3,6 @@
 /// </summary>
 public enum NoseID
 {
-	none
+	none,
+	Big
 }

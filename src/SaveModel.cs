@@ -77,6 +77,7 @@ public class SaveModel : MonoBehaviour
 		if ( !string.IsNullOrEmpty(currentSaveFile.serverVarsSaveString) )
 			gameModel.serverVars.LoadFromJSON(currentSaveFile.serverVarsSaveString, false);
 		gameModel.playerModel.InitializePlayerModel(currentSaveFile);
+		gameModel.bossModel.Initialize(currentSaveFile.bossModelSaveString);
 	}
 
 	public static void WriteSaveFile(string filename, object obj , Type iFileType)

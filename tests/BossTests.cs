@@ -1,0 +1,47 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+public class BossTests
+{
+	static BodyPart Part(string iName)
+	{
+		return BossScript.GetBossObject().transform.Find(iName).GetComponent<BodyPart>();
+	}
+
+	[Fact]
+	public void HittingTheBossWoundsItAndKillingItPaysThePlayerOnce()
+	{
+		GameStart.NewGame();
+		BossScript boss = BossScript.GetBossObject();
+		BodyPart head = Part("Head");
+		BossBodyPartLWF headLWF = head.bossBodyPartLWF;
+		List<BodyPart> deaths = new List<BodyPart>();
+		WeaponManager.BossDeathDelegate += (dramatic, weapon, part, crown) => deaths.Add(part);
+
+		boss.DamageBoss(40, head, WeaponID.TennisRacketA, WoundID.TennisRacketAScratch);
+		Assert.Equal(60, boss.hp);
+		Assert.Equal(1, boss.BodyDamageLevel(BodyPartType.HEAD));
+		Assert.Equal(0, boss.BodyDamageLevel(BodyPartType.BODY));
+		Assert.Equal("HEAD_1", headLWF.wound1LWFSprite.movie.currentClip);
+		Assert.True(headLWF.wound1Script.renderer.enabled);
+		Assert.Equal(WoundID.TennisRacketAScratch, headLWF.wound1Script.woundID);
+		Assert.Equal(BossExpression.Ouch, ((BossBodyPartHeadLWF)headLWF).currentExpression);
+		Assert.False(headLWF.bodyPartLWFSprite.isLooping);
+		Engine.Step(1);
+		Assert.True(headLWF.bodyPartLWFSprite.isLooping);
+
+		Engine.Step(4);
+		Assert.False(headLWF.wound1Script.renderer.enabled);
+
+		float coins = GameStart.player.playerInfo.coins;
+		boss.DamageBoss(60, Part("LeftLeg"), WeaponID.TennisRacketA, WoundID.TennisRacketBScratch);
+		boss.DamageBoss(10, head, WeaponID.TennisRacketA, WoundID.TennisRacketBScratch);
+		Assert.True(boss.isDead);
+		Assert.Equal("LEFT_LEG_1", Part("LeftLeg").bossBodyPartLWF.wound2LWFSprite.movie.currentClip);
+		Assert.Equal(new[] { Part("LeftLeg") }, deaths);
+		Assert.Equal(coins + 50 * GameStart.player.coinEarnRate, GameStart.player.playerInfo.coins);
+		Assert.Equal(20, GameStart.player.playerInfo.xp);
+		Assert.Equal(1, GameStart.player.playerInfo.totalKillCount);
+	}
+}
