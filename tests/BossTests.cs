@@ -44,4 +44,40 @@ public class BossTests
 		Assert.Equal(20, GameStart.player.playerInfo.xp);
 		Assert.Equal(1, GameStart.player.playerInfo.totalKillCount);
 	}
+
+	[Fact]
+	public void TheBossHangsStillWhileTheMenuIsOpenAndComesBackDressedWithFullHP()
+	{
+		GameStart.NewGame();
+		BossScript boss = BossScript.GetBossObject();
+		GameStart.Press("HUD/OpenMenuButton");
+		Engine.Frame();
+		Assert.Null(boss.rigidbody);
+		Assert.False(boss.collider.enabled);
+		Assert.False(boss.enabled);
+		GameStart.Press("HUD/CloseMenuButton");
+		Engine.Frame();
+		Assert.True(boss.rigidbody.detectCollisions);
+		Assert.True(boss.collider.enabled);
+		Assert.True(boss.enabled);
+
+		BossHandler handler = BossHandler.instance;
+		boss.DamageBoss(30, Part("Body"), WeaponID.Fan, WoundID.TennisRacketAScratch);
+		handler.ResetBosses(true);
+		Assert.Equal(100, boss.hp);
+		handler.MoveBossTo(boss, new Vector3(2, 1, 0));
+		Assert.Equal(new Vector3(2, 1, 0), boss.transform.position);
+
+		handler.SetBossBase(BossBaseID.Heavy);
+		handler.SetBossToDead();
+		Assert.True(boss.isDead);
+		handler.RemoveBoss(boss);
+		Engine.Frame();
+		Assert.True(boss == null);
+		handler.ReviveBoss();
+		BossScript revived = BossScript.GetBossObject();
+		Assert.Equal(100, revived.hp);
+		Assert.Equal("BODY_HEAVY", Part("Body").bossBodyPartLWF.bodyPartLWFSprite.movie.currentClip);
+		Assert.Equal(BossBaseID.Heavy, GameModel.instance.bossModel.currentSelectedBoss.bossBaseID);
+	}
 }
