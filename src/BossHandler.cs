@@ -76,6 +76,8 @@ public partial class BossHandler : MonoBehaviour
 		BossScript boss = bossGO.GetComponent<BossScript>();
 		AddBoss(boss);
 		boss.LoadCustomization(bossCustomizationProfile);
+		boss.talkBubble = ((GameObject)Instantiate(talkBubblePrefab)).GetComponent<BubbleScript>();
+		boss.talkBubble.SetBossTransform(boss.HeadObject.transform);
 	}
 	
 	IEnumerator DelayedKinematic(BossScript iBoss)

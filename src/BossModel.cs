@@ -240,6 +240,30 @@ public class BossModel : MonoBehaviour
     /// </summary>
     private void LoadAllBossText()
     {
+        allBossText = new Dictionary<string, string[]>();
+        JsonData data = JsonMapper.ToObject(((TextAsset)Resources.Load(GHConst.BOSS_TEXT_FILE)).text);
+        foreach ( string language in data.Keys )
+        {
+            foreach ( string key in data[language].Keys )
+            {
+                JsonData lines = data[language][key];
+                string[] texts = new string[lines.Count];
+                for ( int i = 0; i < lines.Count; i++ )
+                    texts[i] = (string)lines[i];
+                allBossText[language + "." + key] = texts;
+            }
+        }
+    }
+
+    /// <summary>
+    /// One of the boss's lines for that moment in the current language (English where it has none).
+    /// </summary>
+    public string GetBossText(string iKey)
+    {
+        string[] texts;
+        if ( !allBossText.TryGetValue(GameModel.language + "." + iKey, out texts) && !allBossText.TryGetValue(Language.EN + "." + iKey, out texts) )
+            return iKey;
+        return texts[UnityEngine.Random.Range(0, texts.Length)];
     }
     #endregion
 

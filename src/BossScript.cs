@@ -29,6 +29,9 @@ public class BossScript : MonoBehaviour
 	public GameObject HeadObject;
 	public Collider bossHighestCollider;
 	public float healthBarFill;
+	public BubbleScript talkBubble;
+	public float talkTime = 3;
+	private Timing.Timer talkTimer;
 
 	private float mHP;
 	public float hp
@@ -61,10 +64,32 @@ public class BossScript : MonoBehaviour
 			HEAD_POS = HeadObject.transform.position;
 	}
 
+	void Start()
+	{
+		Talk("SPAWN");
+	}
+
 	void OnDestroy()
 	{
 		if ( currentBoss == this )
 			currentBoss = null;
+		if ( talkBubble != null )
+			Destroy(talkBubble.gameObject);
+	}
+
+	/// <summary>
+	/// Says one of its lines for that moment in the talk bubble for talkTime seconds, unless the
+	/// player turned the bubble off.
+	/// </summary>
+	public void Talk(string iKey)
+	{
+		if ( talkBubble == null || !GameModel.bossTalkBubbleIsOn )
+			return;
+		talkBubble.SetText(GameModel.instance.bossModel.GetBossText(iKey));
+		talkBubble.FadeInText();
+		if ( talkTimer != null )
+			talkTimer.Cancel();
+		talkTimer = Timing.instance.AddTimer(talkTime, () => { if ( talkBubble != null ) talkBubble.FadeOutText(); });
 	}
 
 	/// <summary>
@@ -163,7 +188,10 @@ public class BossScript : MonoBehaviour
 		if ( hp <= 0 )
 			BossDie();
 		else
+		{
 			PlayExpression(BossExpression.Ouch);
+			Talk("HIT");
+		}
 	}
 
 	/// <summary>

@@ -154,6 +154,7 @@ public class FontModel : MonoBehaviour
 
     public void SetBossTalkBubbleFont(SpriteText iText)
     {
+        SetFont(iText, myriadFont, myriadMaterial);
     }
 
     public void SetLoadingTextFont(SpriteText iText)

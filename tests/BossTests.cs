@@ -80,4 +80,36 @@ public class BossTests
 		Assert.Equal("BODY_HEAVY", Part("Body").bossBodyPartLWF.bodyPartLWFSprite.movie.currentClip);
 		Assert.Equal(BossBaseID.Heavy, GameModel.instance.bossModel.currentSelectedBoss.bossBaseID);
 	}
+
+	[Fact]
+	public void TheBossTalksInTheBubbleThatFollowsItInTheCurrentLanguage()
+	{
+		GameStart.NewGame();
+		BossScript boss = BossScript.GetBossObject();
+		Engine.Step(0.5f);
+		Assert.Contains(GameStart.TextAt("TalkBubble(Clone)/Text"), new[] { "Back to work, everyone!", "Who took my stapler?" });
+		Transform bubble = boss.talkBubble.transform;
+		float offset = bubble.position.x - boss.HeadObject.transform.position.x;
+		BossHandler.instance.MoveBossTo(boss, new Vector3(3, 0, 0));
+		Engine.Frame();
+		Assert.Equal(boss.HeadObject.transform.position.x + offset, bubble.position.x, 3);
+
+		Input.SetTouches(new Touch { phase = TouchPhase.Began });
+		Engine.Frame();
+		Input.SetTouches();
+		Engine.Step(0.5f);
+		Assert.Null(GameStart.TextAt("TalkBubble(Clone)/Text"));
+
+		GameModel.language = Language.FR;
+		boss.DamageBoss(5, Part("Body"), WeaponID.Fan, WoundID.TennisRacketAScratch);
+		Engine.Step(0.5f);
+		Assert.Contains(GameStart.TextAt("TalkBubble(Clone)/Text"), new[] { "Aïe ! Ce sera dans votre évaluation.", "Hé ! Pas le costume !", "Je m'en souviendrai pour les primes." });
+		Engine.Step(4);
+		Assert.Null(GameStart.TextAt("TalkBubble(Clone)/Text"));
+
+		GameModel.bossTalkBubbleIsOn = false;
+		boss.DamageBoss(5, Part("Body"), WeaponID.Fan, WoundID.TennisRacketAScratch);
+		Engine.Step(0.5f);
+		Assert.Null(GameStart.TextAt("TalkBubble(Clone)/Text"));
+	}
 }
