@@ -17,9 +17,21 @@ public class FollowTransformScript : MonoBehaviour
 
     public void SetFollowTransform(Transform iTransform)
     {
+        followTransform = iTransform;
     }
 
+    /// <summary>
+    /// Copies the followed transform's x and y, at once or a slerpAmount share each frame.
+    /// </summary>
     private void Update()
     {
+        if ( followTransform == null )
+            return;
+        Vector3 target = transform.position;
+        if ( followX )
+            target.x = followTransform.position.x;
+        if ( followY )
+            target.y = followTransform.position.y;
+        transform.position = needToSlerp ? Vector3.Slerp(transform.position, target, slerpAmount) : target;
     }
 }

@@ -312,6 +312,7 @@ public class GameModel : MonoBehaviour
         bossTalkBubbleIsOn = PlayerPrefs.GetInt("BossTalkBubble", 1) == 1;
         Instantiate(Resources.Load("Prefabs/HUD")).name = "HUD";
         Instantiate(Resources.Load("Prefabs/BossHandler"));
+        Instantiate(Resources.Load("Prefabs/GameView"));
 
         PlayerInfo player = playerModel.playerInfo;
         Debug.Log((isNewGame ? "New game" : "Loaded save " + saveModel.saveCount) + ": level " + player.level + ", xp " + player.xp

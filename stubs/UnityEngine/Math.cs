@@ -66,6 +66,18 @@ public struct Vector3
 	public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
 	public static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
 	public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
+	public static Vector3 Slerp(Vector3 a, Vector3 b, float t)
+	{
+		t = Mathf.Clamp01(t);
+		float ma = a.magnitude, mb = b.magnitude;
+		if (ma < 1e-6f || mb < 1e-6f) return Lerp(a, b, t);
+		Vector3 na = a / ma, nb = b / mb;
+		float dot = Mathf.Clamp(Dot(na, nb), -1f, 1f);
+		Vector3 ortho = nb - na * dot;
+		if (ortho.magnitude < 1e-6f) return Lerp(a, b, t);
+		float angle = Mathf.Acos(dot) * t;
+		return (na * Mathf.Cos(angle) + ortho.normalized * Mathf.Sin(angle)) * Mathf.Lerp(ma, mb, t);
+	}
 	public static Vector3 MoveTowards(Vector3 a, Vector3 b, float d) { var v = b - a; var m = v.magnitude; return m <= d || m == 0 ? b : a + v / m * d; }
 	public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
 	public static Vector3 Min(Vector3 a, Vector3 b) => new Vector3(Math.Min(a.x, b.x), Math.Min(a.y, b.y), Math.Min(a.z, b.z));
