@@ -29,42 +29,74 @@ public class BossCustomizationInfo {
     /// compiles.
     /// </summary>
     public BossCustomizationInfo(float costCoin, float costDiamond, bool iIsBought, int levelToUnlock, bool iIsRatedR, BossVoiceID bossVoiceID, bool iIsNew) {
+        this.bossVoiceID = bossVoiceID;
+        Initialize(BossCustomizationCategory.VOICE, costCoin, costDiamond, iIsBought, levelToUnlock, iIsRatedR, iIsNew);
     }
 
     public BossCustomizationInfo(float costCoin, float costDiamond, bool iIsBought, int levelToUnlock, bool iIsRatedR, BossBaseID bossBaseID, bool iIsNew) {
+        this.bossBaseID = bossBaseID;
+        Initialize(BossCustomizationCategory.BASE, costCoin, costDiamond, iIsBought, levelToUnlock, iIsRatedR, iIsNew);
     }
 
     public BossCustomizationInfo(float costCoin, float costDiamond, bool iIsBought, int levelToUnlock, bool iIsRatedR, ClothingID clothingID, bool iIsNew) {
+        this.clothingID = clothingID;
+        Initialize(BossCustomizationCategory.CLOTHING, costCoin, costDiamond, iIsBought, levelToUnlock, iIsRatedR, iIsNew);
     }
 
     public BossCustomizationInfo(float costCoin, float costDiamond, bool iIsBought, int levelToUnlock, bool iIsRatedR, ShoeID shoeID, bool iIsNew) {
+        this.shoeID = shoeID;
+        Initialize(BossCustomizationCategory.SHOE, costCoin, costDiamond, iIsBought, levelToUnlock, iIsRatedR, iIsNew);
     }
 
     public BossCustomizationInfo(float costCoin, float costDiamond, bool iIsBought, int levelToUnlock, bool iIsRatedR, HatID hatID, bool iIsNew) {
+        this.hatID = hatID;
+        Initialize(BossCustomizationCategory.HAT, costCoin, costDiamond, iIsBought, levelToUnlock, iIsRatedR, iIsNew);
     }
 
     public BossCustomizationInfo(float costCoin, float costDiamond, bool iIsBought, int levelToUnlock, bool iIsRatedR, BeardID beardID, bool iIsNew) {
+        this.beardID = beardID;
+        Initialize(BossCustomizationCategory.BEARD, costCoin, costDiamond, iIsBought, levelToUnlock, iIsRatedR, iIsNew);
     }
 
     public BossCustomizationInfo(float costCoin, float costDiamond, bool iIsBought, int levelToUnlock, bool iIsRatedR, EyeID eyeID, bool iIsNew) {
+        this.eyeID = eyeID;
+        Initialize(BossCustomizationCategory.EYE, costCoin, costDiamond, iIsBought, levelToUnlock, iIsRatedR, iIsNew);
     }
 
     public BossCustomizationInfo(float costCoin, float costDiamond, bool iIsBought, int levelToUnlock, bool iIsRatedR, HairID hairID, bool iIsNew) {
+        this.hairID = hairID;
+        Initialize(BossCustomizationCategory.HAIR, costCoin, costDiamond, iIsBought, levelToUnlock, iIsRatedR, iIsNew);
     }
 
     public BossCustomizationInfo(float costCoin, float costDiamond, bool iIsBought, int levelToUnlock, bool iIsRatedR, MouthID mouthID, bool iIsNew) {
+        this.mouthID = mouthID;
+        Initialize(BossCustomizationCategory.MOUTH, costCoin, costDiamond, iIsBought, levelToUnlock, iIsRatedR, iIsNew);
     }
 
     public BossCustomizationInfo(float costCoin, float costDiamond, bool iIsBought, int levelToUnlock, bool iIsRatedR, NoseID noseID, bool iIsNew) {
+        this.noseID = noseID;
+        Initialize(BossCustomizationCategory.NOSE, costCoin, costDiamond, iIsBought, levelToUnlock, iIsRatedR, iIsNew);
     }
 
     public BossCustomizationInfo(float costCoin, float costDiamond, bool iIsBought, int levelToUnlock, bool iIsRatedR, GlassesID glassesID, bool iIsNew) {
+        this.glassesID = glassesID;
+        Initialize(BossCustomizationCategory.GLASSES, costCoin, costDiamond, iIsBought, levelToUnlock, iIsRatedR, iIsNew);
     }
 
     /// <summary>
     /// Every setter is private. Outside code can change state only through UnlockCustomization,
     /// BuyCustomization and IsNew.
     /// </summary>
+    private void Initialize(BossCustomizationCategory iCategory, float iCostCoin, float iCostDiamond, bool iIsBought, int iLevelToUnlock, bool iIsRatedR, bool iIsNew) {
+        customizationCategory = iCategory;
+        coinCost = iCostCoin;
+        diamondCost = iCostDiamond;
+        bought = iIsBought;
+        unlockLevel = iLevelToUnlock;
+        ratedR = iIsRatedR;
+        newCustomization = iIsNew;
+    }
+
     public BossCustomizationCategory bossCustomizationCategory {
         get {
             return customizationCategory;
@@ -138,6 +170,7 @@ public class BossCustomizationInfo {
     }
 
     public void UnlockCustomization() {
+        unlocked = true;
     }
 
     /// <summary>
@@ -149,5 +182,6 @@ public class BossCustomizationInfo {
     }
 
     public void BuyCustomization() {
+        bought = true;
     }
 }

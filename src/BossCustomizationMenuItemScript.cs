@@ -3,9 +3,9 @@
  * enum type, the tile's scroll position and the click callback. The tile's fields cover a locked
  * state, an unlocked state with a cost tag, a buy button and a new-item icon. On a press it sends
  * the tile's category and enumIndex to the callback, clears that category's new marker, and hides
- * its own new icon. For BASE items it also applies the base colour through BossController. Cost
- * tags switch between diamond and coin sprites, and the tile leaves LanguageManager's update
- * delegate when destroyed.
+ * its own new icon. For BASE items it also sets the boss's base through BossHandler. Cost
+ * tags switch between diamond and coin sprites, and the tile leaves the language and XP
+ * delegates when destroyed.
  */
 using UnityEngine;
 
@@ -25,8 +25,8 @@ public class BossCustomizationMenuItemScript : MonoBehaviour
     public tk2dSprite unlockedCostIcon;
 
     /// <summary>
-    /// The press handler reads info.category and info.CIID, so info must be non-null before any
-    /// press is handled.
+    /// The press handler reads info's category, so info must be non-null before any press is
+    /// handled.
     /// </summary>
     BossCustomizationInfo info;
 
@@ -72,7 +72,7 @@ public class BossCustomizationMenuItemScript : MonoBehaviour
 	/// <param name="iScrollIndex">The i scroll index.</param>
 	/// <param name="iBossCustomizationMenuItemClickedDelegate">The i boss customization menu item clicked delegate.</param>
 	public void InitScriptForBodyBase(BossBaseID iBossBase, int iScrollIndex, BossCustomizationMenuItemClickedDelegate iBossCustomizationMenuItemClickedDelegate) {
-
+		InitScript(GameModel.instance.bossModel.allBossBaseInfo[iBossBase], (int)iBossBase, iBossBase.ToString(), iScrollIndex, iBossCustomizationMenuItemClickedDelegate);
 	}
 
 	/// <summary>
@@ -82,7 +82,7 @@ public class BossCustomizationMenuItemScript : MonoBehaviour
 	/// <param name="iScrollIndex">The i scroll index.</param>
 	/// <param name="iBossCustomizationMenuItemClickedDelegate">The i boss customization menu item clicked delegate.</param>
 	public void InitScriptForClothing(ClothingID iClothing, int iScrollIndex, BossCustomizationMenuItemClickedDelegate iBossCustomizationMenuItemClickedDelegate) {
-
+		InitScript(GameModel.instance.bossModel.allClothingInfo[iClothing], (int)iClothing, iClothing.ToString(), iScrollIndex, iBossCustomizationMenuItemClickedDelegate);
 	}
 
 	/// <summary>
@@ -92,7 +92,7 @@ public class BossCustomizationMenuItemScript : MonoBehaviour
 	/// <param name="iScrollIndex">The i scroll index.</param>
 	/// <param name="iBossCustomizationMenuItemClickedDelegate">The i boss customization menu item clicked delegate.</param>
 	public void InitScriptForShoe(ShoeID iShoe, int iScrollIndex, BossCustomizationMenuItemClickedDelegate iBossCustomizationMenuItemClickedDelegate) {
-
+		InitScript(GameModel.instance.bossModel.allShoeInfo[iShoe], (int)iShoe, iShoe.ToString(), iScrollIndex, iBossCustomizationMenuItemClickedDelegate);
 	}
 
 	/// <summary>
@@ -102,7 +102,7 @@ public class BossCustomizationMenuItemScript : MonoBehaviour
 	/// <param name="iScrollIndex">The i scroll index.</param>
 	/// <param name="iBossCustomizationMenuItemClickedDelegate">The i boss customization menu item clicked delegate.</param>
 	public void InitScriptForBeard(BeardID iBeard, int iScrollIndex, BossCustomizationMenuItemClickedDelegate iBossCustomizationMenuItemClickedDelegate) {
-
+		InitScript(GameModel.instance.bossModel.allBeardInfo[iBeard], (int)iBeard, iBeard.ToString(), iScrollIndex, iBossCustomizationMenuItemClickedDelegate);
 	}
 
 	/// <summary>
@@ -112,7 +112,7 @@ public class BossCustomizationMenuItemScript : MonoBehaviour
 	/// <param name="iScrollIndex">The i scroll index.</param>
 	/// <param name="iBossCustomizationMenuItemClickedDelegate">The i boss customization menu item clicked delegate.</param>
 	public void InitScriptForEye(EyeID iEye, int iScrollIndex, BossCustomizationMenuItemClickedDelegate iBossCustomizationMenuItemClickedDelegate) {
-
+		InitScript(GameModel.instance.bossModel.allEyeInfo[iEye], (int)iEye, iEye.ToString(), iScrollIndex, iBossCustomizationMenuItemClickedDelegate);
 	}
 
 	/// <summary>
@@ -122,7 +122,7 @@ public class BossCustomizationMenuItemScript : MonoBehaviour
 	/// <param name="iScrollIndex">The i scroll index.</param>
 	/// <param name="iBossCustomizationMenuItemClickedDelegate">The i boss customization menu item clicked delegate.</param>
 	public void InitScriptForGlasses(GlassesID iGlasses, int iScrollIndex, BossCustomizationMenuItemClickedDelegate iBossCustomizationMenuItemClickedDelegate) {
-
+		InitScript(GameModel.instance.bossModel.allGlassesInfo[iGlasses], (int)iGlasses, iGlasses.ToString(), iScrollIndex, iBossCustomizationMenuItemClickedDelegate);
 	}
 
 	/// <summary>
@@ -132,7 +132,7 @@ public class BossCustomizationMenuItemScript : MonoBehaviour
 	/// <param name="iScrollIndex">The i scroll index.</param>
 	/// <param name="iBossCustomizationMenuItemClickedDelegate">The i boss customization menu item clicked delegate.</param>
 	public void InitScriptForHair(HairID iHair, int iScrollIndex, BossCustomizationMenuItemClickedDelegate iBossCustomizationMenuItemClickedDelegate) {
-
+		InitScript(GameModel.instance.bossModel.allHairInfo[iHair], (int)iHair, iHair.ToString(), iScrollIndex, iBossCustomizationMenuItemClickedDelegate);
 	}
 
 	/// <summary>
@@ -142,7 +142,7 @@ public class BossCustomizationMenuItemScript : MonoBehaviour
 	/// <param name="iScrollIndex">The i scroll index.</param>
 	/// <param name="iBossCustomizationMenuItemClickedDelegate">The i boss customization menu item clicked delegate.</param>
 	public void InitScriptForMouth(MouthID iMouth, int iScrollIndex, BossCustomizationMenuItemClickedDelegate iBossCustomizationMenuItemClickedDelegate) {
-
+		InitScript(GameModel.instance.bossModel.allMouthInfo[iMouth], (int)iMouth, iMouth.ToString(), iScrollIndex, iBossCustomizationMenuItemClickedDelegate);
 	}
 
 	/// <summary>
@@ -152,7 +152,7 @@ public class BossCustomizationMenuItemScript : MonoBehaviour
 	/// <param name="iScrollIndex">The i scroll index.</param>
 	/// <param name="iBossCustomizationMenuItemClickedDelegate">The i boss customization menu item clicked delegate.</param>
 	public void InitScriptForNose(NoseID iNose, int iScrollIndex, BossCustomizationMenuItemClickedDelegate iBossCustomizationMenuItemClickedDelegate) {
-
+		InitScript(GameModel.instance.bossModel.allNoseInfo[iNose], (int)iNose, iNose.ToString(), iScrollIndex, iBossCustomizationMenuItemClickedDelegate);
 	}
 
 	/// <summary>
@@ -162,7 +162,43 @@ public class BossCustomizationMenuItemScript : MonoBehaviour
 	/// <param name="iScrollIndex">The i scroll index.</param>
 	/// <param name="iBossCustomizationMenuItemClickedDelegate">The i boss customization menu item clicked delegate.</param>
 	public void InitScriptForHat(HatID iHat, int iScrollIndex, BossCustomizationMenuItemClickedDelegate iBossCustomizationMenuItemClickedDelegate) {
+		InitScript(GameModel.instance.bossModel.allHatInfo[iHat], (int)iHat, iHat.ToString(), iScrollIndex, iBossCustomizationMenuItemClickedDelegate);
+	}
 
+	const float ITEM_SPACING = 1.2f;
+
+	/// <summary>
+	/// Shows one item: its icon, its level while locked, its price until bought, NEW while new; a
+	/// press goes to the menu, and the player's levels unlock it.
+	/// </summary>
+	void InitScript(BossCustomizationInfo iInfo, int iID, string iIDName, int iScrollIndex, BossCustomizationMenuItemClickedDelegate iBossCustomizationMenuItemClickedDelegate) {
+		DIAMOND_ICON = "icon_diamond";
+		COIN_ICON = "icon_coin";
+		info = iInfo;
+		enumIndex = iID;
+		scrollIndex = iScrollIndex;
+		bossCustomizationMenuItemClickedDelegate = iBossCustomizationMenuItemClickedDelegate;
+		transform.localPosition = new Vector3(iScrollIndex * ITEM_SPACING, 0, 0);
+		LoadCustomizationIcon(info.bossCustomizationCategory, iIDName);
+		clickArea.AddInputDelegate(BossCustomizationMenuItemHandler);
+		PlayerInfo.updateXPDelegate += UnlockByXP;
+
+		bool isCostDiamonds = info.costDiamond > 0;
+		float cost = isCostDiamonds ? info.costDiamond : info.costCoin;
+		if (info.isUnlocked) {
+			HideLockedIcon();
+			SetUpTag(true, info.isBought, isCostDiamonds, cost);
+			if (info.isBought)
+				HideTag();
+		}
+		else {
+			unlockedGO.SetActive(false);
+			lockedLevel.Text = Localization.Localize("LEVEL_UP_PANEL_LEVEL").Replace("{0}", info.levelToUnlock.ToString());
+			lockedCost.Text = isCostDiamonds ? cost.ToString() : Localization.FormatNumberCash(cost);
+			lockedCostIcon.SetSprite(isCostDiamonds ? DIAMOND_ICON : COIN_ICON);
+		}
+		if (info.isNew)
+			ShowNewIcon();
 	}
 	#endregion
 
@@ -177,17 +213,15 @@ public class BossCustomizationMenuItemScript : MonoBehaviour
 		// BASE, the colour applied.
 		if (ptr.evt == POINTER_INFO.INPUT_EVENT.PRESS) {
 			if (bossCustomizationMenuItemClickedDelegate != null) {
-				bossCustomizationMenuItemClickedDelegate(info.category, enumIndex);
-				// The whole category is cleared through the shared instance, not just this tile's
-				// item.
-				HasNewCustomizationScript.Shared().ClearCategory(info.category);
+				bossCustomizationMenuItemClickedDelegate(info.bossCustomizationCategory, enumIndex);
+				info.IsNew(false);
 				clickArea.enabled = false; // turn it off so that the menu is not clickable for the next 0.2 seconds
+				Timing.instance.AddTimer(0.2f, () => { if (clickArea != null) clickArea.enabled = true; });
 				if(newIconGO != null) HideNewIcon();
 
-				// Only BASE items change the boss immediately. They use info.CIID as the colour
-				// ID.
-				if(info.category == BossCustomizationCategory.BASE) {
-					BossController.GetInstance().SetBossBaseColor(info.CIID, false);
+				// Only BASE items change the boss immediately.
+				if(info.bossCustomizationCategory == BossCustomizationCategory.BASE) {
+					BossHandler.instance.SetBossBase((BossBaseID)enumIndex);
 				}
 			}
 		}
@@ -212,14 +246,14 @@ public class BossCustomizationMenuItemScript : MonoBehaviour
 			unlockedCostIcon.SetSprite (DIAMOND_ICON);
 		}
 		else {
-			// Costs at or above Constants.MAX_KRYPTO switch to the shortened form, so a cost
+			// Costs at or above GHConst.MAX_KRYPTO switch to the shortened form, so a cost
 			// exactly equal to MAX_KRYPTO counts as large. Both branches use the coin sprite.
-			if (cost >= Constants.MAX_KRYPTO) {
-				unlockedCost.Text = UtilityMethods.ToShortenedNumberString (cost);
+			if (cost >= GHConst.MAX_KRYPTO) {
+				unlockedCost.Text = Localization.FormatNumberShort (cost);
 				unlockedCostIcon.SetSprite(COIN_ICON);
 			}
 			else {
-				unlockedCost.Text = UtilityMethods.ToNumbersString (cost);
+				unlockedCost.Text = Localization.FormatNumberCash (cost);
 				unlockedCostIcon.SetSprite(COIN_ICON);
 			}
 		}
@@ -268,6 +302,13 @@ public class BossCustomizationMenuItemScript : MonoBehaviour
 	/// <param name="iHasNewRank">If set to <c>true</c> i has new rank.</param>
 	void UnlockByXP (float iXP, string iOldRank, bool iHasLeveledUp, bool iHasNewRank)
 	{
+		if (info.isUnlocked || GameModel.instance.playerModel.playerInfo.level < info.levelToUnlock)
+			return;
+		info.UnlockCustomization();
+		HideLockedIcon();
+		unlockedGO.SetActive(true);
+		bool isCostDiamonds = info.costDiamond > 0;
+		SetUpTag(true, info.isBought, isCostDiamonds, isCostDiamonds ? info.costDiamond : info.costCoin);
 	}
 
 	/// <summary>
@@ -275,6 +316,11 @@ public class BossCustomizationMenuItemScript : MonoBehaviour
 	/// </summary>
 	public void ShowNewIcon()
 	{
+		if (newIconGO == null) {
+			newIconGO = (GameObject)Instantiate(newIconPrefab);
+			newIconGO.transform.parent = transform;
+			newIconGO.transform.localPosition = Vector3.zero;
+		}
 	}
 
 	/// <summary>
@@ -282,6 +328,8 @@ public class BossCustomizationMenuItemScript : MonoBehaviour
 	/// </summary>
 	public void HideNewIcon()
 	{
+		Destroy(newIconGO);
+		newIconGO = null;
 	}
 
 	/// <summary>
@@ -290,7 +338,7 @@ public class BossCustomizationMenuItemScript : MonoBehaviour
 	/// <param name="iBossCustomizationCategory">The i boss customization category.</param>
 	/// <param name="iCustomizationIDAsString">The i customization ID as string.</param>
 	void LoadCustomizationIcon(BossCustomizationCategory iBossCustomizationCategory, string iCustomizationIDAsString) {
-
+		customizationIcon1.SetSprite(iBossCustomizationCategory.ToString().ToLower() + "_" + iCustomizationIDAsString);
 	}
 
 	/// <summary>
@@ -298,10 +346,10 @@ public class BossCustomizationMenuItemScript : MonoBehaviour
 	/// </summary>
 	void OnDestroy ()
 	{
-		// Removing the handler stops the static LanguageManager delegate from calling
-		// UpdateLanguage on a destroyed tile. Removing a handler that was never added has no
-		// effect.
-		LanguageManager.LanguageUpdatedDelegate -= UpdateLanguage;
+		// Removing the handlers stops the static delegates from calling this destroyed tile.
+		// Removing a handler that was never added has no effect.
+		GameModel.changedLanguageDelegate -= UpdateLanguage;
+		PlayerInfo.updateXPDelegate -= UnlockByXP;
 	}
 
     void UpdateLanguage(Language iLanguage)

@@ -163,6 +163,28 @@ public class BossCustomizationProfile
         private set { mBossIndex = value; }
     }
 
+    /// <summary>
+    /// The profile as the save file keeps it, the form the dictionary constructor reads back.
+    /// </summary>
+    public LitJson.JsonData ToJSONData()
+    {
+        LitJson.JsonData data = new LitJson.JsonData();
+        data["bossBaseID"] = (int)mBossBaseID;
+        data["bossVoiceID"] = (int)mBossVoiceID;
+        data["clothingID"] = (int)mClothingID;
+        data["shoeID"] = (int)mShoeID;
+        data["beardID"] = (int)mBeardID;
+        data["eyeID"] = (int)mEyeID;
+        data["hairID"] = (int)mHairID;
+        data["mouthID"] = (int)mMouthID;
+        data["noseID"] = (int)mNoseID;
+        data["hatID"] = (int)mHatID;
+        data["glassesID"] = (int)mGlassesID;
+        data["bossName"] = mBossName;
+        data["bossIndex"] = mBossIndex;
+        return data;
+    }
+
     public void UpdateIndex(int index)
     {
         mBossIndex = index;

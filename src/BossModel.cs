@@ -55,6 +55,9 @@ public class BossModel : MonoBehaviour
     /// </summary>
     public BossCustomizationProfile currentSelectedBoss;
 
+    private System.Collections.IDictionary[] categoryInfo;
+    private List<string> savedBoughtCustomizations;
+
     /// <summary>
     /// A missing ID makes the indexer throw KeyNotFoundException, while reading with TryGetValue
     /// lets an absent ID be treated as false.
@@ -208,9 +211,14 @@ public class BossModel : MonoBehaviour
     {
         allUserBossCustomizations = new Dictionary<int, BossCustomizationProfile>();
         Dictionary<string, bool> savedNewCustomizations = new Dictionary<string, bool>();
+        savedBoughtCustomizations = new List<string>();
         if ( !string.IsNullOrEmpty(iJSONString) )
         {
             JsonData data = JsonMapper.ToObject(iJSONString);
+            foreach ( string key in data["new"].Keys )
+                savedNewCustomizations[key] = (bool)data["new"][key];
+            foreach ( JsonData key in data["bought"] )
+                savedBoughtCustomizations.Add((string)key);
             foreach ( JsonData saved in data["profiles"] )
             {
                 Dictionary<string, object> profile = new Dictionary<string, object>();
@@ -233,6 +241,91 @@ public class BossModel : MonoBehaviour
     /// <param name="iSavedNewCustomizations">new customizations</param>
     private void LoadAllBossCustomizationInfo(Dictionary<string, bool> iSavedNewCustomizations)
     {
+        allBossVoiceInfo = new Dictionary<BossVoiceID, BossCustomizationInfo>();
+        allBossBaseInfo = new Dictionary<BossBaseID, BossCustomizationInfo>();
+        allClothingInfo = new Dictionary<ClothingID, BossCustomizationInfo>();
+        allShoeInfo = new Dictionary<ShoeID, BossCustomizationInfo>();
+        allHatInfo = new Dictionary<HatID, BossCustomizationInfo>();
+        allBeardInfo = new Dictionary<BeardID, BossCustomizationInfo>();
+        allEyeInfo = new Dictionary<EyeID, BossCustomizationInfo>();
+        allHairInfo = new Dictionary<HairID, BossCustomizationInfo>();
+        allMouthInfo = new Dictionary<MouthID, BossCustomizationInfo>();
+        allNoseInfo = new Dictionary<NoseID, BossCustomizationInfo>();
+        allGlassesInfo = new Dictionary<GlassesID, BossCustomizationInfo>();
+        allBossCustomizationInfo = new List<BossCustomizationInfo>();
+        // in BossCustomizationCategory order
+        categoryInfo = new System.Collections.IDictionary[] { allBossVoiceInfo, allBossBaseInfo, allClothingInfo, allShoeInfo, allHatInfo, allBeardInfo, allEyeInfo, allHairInfo, allMouthInfo, allNoseInfo, allGlassesInfo };
+        GHConst.CUSTOMIZE_BOSS_CATEGORY_COUNT = categoryInfo.Length;
+        GHConst.BOSS_VOICE_COUNT = Enum.GetValues(typeof(BossVoiceID)).Length;
+
+        List<BossCustomizationInfo>[] order = new List<BossCustomizationInfo>[categoryInfo.Length];
+        int playerLevel = GameModel.instance.playerModel.playerInfo.level;
+        foreach ( JsonData entry in JsonMapper.ToObject(((TextAsset)Resources.Load(GHConst.BOSS_CUSTOMIZATION_FILE)).text) )
+        {
+            BossCustomizationCategory category = (BossCustomizationCategory)Enum.Parse(typeof(BossCustomizationCategory), (string)entry["category"]);
+            System.Collections.IDictionary infos = categoryInfo[(int)category];
+            object id = Enum.Parse(infos.GetType().GetGenericArguments()[0], (string)entry["id"]);
+            string key = category + "." + id;
+            bool isNew;
+            if ( !iSavedNewCustomizations.TryGetValue(key, out isNew) )
+                isNew = (bool)entry["isNew"];
+            float costCoin = (float)J.Number(entry["costCoin"]);
+            float costDiamond = (float)J.Number(entry["costDiamond"]);
+            BossCustomizationInfo info = (BossCustomizationInfo)Activator.CreateInstance(typeof(BossCustomizationInfo), costCoin, costDiamond,
+                savedBoughtCustomizations.Contains(key) || (costCoin <= 0 && costDiamond <= 0), (int)entry["levelToUnlock"], (bool)entry["ratedR"], id, isNew);
+            if ( playerLevel >= info.levelToUnlock )
+                info.UnlockCustomization();
+            infos.Add(id, info);
+            allBossCustomizationInfo.Add(info);
+            if ( order[(int)category] == null )
+                order[(int)category] = new List<BossCustomizationInfo>();
+            order[(int)category].Add(info);
+        }
+        bossCustomizationInfoOrder = new BossCustomizationInfo[categoryInfo.Length][];
+        for ( int i = 0; i < order.Length; i++ )
+            bossCustomizationInfoOrder[i] = order[i] == null ? new BossCustomizationInfo[0] : order[i].ToArray();
+    }
+
+    /// <summary>
+    /// A category's items by their ID, in the catalog's order.
+    /// </summary>
+    public System.Collections.IDictionary GetCustomizationInfo(BossCustomizationCategory iCategory)
+    {
+        return categoryInfo[(int)iCategory];
+    }
+
+    /// <summary>
+    /// Marks an item bought, so it stays bought after a restart.
+    /// </summary>
+    public void BuyCustomization(BossCustomizationCategory iCategory, int iID)
+    {
+        System.Collections.IDictionary infos = categoryInfo[(int)iCategory];
+        object id = Enum.ToObject(infos.GetType().GetGenericArguments()[0], iID);
+        ((BossCustomizationInfo)infos[id]).BuyCustomization();
+        savedBoughtCustomizations.Add(iCategory + "." + id);
+        GameModel.instance.saveModel.SetNeedToSaveBossModel();
+    }
+
+    /// <summary>
+    /// The user's bosses, the items bought and the NEW marks, as saved in the save file.
+    /// </summary>
+    public string ToJSONString()
+    {
+        JsonData data = new JsonData();
+        data["profiles"] = new JsonData();
+        data["profiles"].SetJsonType(JsonType.Array);
+        foreach ( BossCustomizationProfile profile in allUserBossCustomizations.Values )
+            data["profiles"].Add(profile.ToJSONData());
+        data["bought"] = new JsonData();
+        data["bought"].SetJsonType(JsonType.Array);
+        foreach ( string key in savedBoughtCustomizations )
+            data["bought"].Add(key);
+        data["new"] = new JsonData();
+        data["new"].SetJsonType(JsonType.Object);
+        for ( int category = 0; category < categoryInfo.Length; category++ )
+            foreach ( System.Collections.DictionaryEntry entry in categoryInfo[category] )
+                data["new"][(BossCustomizationCategory)category + "." + entry.Key] = ((BossCustomizationInfo)entry.Value).isNew;
+        return data.ToJson();
     }
 
     /// <summary>

@@ -65,6 +65,17 @@ public class CustomBossIconScript : MonoBehaviour
     /// <param name="iBCP"></param>
     public void InitScript(BossCustomizationProfile iBCP)
     {
+        ShowAllBaseLWF(iBCP.bossBaseID);
+        ShowClothesLWF(iBCP.clothingID);
+        ShowShoesLWF(iBCP.shoeID);
+        ShowBeardLWF(iBCP.beardID);
+        ShowEyeLWF(iBCP.eyeID);
+        ShowEyeBrowLWF(iBCP.eyeID);
+        ShowHairLWF(iBCP.hairID);
+        ShowMouthLWF(iBCP.mouthID);
+        ShowNoseLWF(iBCP.noseID);
+        ShowHatLWF(iBCP.hatID);
+        ShowGlassesLWF(iBCP.glassesID);
     }
 
     /// <summary>
@@ -74,6 +85,12 @@ public class CustomBossIconScript : MonoBehaviour
     /// <param name="iBaseID"></param>
     public void ShowAllBaseLWF(BossBaseID iBaseID)
     {
+        LoadBase(iBaseID, BodyPartType.BODY, baseBodyLWFSprite);
+        LoadBase(iBaseID, BodyPartType.HEAD, baseHeadLWFSprite);
+        LoadBase(iBaseID, BodyPartType.LEFT_LEG, baseLeftFootLWFSprite);
+        LoadBase(iBaseID, BodyPartType.LEFT_HAND, baseLeftHandLWFSprite);
+        LoadBase(iBaseID, BodyPartType.RIGHT_LEG, baseRightFootLWFSprite);
+        LoadBase(iBaseID, BodyPartType.RIGHT_HAND, baseRightHandLWFSprite);
     }
 
     /// <summary>
@@ -84,6 +101,7 @@ public class CustomBossIconScript : MonoBehaviour
     /// <param name="iSprite"></param>
     private void LoadBase(BossBaseID baseID, BodyPartType bodyPart, LWFSprite iSprite)
     {
+        iSprite.movie.Get(bodyPart.ToString() + "_" + baseID.ToString().ToUpper()).PlayLoop();
     }
 
     /// <summary>
@@ -92,6 +110,9 @@ public class CustomBossIconScript : MonoBehaviour
     /// <param name="iClothes"></param>
     public void ShowClothesLWF(ClothingID iClothes)
     {
+        LoadClothing(iClothes, BodyPartType.BODY, clothesLWFSprite);
+        LoadClothing(iClothes, BodyPartType.LEFT_HAND, leftHandLWFSprite);
+        LoadClothing(iClothes, BodyPartType.RIGHT_HAND, rightHandLWFSprite);
     }
 
     /// <summary>
@@ -100,6 +121,7 @@ public class CustomBossIconScript : MonoBehaviour
     /// <param name="bodyPart"></param>
     private void LoadClothing(ClothingID clothingID, BodyPartType bodyPart, LWFSprite iSprite)
     {
+        iSprite.movie.Get(clothingID.ToString()).PlayLoop();
     }
 
     /// <summary>
@@ -108,6 +130,8 @@ public class CustomBossIconScript : MonoBehaviour
     /// <param name="iShoe"></param>
     public void ShowShoesLWF(ShoeID iShoe)
     {
+        LoadShoe(iShoe, BodyPartType.LEFT_LEG, leftShoesLWFSprite);
+        LoadShoe(iShoe, BodyPartType.RIGHT_LEG, rightShoesLWFSprite);
     }
 
     /// <summary>
@@ -117,6 +141,7 @@ public class CustomBossIconScript : MonoBehaviour
     /// <param name="iSprite">legs will pass in LEFT_SHOE and RIGHT_SHOES</param>
     private void LoadShoe(ShoeID shoesID, BodyPartType bodyPart, LWFSprite iSprite)
     {
+        iSprite.movie.Get(shoesID.ToString()).PlayLoop();
     }
 
     /// <summary>
@@ -125,6 +150,7 @@ public class CustomBossIconScript : MonoBehaviour
     /// <param name="iBeard"></param>
     public void ShowBeardLWF(BeardID iBeard)
     {
+        LoadBeard(iBeard);
     }
 
     /// <summary>
@@ -132,6 +158,7 @@ public class CustomBossIconScript : MonoBehaviour
     /// <param name="beardID"></param>
     private void LoadBeard(BeardID beardID)
     {
+        beardLWFSprite.movie.Get(beardID.ToString()).PlayLoop();
     }
 
     /// <summary>
@@ -140,6 +167,7 @@ public class CustomBossIconScript : MonoBehaviour
     /// <param name="iEye"></param>
     public void ShowEyeLWF(EyeID iEye)
     {
+        LoadEye(iEye);
     }
 
     /// <summary>
@@ -147,6 +175,7 @@ public class CustomBossIconScript : MonoBehaviour
     /// <param name="eyeID"></param>
     private void LoadEye(EyeID eyeID)
     {
+        eyeLWFSprite.movie.Get(eyeID.ToString()).PlayLoop();
     }
 
     /// <summary>
@@ -155,6 +184,7 @@ public class CustomBossIconScript : MonoBehaviour
     /// <param name="iEyeBrow"></param>
     public void ShowEyeBrowLWF(EyeID iEyeBrow)
     {
+        LoadEyeBrow(iEyeBrow);
     }
 
     /// <summary>
@@ -162,6 +192,7 @@ public class CustomBossIconScript : MonoBehaviour
     /// <param name="eyeBrowID"></param>
     private void LoadEyeBrow(EyeID eyeBrowID)
     {
+        eyeBrowLWFSprite.movie.Get(eyeBrowID.ToString()).PlayLoop();
     }
 
     /// <summary>
@@ -170,6 +201,7 @@ public class CustomBossIconScript : MonoBehaviour
     /// <param name="iHair"></param>
     public void ShowHairLWF(HairID iHair)
     {
+        LoadHair(iHair);
     }
 
     /// <summary>
@@ -177,6 +209,7 @@ public class CustomBossIconScript : MonoBehaviour
     /// <param name="hairID"></param>
     private void LoadHair(HairID hairID)
     {
+        hairLWFSprite.movie.Get(hairID.ToString()).PlayLoop();
     }
 
     /// <summary>
@@ -185,6 +218,7 @@ public class CustomBossIconScript : MonoBehaviour
     /// <param name="iMouth"></param>
     public void ShowMouthLWF(MouthID iMouth)
     {
+        LoadMouth(iMouth);
     }
 
     /// <summary>
@@ -192,6 +226,7 @@ public class CustomBossIconScript : MonoBehaviour
     /// <param name="mouthID"></param>
     private void LoadMouth(MouthID mouthID)
     {
+        mouthLWFSprite.movie.Get(mouthID.ToString()).PlayLoop();
     }
 
     /// <summary>
@@ -200,6 +235,7 @@ public class CustomBossIconScript : MonoBehaviour
     /// <param name="iNose"></param>
     public void ShowNoseLWF(NoseID iNose)
     {
+        LoadNose(iNose);
     }
 
     /// <summary>
@@ -207,6 +243,7 @@ public class CustomBossIconScript : MonoBehaviour
     /// <param name="noseID"></param>
     private void LoadNose(NoseID noseID)
     {
+        noseLWFSprite.movie.Get(noseID.ToString()).PlayLoop();
     }
 
     /// <summary>
@@ -215,6 +252,7 @@ public class CustomBossIconScript : MonoBehaviour
     /// <param name="iHat"></param>
     public void ShowHatLWF(HatID iHat)
     {
+        LoadHat(iHat);
     }
 
     /// <summary>
@@ -222,6 +260,7 @@ public class CustomBossIconScript : MonoBehaviour
     /// <param name="hatID"></param>
     private void LoadHat(HatID hatID)
     {
+        hatLWFSprite.movie.Get(hatID.ToString()).PlayLoop();
     }
 
     /// <summary>
@@ -230,6 +269,7 @@ public class CustomBossIconScript : MonoBehaviour
     /// <param name="iGlasses"></param>
     public void ShowGlassesLWF(GlassesID iGlasses)
     {
+        LoadGlasses(iGlasses);
     }
 
     /// <summary>
@@ -237,5 +277,6 @@ public class CustomBossIconScript : MonoBehaviour
     /// <param name="glassesID"></param>
     private void LoadGlasses(GlassesID glassesID)
     {
+        glassesLWFSprite.movie.Get(glassesID.ToString()).PlayLoop();
     }
 }

@@ -34,6 +34,10 @@ public static class GHConst
 
     //Scratch Card
     public const float DIAMOND_RATIO_BOSS_CUSTOMIZATION = 20;
+    /// <summary>
+    /// Coin prices from this amount show shortened (12.5K).
+    /// </summary>
+    public const float MAX_KRYPTO = 10000;
     public const int MAX_FREE_SCRATCHES = 3;
     public const int SECONDS_TO_BUY_SCRATCH = 15;
     #endregion

@@ -299,6 +299,11 @@ public class HUD : MonoBehaviour
     /// </summary>
 	public void OpenBossCustomizationMenu()
 	{
+		mainMenuGO.SetActive(false);
+		bossCustomizationMenuGO.SetActive(true);
+		isBossCustomizationMenuOpen = true;
+		mainMenu.hasOpenBossPanel = true;
+		bossCustomizationMenu.InitWhenOpen(GameModel.instance.bossModel.currentSelectedBoss);
 	}
 
     /// <summary>
@@ -307,6 +312,7 @@ public class HUD : MonoBehaviour
     /// <param name="iButton"></param>
 	private void CloseBossCustomizationMenuButtonHandler( tk2dButton iButton )
 	{
+		CloseBossCustomizationMenu();
 	}
 
 	/// <summary>
@@ -314,6 +320,12 @@ public class HUD : MonoBehaviour
 	/// </summary>
 	public void CloseBossCustomizationMenu()
 	{
+		bossCustomizationMenuGO.SetActive(false);
+		mainMenuGO.SetActive(true);
+		isBossCustomizationMenuOpen = false;
+		BossScript boss = BossScript.GetBossObject();
+		if (boss != null)
+			boss.LoadCustomization(GameModel.instance.bossModel.currentSelectedBoss);
 	}
 
     /// <summary>

@@ -25,6 +25,24 @@ public static class Localization
 		return iKey;
 	}
 
+	/// <summary>
+	/// A whole amount with thousands separators, such as 12,500.
+	/// </summary>
+	public static string FormatNumberCash(float iNumber)
+	{
+		return iNumber.ToString("N0", System.Globalization.CultureInfo.InvariantCulture);
+	}
+
+	/// <summary>
+	/// A large amount shortened to thousands or millions, such as 12.5K.
+	/// </summary>
+	public static string FormatNumberShort(float iNumber)
+	{
+		if (iNumber >= 1000000)
+			return (iNumber / 1000000).ToString("0.#", System.Globalization.CultureInfo.InvariantCulture) + "M";
+		return (iNumber / 1000).ToString("0.#", System.Globalization.CultureInfo.InvariantCulture) + "K";
+	}
+
 	private static void Load()
 	{
 		tables = new Dictionary<string, Dictionary<string, string>>();

@@ -34,6 +34,7 @@ public class SaveModel : MonoBehaviour
 	public void SaveToSaveFile()
 	{	
 		currentSaveFile.playerInfoSaveString = GameModel.instance.playerModel.playerInfo.ToJSONString();
+		currentSaveFile.bossModelSaveString = GameModel.instance.bossModel.ToJSONString();
 		currentSaveFile.saveCount++;
 		currentSaveFile.lastSavedVersion = GameModel.appVersion;
 		currentSaveFile.Save();
