@@ -1,6 +1,6 @@
 /*
  * Menu entry for adding a new boss. It stores one parameterless callback and calls it when
- * pressed, disabling its click area first. It leaves LanguageManager's update delegate when
+ * pressed, disabling its click area first. It leaves the game's language delegate when
  * destroyed.
  */
 using UnityEngine;
@@ -22,6 +22,7 @@ public class BossMenuItemNewScript : MonoBehaviour
 	{
 		// Stored as given. If it is null, later presses do nothing.
 		bossMenuItemNewClickedDelegate = iBossMenuNewItemClickedDelegate;
+		SetNewBossButton();
 	}
 
 	/// <summary>
@@ -29,7 +30,10 @@ public class BossMenuItemNewScript : MonoBehaviour
 	/// </summary>
 	public void SetNewBossButton()
 	{
-		
+		isNewBossButton = true;
+		clickArea.AddInputDelegate(BossMenuItemNewHandler);
+		GameModel.changedLanguageDelegate += UpdateLanguage;
+		UpdateLanguage(GameModel.language);
 	}
 
 	/// <summary>
@@ -42,6 +46,7 @@ public class BossMenuItemNewScript : MonoBehaviour
 		if (ptr.evt == POINTER_INFO.INPUT_EVENT.PRESS) {
 			if (bossMenuItemNewClickedDelegate != null) {
 				clickArea.enabled = false; // turn it off so that the menu is not clickable for the next 0.2 seconds
+				Timing.instance.AddTimer(0.2f, () => { if (clickArea != null) clickArea.enabled = true; });
 				bossMenuItemNewClickedDelegate();
 			}
 		}
@@ -52,13 +57,14 @@ public class BossMenuItemNewScript : MonoBehaviour
 	/// </summary>
 	protected void OnDestroy()
 	{
-		// Stops the static LanguageManager delegate from reaching this object after it is
+		// Stops the game's static language delegate from reaching this object after it is
 		// destroyed.
-		LanguageManager.LanguageUpdatedDelegate -= UpdateLanguage;
+		GameModel.changedLanguageDelegate -= UpdateLanguage;
 	}
 
     public void UpdateLanguage(Language iLanguage)
     {
-        
+        displayName.Text = Localization.Localize("NEW_BOSS_BUTTON");
+        GameModel.instance.fontModel.SetNewBossFont(displayName);
     }
 }

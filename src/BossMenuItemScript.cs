@@ -70,7 +70,27 @@ public class BossMenuItemScript : MonoBehaviour
     /// <param name="iBCP">The local prefs to update the menu with.</param>
     public void UpdateMenuBoss(BossCustomizationProfile iBCP)
     {
-
+        displayName.Text = iBCP.bossName;
+        LoadBase(iBCP.bossBaseID, BodyPartType.BODY, baseBodyLWFSprite);
+        LoadBase(iBCP.bossBaseID, BodyPartType.HEAD, baseHeadLWFSprite);
+        LoadBase(iBCP.bossBaseID, BodyPartType.LEFT_LEG, baseLeftFootLWFSprite);
+        LoadBase(iBCP.bossBaseID, BodyPartType.LEFT_HAND, baseLeftHandLWFSprite);
+        LoadBase(iBCP.bossBaseID, BodyPartType.RIGHT_LEG, baseRightFootLWFSprite);
+        LoadBase(iBCP.bossBaseID, BodyPartType.RIGHT_HAND, baseRightHandLWFSprite);
+        LoadClothing(iBCP.clothingID, BodyPartType.BODY, clothesLWFSprite);
+        LoadClothing(iBCP.clothingID, BodyPartType.LEFT_HAND, leftHandLWFSprite);
+        LoadClothing(iBCP.clothingID, BodyPartType.RIGHT_HAND, rightHandLWFSprite);
+        LoadShoe(iBCP.shoeID, BodyPartType.LEFT_LEG, leftShoesLWFSprite);
+        LoadShoe(iBCP.shoeID, BodyPartType.RIGHT_LEG, rightShoesLWFSprite);
+        LoadBeard(iBCP.beardID);
+        LoadEye(iBCP.eyeID);
+        LoadEyeBrow(iBCP.eyeID);
+        LoadHair(iBCP.hairID);
+        LoadMouth(iBCP.mouthID);
+        LoadNose(iBCP.noseID);
+        LoadHat(iBCP.hatID);
+        LoadGlasses(iBCP.glassesID);
+        clickArea.AddInputDelegate(BossMenuItemHandler);
     }
 
     /// <summary>
@@ -82,6 +102,7 @@ public class BossMenuItemScript : MonoBehaviour
 		if (ptr.evt == POINTER_INFO.INPUT_EVENT.PRESS) {
 			if (bossMenuItemClickedDelegate != null) {
 				clickArea.enabled = false; // turn it off so that the menu is not clickable for the next 0.2 seconds
+				Timing.instance.AddTimer(0.2f, () => { if (clickArea != null) clickArea.enabled = true; });
 				// Sends the stored menuIndex, not a value read from the profile at press time.
 				bossMenuItemClickedDelegate(menuIndex);
 			}
@@ -96,7 +117,7 @@ public class BossMenuItemScript : MonoBehaviour
     /// <param name="bodyPart">The body part.</param>
     void LoadBase (BossBaseID baseID, BodyPartType bodyPart, LWFSprite iSprite)
 	{
-
+		iSprite.movie.Get(bodyPart.ToString() + "_" + baseID.ToString().ToUpper()).PlayLoop();
 	}
 
 	/// <summary>
@@ -106,7 +127,7 @@ public class BossMenuItemScript : MonoBehaviour
 	/// <param name="bodyPart">The body part.</param>
 	void LoadClothing (ClothingID clothingID, BodyPartType bodyPart, LWFSprite iSprite)
 	{
-
+		iSprite.movie.Get(clothingID.ToString()).PlayLoop();
 	}
 
     /// <summary>
@@ -116,7 +137,7 @@ public class BossMenuItemScript : MonoBehaviour
     /// <param name="bodyPart">The body part.</param>
     void LoadShoe (ShoeID shoesID, BodyPartType bodyPart, LWFSprite iSprite)
 	{
-
+		iSprite.movie.Get(shoesID.ToString()).PlayLoop();
 	}
 
 	/// <summary>
@@ -125,7 +146,7 @@ public class BossMenuItemScript : MonoBehaviour
 	/// <param name="beardID">The beard I.</param>
 	public void LoadBeard (BeardID beardID)
 	{
-
+        beardLWFSprite.movie.Get(beardID.ToString()).PlayLoop();
 	}
 
     /// <summary>
@@ -134,7 +155,7 @@ public class BossMenuItemScript : MonoBehaviour
     /// <param name="eyeID">The eye I.</param>
     public void LoadEye(EyeID eyeID)
     {
-
+        eyeLWFSprite.movie.Get(eyeID.ToString()).PlayLoop();
     }
 
     /// <summary>
@@ -143,7 +164,7 @@ public class BossMenuItemScript : MonoBehaviour
     /// <param name="eyeBrowID">The eye brow I.</param>
     public void LoadEyeBrow(EyeID eyeBrowID)
     {
-
+        eyeBrowLWFSprite.movie.Get(eyeBrowID.ToString()).PlayLoop();
     }
 
     /// <summary>
@@ -152,7 +173,7 @@ public class BossMenuItemScript : MonoBehaviour
     /// <param name="hairID">The hair I.</param>
     public void LoadHair(HairID hairID)
     {
-
+        hairLWFSprite.movie.Get(hairID.ToString()).PlayLoop();
     }
 
     /// <summary>
@@ -161,7 +182,7 @@ public class BossMenuItemScript : MonoBehaviour
     /// <param name="mouthID">The mouth I.</param>
     public void LoadMouth(MouthID mouthID)
     {
-
+        mouthLWFSprite.movie.Get(mouthID.ToString()).PlayLoop();
     }
 
     /// <summary>
@@ -170,7 +191,7 @@ public class BossMenuItemScript : MonoBehaviour
     /// <param name="noseID">The nose I.</param>
     public void LoadNose(NoseID noseID)
     {
-
+        noseLWFSprite.movie.Get(noseID.ToString()).PlayLoop();
     }
 
     /// <summary>
@@ -179,7 +200,7 @@ public class BossMenuItemScript : MonoBehaviour
     /// <param name="hatID">The hat I.</param>
     public void LoadHat(HatID hatID)
     {
-
+        hatLWFSprite.movie.Get(hatID.ToString()).PlayLoop();
     }
 
     /// <summary>
@@ -188,7 +209,7 @@ public class BossMenuItemScript : MonoBehaviour
     /// <param name="glassesID">The glasses I.</param>
     public void LoadGlasses(GlassesID glassesID)
     {
-
+        glassesLWFSprite.movie.Get(glassesID.ToString()).PlayLoop();
     }
     #endregion
 }

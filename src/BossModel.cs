@@ -295,6 +295,19 @@ public class BossModel : MonoBehaviour
     }
 
     /// <summary>
+    /// Adds a newly bought boss, in the default look, as the last of the user's bosses.
+    /// </summary>
+    public void AddUserBoss()
+    {
+        int bossIndex = allUserBossCustomizations.Count;
+        BossCustomizationProfile profile = new BossCustomizationProfile(false);
+        profile.UpdateName("Boss " + (bossIndex + 1));
+        profile.UpdateIndex(bossIndex);
+        allUserBossCustomizations[bossIndex] = profile;
+        GameModel.instance.saveModel.SetNeedToSaveBossModel();
+    }
+
+    /// <summary>
     /// Marks an item bought, so it stays bought after a restart.
     /// </summary>
     public void BuyCustomization(BossCustomizationCategory iCategory, int iID)

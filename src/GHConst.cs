@@ -38,6 +38,17 @@ public static class GHConst
     /// Coin prices from this amount show shortened (12.5K).
     /// </summary>
     public const float MAX_KRYPTO = 10000;
+    /// <summary>
+    /// The next boss's price where PRICE_POINTS names none ("BUY_BOSS_<index>_COIN"/"_DIAMOND").
+    /// </summary>
+    public const float BOSS_PURCHASE_FIXED_COST_COIN_DEFAULT = 5000;
+    public const float BOSS_PURCHASE_FIXED_COST_DIAMOND_DEFAULT = 30;
+    public const int FACEBOOK_CONNECT_DIAMONDS = 10;
+    public static readonly System.Collections.Generic.Dictionary<string, float> PRICE_POINTS = new System.Collections.Generic.Dictionary<string, float>
+    {
+        { "BUY_BOSS_1_COIN", 1000 }, { "BUY_BOSS_1_DIAMOND", 10 },
+        { "BUY_BOSS_2_COIN", 2500 }, { "BUY_BOSS_2_DIAMOND", 20 }
+    };
     public const int MAX_FREE_SCRATCHES = 3;
     public const int SECONDS_TO_BUY_SCRATCH = 15;
     #endregion

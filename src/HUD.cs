@@ -507,6 +507,7 @@ public class HUD : MonoBehaviour
     /// </summary>
     public void OpenBuyBossPanel()
     {
+		Instantiate(prefabNewBossPanel);
     }
 
 	/// <summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using DarkTonic.MasterAudio;
 
 /// <summary>
 /// Panel that offers the next boss for coins or diamonds and plays its market sound until closed.
@@ -34,7 +33,7 @@ public class NewBossPanelScript : MonoBehaviour
 		diamondBuyButton.OnClick += DiamondBuyBossHandler;
 		
 		// use data for this panel: get all the info about the boss and display it on the panel
-		nextBossIndex = BossPersistentStats.currentBossPurchasedIndex + 1;
+		nextBossIndex = GameModel.instance.bossModel.allUserBossCustomizations.Count;
 
 		FigureOutPrices();
 		DisplayPrices();
@@ -43,43 +42,40 @@ public class NewBossPanelScript : MonoBehaviour
 
 
 		// An exception where this boss gets a different description in Korean
-	    if(nextBossIndex == 11 && LocalizationManager.instance.language == Language.KO)
+	    if(nextBossIndex == 11 && GameModel.language == Language.KO)
 		{
 			description.Text = Localization.Localize("NEW_BOSS_PANEL_DESCRIPTION") + "\n" + Localization.Localize("SOLDIER_BOSS_DESCRIPTION");
 		}
 		else
 		{
-			description.Text = Localization.Localize("NEW_BOSS_PANEL_DESCRIPTION") + "\n" + Localization.Localize(((BossID)nextBossIndex).ToString() + "_DESCRIPTION");
+			description.Text = Localization.Localize("NEW_BOSS_PANEL_DESCRIPTION") + "\n" + Localization.Localize("BOSS_" + nextBossIndex + "_DESCRIPTION");
 		}
 
-		SoundsBossHero.instance.PlayBossInMarket((BossID)nextBossIndex);
+		SoundManager.PlaySound(SoundEnum.BossInMarket, gameObject, true);
 
 		// Affordability is checked once at Start. Later balance changes do not re-enable the
 		// buttons.
-		coinBuyButton.enabled = Fortune.coinCount < coinCost ? false : true;
-		diamondBuyButton.enabled = Fortune.diamondCount < diamondCost ? false : true;
+		coinBuyButton.enabled = GameModel.instance.playerModel.playerInfo.coins < coinCost ? false : true;
+		diamondBuyButton.enabled = GameModel.instance.playerModel.playerInfo.diamonds < diamondCost ? false : true;
 
-		LocalizationManager.instance.OnLanguageChanged += UpdateLanguage;
+		GameModel.changedLanguageDelegate += UpdateLanguage;
 
 		coinPrice.ScaleFont();
 	}
 	
 	void OnDestroy()
 	{
-		LocalizationManager.instance.OnLanguageChanged -= UpdateLanguage;
+		GameModel.changedLanguageDelegate -= UpdateLanguage;
 	}
 	
 	/// <summary>
-	/// Start from the defaults and let the price table override each currency. If either key is
-	/// missing, the diamond price is recomputed from BossManager.
+	/// Start from the defaults and let the price table override each currency.
 	/// </summary>
 	void FigureOutPrices()
 	{
 		// default values
-		coinCost = GameConstants.BOSS_PURCHASE_FIXED_COST_COIN_DEFAULT;
-		diamondCost = GameConstants.BOSS_PURCHASE_FIXED_COST_DIAMOND_DEFAULT;
-
-		bool hasDefaultPriceList = false;
+		coinCost = GHConst.BOSS_PURCHASE_FIXED_COST_COIN_DEFAULT;
+		diamondCost = GHConst.BOSS_PURCHASE_FIXED_COST_DIAMOND_DEFAULT;
 
 		int facebookConnectGivenDiamonds = 0;
 
@@ -87,42 +83,17 @@ public class NewBossPanelScript : MonoBehaviour
 		// table price of 50 with a bonus of 10 shows 40.
 		if(Facebook.instance.isConnected && !FacebookConnect.instance.hasConnectBonusEverBeenGiven)
 		{
-			facebookConnectGivenDiamonds = GameConstants.FACEBOOK_CONNECT_DIAMONDS;
+			facebookConnectGivenDiamonds = GHConst.FACEBOOK_CONNECT_DIAMONDS;
 		}
 
-		if(GameConstants.pricePointsTable.ContainsKey("BUY_BOSS_" + nextBossIndex + "_COIN"))
+		if(GHConst.PRICE_POINTS.ContainsKey("BUY_BOSS_" + nextBossIndex + "_COIN"))
 		{
-			coinCost = GameConstants.pricePointsTable["BUY_BOSS_" + nextBossIndex + "_COIN"];
-		}
-		else
-		{
-			hasDefaultPriceList = true;
+			coinCost = GHConst.PRICE_POINTS["BUY_BOSS_" + nextBossIndex + "_COIN"];
 		}
 		
-		if(GameConstants.pricePointsTable.ContainsKey("BUY_BOSS_" + nextBossIndex + "_DIAMOND"))
+		if(GHConst.PRICE_POINTS.ContainsKey("BUY_BOSS_" + nextBossIndex + "_DIAMOND"))
 		{
-			diamondCost = GameConstants.pricePointsTable["BUY_BOSS_" + nextBossIndex + "_DIAMOND"] - facebookConnectGivenDiamonds;
-		}
-		else
-		{
-			hasDefaultPriceList = true;
-		}
-
-		if(hasDefaultPriceList)
-		{
-			List<BossID> bossList = BossManager.instance.GetAllUnlockableBoss(HUD.instance.hero);
-			
-			for(int i = 0; i < bossList.Count; i++)
-			{
-				BossID BID = bossList[i];
-				if(BID == (BossID)nextBossIndex)
-				{
-					float totalPVA = BossManager.instance.GetBossPVACost(HUD.instance.hero, BID);
-					
-					diamondCost = BossManager.instance.GetBossDiamondCost(HUD.instance.hero, BID, totalPVA);
-					break;
-				}
-			}
+			diamondCost = GHConst.PRICE_POINTS["BUY_BOSS_" + nextBossIndex + "_DIAMOND"] - facebookConnectGivenDiamonds;
 		}
 	}
 
@@ -145,66 +116,53 @@ public class NewBossPanelScript : MonoBehaviour
 	{
 		if(iButton == blackBuyBossButton)
 		{
-			MasterAudio.PlaySoundAndForget("snd_cancel_blank_region");
+			SoundManager.PlaySound(SoundEnum.CancelBlankRegion, gameObject, true);
 		}
 		else
 		{
-			SoundsButton.instance.ButtonClick();	
+			SoundManager.PlaySound(SoundEnum.ButtonClick, gameObject, true);
 		}
 
-		SoundsBossHero.instance.StopBossInMarket((BossID)nextBossIndex);
+		SoundManager.StopSound(SoundEnum.BossInMarket);
 
 		Destroy(gameObject);
 	}
 	
 	void CoinBuyBossHandler(tk2dButton iButton)
 	{
-		SoundsButton.instance.ButtonClick();	
+		SoundManager.PlaySound(SoundEnum.ButtonClick, gameObject, true);
 
 		// Funds are checked again at click time, since the balance may have changed since Start.
-		if(Fortune.coinCount >= coinCost)
+		if(GameModel.instance.playerModel.playerInfo.coins >= coinCost)
 		{
-			Fortune.AddDollar(-coinCost);
+			GameModel.instance.playerModel.SpendCoins(coinCost);
 			
-			// Destroy takes effect at the end of the frame, so the index assignment below still
-			// runs.
+			// Destroy takes effect at the end of the frame, so the new boss below is still added.
 			Destroy(gameObject);
 
-			BossPersistentStats.currentBossPurchasedIndex = nextBossIndex;					
+			GameModel.instance.bossModel.AddUserBoss();
+			HUD.instance.mainMenu.ShowBossesPage();
 		}
 	}
 
 	void DiamondBuyBossHandler(tk2dButton iButton)
 	{
-		if(Fortune.diamondCount >= diamondCost)
+		PlayerModel playerModel = GameModel.instance.playerModel;
+		if(playerModel.playerInfo.diamonds >= diamondCost)
 		{
-			if(FortuneIAP.instance.isInventorySetup)
-			{
-				BillingManager.instance.PurchaseBossWithDiamonds(nextBossIndex, delegate(Store iStore, string iTransactionId, string iPurchaseDescription)
-				{
-					SoundsButton.instance.ButtonClick();	
-				},
-				delegate(string iErrorMessage)
-				{
-					
-				});
-			}
+			playerModel.SpendDiamonds(diamondCost);
+			StatsModel.instance.IncrementDiamondSpentBossBuy(diamondCost);
+			SoundManager.PlaySound(SoundEnum.ButtonClick, gameObject, true);
+			GameModel.instance.bossModel.AddUserBoss();
+			HUD.instance.mainMenu.ShowBossesPage();
+			Destroy(gameObject);
 		}
 		else
 		{
-			// Not enough diamonds opens the purchase screen, pauses the game and disables both buy
-			// buttons.
-			GameObject purchaseGO = (GameObject)Instantiate(Resources.Load("GamePurchases"));
-			purchaseGO.name = "GamePurchases";
-			
-			vp_Utility.LockCursor = false;
-			
-			HUDPause.instance.Pause();
-
+			// Not enough diamonds disables both buy buttons; the store's funding panel opens here
+			// once the store (IAPModel) is in the game.
 			coinBuyButton.enabled = false;
-			coinBuyButton.gameObject.GetComponentInChildren<ColorAndAlphaEffect>().canTween = false;
 			diamondBuyButton.enabled = false;
-			diamondBuyButton.gameObject.GetComponentInChildren<ColorAndAlphaEffect>().canTween = false;
 		}
 	}
 

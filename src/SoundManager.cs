@@ -86,6 +86,18 @@ public class SoundManager : MonoBehaviour {
 	}
 
 	/// <summary>
+	/// Stops every source playing that sound.
+	/// </summary>
+	public static void StopSound(SoundEnum iSound)
+	{
+		if (sharedInstance == null)
+			return;
+		foreach (AudioSource source in sharedInstance.allSounds.Keys)
+			if (source != null && source.clip == sharedInstance.preloadedSound[iSound])
+				source.Stop();
+	}
+
+	/// <summary>
 	/// Plays the clip once on a source of its own. A sound from an object away from the camera is
 	/// quieter, silent beyond maxVolumeDistance, unless the distance is ignored; a muted game plays it
 	/// silent.

@@ -60,3 +60,56 @@ public class BossCustomizationTests
 		Assert.Equal("Suit", BossScript.GetBossObject().transform.Find("Body/Clothes").GetComponent<LWFSprite>().movie.currentClip);
 	}
 }
+
+public class BossMenuTests
+{
+	const string PAGE = "HUD/MainMenu/BossesPage/";
+
+	static void PressTile(string iPath)
+	{
+		Assert.True(GameObject.Find(iPath).GetComponent<UIButton>().Press());
+		Engine.Frame();
+	}
+
+	[Fact]
+	public void TheBossesPageSellsNewBossesAndAPressSelectsTheNextToSpawn()
+	{
+		GameStart.NewGame();
+		GameStart.player.AddCoins(1500, IncomeType.BOSS_KILL);
+		GameStart.player.AddDiamonds(25, IncomeType.OBJECTIVE);
+		GameStart.Press("HUD/OpenMenuButton");
+		GameStart.Press("HUD/MainMenu/BossesTab");
+		Assert.Equal("Joe", GameStart.TextAt(PAGE + "Boss0/Name"));
+		Assert.Equal("New boss", GameStart.TextAt(PAGE + "NewBoss/Name"));
+
+		PressTile(PAGE + "NewBoss");
+		Assert.Equal("1,000", GameStart.TextAt("NewBossPanel(Clone)/CoinBuyButton/Price"));
+		Assert.Equal("10", GameStart.TextAt("NewBossPanel(Clone)/DiamondBuyButton/Price"));
+		GameStart.Press("NewBossPanel(Clone)/CoinBuyButton");
+		Assert.Null(GameObject.Find("NewBossPanel(Clone)"));
+		Assert.Equal(500, GameStart.player.playerInfo.coins);
+		Assert.Equal("Boss 2", GameStart.TextAt(PAGE + "Boss1/Name"));
+
+		PressTile(PAGE + "NewBoss");
+		Assert.Equal("20", GameStart.TextAt("NewBossPanel(Clone)/DiamondBuyButton/Price"));
+		GameStart.Press("NewBossPanel(Clone)/DiamondBuyButton");
+		Assert.Equal(5, GameStart.player.playerInfo.diamonds);
+		Assert.Equal(3, GameModel.instance.bossModel.allUserBossCustomizations.Count);
+
+		PressTile(PAGE + "NewBoss");
+		Assert.False(GameObject.Find("NewBossPanel(Clone)/DiamondBuyButton").GetComponent<tk2dButton>().Press());
+		Assert.False(GameObject.Find("NewBossPanel(Clone)/CoinBuyButton").GetComponent<tk2dButton>().Press());
+		GameStart.Press("NewBossPanel(Clone)/CloseButton");
+		Assert.Null(GameObject.Find("NewBossPanel(Clone)"));
+		Assert.Equal(3, GameModel.instance.bossModel.allUserBossCustomizations.Count);
+
+		PressTile(PAGE + "Boss1");
+		Assert.Equal("Boss 2", GameModel.instance.bossModel.currentSelectedBoss.bossName);
+		GameStart.Press("HUD/CloseMenuButton");
+		BossHandler.instance.RemoveBoss(BossScript.GetBossObject());
+		Engine.Frame();
+		BossHandler.instance.ReviveBoss();
+		Assert.Equal("Boss 2", BossHandler.instance.bossCustomizationProfile.bossName);
+		Assert.Equal(1, GameStart.Restart().playerModel.playerInfo.lastSelectedBossIndex);
+	}
+}

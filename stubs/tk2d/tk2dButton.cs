@@ -18,10 +18,10 @@ public class tk2dButton : MonoBehaviour
 		isInputDeactivated = iDeactivated;
 	}
 
-	/// <summary>A finger lands on the button; nothing happens while it is hidden or its input is off.</summary>
+	/// <summary>A finger lands on the button; nothing happens while it is hidden, disabled or its input is off.</summary>
 	public bool Down()
 	{
-		if (isInputDeactivated || !gameObject.activeInHierarchy)
+		if (!enabled || isInputDeactivated || !gameObject.activeInHierarchy)
 			return false;
 		if (ButtonDownEvent != null)
 			ButtonDownEvent(this);
