@@ -1,6 +1,7 @@
 /*
  * Base MonoBehaviour that drives a GenericLWFSprite. Awake moves the object to z = 0 unless
- * overridePos is set, and disables the component when no sprite is connected. Play and Stop
+ * overridePos is set, and disables the component when no sprite is connected; otherwise it hears
+ * when the sprite's animations complete. Play and Stop
  * forward to the sprite, with Play passing the looped flag. All hooks are virtual so subclasses
  * can extend them.
  */
@@ -51,8 +52,8 @@ public class GenericLWFScript : MonoBehaviour
             // block direct method calls.
             enabled = false;
         }
-
-
+        else
+            lwfSprite.lwf.AddFrameEventListener(AnimationCompleteHandler);
     }
 	
 	public virtual void PlayAnimation()
@@ -65,6 +66,14 @@ public class GenericLWFScript : MonoBehaviour
     {
         lwfSprite.StopAnimation();
     }
+
+	/// <summary>
+	/// The handler is told each time a played animation completes.
+	/// </summary>
+	public void RegisterAnimationCompleteDelegate(LWFSprite.LWFAnimationCompleteDelegate iHandler)
+	{
+		lwfSprite.AnimationCompleteDelegate += iHandler;
+	}
 	
 	/// <summary>
 	/// This function gets called whenever an animation completes and now LWF agnostic
@@ -81,7 +90,7 @@ public class GenericLWFScript : MonoBehaviour
 	/// </summary>
     protected virtual void OnDestroy()
     {
-		if(lwfSprite != null) lwfSprite.lwf.AddFrameEventListener(AnimationCompleteHandler);
+		if(lwfSprite != null) lwfSprite.lwf.RemoveFrameEventListener(AnimationCompleteHandler);
     }
 	
 	

@@ -4,7 +4,13 @@ using UnityEngine;
 
 public class LWFSprite : MonoBehaviour
 {
-	public delegate void AnimationCompleteDelegate(int iStartFrame, int iEndFrame);
+	public delegate void LWFAnimationCompleteDelegate(int iStartFrame, int iEndFrame);
+
+	/// <summary>Told when a whole animation played once ends.</summary>
+	public LWFAnimationCompleteDelegate AnimationCompleteDelegate;
+	public LWF lwf = new LWF();
+	/// <summary>The movie's last frame; PlayAnimation plays the frames before it.</summary>
+	public int totalFrames;
 
 	public LWFMovieClip movie = new LWFMovieClip("_root");
 	public bool visible = true;
@@ -17,7 +23,7 @@ public class LWFSprite : MonoBehaviour
 	/// <summary>The frames where the movie's timeline stops; a clip played once ends at the next one.</summary>
 	public int[] stopFrames = new int[0];
 	private float frameTime;
-	private AnimationCompleteDelegate finishFrameListeners;
+	private LWFAnimationCompleteDelegate finishFrameListeners;
 
 	public void PlayClip(int iFrame)
 	{
@@ -34,6 +40,25 @@ public class LWFSprite : MonoBehaviour
 		startFrame = iStartFrame;
 		endFrame = iEndFrame;
 		Play(true);
+	}
+
+	/// <summary>Plays the whole movie, once or looped.</summary>
+	public void PlayAnimation(bool iLoop)
+	{
+		startFrame = 0;
+		endFrame = totalFrames;
+		Play(iLoop);
+	}
+
+	public void StopAnimation()
+	{
+		isPlaying = false;
+	}
+
+	/// <summary>A looped animation plays on to its end, then stops.</summary>
+	public void StopLoopAnimation()
+	{
+		isLooping = false;
 	}
 
 	private void Play(bool iLoop)
@@ -59,18 +84,43 @@ public class LWFSprite : MonoBehaviour
 				isPlaying = false;
 				if (finishFrameListeners != null)
 					finishFrameListeners(startFrame, endFrame);
+				if (AnimationCompleteDelegate != null)
+					AnimationCompleteDelegate(startFrame, endFrame);
+				lwf.FireFrameEvent(startFrame, endFrame);
 				return;
 			}
 		}
 	}
 
-	public void AddFinishFrameNotifyListener(AnimationCompleteDelegate iListener)
+	public void AddFinishFrameNotifyListener(LWFAnimationCompleteDelegate iListener)
 	{
 		finishFrameListeners += iListener;
 	}
 
-	public void RemoveFinishFrameNotifyListener(AnimationCompleteDelegate iListener)
+	public void RemoveFinishFrameNotifyListener(LWFAnimationCompleteDelegate iListener)
 	{
 		finishFrameListeners -= iListener;
+	}
+}
+
+/// <summary>The LWF movie behind a sprite: it tells its frame-event listeners when a clip ends.</summary>
+public class LWF
+{
+	private LWFSprite.LWFAnimationCompleteDelegate frameEventListeners;
+
+	public void AddFrameEventListener(LWFSprite.LWFAnimationCompleteDelegate iListener)
+	{
+		frameEventListeners += iListener;
+	}
+
+	public void RemoveFrameEventListener(LWFSprite.LWFAnimationCompleteDelegate iListener)
+	{
+		frameEventListeners -= iListener;
+	}
+
+	internal void FireFrameEvent(int iStartFrame, int iEndFrame)
+	{
+		if (frameEventListeners != null)
+			frameEventListeners(iStartFrame, iEndFrame);
 	}
 }
