@@ -201,7 +201,8 @@ public class BodyPart : MonoBehaviour
                 bossBodyPartLWF.ResetWoundDestroyTimer(iWoundID);
 		}
 		
-		ApplyWound(iWoundID);
+		if ( bossBodyPartLWF != null )
+			bossBodyPartLWF.ApplyWound( iWoundID, iDur );
 	}
 	
 	

@@ -33,6 +33,10 @@ public class BossTests
 
 		Engine.Step(4);
 		Assert.False(headLWF.wound1Script.renderer.enabled);
+		boss.setMutilationWound(head.gameObject, WoundID.TennisRacketBScratch, 0.2f);
+		Assert.True(headLWF.wound2Script.renderer.enabled);
+		Engine.Step(1);
+		Assert.False(headLWF.wound2Script.renderer.enabled);
 
 		float coins = GameStart.player.playerInfo.coins;
 		boss.DamageBoss(60, Part("LeftLeg"), WeaponID.TennisRacketA, WoundID.TennisRacketBScratch);
