@@ -23,7 +23,11 @@ public class EnumBossCustomizationCategory : MonoBehaviour
     /// on and off as a trigger for UIButton() and HUD/CustomizationMenu scripts
     /// </summary>
     /// <param name="On"></param>
+    /// <summary>
+    /// The selected category's icon shows lit, the others dimmed.
+    /// </summary>
     public void TurnButtonTo(bool On)
     {
+        spriteIcon.color = On ? Color.white : Color.gray;
     }
 }

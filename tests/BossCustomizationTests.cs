@@ -36,7 +36,12 @@ public class BossCustomizationTests
 		Assert.Equal(200, GameStart.player.playerInfo.coins);
 		Assert.Null(GameObject.Find(MENU + "BuyButton"));
 
-		GameStart.player.AddXP(300);
+		GameStart.Press(MENU + "Categories/HAIR");
+		Assert.Equal("100", GameStart.TextAt(MENU + "ItemList/HAIR_Short/Unlocked/Tag/Cost"));
+		Assert.Null(GameObject.Find(MENU + "ItemList/CLOTHING_Suit"));
+		Assert.Equal(Color.gray, GameObject.Find(MENU + "Categories/CLOTHING").GetComponent<tk2dSprite>().color);
+		GameStart.Press(MENU + "Categories/CLOTHING");
+				GameStart.player.AddXP(300);
 		Engine.Frame();
 		Assert.Null(GameObject.Find(MENU + "ItemList/CLOTHING_Sweater/Locked"));
 
