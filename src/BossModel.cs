@@ -9,6 +9,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
+using LitJson;
 
 /**
  * Manages all data about bosses
@@ -53,6 +54,9 @@ public class BossModel : MonoBehaviour
     /// Null until assigned, as every reference-type field starts, so check it before use.
     /// </summary>
     public BossCustomizationProfile currentSelectedBoss;
+
+    private System.Collections.IDictionary[] categoryInfo;
+    private List<string> savedBoughtCustomizations;
 
     /// <summary>
     /// A missing ID makes the indexer throw KeyNotFoundException, while reading with TryGetValue
@@ -205,6 +209,30 @@ public class BossModel : MonoBehaviour
     /// <param name="iJSONString">JSON string</param>
     public void Initialize(string iJSONString)
     {
+        allUserBossCustomizations = new Dictionary<int, BossCustomizationProfile>();
+        Dictionary<string, bool> savedNewCustomizations = new Dictionary<string, bool>();
+        savedBoughtCustomizations = new List<string>();
+        if ( !string.IsNullOrEmpty(iJSONString) )
+        {
+            JsonData data = JsonMapper.ToObject(iJSONString);
+            foreach ( string key in data["new"].Keys )
+                savedNewCustomizations[key] = (bool)data["new"][key];
+            foreach ( JsonData key in data["bought"] )
+                savedBoughtCustomizations.Add((string)key);
+            foreach ( JsonData saved in data["profiles"] )
+            {
+                Dictionary<string, object> profile = new Dictionary<string, object>();
+                foreach ( string key in saved.Keys )
+                    profile[key] = saved[key].IsString ? (object)(string)saved[key] : (int)saved[key];
+                allUserBossCustomizations[(int)saved["bossIndex"]] = new BossCustomizationProfile(profile);
+            }
+        }
+        if ( allUserBossCustomizations.Count == 0 )
+            allUserBossCustomizations[0] = new BossCustomizationProfile(true);
+
+        LoadAllBossCustomizationInfo(savedNewCustomizations);
+        LoadAllBossText();
+        SetSelectedBossCustomizationProfile(GameModel.instance.playerModel.playerInfo.lastSelectedBossIndex);
     }
 
     /// <summary>
@@ -213,6 +241,104 @@ public class BossModel : MonoBehaviour
     /// <param name="iSavedNewCustomizations">new customizations</param>
     private void LoadAllBossCustomizationInfo(Dictionary<string, bool> iSavedNewCustomizations)
     {
+        allBossVoiceInfo = new Dictionary<BossVoiceID, BossCustomizationInfo>();
+        allBossBaseInfo = new Dictionary<BossBaseID, BossCustomizationInfo>();
+        allClothingInfo = new Dictionary<ClothingID, BossCustomizationInfo>();
+        allShoeInfo = new Dictionary<ShoeID, BossCustomizationInfo>();
+        allHatInfo = new Dictionary<HatID, BossCustomizationInfo>();
+        allBeardInfo = new Dictionary<BeardID, BossCustomizationInfo>();
+        allEyeInfo = new Dictionary<EyeID, BossCustomizationInfo>();
+        allHairInfo = new Dictionary<HairID, BossCustomizationInfo>();
+        allMouthInfo = new Dictionary<MouthID, BossCustomizationInfo>();
+        allNoseInfo = new Dictionary<NoseID, BossCustomizationInfo>();
+        allGlassesInfo = new Dictionary<GlassesID, BossCustomizationInfo>();
+        allBossCustomizationInfo = new List<BossCustomizationInfo>();
+        // in BossCustomizationCategory order
+        categoryInfo = new System.Collections.IDictionary[] { allBossVoiceInfo, allBossBaseInfo, allClothingInfo, allShoeInfo, allHatInfo, allBeardInfo, allEyeInfo, allHairInfo, allMouthInfo, allNoseInfo, allGlassesInfo };
+        GHConst.CUSTOMIZE_BOSS_CATEGORY_COUNT = categoryInfo.Length;
+        GHConst.BOSS_VOICE_COUNT = Enum.GetValues(typeof(BossVoiceID)).Length;
+
+        List<BossCustomizationInfo>[] order = new List<BossCustomizationInfo>[categoryInfo.Length];
+        int playerLevel = GameModel.instance.playerModel.playerInfo.level;
+        foreach ( JsonData entry in JsonMapper.ToObject(((TextAsset)Resources.Load(GHConst.BOSS_CUSTOMIZATION_FILE)).text) )
+        {
+            BossCustomizationCategory category = (BossCustomizationCategory)Enum.Parse(typeof(BossCustomizationCategory), (string)entry["category"]);
+            System.Collections.IDictionary infos = categoryInfo[(int)category];
+            object id = Enum.Parse(infos.GetType().GetGenericArguments()[0], (string)entry["id"]);
+            string key = category + "." + id;
+            bool isNew;
+            if ( !iSavedNewCustomizations.TryGetValue(key, out isNew) )
+                isNew = (bool)entry["isNew"];
+            float costCoin = (float)J.Number(entry["costCoin"]);
+            float costDiamond = (float)J.Number(entry["costDiamond"]);
+            BossCustomizationInfo info = (BossCustomizationInfo)Activator.CreateInstance(typeof(BossCustomizationInfo), costCoin, costDiamond,
+                savedBoughtCustomizations.Contains(key) || (costCoin <= 0 && costDiamond <= 0), (int)entry["levelToUnlock"], (bool)entry["ratedR"], id, isNew);
+            if ( playerLevel >= info.levelToUnlock )
+                info.UnlockCustomization();
+            infos.Add(id, info);
+            allBossCustomizationInfo.Add(info);
+            if ( order[(int)category] == null )
+                order[(int)category] = new List<BossCustomizationInfo>();
+            order[(int)category].Add(info);
+        }
+        bossCustomizationInfoOrder = new BossCustomizationInfo[categoryInfo.Length][];
+        for ( int i = 0; i < order.Length; i++ )
+            bossCustomizationInfoOrder[i] = order[i] == null ? new BossCustomizationInfo[0] : order[i].ToArray();
+    }
+
+    /// <summary>
+    /// A category's items by their ID, in the catalog's order.
+    /// </summary>
+    public System.Collections.IDictionary GetCustomizationInfo(BossCustomizationCategory iCategory)
+    {
+        return categoryInfo[(int)iCategory];
+    }
+
+    /// <summary>
+    /// Adds a newly bought boss, in the default look, as the last of the user's bosses.
+    /// </summary>
+    public void AddUserBoss()
+    {
+        int bossIndex = allUserBossCustomizations.Count;
+        BossCustomizationProfile profile = new BossCustomizationProfile(false);
+        profile.UpdateName("Boss " + (bossIndex + 1));
+        profile.UpdateIndex(bossIndex);
+        allUserBossCustomizations[bossIndex] = profile;
+        GameModel.instance.saveModel.SetNeedToSaveBossModel();
+    }
+
+    /// <summary>
+    /// Marks an item bought, so it stays bought after a restart.
+    /// </summary>
+    public void BuyCustomization(BossCustomizationCategory iCategory, int iID)
+    {
+        System.Collections.IDictionary infos = categoryInfo[(int)iCategory];
+        object id = Enum.ToObject(infos.GetType().GetGenericArguments()[0], iID);
+        ((BossCustomizationInfo)infos[id]).BuyCustomization();
+        savedBoughtCustomizations.Add(iCategory + "." + id);
+        GameModel.instance.saveModel.SetNeedToSaveBossModel();
+    }
+
+    /// <summary>
+    /// The user's bosses, the items bought and the NEW marks, as saved in the save file.
+    /// </summary>
+    public string ToJSONString()
+    {
+        JsonData data = new JsonData();
+        data["profiles"] = new JsonData();
+        data["profiles"].SetJsonType(JsonType.Array);
+        foreach ( BossCustomizationProfile profile in allUserBossCustomizations.Values )
+            data["profiles"].Add(profile.ToJSONData());
+        data["bought"] = new JsonData();
+        data["bought"].SetJsonType(JsonType.Array);
+        foreach ( string key in savedBoughtCustomizations )
+            data["bought"].Add(key);
+        data["new"] = new JsonData();
+        data["new"].SetJsonType(JsonType.Object);
+        for ( int category = 0; category < categoryInfo.Length; category++ )
+            foreach ( System.Collections.DictionaryEntry entry in categoryInfo[category] )
+                data["new"][(BossCustomizationCategory)category + "." + entry.Key] = ((BossCustomizationInfo)entry.Value).isNew;
+        return data.ToJson();
     }
 
     /// <summary>
@@ -220,6 +346,30 @@ public class BossModel : MonoBehaviour
     /// </summary>
     private void LoadAllBossText()
     {
+        allBossText = new Dictionary<string, string[]>();
+        JsonData data = JsonMapper.ToObject(((TextAsset)Resources.Load(GHConst.BOSS_TEXT_FILE)).text);
+        foreach ( string language in data.Keys )
+        {
+            foreach ( string key in data[language].Keys )
+            {
+                JsonData lines = data[language][key];
+                string[] texts = new string[lines.Count];
+                for ( int i = 0; i < lines.Count; i++ )
+                    texts[i] = (string)lines[i];
+                allBossText[language + "." + key] = texts;
+            }
+        }
+    }
+
+    /// <summary>
+    /// One of the boss's lines for that moment in the current language (English where it has none).
+    /// </summary>
+    public string GetBossText(string iKey)
+    {
+        string[] texts;
+        if ( !allBossText.TryGetValue(GameModel.language + "." + iKey, out texts) && !allBossText.TryGetValue(Language.EN + "." + iKey, out texts) )
+            return iKey;
+        return texts[UnityEngine.Random.Range(0, texts.Length)];
     }
     #endregion
 
@@ -229,5 +379,12 @@ public class BossModel : MonoBehaviour
     /// <param name="bossIndex">Index of the selected user customized boss</param>
     public void SetSelectedBossCustomizationProfile(int bossIndex)
     {
+        if ( !allUserBossCustomizations.TryGetValue(bossIndex, out currentSelectedBoss) )
+        {
+            bossIndex = 0;
+            currentSelectedBoss = allUserBossCustomizations[0];
+        }
+        GameModel.instance.playerModel.playerInfo.lastSelectedBossIndex = bossIndex;
+        GameModel.instance.saveModel.SetNeedToSaveBossModel();
     }
 }

@@ -309,6 +309,7 @@ public class GameModel : MonoBehaviour
         gameObject.AddComponent<WebModel>();
         instantBattleModel = gameObject.AddComponent<InstantBattleModel>();
         gameObject.AddComponent<IAPModel>().fundingPanelPrefab = (GameObject)Resources.Load("Prefabs/FundingPanel");
+        bossModel = gameObject.AddComponent<BossModel>();
 
         saveModel.LoadGame();
         isNewGame = saveModel.saveCount == 0;
@@ -321,6 +322,8 @@ public class GameModel : MonoBehaviour
         bossTalkBubbleIsOn = PlayerPrefs.GetInt("BossTalkBubble", 1) == 1;
         Instantiate(Resources.Load("Prefabs/HUD")).name = "HUD";
         new GameObject("EveryplayManager").AddComponent<EveryplayManager>();
+        Instantiate(Resources.Load("Prefabs/BossHandler"));
+        Instantiate(Resources.Load("Prefabs/GameView"));
 
         PlayerInfo player = playerModel.playerInfo;
         Debug.Log((isNewGame ? "New game" : "Loaded save " + saveModel.saveCount) + ": level " + player.level + ", xp " + player.xp

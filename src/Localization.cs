@@ -26,11 +26,21 @@ public static class Localization
 	}
 
 	/// <summary>
-	/// A whole number with its thousands marked, such as 12,500.
+	/// A whole amount with thousands separators, such as 12,500.
 	/// </summary>
-	public static string FormatNumberCash(float iValue)
+	public static string FormatNumberCash(float iNumber)
 	{
-		return iValue.ToString("N0", System.Globalization.CultureInfo.InvariantCulture);
+		return iNumber.ToString("N0", System.Globalization.CultureInfo.InvariantCulture);
+	}
+
+	/// <summary>
+	/// A large amount shortened to thousands or millions, such as 12.5K.
+	/// </summary>
+	public static string FormatNumberShort(float iNumber)
+	{
+		if (iNumber >= 1000000)
+			return (iNumber / 1000000).ToString("0.#", System.Globalization.CultureInfo.InvariantCulture) + "M";
+		return (iNumber / 1000).ToString("0.#", System.Globalization.CultureInfo.InvariantCulture) + "K";
 	}
 
 	private static void Load()

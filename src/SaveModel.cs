@@ -37,6 +37,7 @@ public class SaveModel : MonoBehaviour
 		currentSaveFile.weaponModelSaveString = GameModel.instance.weaponModel.ToJSONString();
 		currentSaveFile.instantBattleModelSaveString = GameModel.instance.instantBattleModel.ToJSONString();
 		currentSaveFile.adsModelSaveString = AdsModel.instance.ToJSONString();
+		currentSaveFile.bossModelSaveString = GameModel.instance.bossModel.ToJSONString();
 		currentSaveFile.saveCount++;
 		currentSaveFile.lastSavedVersion = GameModel.appVersion;
 		currentSaveFile.Save();
@@ -85,6 +86,7 @@ public class SaveModel : MonoBehaviour
 		gameModel.skinModel.Initialize(currentSaveFile);
 		gameModel.instantBattleModel.LoadFromJSON(currentSaveFile.instantBattleModelSaveString);
 		AdsModel.instance.Initialize(currentSaveFile.adsModelSaveString);
+		gameModel.bossModel.Initialize(currentSaveFile.bossModelSaveString);
 	}
 
 	public static void WriteSaveFile(string filename, object obj , Type iFileType)
