@@ -201,14 +201,19 @@ public class BossCustomizationMenuScript : MonoBehaviour {
 			return;
 		}
 		PlayerModel playerModel = gm.playerModel;
+		// Short of the price, the funding panel offers what is missing and nothing is bought.
 		if (pickedInfo.costDiamond > 0) {
-			if (playerModel.playerInfo.diamonds < pickedInfo.costDiamond)
+			if (playerModel.playerInfo.diamonds < pickedInfo.costDiamond) {
+				IAPModel.instance.ShowFundingPanel(true, pickedInfo.costDiamond - playerModel.playerInfo.diamonds, IAPConvertType.BOSS, pickedCategory + " " + pickedID);
 				return;
+			}
 			playerModel.SpendDiamonds(pickedInfo.costDiamond);
 		}
 		else {
-			if (playerModel.playerInfo.coins < pickedInfo.costCoin)
+			if (playerModel.playerInfo.coins < pickedInfo.costCoin) {
+				IAPModel.instance.ShowFundingPanel(false, pickedInfo.costCoin - playerModel.playerInfo.coins, IAPConvertType.BOSS, pickedCategory + " " + pickedID);
 				return;
+			}
 			playerModel.SpendCoins(pickedInfo.costCoin);
 		}
 		gm.bossModel.BuyCustomization(pickedCategory, pickedID);

@@ -180,6 +180,11 @@ public class InstantBattleModel : MonoBehaviour {
     {
         currentInstantBattle = iInstantBattleType;
         isCrowned = true;
+        // The boss on the stage wears the crown, with the instant battle's full HP.
+        BossScript boss = BossScript.GetBossObject();
+        boss.hasCrown = true;
+        boss.hpMax = GameModel.instance.serverVars.instantBattleHP;
+        boss.SetHealthBar(boss.hpMax, 1);
     }
 
     /// <summary>

@@ -159,8 +159,9 @@ public class NewBossPanelScript : MonoBehaviour
 		}
 		else
 		{
-			// Not enough diamonds disables both buy buttons; the store's funding panel opens here
-			// once the store (IAPModel) is in the game.
+			// Not enough diamonds opens the funding panel for the diamonds missing and disables both
+			// buy buttons.
+			IAPModel.instance.ShowFundingPanel(true, diamondCost - playerModel.playerInfo.diamonds, IAPConvertType.BOSS, "boss " + nextBossIndex);
 			coinBuyButton.enabled = false;
 			diamondBuyButton.enabled = false;
 		}

@@ -201,7 +201,11 @@ public class WeaponCustomizationMenuScript : MonoBehaviour
 		GameModel gameModel = GameModel.instance;
 		float cost = gameModel.skinModel.allSkinInfo[currentSkinID].skinCost;
 		if (gameModel.playerModel.playerInfo.coins < cost)
+		{
+			// Short of coins, the funding panel offers what is missing.
+			IAPModel.instance.ShowFundingPanel(false, cost - gameModel.playerModel.playerInfo.coins, IAPConvertType.WEAPON, weaponIconID + " " + currentSkinID);
 			return;
+		}
 		if (cost > 0)
 			gameModel.playerModel.SpendCoins(cost);
 		gameModel.weaponModel.allWeaponInfo[weaponIconID].SetSkinID(currentSkinID);

@@ -316,7 +316,10 @@ public class WeaponModel : MonoBehaviour
 		int cost = GetCollectWeaponNowCost(iWeaponID);
 		PlayerModel playerModel = GameModel.instance.playerModel;
 		if (playerModel.playerInfo.diamonds < cost)
+		{
+			IAPModel.instance.ShowFundingPanel(true, cost - playerModel.playerInfo.diamonds, IAPConvertType.SPEED_UP, iWeaponID.ToString());
 			return;
+		}
 		playerModel.SpendDiamonds(cost);
 		StatsModel.instance.IncrementDiamondSpentAssembleSpeedUp(cost);
 		playerModel.playerInfo.IncrementWeaponsSpedUp();
@@ -357,14 +360,18 @@ public class WeaponModel : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Buys one part for its diamonds; with too few diamonds nothing is bought.
+	/// Buys one part for its diamonds; with too few diamonds nothing is bought and the funding
+	/// panel offers the diamonds missing.
 	/// </summary>
 	public void BuyWeaponPart(WeaponPartID iWeaponPartID)
 	{
 		WeaponPartInfo part = allWeaponPartInfo[iWeaponPartID];
 		PlayerModel playerModel = GameModel.instance.playerModel;
 		if (playerModel.playerInfo.diamonds < part.costDiamond)
+		{
+			IAPModel.instance.ShowFundingPanel(true, part.costDiamond - playerModel.playerInfo.diamonds, IAPConvertType.WEAPON_PART, iWeaponPartID.ToString());
 			return;
+		}
 		playerModel.SpendDiamonds(part.costDiamond);
 		if (weaponPartNeedCount[iWeaponPartID] > 0)
 			StatsModel.instance.IncrementDiamondSpentWeaponPartsUnique(part.costDiamond);

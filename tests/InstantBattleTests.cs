@@ -36,9 +36,12 @@ public class InstantBattleTests
 		GameStart.Press("HUD/InstantCrownBossButton");
 		Assert.Null(GameObject.Find("HUD/InstantCrownBossButton"));
 		Assert.True(battle.isCrowned);
-		Assert.Equal(600, GameModel.instance.serverVars.instantBattleHP);
+		BossScript boss = BossScript.GetBossObject();
+		Assert.True(boss.hasCrown);
+		Assert.Equal(GameModel.instance.serverVars.instantBattleHP, boss.hp);
 
-		KillCrownedBoss();
+		boss.DamageBoss(boss.hp, boss.GetComponentInChildren<BodyPart>(), WeaponID.Fan, default(WoundID));
+		Engine.Frame();
 		Assert.Equal(5, GameStart.player.playerInfo.diamonds);
 		Assert.True(battle.battle1Done);
 		KillCrownedBoss();

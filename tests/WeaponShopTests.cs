@@ -220,9 +220,12 @@ public class WeaponShopTests
 		Assert.Equal(battery.costDiamond.ToString(), GameStart.TextAt(INVENTORY + "Bottom/BuyButton/Price"));
 		Assert.False(GameObject.Find(INVENTORY + "Bottom/SellButton").GetComponent<tk2dButton>().Press());
 
-		// too few diamonds buy nothing
+		// too few diamonds buy nothing, and the funding panel offers the diamonds missing
 		GameStart.Press(INVENTORY + "Bottom/BuyButton");
 		Assert.Equal(0, battery.count);
+		Assert.Equal("You need " + battery.costDiamond + " more diamonds", GameStart.TextAt("FundingPanel(Clone)/Description"));
+		GameObject.Find("FundingPanel(Clone)/CloseButton").GetComponent<UIButton>().Press();
+		Engine.Frame();
 		GameStart.player.AddDiamonds(battery.costDiamond, IncomeType.IAP);
 		GameStart.Press(INVENTORY + "Bottom/BuyButton");
 		Assert.Equal(1, battery.count);
