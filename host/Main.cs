@@ -1,6 +1,7 @@
 // The engine's part: creates the game's start object, runs frames, and leaves the game as a player would.
 // It is also the device: with its standard input redirected it reads the player's actions, one a line
-// (press <object path>, type <text>, wait <seconds>, look), running frames between them.
+// (press <object path>, type <text>, tap <x> <y>, drag <x1> <y1> <x2> <y2>, wait <seconds>, look), running
+// frames between them.
 // Usage: dotnet run --project host [-- frames [saveFolder]]
 using System;
 using System.IO;
@@ -10,6 +11,7 @@ using UnityEngine;
 public static class HostProgram
 {
 	const int FRAMES_AFTER_ACTION = 5;
+	const int DRAG_STEPS = 5;
 
 	public static void Main(string[] iArgs)
 	{
@@ -55,6 +57,8 @@ public static class HostProgram
 			case "type": Type(argument); break;
 			case "wait": Engine.Step(float.Parse(argument, System.Globalization.CultureInfo.InvariantCulture)); break;
 			case "look": Look(); break;
+			case "tap": Touch(argument + " " + argument); break;
+			case "drag": Touch(argument); break;
 			default: Console.WriteLine("unknown action: " + action); break;
 		}
 	}
@@ -68,6 +72,23 @@ public static class HostProgram
 		bool pressed = button != null ? button.Press() : uiButton != null && uiButton.Press();
 		if (!pressed)
 			Console.WriteLine("no button to press at " + iPath);
+	}
+
+	/// <summary>
+	/// A finger put down at the first screen point, slid to the second in a few frames and lifted.
+	/// </summary>
+	static void Touch(string iPoints)
+	{
+		float[] p = iPoints.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+		Vector2 from = new Vector2(p[0], p[1]), to = new Vector2(p[2], p[3]);
+		Input.SetTouches(new UnityEngine.Touch { position = from, phase = TouchPhase.Began });
+		Engine.Frame();
+		for (int i = 1; i <= DRAG_STEPS && from != to; i++)
+		{
+			Input.SetTouches(new UnityEngine.Touch { position = Vector2.Lerp(from, to, (float)i / DRAG_STEPS), phase = TouchPhase.Moved });
+			Engine.Frame();
+		}
+		Input.SetTouches(new UnityEngine.Touch { position = to, phase = TouchPhase.Ended });
 	}
 
 	/// <summary>Types the text into the open keyboard and presses its done key.</summary>
@@ -88,6 +109,9 @@ public static class HostProgram
 	{
 		foreach (SpriteText text in UnityEngine.Object.FindObjectsOfType<SpriteText>().Where(t => t.IsVisible()))
 			Console.WriteLine(PathOf(text.transform) + ": " + text.Text);
+		BossScript boss = BossScript.GetBossObject();
+		if (boss != null)
+			Console.WriteLine("Boss: HP " + boss.hp + " of " + boss.hpMax + (boss.isDead ? ", dead" : ""));
 	}
 
 	static string PathOf(Transform iTransform)

@@ -1,4 +1,3 @@
-using ZenbelixUtilities;
 using UnityEngine;
 
 /// <summary>
@@ -26,6 +25,7 @@ public class ArrowWeaponScript : HomingWeaponScript {
 	
 	override protected void Start() {
 		base.Start();
+		canCollideWall = willAttachToWall;
 	}
 	
 	protected override void Update()
@@ -37,7 +37,7 @@ public class ArrowWeaponScript : HomingWeaponScript {
 	{
 		Collider iCollider = iCollision.collider;
 		
-		if(iCollider.tag == Tag.RUNNABLE) {
+		if(iCollider.tag == GHConst.TAG_RUNNABLE) {
 			// Hitting a runnable turns this arrow's collider off at once.
 			GetComponent<Collider>().enabled = false;
 		}
@@ -49,17 +49,17 @@ public class ArrowWeaponScript : HomingWeaponScript {
 		Vector3 defaultForward = Vector3.right;
 		// The local axis treated as forward depends on the tag, and stays Vector3.right when no
 		// tag matches.
-		if(node.tag == Tag.RUNNABLE)
+		if(node.tag == GHConst.TAG_RUNNABLE)
 			defaultForward = -transform.up;
-		else if(node.tag == Tag.BOSS)
+		else if(node.tag == GHConst.TAG_BOSS)
 			defaultForward = -transform.right;
-		else if (node.tag == Tag.ARROW)
+		else if (node.tag == GHConst.TAG_ARROW)
 			defaultForward = transform.up;
 		
 		if (LookRotation && enabled)
 			transform.rotation = Quaternion.FromToRotation(defaultForward, iCollision.relativeVelocity);
 		
-		if (iCollider.tag == Tag.BOSS && !hasStabbedBoss)
+		if (iCollider.tag == GHConst.TAG_BOSS && !hasStabbedBoss)
 		{
 			// For example, a hit 0.01 s after launch scores nothing but still plays the hit sound
 			// and stops the arrow.
@@ -76,23 +76,23 @@ public class ArrowWeaponScript : HomingWeaponScript {
 				if(destroyColliderAfterStabbed)
 					GetComponent<Collider>().enabled = true;
 				
-				if (BossScript.instance != null && this.enabled)
+				if (BossScript.GetBossObject() != null && this.enabled)
 				{
 					if(willAttachToBoss)
 						Attach(iCollision);
 					else
-						BossScript.instance.PushBoss(velocity);
+						BossScript.GetBossObject().PushBoss(velocity);
 				}
 			}
 			
 			// Runs on every first boss hit, complete stab or not.
-			SoundManager.instance.PlaySoundEffect(SoundDefinitions.ARROW_HIT_WALL);
+			SoundManager.PlaySound(SoundEnum.ArrowHitWall, gameObject, true);
 			SetVelocity(Vector3.zero);
 		}
 		
 		// Runs in the same call after the stab block. hasStabbedBoss, set at the end, keeps the
 		// stab block from running twice.
-		if (iCollider.tag == Tag.BOSS && this.enabled)
+		if (iCollider.tag == GHConst.TAG_BOSS && this.enabled)
 		{
 			GetComponent<Rigidbody>().useGravity = false;
 			this.enabled = false;
@@ -109,13 +109,13 @@ public class ArrowWeaponScript : HomingWeaponScript {
 			
 			hasStabbedBoss = true;
 		}
-		else if(canCollideWall && iCollider.CompareTag(Tag.RUNNABLE))
+		else if(canCollideWall && iCollider.CompareTag(GHConst.TAG_RUNNABLE))
 		{
 			Attach(iCollision);
 			
-			if (iCollider.tag == Tag.WALL_DEFAULT || iCollider.tag == Tag.WALL_DANGERZONE)
+			if (iCollider.tag == GHConst.TAG_WALL || iCollider.tag == GHConst.TAG_WALL_DANGERZONE)
 			{
-				if(BossScript.instance.isRampaging)
+				if(BossScript.GetBossObject().isRampaging)
 				{
 					Vector3 mirroredOppositeVelocity = velocity;
 					// Side walls flip x and the rest flip y. For example, (3,-2) off the floor

@@ -25,16 +25,18 @@ public class AttackDroneWeaponScript : WeaponScript {
 	public Transform laserEmitter;
 	
 	protected BossScript boss;
+	private WeaponManager.BossDeathCallback bossDeathHandler;
 // Use this for initialization
 	protected override void Start() {
 		isMoving = true;
 
-		// No reference to this lambda is kept, so it cannot be removed from the static delegate
-		// later.
-		WeaponManager.BossDeathDelegate += (iIsDramaticKill, iWeaponID, iBodyPart, iHadCrown) => FlyAway();
+		// The handler is kept so that OnDestroy can remove it from the static delegate.
+		bossDeathHandler = (iIsDramaticKill, iWeaponID, iBodyPart, iHadCrown) => FlyAway();
+		WeaponManager.BossDeathDelegate += bossDeathHandler;
+		InvokeRepeating("ChangeHoveringDirection", hoveringMovementFrequency, hoveringMovementFrequency);
 
 		// The first cooldown begins after initialCooldown seconds.
-		StartCoroutine(Timer.Instance.WaitSeconds(initialCooldown, Cooldown));
+		StartCoroutine(Timing.instance.WaitSeconds(initialCooldown, Cooldown));
 
 	}
 	
@@ -46,12 +48,30 @@ public class AttackDroneWeaponScript : WeaponScript {
 		gameObject.transform.position += moveSpeed * (destinationPoint - transform.position).normalized * Time.deltaTime;
 	}
 	
-	protected void FixedUpdate()
+	protected override void OnDestroy()
 	{
+		base.OnDestroy();
+		WeaponManager.BossDeathDelegate -= bossDeathHandler;
+	}
+	
+	/// <summary>
+	/// Bobs up or down, and turns the laser emitter toward the boss's head at the level's speed.
+	/// </summary>
+	protected override void FixedUpdate()
+	{
+		transform.position += (hoveringUp ? Vector3.up : Vector3.down) * hoveringVelocity * Time.fixedDeltaTime;
+		boss = BossScript.GetBossObject();
+		if ( boss == null || laserEmitter == null )
+			return;
+		Vector3 toBoss = boss.bossHighestCollider.transform.position - laserEmitter.position;
+		Quaternion aim = Quaternion.Euler(0, 0, Mathf.Atan2(toBoss.y, toBoss.x) * Mathf.Rad2Deg);
+		laserEmitter.rotation = Quaternion.Slerp(laserEmitter.rotation, aim, rotateSpeed[weaponLevel] * Time.fixedDeltaTime);
 	}
 
 	public override void InitWeaponScript(Vector3 iWeaponPosition, int iWeaponLevel)
 	{
+		base.InitWeaponScript(iWeaponPosition, iWeaponLevel);
+		destinationPoint = new Vector3(Random.Range(randomPositionRangeX[0], randomPositionRangeX[1]), Random.Range(randomPositionRangeY[0], randomPositionRangeY[1]), iWeaponPosition.z);
 		// Drones on the right half (x ≥ 0) mirror child 0's sprite, which must have a tk2dSprite.
 		if(transform.position.x >=0)
 		{
@@ -70,7 +90,23 @@ public class AttackDroneWeaponScript : WeaponScript {
 		inCooldown = true;
 		// shootCooldown needs an entry for every level. The callback clears inCooldown and at once
 		// calls Cooldown again, which sets it back, so the chain repeats every cooldown period.
-		StartCoroutine(Timer.Instance.WaitSeconds(shootCooldown[currentLevel], ()=>{ inCooldown = false; Cooldown();}));
+		StartCoroutine(Timing.instance.WaitSeconds(shootCooldown[weaponLevel], ()=>{ inCooldown = false; Shoot(); Cooldown();}));
+	}
+	
+	/// <summary>
+	/// A laser from the emitter at the boss's head, at the level's laser speed.
+	/// </summary>
+	void Shoot()
+	{
+		boss = BossScript.GetBossObject();
+		if ( boss == null || boss.isDead || !isMoving )
+			return;
+		GameObject laserGO = (GameObject)Instantiate(laser, laserEmitter.position, laserEmitter.rotation);
+		WeaponManagerHandler.RegisterMiscGO(laserGO);
+		WeaponScript laserScript = laserGO.GetComponent<WeaponScript>();
+		laserScript.weaponID = weaponID;
+		laserScript.weaponLevel = weaponLevel;
+		laserScript.SetVelocity((boss.bossHighestCollider.transform.position - laserEmitter.position).normalized * laserSpeed[weaponLevel]);
 	}
 	
 	void FlyAway()
@@ -81,6 +117,6 @@ public class AttackDroneWeaponScript : WeaponScript {
 		destinationPoint += new Vector3(1000, 1000, 0);
 		moveSpeed *= 100f;
 		
-		StartCoroutine(Timer.Instance.WaitSeconds(0.7f, ()=>{ DestroyObject();}));
+		StartCoroutine(Timing.instance.WaitSeconds(0.7f, ()=>{ DestroyWeapon();}));
 	}
 }

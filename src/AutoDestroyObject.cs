@@ -86,6 +86,6 @@ public class AutoDestroyObject : MonoBehaviour {
 			destroyObjectCall();
 		}
 
-		NGUITools.Destroy(this.gameObject);
+		Destroy(this.gameObject);
 	}
 }

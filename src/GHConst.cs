@@ -248,6 +248,11 @@ public static class GHConst
     public static string TAG_BODY_PART = "BodyPart";
     public static string TAG_WALL = "Wall";
     public static string TAG_REMAINS = "Remains";
+    public static string TAG_BOSS = "Boss";
+    public static string TAG_RUNNABLE = "Runnable";
+    public static string TAG_ARROW = "Arrow";
+    public static string TAG_WALL_DANGERZONE = "WallDangerZone";
+    public static string TAG_WEAPON = "Weapon";
 
     public static int WEAPON_CATEGORY_COUNT;
     public static int CUSTOMIZE_BOSS_CATEGORY_COUNT;

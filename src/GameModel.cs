@@ -324,6 +324,7 @@ public class GameModel : MonoBehaviour
         new GameObject("EveryplayManager").AddComponent<EveryplayManager>();
         Instantiate(Resources.Load("Prefabs/BossHandler"));
         Instantiate(Resources.Load("Prefabs/GameView"));
+        Instantiate(Resources.Load("Prefabs/WeaponManagerHandler"));
 
         PlayerInfo player = playerModel.playerInfo;
         Debug.Log((isNewGame ? "New game" : "Loaded save " + saveModel.saveCount) + ": level " + player.level + ", xp " + player.xp

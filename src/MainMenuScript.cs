@@ -106,6 +106,7 @@ public class MainMenuScript : MonoBehaviour
 			gameModel.saveModel.SetNeedToSaveWeaponModel();
 		}
 		playerModel.playerInfo.lastSelectedWeapon = iWeaponID;
+		WeaponManagerHandler.instance.SelectWeapon(iWeaponID);
 	}
 
 	private void TabButtonHandler(tk2dButton iButton)

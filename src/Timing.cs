@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Collections;
 using System.Collections.Generic;
 
 /// <summary>
@@ -43,6 +44,15 @@ public class Timing : MonoBehaviour
 		timer.action = iAction;
 		timers.Add(timer);
 		return timer;
+	}
+
+	/// <summary>
+	/// Waits that long, then calls the action; started as a coroutine of the caller, it ends with it.
+	/// </summary>
+	public IEnumerator WaitSeconds(float iSeconds, Action iAction)
+	{
+		yield return new WaitForSeconds(iSeconds);
+		iAction();
 	}
 
 	public Timer AddFrameTimer(int iFrames, Action iAction)

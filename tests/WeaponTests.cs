@@ -1,0 +1,103 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+public class WeaponTests
+{
+	/// <summary>
+	/// Buys the weapon on its tile in the weapon menu, which selects it, and closes the menu.
+	/// </summary>
+	static void Buy(WeaponID iWeaponID)
+	{
+		GameStart.player.AddCoins(GameModel.instance.weaponModel.allWeaponInfo[iWeaponID].costCoin, IncomeType.IAP);
+		GameStart.Press("HUD/OpenMenuButton");
+		GameObject tile = GameObject.Find("HUD/MainMenu/WeaponsPage/" + iWeaponID);
+		Assert.True(tile.GetComponent<UIButton>().Press());
+		Engine.Frame();
+		GameStart.Press("HUD/CloseMenuButton");
+	}
+
+	/// <summary>
+	/// An unlocked weapon at that level, selected in play (the menu stays shut, so the boss keeps still).
+	/// </summary>
+	static void Select(WeaponID iWeaponID, int iLevel = 0)
+	{
+		WeaponInfo info = GameModel.instance.weaponModel.allWeaponInfo[iWeaponID];
+		info.UnlockWeapon();
+		for ( int i = 0; i < iLevel; i++ )
+			info.UpgradeWeapon();
+		WeaponManagerHandler.instance.SelectWeapon(iWeaponID);
+		Engine.Frame();
+	}
+
+	/// <summary>
+	/// A finger put down on the screen over that world point, slid to the second one and lifted.
+	/// </summary>
+	static void Touch(Vector3 iFrom, Vector3 iTo)
+	{
+		Camera camera = Camera.main;
+		Input.SetTouches(new Touch { position = camera.WorldToScreenPoint(iFrom), phase = TouchPhase.Began });
+		Engine.Frame();
+		if ( iFrom != iTo )
+		{
+			Input.SetTouches(new Touch { position = camera.WorldToScreenPoint(iTo), phase = TouchPhase.Moved });
+			Engine.Frame();
+		}
+		Input.SetTouches(new Touch { position = camera.WorldToScreenPoint(iTo), phase = TouchPhase.Ended });
+		Engine.Frame();
+	}
+
+	static BossScript Boss { get { return BossScript.GetBossObject(); } }
+
+	static Vector3 Part(string iName)
+	{
+		return Boss.transform.Find(iName).position;
+	}
+
+	[Fact]
+	public void ChoosingAWeaponInTheMenuSelectsItInPlayAndTheLastOneCanBeSwappedBack()
+	{
+		GameStart.NewGame();
+		List<WeaponID> selected = new List<WeaponID>();
+		WeaponManagerHandler.weaponSelectedDelegate += id => selected.Add(id);
+		Buy(WeaponID.Arrow);
+		Buy(WeaponID.AttackDrone);
+		WeaponManagerHandler.instance.SwapPreviousWeapon();
+		Assert.Equal(new[] { WeaponID.Arrow, WeaponID.AttackDrone, WeaponID.Arrow }, selected);
+		Assert.Equal(2, WeaponManagerHandler.instance.GetComponentsInChildren<WeaponManager>(true).Length);
+		Assert.Equal(WeaponID.Arrow, Assert.Single(WeaponManagerHandler.instance.GetComponentsInChildren<WeaponManager>()).weaponID);
+	}
+
+	[Fact]
+	public void AnArrowTappedAtTheHeadStabsItSticksAndHurtsTheBoss()
+	{
+		GameStart.NewGame();
+		Select(WeaponID.Arrow);
+		Touch(Part("Head") + Vector3.up * 0.2f, Part("Head") + Vector3.up * 0.2f);
+		Engine.Step(1);
+		ArrowWeaponScript arrow = Object.FindObjectOfType<ArrowWeaponScript>();
+		Assert.Equal(Boss.hpMax - 10, Boss.hp);
+		Assert.Equal("Head", arrow.transform.parent.name);
+		Assert.NotNull(arrow.GetComponent<FixedJoint>());
+
+		WeaponManagerHandler.instance.ResetWeapons();
+		Engine.Frame();
+		Assert.Null(Object.FindObjectOfType<ArrowWeaponScript>());
+	}
+
+	[Fact]
+	public void AnAttackDroneHoversAndShootsLasersAtTheBossUntilItDiesThenFliesOff()
+	{
+		GameStart.NewGame();
+		Select(WeaponID.AttackDrone);
+		Touch(Vector3.left * 2, Vector3.left * 2);
+		Touch(Vector3.left * 2, Vector3.left * 2);
+		Assert.Single(Object.FindObjectsOfType<AttackDroneWeaponScript>());
+		Engine.Step(3);
+		Assert.True(Boss.hp <= Boss.hpMax - 8, "lasers hit: " + Boss.hp);
+
+		Boss.BossDie();
+		Engine.Step(1);
+		Assert.Empty(Object.FindObjectsOfType<AttackDroneWeaponScript>());
+	}
+}
