@@ -49,11 +49,30 @@ public class EggWeaponScript : FoodWeaponScript
 		isRotatable = false;
 		isDraggable = false;
 		
+		bool hadCollided = hasCollided;
 		base.OnCollisionEnter(collision);
+		if ( isRotten && hasCollided && !hadCollided )
+			DetonationExplosion();
 	}
 	
+	/// <summary>
+	/// A rotten egg bursts: its stink may splash the screen and make the boss puke, and its
+	/// creatures hatch and jump up out of it.
+	/// </summary>
 	protected void DetonationExplosion()
 	{
-		
+		if ( Random.value < chanceToExplodeRemainsOnScreen && prefabRemainsOnOther.Length > 0 )
+			Camera.main.GetComponent<CameraScript>().AddRemainsToCamera(prefabRemainsOnOther[0], transform.position, Quaternion.identity, Vector3.one);
+		boss = BossScript.GetBossObject();
+		if ( boss != null && Random.value < chanceToBarf )
+			boss.PlayExpression(BossExpression.Puke);
+		for ( count = 0; count < hatchCount && creatures.Length > 0; count++ )
+		{
+			GameObject creature = (GameObject)Instantiate(creatures[index], transform.position, Quaternion.identity);
+			index = (index + 1) % creatures.Length;
+			WeaponManagerHandler.RegisterMiscGO(creature);
+			if ( creature.rigidbody != null )
+				creature.rigidbody.AddForce(Vector3.up * forceUp, ForceMode.Impulse);
+		}
 	}
 }

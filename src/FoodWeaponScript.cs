@@ -15,19 +15,63 @@ public class FoodWeaponScript : WeaponScript
 	public bool canAddRemainsToWall;
 	public bool canExplodeMultipleTimes;
 	public bool chewingEnabled;
+	public float remainsRandomScale = 0.2f;
+	public float remainsRandomPos = 0.1f;
+	/// <summary>
+	/// The remains this food left last.
+	/// </summary>
+	protected GameObject lastRemains;
 
 	protected override void Start()
 	{
-	}
-	
-	protected override void OnCollisionEnter(Collision collision)
-	{
+		base.Start();
 	}
 	
 	/// <summary>
+	/// Hit hard enough (once, unless it may burst again), the food splats: on a boss part it hurts it
+	/// and leaves its remains on the head or the body (a head that chews, chews), on a wall only when
+	/// it may, elsewhere its other remains; it may be destroyed by the hit. The boss's own body
+	/// collider is passed through to its parts.
+	/// </summary>
+	protected override void OnCollisionEnter(Collision collision)
+	{
+		GameObject hitGO = collision.collider.gameObject;
+		BodyPart bodyPart = hitGO.GetComponent<BodyPart>();
+		if ( (hasCollided && !canExplodeMultipleTimes) || collision.relativeVelocity.magnitude < velocityToExplode || (bodyPart == null && IsChildOfBoss(hitGO)) )
+			return;
+		hasCollided = true;
+		Vector3 point = collision.contacts[0].point;
+		if ( bodyPart != null && BossScript.IsCollideWithBoss(collision.collider) )
+		{
+			WeaponInteraction(collision.collider, true);
+			bool isHead = bodyPart.bodyPartType == BodyPartType.HEAD;
+			ShowFruitRemains(isHead ? prefabRemainsOnHead : prefabRemainsOnBody, point, hitGO, remainsRandomScale, remainsRandomPos);
+			if ( isHead && chewingEnabled )
+				BossScript.GetBossObject().PlayExpression(BossExpression.Chew);
+		}
+		else if ( !hitGO.CompareTag(GHConst.TAG_WALL) || canAddRemainsToWall )
+			ShowFruitRemains(prefabRemainsOnOther, point, hitGO, remainsRandomScale, remainsRandomPos);
+		if ( destoryOnHit )
+		{
+			fadingOut = true;
+			DestroyWeapon();
+		}
+	}
+	
+	/// <summary>
+	/// One of the remains, at the point moved by up to randomPos and sized by up to randomScale,
+	/// stuck on the object hit.
 	/// Virtual, so a derived food can place its remains differently.
 	/// </summary>
 	protected virtual void ShowFruitRemains(GameObject[] iRemains, Vector3 iPos, GameObject iObjectToAttach, float randomScale, float randomPos)
 	{
+		if ( iRemains == null || iRemains.Length == 0 )
+			return;
+		GameObject remainsPrefab = iRemains[Random.Range(0, iRemains.Length)];
+		Vector3 position = iPos + new Vector3(Random.Range(-randomPos, randomPos), Random.Range(-randomPos, randomPos), 0);
+		lastRemains = (GameObject)Instantiate(remainsPrefab, position, remainsPrefab.transform.rotation);
+		lastRemains.transform.localScale = remainsPrefab.transform.localScale * Random.Range(1 - randomScale, 1 + randomScale);
+		lastRemains.transform.parent = iObjectToAttach.transform;
+		WeaponManagerHandler.RegisterMiscGO(lastRemains);
 	}
 }

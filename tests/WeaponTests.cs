@@ -100,4 +100,60 @@ public class WeaponTests
 		Engine.Step(1);
 		Assert.Empty(Object.FindObjectsOfType<AttackDroneWeaponScript>());
 	}
+
+	[Fact]
+	public void SnowballsThatKillTheBossBringABlizzardWithFlyingObjectsForItsTime()
+	{
+		GameStart.NewGame();
+		Select(WeaponID.Blizzard);
+		for ( int i = 0; i < 4; i++ )
+		{
+			Touch(Part("Body"), Part("Body"));
+			Engine.Step(1);
+		}
+		Assert.True(Boss.isDead);
+		ParticleSystem blizzard = GameObject.Find("WeaponManagerHandler(Clone)/BlizzardWeaponManager(Clone)/Blizzard").particleSystem;
+		Assert.True(blizzard.isPlaying);
+		Assert.Equal(200, blizzard.emissionRate);
+		Assert.NotNull(GameObject.Find("BlizzardPaper(Clone)") ?? GameObject.Find("BlizzardChair(Clone)"));
+		Engine.Step(5);
+		Assert.False(blizzard.isPlaying);
+	}
+
+	[Fact]
+	public void AnEggSplatsItsYolkOnTheHeadAndARottenOneHatchesChicksAndMakesTheBossPuke()
+	{
+		GameStart.NewGame();
+		Select(WeaponID.Egg);
+		Touch(Part("Head") + Vector3.up * 0.2f, Part("Head") + Vector3.up * 0.2f);
+		Engine.Step(1);
+		Assert.Equal(Boss.hpMax - 8, Boss.hp);
+		Assert.Equal("Head", GameObject.Find("EggYolk(Clone)").transform.parent.name);
+		Assert.Null(GameObject.Find("Egg(Clone)"));
+
+		Select(WeaponID.Egg, 2);
+		Touch(Part("LeftHand"), Part("LeftHand"));
+		Engine.Step(0.6f);
+		Assert.Equal("LeftHand", GameObject.Find("RottenYolk(Clone)").transform.parent.name);
+		Assert.Equal(2, System.Linq.Enumerable.Count(Object.FindObjectsOfType<Transform>(), t => t.name == "Chick(Clone)"));
+		Assert.Equal(BossExpression.Puke, Boss.GetComponentInChildren<BossBodyPartHeadLWF>().currentExpression);
+	}
+
+	[Fact]
+	public void SushiShowsOneOfItsKindsAndLeavesRemainsOfItsColourWhereItHits()
+	{
+		GameStart.NewGame();
+		Select(WeaponID.Sushi);
+		Touch(Part("Head") + Vector3.up * 0.2f, Part("Head") + Vector3.up * 0.2f);
+		Engine.Frame();
+		ExchangelableFoodWeaponScript sushi = Object.FindObjectOfType<ExchangelableFoodWeaponScript>();
+		string kind = sushi.GetComponentInChildren<tk2dSprite>().spriteName;
+		Assert.Contains(kind, sushi.spriteNames);
+		Assert.Equal(sushi.spriteColliderHeight[System.Array.IndexOf(sushi.spriteNames, kind)], sushi.GetComponent<CapsuleCollider>().height);
+		Engine.Step(1);
+		Assert.Equal(Boss.hpMax - 6, Boss.hp);
+		Assert.Equal("Head", GameObject.Find("SushiRemains(Clone)").transform.parent.name);
+		Assert.NotNull(GameObject.Find("SushiBurst(Clone)"));
+		Assert.Null(GameObject.Find("Sushi(Clone)"));
+	}
 }
