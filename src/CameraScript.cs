@@ -340,10 +340,21 @@ public class CameraScript : MonoBehaviour
 
     public void AddRemainsToCamera(GameObject remainsPrefab, Vector3 iPosition, Quaternion iRotation, Vector3 iScale)
     {
+        GameObject remains = (GameObject)Instantiate(remainsPrefab, iPosition, iRotation);
+        remains.transform.localScale = iScale;
+        AddRemainsToCamera(remains);
     }
 
+    /// <summary>
+    /// The remains stick on the screen: they move with the camera, just in front of it.
+    /// </summary>
     public void AddRemainsToCamera(GameObject instantiatedRemains)
     {
+        Vector3 position = instantiatedRemains.transform.position;
+        position.z = mainCamera.transform.position.z + nearClippingPlane + 0.1f;
+        instantiatedRemains.transform.position = position;
+        instantiatedRemains.transform.parent = mainCamera.transform;
+        WeaponManagerHandler.RegisterMiscGO(instantiatedRemains);
     }
 
     protected void updateAllBackgroundObjects(Vector3 cameraDisplacement)

@@ -24,7 +24,7 @@ public class EarthquakeWeaponManager : WeaponManager
 		base.WeaponManagerAction(iTouchedGO, iBeganPos, iEndedPos, iTouchType);
 		
 		// Assume we are in packaged mode if reticle manager and boss are still null
-		if (ReticleManager.Instance == null && BossScript.Instance == null)
+		if (BossScript.GetBossObject() == null)
 			ActivateSingleFire(1, 1);
 		
 		EarthQuake();
@@ -37,7 +37,7 @@ public class EarthquakeWeaponManager : WeaponManager
 		if (!isQuaking)
 		{
 			// Screen Shake
-			Director.playerCamera.EnableScreenShake(ScreenShakeIntensity, ScreenShakeDecayRate);
+			Camera.main.GetComponent<CameraScript>().shakeCamera(ScreenShakeIntensity, ScreenShakeDecayRate);
 			
 			// Boulder Creation
 			StartCoroutine(BoulderCreator());
@@ -67,12 +67,12 @@ public class EarthquakeWeaponManager : WeaponManager
 		// Each quake makes ten rolls. BoulderChance needs an entry for every weapon level.
 		for (int i = 0; i < 10; i++)
 		{
-			if(Random.Range(0.0f, 1.0f) < BoulderChance[weaponLevel])
+			if(Random.Range(0.0f, 1.0f) < BoulderChance[(int)weaponLevel])
 			{
 				float randCreationTime = Random.Range(0.1f, 0.2f);
 				
 				// Boulder prefab created here
-				Instantiate(BoulderPrefab);
+				WeaponManagerHandler.RegisterMiscGO((GameObject)Instantiate(BoulderPrefab));
 				
 				// The delay follows only a spawned boulder, so a missed roll costs no time.
 				yield return new WaitForSeconds(randCreationTime);

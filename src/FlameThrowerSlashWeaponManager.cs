@@ -20,7 +20,10 @@ public class FlameThrowerSlashWeaponManager : WeaponManager
 	
 	public override void WeaponManagerAction ( GameObject iTouchedGO, Vector3 iBeganPos, Vector3 iEndedPos, TouchType iTouchType )
 	{
-		
+		if ( iTouchType == TouchType.Ended )
+			slashWeaponScript.DoneSlash();
+		else
+			slashWeaponScript.DoSlash(iTouchedGO, iBeganPos, iEndedPos);
 	}
 	
 	#endregion

@@ -59,19 +59,10 @@ public class FoodWeaponScript : WeaponScript
 	}
 	
 	/// <summary>
-	/// One of the remains, at the point moved by up to randomPos and sized by up to randomScale,
-	/// stuck on the object hit.
 	/// Virtual, so a derived food can place its remains differently.
 	/// </summary>
 	protected virtual void ShowFruitRemains(GameObject[] iRemains, Vector3 iPos, GameObject iObjectToAttach, float randomScale, float randomPos)
 	{
-		if ( iRemains == null || iRemains.Length == 0 )
-			return;
-		GameObject remainsPrefab = iRemains[Random.Range(0, iRemains.Length)];
-		Vector3 position = iPos + new Vector3(Random.Range(-randomPos, randomPos), Random.Range(-randomPos, randomPos), 0);
-		lastRemains = (GameObject)Instantiate(remainsPrefab, position, remainsPrefab.transform.rotation);
-		lastRemains.transform.localScale = remainsPrefab.transform.localScale * Random.Range(1 - randomScale, 1 + randomScale);
-		lastRemains.transform.parent = iObjectToAttach.transform;
-		WeaponManagerHandler.RegisterMiscGO(lastRemains);
+		lastRemains = PlaceRemains(iRemains, iPos, iObjectToAttach, randomScale, randomPos);
 	}
 }

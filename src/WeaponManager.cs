@@ -54,7 +54,7 @@ public class WeaponManager : MonoBehaviour
 	public virtual void InitWeaponManager(WeaponID iWeaponID)
 	{
 		weaponID = iWeaponID;
-		weaponLevel = GameModel.instance.weaponModel.allWeaponInfo[iWeaponID].weaponLevel;
+		ReselectWeaponManager();
 	}
 
 	/// <summary>
@@ -63,6 +63,13 @@ public class WeaponManager : MonoBehaviour
 	public virtual void ReselectWeaponManager()
 	{
 		weaponLevel = GameModel.instance.weaponModel.allWeaponInfo[weaponID].weaponLevel;
+		// A weapon that lives on the manager's own object (a slashed one) is of this kind and level.
+		WeaponScript ownWeapon = GetComponent<WeaponScript>();
+		if ( ownWeapon != null )
+		{
+			ownWeapon.weaponID = weaponID;
+			ownWeapon.weaponLevel = (int)weaponLevel;
+		}
 	}
 
 	public virtual void WeaponManagerAction(GameObject iTouchedGO, Vector3 iBeganPos, Vector3 iEndedPos, TouchType iTouchType)
@@ -92,7 +99,7 @@ public class WeaponManager : MonoBehaviour
 			WeaponManagerHandler.RegisterTemporaryWeaponGO(weaponGO);
 		WeaponScript weaponScript = weaponGO.GetComponent<WeaponScript>();
 		weaponScript.weaponID = weaponID;
-		weaponScript.destroyedDelegate = DestroyWeaponHandler;
+		weaponScript.destroyedDelegate += DestroyWeaponHandler;
 		weaponScript.InitWeaponScript(iPosition, (int)weaponLevel);
 		currentWeaponCount++;
 		if ( spawnSound != null )

@@ -173,6 +173,23 @@ public class WeaponScript : MonoBehaviour
 			WeaponManagerHandler.RegisterMiscGO((GameObject)Instantiate(hitEffectPrefab, iPoint, Quaternion.FromToRotation(Vector3.up, iNormal)));
 	}
 
+	/// <summary>
+	/// One of the remains, at the point moved by up to iRandomPos and sized by up to iRandomScale,
+	/// stuck on the object hit.
+	/// </summary>
+	protected GameObject PlaceRemains(GameObject[] iRemains, Vector3 iPos, GameObject iObjectToAttach, float iRandomScale, float iRandomPos)
+	{
+		if ( iRemains == null || iRemains.Length == 0 )
+			return null;
+		GameObject remainsPrefab = iRemains[Random.Range(0, iRemains.Length)];
+		Vector3 position = iPos + new Vector3(Random.Range(-iRandomPos, iRandomPos), Random.Range(-iRandomPos, iRandomPos), 0);
+		GameObject remains = (GameObject)Instantiate(remainsPrefab, position, remainsPrefab.transform.rotation);
+		remains.transform.localScale = remainsPrefab.transform.localScale * Random.Range(1 - iRandomScale, 1 + iRandomScale);
+		remains.transform.parent = iObjectToAttach.transform;
+		WeaponManagerHandler.RegisterMiscGO(remains);
+		return remains;
+	}
+
 	public void SetVelocity(Vector3 iVelocity)
 	{
 		velocity = iVelocity;

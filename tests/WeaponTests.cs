@@ -47,7 +47,19 @@ public class WeaponTests
 		Engine.Frame();
 	}
 
+	static void Tap(Vector3 iAt)
+	{
+		Touch(iAt, iAt);
+	}
+
 	static BossScript Boss { get { return BossScript.GetBossObject(); } }
+
+	/// <summary>
+	/// Just above the middle of the head, clear of the boss's own body collider.
+	/// </summary>
+	static Vector3 AboveHead { get { return Part("Head") + Vector3.up * 0.2f; } }
+
+	static BossExpression Face { get { return Boss.GetComponentInChildren<BossBodyPartHeadLWF>().currentExpression; } }
 
 	static Vector3 Part(string iName)
 	{
@@ -73,7 +85,7 @@ public class WeaponTests
 	{
 		GameStart.NewGame();
 		Select(WeaponID.Arrow);
-		Touch(Part("Head") + Vector3.up * 0.2f, Part("Head") + Vector3.up * 0.2f);
+		Tap(AboveHead);
 		Engine.Step(1);
 		ArrowWeaponScript arrow = Object.FindObjectOfType<ArrowWeaponScript>();
 		Assert.Equal(Boss.hpMax - 10, Boss.hp);
@@ -90,8 +102,8 @@ public class WeaponTests
 	{
 		GameStart.NewGame();
 		Select(WeaponID.AttackDrone);
-		Touch(Vector3.left * 2, Vector3.left * 2);
-		Touch(Vector3.left * 2, Vector3.left * 2);
+		Tap(Vector3.left * 2);
+		Tap(Vector3.left * 2);
 		Assert.Single(Object.FindObjectsOfType<AttackDroneWeaponScript>());
 		Engine.Step(3);
 		Assert.True(Boss.hp <= Boss.hpMax - 8, "lasers hit: " + Boss.hp);
@@ -108,7 +120,7 @@ public class WeaponTests
 		Select(WeaponID.Blizzard);
 		for ( int i = 0; i < 4; i++ )
 		{
-			Touch(Part("Body"), Part("Body"));
+			Tap(Part("Body"));
 			Engine.Step(1);
 		}
 		Assert.True(Boss.isDead);
@@ -125,18 +137,18 @@ public class WeaponTests
 	{
 		GameStart.NewGame();
 		Select(WeaponID.Egg);
-		Touch(Part("Head") + Vector3.up * 0.2f, Part("Head") + Vector3.up * 0.2f);
+		Tap(AboveHead);
 		Engine.Step(1);
 		Assert.Equal(Boss.hpMax - 8, Boss.hp);
 		Assert.Equal("Head", GameObject.Find("EggYolk(Clone)").transform.parent.name);
 		Assert.Null(GameObject.Find("Egg(Clone)"));
 
 		Select(WeaponID.Egg, 2);
-		Touch(Part("LeftHand"), Part("LeftHand"));
+		Tap(Part("LeftHand"));
 		Engine.Step(0.6f);
 		Assert.Equal("LeftHand", GameObject.Find("RottenYolk(Clone)").transform.parent.name);
 		Assert.Equal(2, System.Linq.Enumerable.Count(Object.FindObjectsOfType<Transform>(), t => t.name == "Chick(Clone)"));
-		Assert.Equal(BossExpression.Puke, Boss.GetComponentInChildren<BossBodyPartHeadLWF>().currentExpression);
+		Assert.Equal(BossExpression.Puke, Face);
 	}
 
 	[Fact]
@@ -144,7 +156,7 @@ public class WeaponTests
 	{
 		GameStart.NewGame();
 		Select(WeaponID.Sushi);
-		Touch(Part("Head") + Vector3.up * 0.2f, Part("Head") + Vector3.up * 0.2f);
+		Tap(AboveHead);
 		Engine.Frame();
 		ExchangelableFoodWeaponScript sushi = Object.FindObjectOfType<ExchangelableFoodWeaponScript>();
 		string kind = sushi.GetComponentInChildren<tk2dSprite>().spriteName;
@@ -155,5 +167,53 @@ public class WeaponTests
 		Assert.Equal("Head", GameObject.Find("SushiRemains(Clone)").transform.parent.name);
 		Assert.NotNull(GameObject.Find("SushiBurst(Clone)"));
 		Assert.Null(GameObject.Find("Sushi(Clone)"));
+	}
+
+	[Fact]
+	public void AnEarthquakeShakesTheCameraRumblesAndDropsBouldersOnTheBoss()
+	{
+		GameStart.NewGame();
+		Select(WeaponID.Earthquake, 2);
+		Tap(Vector3.left * 3);
+		Assert.True(Camera.main.GetComponent<CameraScript>().isShaking);
+		Assert.True(GameObject.Find("WeaponManagerHandler(Clone)/EarthquakeWeaponManager(Clone)").audio.isPlaying);
+		Engine.Step(3);
+		Assert.True(Boss.hp < Boss.hpMax);
+	}
+
+	[Fact]
+	public void TheFireExtinguisherSpraysFoamOnThePartTouchedAndCanMakeTheBossCry()
+	{
+		GameStart.NewGame();
+		Select(WeaponID.FireExtinguisher, 2);
+		Tap(Part("Head"));
+		Engine.Step(0.2f);
+		Assert.Equal(Boss.hpMax - 8, Boss.hp);
+		Assert.Equal("Head", GameObject.Find("Foam(Clone)").transform.parent.name);
+		Assert.Equal(BossExpression.Sad, Face);
+	}
+
+	[Fact]
+	public void TheFlameThrowerBurnsTheBossWhileHeldAndSetsAStuckArrowAlightUntilItBurnsAway()
+	{
+		GameStart.NewGame();
+		Select(WeaponID.Arrow);
+		Tap(AboveHead);
+		Engine.Step(1);
+		FlammableScript arrow = Object.FindObjectOfType<FlammableScript>();
+		Select(WeaponID.FlameThrower);
+		Vector2 head = Camera.main.WorldToScreenPoint(Part("Head"));
+		Input.SetTouches(new Touch { position = head, phase = TouchPhase.Began });
+		Engine.Step(1);
+		Assert.True(GameObject.Find("WeaponManagerHandler(Clone)/FlameThrowerWeaponManager(Clone)/Flame").activeSelf);
+		Assert.True(Boss.hp <= Boss.hpMax - 10 - 2 * 4, "burned: " + Boss.hp);
+		Assert.True(arrow.isOnFire);
+		Assert.True(arrow.audio.isPlaying);
+		Input.SetTouches(new Touch { position = head, phase = TouchPhase.Ended });
+		Engine.Frame();
+		Engine.Frame();
+		Assert.Null(GameObject.Find("WeaponManagerHandler(Clone)/FlameThrowerWeaponManager(Clone)/Flame"));
+		Engine.Step(3);
+		Assert.Null(Object.FindObjectOfType<ArrowWeaponScript>());
 	}
 }
