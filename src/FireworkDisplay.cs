@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 public class FireworkDisplay : MonoBehaviour
 {
@@ -11,7 +12,19 @@ public class FireworkDisplay : MonoBehaviour
     /// </summary>
     public float pauseBetween;
 
-    private void Start()
+    /// <summary>
+    /// The show: each firework in turn bursts at a random point within the spread around this
+    /// object, with one of the explosion sounds, pauseBetween apart.
+    /// </summary>
+    private IEnumerator Start()
     {
+        foreach (GameObject firework in fireWorks)
+        {
+            Vector3 offset = new Vector3(Random.Range(-spreadX, spreadX), Random.Range(-spreadY, spreadY), 0);
+            WeaponManagerHandler.RegisterMiscGO((GameObject)Instantiate(firework, transform.position + offset, Quaternion.identity));
+            if (explosionSounds.Length > 0)
+                SoundManager.PlaySound(explosionSounds[Random.Range(0, explosionSounds.Length)], gameObject, false);
+            yield return new WaitForSeconds(pauseBetween);
+        }
     }
 }

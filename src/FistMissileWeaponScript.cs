@@ -74,6 +74,9 @@ public class FistMissileWeaponScript : ArrowWeaponScript
 				// along transform.forward.
 				Vector3 cameraVelocity = (Camera.main.ViewportToWorldPoint(position)-plusBackward);
 				iCollision.rigidbody.AddForce(cameraVelocity, ForceMode.Impulse);
+				WeaponInteraction(iCollision.collider, true);
+				if (missileHitDelegate != null)
+					missileHitDelegate();
 			}
 		}
 	}

@@ -216,4 +216,40 @@ public class WeaponTests
 		Engine.Step(3);
 		Assert.Null(Object.FindObjectOfType<ArrowWeaponScript>());
 	}
+
+	[Fact]
+	public void FireworksBurstOnTheBossAndFromTheirGateLevelIntoAShowOfRocketsCountingTheKindsUsed()
+	{
+		GameStart.NewGame();
+		Select(WeaponID.Fireworks);
+		Tap(AboveHead);
+		Engine.Step(1);
+		Assert.Equal(Boss.hpMax - 12, Boss.hp);
+		Assert.NotNull(GameObject.Find("FireworkBurst(Clone)"));
+		Assert.Null(GameObject.Find("FireworkRocket(Clone)"));
+
+		Select(WeaponID.Fireworks, 2);
+		Tap(AboveHead);
+		Engine.Step(0.7f);
+		Assert.NotNull(GameObject.Find("FireworkShow(Clone)"));
+		Assert.Equal(3, System.Linq.Enumerable.Count(Object.FindObjectsOfType<Transform>(), t => t.name == "FireworkBurst(Clone)"));
+		Assert.Equal(2, Object.FindObjectOfType<FireworksWeaponManager>().fireworksUsedCount);
+	}
+
+	[Fact]
+	public void AFistMissileHoversOverThePointTouchedThenDropsOnTheBossAndPushesIt()
+	{
+		GameStart.NewGame();
+		Select(WeaponID.FistMissile);
+		Tap(Part("Head"));
+		FistMissileWeaponScript fist = Object.FindObjectOfType<FistMissileWeaponScript>();
+		Engine.Step(0.4f);
+		Assert.True(Mathf.Abs(fist.transform.position.y - Part("Head").y - 2.5f) < 0.2f, "hovering at " + fist.transform.position);
+		Assert.NotNull(fist.transform.Find("Glow"));
+		Engine.Step(7);
+		Assert.Null(fist.transform.Find("Glow"));
+		Assert.Equal(Boss.hpMax - 15, Boss.hp);
+		Assert.True(fist.collider.isTrigger);
+		Assert.True(Boss.rigidbody.velocity.z > 0);
+	}
 }
