@@ -33,6 +33,8 @@ public class FlyingBirdWeaponManager : WeaponManager
 	public override void WeaponManagerAction (GameObject iTouchedGO, Vector3 iBeganPos, Vector3 iEndedPos, TouchType iTouchType)
 	{
 		base.WeaponManagerAction (iTouchedGO, iBeganPos, iEndedPos, iTouchType);
+		if ( iTouchType == TouchType.Moved )
+			RotateAndStretchBird(iBeganPos, iEndedPos);
 	}
 	
 	protected override void LaunchWeapon (WeaponScript iWeaponScript, Vector3 iLaunchVector, float iLaunchForce, bool iTapToAutoAim)

@@ -10,13 +10,20 @@ public class FlyingBirdWeaponScript : WeaponScript
 	public bool birdSwiped;
 	protected float objectiveHeight;
 	protected bool overCamera;
+	public float headRadius = 0.15f;
+	/// <summary>
+	/// Taken from the spin speed, one entry per difficulty.
+	/// </summary>
+	public float[] difficultyMod;
 	
 	protected override void Start ()
 	{
 		base.Start();
 		
 		// difficultyMod needs an entry for every difficulty value.
-		rotationSpeed = 355 - difficultyMod[(int)DatabaseSaver.Instance.savedData.currentDifficulty];
+		rotationSpeed = 355 - difficultyMod[(int)GameModel.difficulty];
+		// It rises to the height of the boss's head and floats there.
+		objectiveHeight = BossScript.HEAD_POS.y + 1.5f;
 		
 		overCamera = false;
 	}
@@ -55,7 +62,7 @@ public class FlyingBirdWeaponScript : WeaponScript
 						
 						// The integer Range excludes its upper bound, so every index is valid; an
 						// empty array throws.
-						BeatSyncHandler.AudioClipPlayer(birdBreakSounds[(int) Random.Range(0, birdBreakSounds.Length)], 1f, 1f, "Bird Hurt Sound");
+						SoundManager.PlaySound(birdBreakSounds[(int) Random.Range(0, birdBreakSounds.Length)], gameObject, false, 1f);
 					}
 				}
 				else if(gameObject)
@@ -74,7 +81,7 @@ public class FlyingBirdWeaponScript : WeaponScript
 		
 		// While the boss's head is being hit, the bird heads for the screen centre and counts as
 		// swiped.
-		if(boss && boss.boss.headBeingHit)
+		if(boss && boss.headBeingHit)
 		{
 			// Velocity equals the whole offset, so the gap closes in about one second.
 			rigidbody.velocity = Camera.main.ViewportToWorldPoint(new Vector3(0.5f, 0.5f, 0.0f)) - (transform.position + new Vector3(0f, 1.5f, 0f));
@@ -110,8 +117,8 @@ public class FlyingBirdWeaponScript : WeaponScript
 					
 					// Easy divides the scale difference by 3, while hard keeps all of the bird's
 					// own scale.
-					float headScaleInterpolationFactor = GameSettings.currentDifficulty == Difficulty.HARD ? 1.0f
-						: GameSettings.currentDifficulty == Difficulty.NORMAL ? 2.0f
+					float headScaleInterpolationFactor = GameModel.difficulty == Difficulty.HARD ? 1.0f
+						: GameModel.difficulty == Difficulty.NORMAL ? 2.0f
 						: 3.0f;
 					
 					birdBody.transform.parent = birdHead.transform;
@@ -130,8 +137,12 @@ public class FlyingBirdWeaponScript : WeaponScript
 		}
 	}
 	
+	/// <summary>
+	/// The bird spins at its speed.
+	/// </summary>
 	protected virtual void rotateBird()
 	{
+		transform.Rotate(new Vector3(0, 0, rotationSpeed * Time.deltaTime));
 	}
 	
 	protected virtual void completeObjective()

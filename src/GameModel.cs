@@ -160,6 +160,11 @@ public class GameModel : MonoBehaviour
         set { theBossTalkBubbleIsOn = value; }
     }
 
+    /// <summary>
+    /// How hard the weapons that fight back (the flying bird) are.
+    /// </summary>
+    public static Difficulty difficulty = Difficulty.NORMAL;
+
     #region Models
     /// <summary>
     /// Sub-model references start null. These setters are protected so a subclass may assign them,

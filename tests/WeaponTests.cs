@@ -252,4 +252,25 @@ public class WeaponTests
 		Assert.True(fist.collider.isTrigger);
 		Assert.True(Boss.rigidbody.velocity.z > 0);
 	}
+
+	[Fact]
+	public void AFlyingBirdRisesThroughTheBossToItsHeadAndFloatsThenFliesAtTheScreenOnceTheHeadIsHit()
+	{
+		GameStart.NewGame();
+		Select(WeaponID.FlyingBird);
+		Tap(Part("LeftHand"));
+		Engine.Step(1);
+		FlyingBirdWeaponScript bird = Object.FindObjectOfType<FlyingBirdWeaponScript>();
+		Assert.Equal(Boss.hpMax - 10, Boss.hp);
+		Assert.False(bird.transform.Find("Visuals").gameObject.activeSelf);
+		Assert.Equal(Vector3.zero, bird.rigidbody.velocity);
+		Assert.True(bird.transform.position.y >= Part("Head").y - 0.2f);
+		Assert.NotEqual(Quaternion.identity, bird.transform.rotation);
+
+		Select(WeaponID.Arrow);
+		Tap(AboveHead);
+		Engine.Step(0.5f);
+		Assert.True(bird.birdSwiped);
+		Assert.True(bird.rigidbody.velocity.z < 0, "toward the camera: " + bird.rigidbody.velocity);
+	}
 }

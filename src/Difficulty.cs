@@ -1,0 +1,9 @@
+/// <summary>
+/// How hard the game is.
+/// </summary>
+public enum Difficulty
+{
+	EASY,
+	NORMAL,
+	HARD
+}
