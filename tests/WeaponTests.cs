@@ -273,4 +273,19 @@ public class WeaponTests
 		Assert.True(bird.birdSwiped);
 		Assert.True(bird.rigidbody.velocity.z < 0, "toward the camera: " + bird.rigidbody.velocity);
 	}
+
+	[Fact]
+	public void AFirstPersonGunShootsWhatIsTouchedAndTheShotLeavesItsHoleThere()
+	{
+		GameStart.NewGame();
+		Select(WeaponID.Projectile);
+		Tap(Part("Body"));
+		Assert.NotNull(GameObject.Find("MuzzleFlash(Clone)"));
+		FPSWeaponScript shot = Object.FindObjectOfType<FPSWeaponScript>();
+		Assert.Equal(Part("Body").x, GameObject.Find("WeaponManagerHandler(Clone)/ProjectileWeaponManager(Clone)").transform.position.x, 3);
+		Engine.Step(0.5f);
+		Assert.True(shot == null);
+		Assert.Equal(Boss.hpMax - 7, Boss.hp);
+		Assert.Equal("Body", GameObject.Find("BulletHole(Clone)").transform.parent.name);
+	}
 }

@@ -1,0 +1,8 @@
+/// <summary>
+/// Whether a first-person gun stays where it is or moves under the touch.
+/// </summary>
+public enum FPSWeaponMovementType
+{
+	Fixed,
+	FollowTouch
+}
