@@ -29,9 +29,17 @@ public class EarthSpellWeaponScript : WeaponScript
 	public float hangTime = 1.5f;
 	public float outTime = 1f;
 	
+	public float punchRadius = 0.5f;
+	private Vector3 floorPosition;
+	
+	/// <summary>
+	/// The item comes out of the ground under the point touched and rises to it.
+	/// </summary>
 	public override void InitWeaponScript(Vector3 iWeaponPosition, int iWeaponLevel)
 	{
 		base.InitWeaponScript(iWeaponPosition, iWeaponLevel);
+		floorPosition = iWeaponPosition - Vector3.up * heightAboveGround;
+		StartCoroutine(VerticalItemCoroutine(floorPosition, true));
 	}
 	
 	protected override void SetAlternateImage()
@@ -94,7 +102,7 @@ public class EarthSpellWeaponScript : WeaponScript
 			transform.renderer.enabled = true;
 			
 			GameObject backToGroundGO = GameObject.Instantiate(backToGroundPS, itemTransform.position, Quaternion.identity) as GameObject;
-			backToGroundGO.particleSystem.startColor = ColorUtil.GetColorForWeapon(weaponType.weaponID);
+			backToGroundGO.particleSystem.startColor = GHTool.GetColorForWeapon(weaponID);
 			iTween.MoveTo(itemTransform.gameObject, iTween.Hash("position", new Vector3(startPos.x, floor.y + heightAboveGround, startPos.z + 0f), "time", inTime));
 			// Rotation and scale tween to the parent's values, so this item must have a parent.
 			iTween.RotateTo(itemTransform.gameObject, iTween.Hash("rotation", starterTransform.rotation.eulerAngles, "time", inTime));
@@ -105,11 +113,11 @@ public class EarthSpellWeaponScript : WeaponScript
 		}
 		else
 		{
-			iTween.MoveTo(itemTransform.gameObject, iTween.Hash("position", new Vector3(itemTransform.position.x, floor.y + heightAboveGround, itemTransform.position.z), "time", hangTime, "easetype", iTween.EaseType.spring, "loopType", iTween.LoopType.once));
+			iTween.MoveTo(itemTransform.gameObject, iTween.Hash("position", new Vector3(itemTransform.position.x, floor.y + heightAboveGround, itemTransform.position.z), "time", hangTime, "easetype", iTween.EaseType.spring, "loopType", iTween.LoopType.none));
 			iTween.RotateTo(itemTransform.gameObject, iTween.Hash("y", 3f, "time", hangTime, "loopType", "pingpong", "delay", 0.01));
 			
 			GameObject flyAwayGO = GameObject.Instantiate(flyAwayPS, itemTransform.position, itemTransform.rotation) as GameObject;
-			flyAwayGO.particleSystem.startColor = ColorUtil.GetColorForWeapon(weaponType.weaponID);
+			flyAwayGO.particleSystem.startColor = GHTool.GetColorForWeapon(weaponID);
 			
 			yield return new WaitForSeconds(hangTime);
 			
@@ -119,7 +127,7 @@ public class EarthSpellWeaponScript : WeaponScript
 			
 			GameObject clone = (GameObject)GameObject.Instantiate(disappearTwinklePS);
 			ParticleSystem clonePS = clone.particleSystem;
-			clonePS.startColor = ColorUtil.GetColorForWeapon(weaponType.weaponID);
+			clonePS.startColor = GHTool.GetColorForWeapon(weaponID);
 			clone.transform.position = new Vector3(itemTransform.position.x, itemTransform.position.y, itemTransform.position.z - 1.0f);
 			
 			// The 0.1 s delay lets the twinkle appear at the hang position before the item moves
@@ -134,7 +142,7 @@ public class EarthSpellWeaponScript : WeaponScript
 			{
 				GameObject fly = GameObject.Instantiate(flyAwayPS, new Vector3(transform.position.x, transform.position.y, startingZPos), Quaternion.identity) as GameObject;
 				fly.transform.position = transform.position;
-				fly.particleSystem.startColor = ColorUtil.GetColorForWeapon(weaponType.weaponID);
+				fly.particleSystem.startColor = GHTool.GetColorForWeapon(weaponID);
 				
 				yield return new WaitForSeconds(0.7f);
 			}
@@ -146,6 +154,18 @@ public class EarthSpellWeaponScript : WeaponScript
 		// The bob lasts one second less than inTime; with the default 2 s, it bobs for 1 s.
 		StartCoroutine(hangingItem(time - 1));
 		yield return new WaitForSeconds(time - 1);
+		// Risen, it punches the boss part it reached, and flies away.
+		yield return new WaitForSeconds(1);
+		doPunch();
+		foreach (Collider nearCollider in Physics.OverlapSphere(transform.position, punchRadius))
+		{
+			if (BossScript.IsCollideWithBoss(nearCollider))
+			{
+				SendBossDamage(nearCollider);
+				break;
+			}
+		}
+		StartCoroutine(VerticalItemCoroutine(floorPosition, false));
 	}
 	
 	IEnumerator hangingItem(float time)
@@ -162,15 +182,15 @@ public class EarthSpellWeaponScript : WeaponScript
 		
 		if (impactScreenSound != null)
 		{
-			BeatSyncHandler.AudioClipPlayer(impactScreenSound, 1f, 1f, "Impact Screen Sound");
+			SoundManager.PlaySound(impactScreenSound, gameObject, false, 1f);
 		}
 		
 		if (screenCrack != null)
 		{
 			GameObject go = GameObject.Instantiate(screenCrack) as GameObject;
-			go.particleSystem.startColor = ColorUtil.GetColorForWeapon(weaponType.weaponID);
+			go.particleSystem.startColor = GHTool.GetColorForWeapon(weaponID);
 			// Parented to the camera so the crack stays fixed on screen.
-			go.transform.parent = Director.playerCamera.transform;
+			go.transform.parent = Camera.main.transform;
 		}
 	}
 }

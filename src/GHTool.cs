@@ -6,6 +6,15 @@ using UnityEditor;
 
 public static class GHTool {
 
+    /// <summary>
+    /// The colour a weapon's effects are tinted with: each weapon its own, from red to blue in the
+    /// order of the weapons.
+    /// </summary>
+    public static Color GetColorForWeapon(WeaponID iWeaponID)
+    {
+        return Color.Lerp(Color.red, Color.blue, (int)iWeaponID / (float)GHConst.WEAPON_ID_COUNT);
+    }
+
     #region HANDLE TOO MANY REQUEST
     public static void ShowCrashError(string iMessage) {
     }

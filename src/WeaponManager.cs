@@ -97,7 +97,7 @@ public class WeaponManager : MonoBehaviour
 			WeaponManagerHandler.RegisterPermanentWeaponGO(weaponGO);
 		else
 			WeaponManagerHandler.RegisterTemporaryWeaponGO(weaponGO);
-		WeaponScript weaponScript = weaponGO.GetComponent<WeaponScript>();
+		WeaponScript weaponScript = weaponGO.GetComponentInChildren<WeaponScript>();
 		weaponScript.weaponID = weaponID;
 		weaponScript.destroyedDelegate += DestroyWeaponHandler;
 		weaponScript.InitWeaponScript(iPosition, (int)weaponLevel);

@@ -288,4 +288,19 @@ public class WeaponTests
 		Assert.Equal(Boss.hpMax - 7, Boss.hp);
 		Assert.Equal("Body", GameObject.Find("BulletHole(Clone)").transform.parent.name);
 	}
+
+	[Fact]
+	public void AnEarthSpellRisesFromTheGroundUnderTheTouchPunchesTheBossCracksTheScreenAndFliesAway()
+	{
+		GameStart.NewGame();
+		Select(WeaponID.EarthSpell);
+		Tap(Part("Head"));
+		EarthSpellWeaponScript item = Object.FindObjectOfType<EarthSpellWeaponScript>();
+		Assert.True(item.transform.position.y < Part("Head").y - 2);
+		Engine.Step(1.1f);
+		Assert.Equal(Boss.hpMax - 20, Boss.hp);
+		Assert.Equal(Camera.main.transform, GameObject.Find("ScreenCrack(Clone)").transform.parent);
+		Engine.Step(1.2f);
+		Assert.True(item.transform.position.y > Part("Head").y + 3, "flown away to " + item.transform.position);
+	}
 }
