@@ -123,6 +123,19 @@ public class BossScript : MonoBehaviour
 			rigidbody.velocity += iVelocity;
 	}
 
+	/// <summary>
+	/// A shock: the boss is pushed by it and stays dazzled for that long, without losing HP.
+	/// </summary>
+	public void Flinch(float iTime, Vector3 iPosition, Vector3 iVelocity)
+	{
+		if ( isDead )
+			return;
+		curState = BossState.hit;
+		PlayExpression(BossExpression.Dazzled);
+		PushBoss(iVelocity);
+		Timing.instance.AddTimer(iTime, () => { if ( this != null && !isDead ) { curState = BossState.idle; PlayExpression(BossExpression.Normal); } });
+	}
+
 	public Collider GetHighestColliderFromInstanceID(int iInstanceID)
 	{
 		return bossHighestCollider;

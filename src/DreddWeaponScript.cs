@@ -35,7 +35,7 @@ public class DreddWeaponScript : GunWeaponScript
 		base.OnCollisionEnter(iCollision);
 		
 		GameObject iCollidedGO = iCollision.gameObject;
-		StickyPhysicsManager.AddCollision(iCollision);
+		Attach(iCollision);
 		
 		// Only limbs keep this bullet alive; any other contact destroys it.
 		if(iCollidedGO.tag == "Limb")

@@ -36,11 +36,8 @@ public class DynamiteWeaponScript : GrenadeWeaponScript
 	{
 		if (currentState == STATE.READY && fuse[0] != null)
 		{
-			// Red is 0 when immune to temperature, the temp bar's red while that bar is shown, and
-			// 0.5 otherwise.
-			Color spriteColor = new Color((temperatureImmune) ? 0f : (tempUI[0].gameObject.activeInHierarchy) ? (tempUI[0] as LkTempBarPanel).ReturnTempColor().r : 0.5f,
-			    						  0.5f,
-			    						  0.5f);
+			// The fuse is tinted grey while it burns.
+			Color spriteColor = new Color(0.5f, 0.5f, 0.5f);
 			
 			foreach (tk2dSprite t in fuse)
 				t.color = spriteColor;

@@ -42,14 +42,24 @@ public class GunWeaponManager : WeaponManager
 	/// </summary>
 	protected override void Update()
 	{
+		base.Update();
 	}
 	
 	public override void InitWeaponManager(WeaponID iWeaponID)
 	{
+		base.InitWeaponManager(iWeaponID);
 	}
 	
+	/// <summary>
+	/// A touch fires a bullet from the muzzle at the point touched.
+	/// </summary>
 	public override void WeaponManagerAction(GameObject iTouchedGO, Vector3 iBeganPos, Vector3 iEndedPos, TouchType iTouchType)
 	{
+		if ( iTouchType != TouchType.Began )
+			return;
+		WeaponScript bullet = CreateWeapon(muzzleTransform.position);
+		if ( bullet != null )
+			LaunchWeapon(bullet, iEndedPos - muzzleTransform.position, launchForce[Mathf.Min((int)weaponLevel, launchForce.Length - 1)], true);
 	}
 	
 	/// <summary>
@@ -62,6 +72,7 @@ public class GunWeaponManager : WeaponManager
 	
 	protected override void LaunchWeapon(WeaponScript iWeaponScript, Vector3 iLaunchVector, float iLaunchForce, bool iTapToAutoAim)
 	{
+		base.LaunchWeapon(iWeaponScript, iLaunchVector, iLaunchForce, iTapToAutoAim);
 	}
 	
 	protected virtual void ReloadGun()

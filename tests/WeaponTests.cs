@@ -303,4 +303,57 @@ public class WeaponTests
 		Engine.Step(1.2f);
 		Assert.True(item.transform.position.y > Part("Head").y + 3, "flown away to " + item.transform.position);
 	}
+
+	[Fact]
+	public void TheDreddGunShootsAStickyBulletFromItsMuzzleThatHurtsThePartItHits()
+	{
+		GameStart.NewGame();
+		Select(WeaponID.Dredd);
+		Assert.Null(GameObject.Find("WeaponManagerHandler(Clone)/DreddWeaponManager(Clone)/Pump1"));
+		Tap(AboveHead);
+		DreddWeaponScript bullet = Object.FindObjectOfType<DreddWeaponScript>();
+		Assert.True(bullet.transform.position.x < -3);
+		Engine.Step(1);
+		Assert.Equal(Boss.hpMax - 12, Boss.hp);
+		Assert.True(bullet == null);
+	}
+
+	[Fact]
+	public void DynamiteStopsOnTheBossWithItsFuseSparklingAndExplodesAfterItsTimeOrOnceItBurns()
+	{
+		GameStart.NewGame();
+		Select(WeaponID.Dynamite);
+		Tap(AboveHead);
+		Engine.Step(1);
+		DynamiteWeaponScript dynamite = Object.FindObjectOfType<DynamiteWeaponScript>();
+		Assert.Equal(Vector3.zero, dynamite.rigidbody.velocity);
+		Assert.Contains(dynamite.fuse[0].spriteName, new[] { "1", "2", "3", "4" });
+		Assert.Equal(new Color(0.5f, 0.5f, 0.5f), dynamite.fuse[1].color);
+		Engine.Step(0.6f);
+		Assert.Equal(Boss.hpMax - 30, Boss.hp);
+		Assert.NotNull(GameObject.Find("Explosion(Clone)"));
+		Assert.True(dynamite == null);
+
+		Tap(AboveHead);
+		Engine.Step(0.6f);
+		Object.FindObjectOfType<FlammableScript>().SetOnFire();
+		Engine.Step(0.6f);
+		Assert.Equal(Boss.hpMax - 60, Boss.hp);
+	}
+
+	[Fact]
+	public void AnElectricGrenadeShocksTheBossDazzledForTheLevelsTimeWithoutHurtingIt()
+	{
+		GameStart.NewGame();
+		Select(WeaponID.ElectricGrenade);
+		Tap(AboveHead);
+		Engine.Frame();
+		Assert.Equal(new Color(1, 1, 100 / 255f), Object.FindObjectOfType<ElectricGrenadeWeaponScript>().GetComponentInChildren<tk2dSprite>().color);
+		Engine.Step(1.1f);
+		Assert.NotNull(GameObject.Find("ElectricBurst(Clone)"));
+		Assert.Equal(BossExpression.Dazzled, Face);
+		Assert.Equal(Boss.hpMax, Boss.hp);
+		Engine.Step(1);
+		Assert.Equal(BossExpression.Normal, Face);
+	}
 }

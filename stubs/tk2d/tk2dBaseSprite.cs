@@ -49,6 +49,12 @@ public class tk2dBaseSprite : MonoBehaviour
 	{
 		spriteName = iSpriteName;
 	}
+
+	/// <summary>A sprite chosen by its number in the collection (there is none here) is named by that number.</summary>
+	public void SetSprite(int iSpriteId)
+	{
+		spriteName = iSpriteId.ToString();
+	}
 }
 
 public class tk2dSprite : tk2dBaseSprite
