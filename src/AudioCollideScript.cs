@@ -99,7 +99,7 @@ public class AudioCollideScript : MonoBehaviour
 			// without a rigidbody always pass the speed check.
 			if ( collision.gameObject.rigidbody == null || collision.gameObject.rigidbody.velocity.magnitude >= minVelocity)
 			{
-				SoundManager.instance.PlaySoundfx(collideSound, volume);
+				SoundManager.PlaySound(collideSound, gameObject, false, volume);
 
 			}
 		}

@@ -53,7 +53,7 @@ public class AudioRepeatScript : MonoBehaviour
 				else
 				{
 
-					SoundManager.instance.PlaySoundfx(repeatSound, volume);
+					SoundManager.PlaySound(repeatSound, gameObject, false, volume);
 				}
 				
 				// Using the clip length plays the sound back to back. For example, a 2.5 s clip

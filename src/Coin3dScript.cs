@@ -11,7 +11,11 @@ public class Coin3dScript : MonoBehaviour
     {
     }
 
+    /// <summary>
+    /// The coin spins about its upright axis at its speed.
+    /// </summary>
     private void Update()
     {
+        transform.Rotate(0, speed * Time.deltaTime, 0);
     }
 }

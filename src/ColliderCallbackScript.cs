@@ -20,25 +20,37 @@ public class ColliderCallbackScript : MonoBehaviour
     /// </summary>
     protected void OnCollisionEnter(Collision iCollision)
     {
+        if (OnCollisionEnterCallback != null)
+            OnCollisionEnterCallback(iCollision);
     }
 
     protected void OnCollisionStay(Collision iCollision)
     {
+        if (OnCollisionStayCallback != null)
+            OnCollisionStayCallback(iCollision);
     }
 
     protected void OnCollisionExit(Collision iCollision)
     {
+        if (OnCollisionExitCallback != null)
+            OnCollisionExitCallback(iCollision);
     }
 
     protected void OnTriggerEnter(Collider iCollider)
     {
+        if (OnTriggerEnterCallback != null)
+            OnTriggerEnterCallback(iCollider);
     }
 
     protected void OnTriggerStay(Collider iCollider)
     {
+        if (OnTriggerStayCallback != null)
+            OnTriggerStayCallback(iCollider);
     }
 
     protected void OnTriggerExit(Collider iCollider)
     {
+        if (OnTriggerExitCallback != null)
+            OnTriggerExitCallback(iCollider);
     }
 }

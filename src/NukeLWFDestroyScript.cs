@@ -23,6 +23,6 @@ public class NukeLWFDestroyScript : MonoBehaviour
 	/// </summary>
 	void KillMe(int startFrame, int endFrame)
 	{
-			NGUITools.Destroy(this.gameObject);
+			Destroy(this.gameObject);
 	}
 }

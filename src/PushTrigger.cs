@@ -9,7 +9,7 @@ public class PushTrigger : MonoBehaviour {
 	/// </summary>
 	void OnTriggerStay(Collider iCollider)
 	{
-		if(iCollider.gameObject.tag == Tag.RUNNABLE)
+		if(iCollider.gameObject.tag == GHConst.TAG_RUNNABLE)
 		{
 			float velocityX = iCollider.rigidbody.velocity.x;
 			float velocityY = iCollider.rigidbody.velocity.y;

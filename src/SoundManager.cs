@@ -127,6 +127,23 @@ public class SoundManager : MonoBehaviour {
 		return source;
 	}
 	
+	/// <summary>
+	/// Plays the clip from the object itself, on its own audio source (kept, so that the caller can
+	/// see whether it still plays), heard between the two distances, looped when asked.
+	/// </summary>
+	public void PlayBackgroundSound(Transform iTransform, AudioClip iClip, float iVolume, Vector3 iOffset, bool iIgnoreDistance, float iMinDistance, float iMaxDistance, bool iLoop)
+	{
+		AudioSource source = iTransform.GetComponent<AudioSource>();
+		if (source == null)
+			source = iTransform.gameObject.AddComponent<AudioSource>();
+		source.clip = iClip;
+		source.volume = globalMuteSounds ? 0f : soundVolumeAtMic * iVolume;
+		source.minDistance = iMinDistance;
+		source.maxDistance = iMaxDistance;
+		source.loop = iLoop;
+		source.Play();
+	}
+
 	public void SetSoundMute(bool iMuted)
 	{		
 		if (iMuted)

@@ -59,6 +59,14 @@ public class WeaponTests
 	/// </summary>
 	static Vector3 AboveHead { get { return Part("Head") + Vector3.up * 0.2f; } }
 
+	/// <summary>
+	/// How many times the sound manager played that clip.
+	/// </summary>
+	static int Played(string iClip)
+	{
+		return System.Linq.Enumerable.Count(SoundManager.instance.GetComponents<AudioSource>(), s => s.clip != null && s.clip.name == iClip);
+	}
+
 	static BossExpression Face { get { return Boss.GetComponentInChildren<BossBodyPartHeadLWF>().currentExpression; } }
 
 	static Vector3 Part(string iName)
@@ -104,7 +112,10 @@ public class WeaponTests
 		Select(WeaponID.AttackDrone);
 		Tap(Vector3.left * 2);
 		Tap(Vector3.left * 2);
-		Assert.Single(Object.FindObjectsOfType<AttackDroneWeaponScript>());
+		AttackDroneWeaponScript drone = Assert.Single(Object.FindObjectsOfType<AttackDroneWeaponScript>());
+		Engine.Frame();
+		Assert.Equal("DroneBuzz", drone.audio.clip.name);
+		Assert.True(drone.audio.isPlaying && drone.audio.loop);
 		Engine.Step(3);
 		Assert.True(Boss.hp <= Boss.hpMax - 8, "lasers hit: " + Boss.hp);
 
@@ -127,8 +138,13 @@ public class WeaponTests
 		ParticleSystem blizzard = GameObject.Find("WeaponManagerHandler(Clone)/BlizzardWeaponManager(Clone)/Blizzard").particleSystem;
 		Assert.True(blizzard.isPlaying);
 		Assert.Equal(200, blizzard.emissionRate);
-		Assert.NotNull(GameObject.Find("BlizzardPaper(Clone)") ?? GameObject.Find("BlizzardChair(Clone)"));
-		Engine.Step(5);
+		Engine.Step(1);
+		GameObject coin = GameObject.Find("BlizzardCoin(Clone)");
+		Quaternion turned = coin.transform.rotation;
+		Engine.Step(0.1f);
+		Assert.NotEqual(turned, coin.transform.rotation);
+		Assert.NotNull(GameObject.Find("BlizzardPaper(Clone)"));
+		Engine.Step(4);
 		Assert.False(blizzard.isPlaying);
 	}
 
@@ -142,6 +158,7 @@ public class WeaponTests
 		Assert.Equal(Boss.hpMax - 8, Boss.hp);
 		Assert.Equal("Head", GameObject.Find("EggYolk(Clone)").transform.parent.name);
 		Assert.Null(GameObject.Find("Egg(Clone)"));
+		Assert.Equal(1, Played("EggCrack"));
 
 		Select(WeaponID.Egg, 2);
 		Tap(Part("LeftHand"));
@@ -177,8 +194,14 @@ public class WeaponTests
 		Tap(Vector3.left * 3);
 		Assert.True(Camera.main.GetComponent<CameraScript>().isShaking);
 		Assert.True(GameObject.Find("WeaponManagerHandler(Clone)/EarthquakeWeaponManager(Clone)").audio.isPlaying);
-		Engine.Step(3);
+		bool thud = false;
+		for ( int i = 0; i < 15; i++ )
+		{
+			Engine.Step(0.2f);
+			thud |= Played("BoulderThud") > 0;
+		}
 		Assert.True(Boss.hp < Boss.hpMax);
+		Assert.True(thud);
 	}
 
 	[Fact]
@@ -331,8 +354,10 @@ public class WeaponTests
 		Assert.Equal(new Color(0.5f, 0.5f, 0.5f), dynamite.fuse[1].color);
 		Engine.Step(0.6f);
 		Assert.Equal(Boss.hpMax - 30, Boss.hp);
-		Assert.NotNull(GameObject.Find("Explosion(Clone)"));
+		GameObject explosion = GameObject.Find("Explosion(Clone)");
 		Assert.True(dynamite == null);
+		Engine.Step(0.6f);
+		Assert.True(explosion == null);
 
 		Tap(AboveHead);
 		Engine.Step(0.6f);

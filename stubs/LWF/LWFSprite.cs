@@ -1,5 +1,6 @@
 // Stand-in for the LWF plug-in's LWFSprite: a Flash-style animation player that remembers which clip and frames it plays,
 // runs them at 30 frames a second, and tells its finish listeners when a clip played once reaches its timeline's next stop.
+// A movie set to play on start plays once through from its first update, as a loaded LWF movie runs from its first frame.
 using UnityEngine;
 
 public class LWFSprite : MonoBehaviour
@@ -22,6 +23,8 @@ public class LWFSprite : MonoBehaviour
 	public int currentFrame;
 	/// <summary>The frames where the movie's timeline stops; a clip played once ends at the next one.</summary>
 	public int[] stopFrames = new int[0];
+	public bool playOnStart;
+	private bool hasStarted;
 	private float frameTime;
 	private LWFAnimationCompleteDelegate finishFrameListeners;
 
@@ -81,6 +84,9 @@ public class LWFSprite : MonoBehaviour
 
 	protected virtual void Update()
 	{
+		if (playOnStart && !hasStarted)
+			PlayAnimation(false);
+		hasStarted = true;
 		if (!isPlaying)
 			return;
 		for (frameTime += Time.deltaTime * 30 * movie.speed; frameTime >= 1; frameTime--)
