@@ -144,8 +144,8 @@ public partial class BossHandler : MonoBehaviour
 		//If currentBoss did not become completely interactive yet, manually enable stuff
 		if(currentBoss.isDead == false && currentBoss.rigidbody == null)
 		{
-			// Replaces the Rigidbody that MakeBossKinematic destroyed.
-			currentBoss.gameObject.AddComponent<Rigidbody>();
+			// Replaces the Rigidbody that MakeBossKinematic destroyed, weightless as the boss's own.
+			currentBoss.gameObject.AddComponent<Rigidbody>().useGravity = false;
 			
 			currentBoss.enabled = true;
 			

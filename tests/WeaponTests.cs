@@ -86,6 +86,9 @@ public class WeaponTests
 		Assert.Equal(new[] { WeaponID.Arrow, WeaponID.AttackDrone, WeaponID.Arrow }, selected);
 		Assert.Equal(2, WeaponManagerHandler.instance.GetComponentsInChildren<WeaponManager>(true).Length);
 		Assert.Equal(WeaponID.Arrow, Assert.Single(WeaponManagerHandler.instance.GetComponentsInChildren<WeaponManager>()).weaponID);
+		Tap(AboveHead);
+		Engine.Step(1);
+		Assert.Equal(Boss.hpMax - 10, Boss.hp);
 	}
 
 	[Fact]
