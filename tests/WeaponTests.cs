@@ -92,6 +92,26 @@ public class WeaponTests
 	}
 
 	[Fact]
+	public void TheHandlerKeepsTheLatestTwentyStuckWeaponsAndTouchesUnderTheMenuReachNoWeapon()
+	{
+		GameStart.NewGame();
+		Select(WeaponID.Arrow);
+		Tap(AboveHead);
+		ArrowWeaponScript first = Object.FindObjectOfType<ArrowWeaponScript>();
+		for ( int i = 0; i < 20; i++ )
+			Tap(AboveHead);
+		Engine.Frame();
+		Assert.True(first == null);
+		Assert.Equal(20, Object.FindObjectsOfType<ArrowWeaponScript>().Length);
+
+		ArrowWeaponScript[] stuck = Object.FindObjectsOfType<ArrowWeaponScript>();
+		GameStart.Press("HUD/OpenMenuButton");
+		Tap(AboveHead);
+		Engine.Frame();
+		Assert.Equal(stuck, Object.FindObjectsOfType<ArrowWeaponScript>());
+	}
+
+	[Fact]
 	public void AnArrowTappedAtTheHeadStabsItSticksAndHurtsTheBoss()
 	{
 		GameStart.NewGame();
@@ -363,10 +383,11 @@ public class WeaponTests
 		Assert.True(explosion == null);
 
 		Tap(AboveHead);
+		Engine.Step(0.5f);
+		Select(WeaponID.FlameThrower);
+		Input.SetTouches(new Touch { position = Camera.main.WorldToScreenPoint(Part("Head")), phase = TouchPhase.Began });
 		Engine.Step(0.6f);
-		Object.FindObjectOfType<FlammableScript>().SetOnFire();
-		Engine.Step(0.6f);
-		Assert.Equal(Boss.hpMax - 60, Boss.hp);
+		Assert.Equal(Boss.hpMax - 30 - 2 * 4 - 30, Boss.hp);
 	}
 
 	[Fact]
