@@ -207,6 +207,12 @@ public class WeaponTests
 		Assert.Equal("Head", GameObject.Find("SushiRemains(Clone)").transform.parent.name);
 		Assert.NotNull(GameObject.Find("SushiBurst(Clone)"));
 		Assert.Null(GameObject.Find("Sushi(Clone)"));
+
+		// a swipe throws it from where the finger began, along the swipe
+		Touch(AboveHead + Vector3.left * 3, AboveHead + Vector3.left * 2);
+		Assert.True(Object.FindObjectOfType<ExchangelableFoodWeaponScript>().transform.position.x < AboveHead.x - 2.5f);
+		Engine.Step(1);
+		Assert.Equal(Boss.hpMax - 12, Boss.hp);
 	}
 
 	[Fact]
