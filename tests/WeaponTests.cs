@@ -246,7 +246,7 @@ public class WeaponTests
 	}
 
 	[Fact]
-	public void TheFlameThrowerBurnsTheBossWhileHeldAndSetsAStuckArrowAlightUntilItBurnsAway()
+	public void TheFlameThrowerBurnsTheBossWhileHeldAndSetsAStuckArrowAlightWhichSpreadsItsFireAndBurnsAway()
 	{
 		GameStart.NewGame();
 		Select(WeaponID.Arrow);
@@ -265,7 +265,16 @@ public class WeaponTests
 		Engine.Frame();
 		Engine.Frame();
 		Assert.Null(GameObject.Find("WeaponManagerHandler(Clone)/FlameThrowerWeaponManager(Clone)/Flame"));
-		Engine.Step(3);
+
+		// a second arrow stuck beside the burning one catches its fire
+		Select(WeaponID.Arrow);
+		Tap(AboveHead);
+		Engine.Step(0.8f);
+		FlammableScript second = System.Linq.Enumerable.Single(Object.FindObjectsOfType<FlammableScript>(), f => f != arrow);
+		Assert.True(second.isOnFire);
+		Engine.Step(1.5f);
+		Assert.True(arrow == null);
+		Engine.Step(1.5f);
 		Assert.Null(Object.FindObjectOfType<ArrowWeaponScript>());
 	}
 
