@@ -142,10 +142,13 @@ public class WeaponScript : MonoBehaviour
 			SendBossDamage(iCollider.GetComponent<BodyPart>());
 	}
 
-	public void SendBossMeleeDamage(Collision iCollision, bool iIsHard)
+	/// <summary>
+	/// A swung weapon's contact counts as a hit like any other.
+	/// </summary>
+	public void SendBossMeleeDamage(Collision iCollision, bool iIsCompleteHit)
 	{
-		if ( iCollision != null && iIsHard )
-			SendBossDamage(iCollision.collider);
+		if ( iCollision != null )
+			WeaponInteraction(iCollision.collider, iIsCompleteHit);
 	}
 
 	public bool IsChildOfBoss(GameObject iGO)

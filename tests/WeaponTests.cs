@@ -344,8 +344,9 @@ public class WeaponTests
 		Assert.NotNull(GameObject.Find("MuzzleFlash(Clone)"));
 		FPSWeaponScript shot = Object.FindObjectOfType<FPSWeaponScript>();
 		Assert.Equal(Part("Body").x, GameObject.Find("WeaponManagerHandler(Clone)/ProjectileWeaponManager(Clone)").transform.position.x, 3);
-		Engine.Step(0.5f);
+		Engine.Step(0.6f);
 		Assert.True(shot == null);
+		Assert.Null(GameObject.Find("MuzzleFlash(Clone)"));
 		Assert.Equal(Boss.hpMax - 7, Boss.hp);
 		Assert.Equal("Body", GameObject.Find("BulletHole(Clone)").transform.parent.name);
 	}
