@@ -9,6 +9,7 @@
  */
 using UnityEngine;
 using System;
+using System.Linq;
 
 /// <summary>
 /// Master game data model
@@ -318,6 +319,9 @@ public class GameModel : MonoBehaviour
 
         saveModel.LoadGame();
         isNewGame = saveModel.saveCount == 0;
+        // A new player plays with the weapon the catalog gives for free.
+        if (isNewGame)
+            playerModel.playerInfo.lastSelectedWeapon = weaponModel.allWeaponInfo.Values.First(iWeapon => iWeapon.isUnlocked).weaponID;
         isGameLoaded = true;
 
         Instantiate(Resources.Load("Prefabs/Timing"));

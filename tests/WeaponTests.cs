@@ -78,12 +78,13 @@ public class WeaponTests
 	public void ChoosingAWeaponInTheMenuSelectsItInPlayAndTheLastOneCanBeSwappedBack()
 	{
 		GameStart.NewGame();
+		// a new player plays with the catalog's free weapon
+		Assert.Equal(WeaponID.Arrow, GameStart.player.playerInfo.lastSelectedWeapon);
 		List<WeaponID> selected = new List<WeaponID>();
 		WeaponManagerHandler.weaponSelectedDelegate += id => selected.Add(id);
-		Buy(WeaponID.Arrow);
 		Buy(WeaponID.AttackDrone);
 		WeaponManagerHandler.instance.SwapPreviousWeapon();
-		Assert.Equal(new[] { WeaponID.Arrow, WeaponID.AttackDrone, WeaponID.Arrow }, selected);
+		Assert.Equal(new[] { WeaponID.AttackDrone, WeaponID.Arrow }, selected);
 		Assert.Equal(2, WeaponManagerHandler.instance.GetComponentsInChildren<WeaponManager>(true).Length);
 		Assert.Equal(WeaponID.Arrow, Assert.Single(WeaponManagerHandler.instance.GetComponentsInChildren<WeaponManager>()).weaponID);
 		Tap(AboveHead);
