@@ -7,7 +7,7 @@ public class WeaponTests
 	/// <summary>
 	/// Buys the weapon on its tile in the weapon menu, which selects it, and closes the menu.
 	/// </summary>
-	static void Buy(WeaponID iWeaponID)
+	internal static void Buy(WeaponID iWeaponID)
 	{
 		GameStart.player.AddCoins(GameModel.instance.weaponModel.allWeaponInfo[iWeaponID].costCoin, IncomeType.IAP);
 		GameStart.Press("HUD/OpenMenuButton");
@@ -20,7 +20,7 @@ public class WeaponTests
 	/// <summary>
 	/// An unlocked weapon at that level, selected in play (the menu stays shut, so the boss keeps still).
 	/// </summary>
-	static void Select(WeaponID iWeaponID, int iLevel = 0)
+	internal static void Select(WeaponID iWeaponID, int iLevel = 0)
 	{
 		WeaponInfo info = GameModel.instance.weaponModel.allWeaponInfo[iWeaponID];
 		info.UnlockWeapon();
@@ -33,7 +33,7 @@ public class WeaponTests
 	/// <summary>
 	/// A finger put down on the screen over that world point, slid to the second one and lifted.
 	/// </summary>
-	static void Touch(Vector3 iFrom, Vector3 iTo)
+	internal static void Touch(Vector3 iFrom, Vector3 iTo)
 	{
 		Camera camera = Camera.main;
 		Input.SetTouches(new Touch { position = camera.WorldToScreenPoint(iFrom), phase = TouchPhase.Began });
@@ -47,29 +47,29 @@ public class WeaponTests
 		Engine.Frame();
 	}
 
-	static void Tap(Vector3 iAt)
+	internal static void Tap(Vector3 iAt)
 	{
 		Touch(iAt, iAt);
 	}
 
-	static BossScript Boss { get { return BossScript.GetBossObject(); } }
+	internal static BossScript Boss { get { return BossScript.GetBossObject(); } }
 
 	/// <summary>
 	/// Just above the middle of the head, clear of the boss's own body collider.
 	/// </summary>
-	static Vector3 AboveHead { get { return Part("Head") + Vector3.up * 0.2f; } }
+	internal static Vector3 AboveHead { get { return Part("Head") + Vector3.up * 0.2f; } }
 
 	/// <summary>
 	/// How many times the sound manager played that clip.
 	/// </summary>
-	static int Played(string iClip)
+	internal static int Played(string iClip)
 	{
 		return System.Linq.Enumerable.Count(SoundManager.instance.GetComponents<AudioSource>(), s => s.clip != null && s.clip.name == iClip);
 	}
 
-	static BossExpression Face { get { return Boss.GetComponentInChildren<BossBodyPartHeadLWF>().currentExpression; } }
+	internal static BossExpression Face { get { return Boss.GetComponentInChildren<BossBodyPartHeadLWF>().currentExpression; } }
 
-	static Vector3 Part(string iName)
+	internal static Vector3 Part(string iName)
 	{
 		return Boss.transform.Find(iName).position;
 	}

@@ -17,9 +17,20 @@ public class tk2dBaseSprite : MonoBehaviour
 	public int atlasSize = 32;
 	private Material atlas;
 
+	/// <summary>The sprite collection's names; a sprite's id is its place there.</summary>
+	private static readonly System.Collections.Generic.List<string> collection = new System.Collections.Generic.List<string>();
+
 	public int spriteId
 	{
-		get { return spriteName.GetHashCode(); }
+		get { return GetSpriteIdByName(spriteName); }
+		set { spriteName = collection[value]; }
+	}
+
+	public int GetSpriteIdByName(string iName)
+	{
+		if (!collection.Contains(iName))
+			collection.Add(iName);
+		return collection.IndexOf(iName);
 	}
 
 	/// <summary>The sprite shown now: its name, and the atlas material and texture it comes from.</summary>
