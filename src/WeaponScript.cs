@@ -143,12 +143,13 @@ public class WeaponScript : MonoBehaviour
 	}
 
 	/// <summary>
-	/// A swung weapon's contact counts as a hit like any other.
+	/// A swung or biting weapon's contact hurts the boss part it touches, whether or not the finger
+	/// swung it (iIsCompleteHit).
 	/// </summary>
 	public void SendBossMeleeDamage(Collision iCollision, bool iIsCompleteHit)
 	{
 		if ( iCollision != null )
-			WeaponInteraction(iCollision.collider, iIsCompleteHit);
+			WeaponInteraction(iCollision.collider, true);
 	}
 
 	public bool IsChildOfBoss(GameObject iGO)

@@ -56,7 +56,7 @@ public class ZombieWeaponScript : LWFWeaponScript
 
 	protected void playAttackSound()
 	{
-		MAIN.ss.playSecretsSfx(Secrets.ZombieSurprise);
+		SoundManager.PlaySound(SoundEnum.ZombieSurprise, gameObject, false);
 	}
 
 	protected void resetAttack()

@@ -20,4 +20,15 @@ public class WeaponTests2
 		Assert.Equal(Boss.hpMax - 20, Boss.hp);
 		Assert.StartsWith("03C2_", Object.FindObjectOfType<ToothpickWeaponScript>().GetComponent<tk2dSprite>().spriteName);
 	}
+
+	[Fact]
+	public void AZombieBitesTheBossOnContactWithItsSoundAndOnceMoreWhileItStays()
+	{
+		GameStart.NewGame();
+		Select(WeaponID.Zombie);
+		Tap(AboveHead);
+		Engine.Step(1);
+		Assert.Equal(Boss.hpMax - 20, Boss.hp);
+		Assert.Equal(2, Played("ZombieSurprise"));
+	}
 }
