@@ -27,12 +27,12 @@ public class TimebombWeaponScript : GrenadeWeaponScript
 		while(timeCount>=0)
 		{
 			int count = (int)timeCount;
-			MAIN.printString(""+count);
-			Main.PlayOneShotSound(CDBeepSound);
+			Debug.Log(""+count);
+			SoundManager.PlaySound(CDBeepSound, gameObject, false);
 			yield return new WaitForSeconds(1);
 			timeCount -= 1;
 		}
-		Main.PlayOneShotSound(CDBeepSound);
+		SoundManager.PlaySound(CDBeepSound, gameObject, false);
 		DoExplosion(theTransform.position);
 	}
 }

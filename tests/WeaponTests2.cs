@@ -31,4 +31,18 @@ public class WeaponTests2
 		Assert.Equal(Boss.hpMax - 20, Boss.hp);
 		Assert.Equal(2, Played("ZombieSurprise"));
 	}
+
+	[Fact]
+	public void ATimebombBeepsEachSecondOfItsCountThenExplodesOnTheBoss()
+	{
+		GameStart.NewGame();
+		Select(WeaponID.Timebomb);
+		Tap(AboveHead);
+		Engine.Step(3.5f);
+		Assert.Equal(Boss.hpMax, Boss.hp);
+		Assert.Equal(new[] { "3", "2", "1", "0" }, Debug.lines.FindAll(l => l.Length == 1));
+		Engine.Step(1);
+		Assert.Equal(Boss.hpMax - 40, Boss.hp);
+		Assert.Null(Object.FindObjectOfType<TimebombWeaponScript>());
+	}
 }
