@@ -45,4 +45,25 @@ public class WeaponTests2
 		Assert.Equal(Boss.hpMax - 40, Boss.hp);
 		Assert.Null(Object.FindObjectOfType<TimebombWeaponScript>());
 	}
+
+	[Fact]
+	public void ForceLightningArcsToTheBossWhileDraggedAndHurtsItEveryCoolDown()
+	{
+		GameStart.NewGame();
+		Select(WeaponID.ForceLightning);
+		Vector3 hand = Part("Head") + Vector3.left * 2;
+		Input.SetTouches(new Touch { position = Camera.main.WorldToScreenPoint(hand + Vector3.left), phase = TouchPhase.Began });
+		Engine.Frame();
+		Input.SetTouches(new Touch { position = Camera.main.WorldToScreenPoint(hand), phase = TouchPhase.Moved });
+		Engine.Step(1.2f);
+		LineRenderer lightning = Object.FindObjectOfType<ForceLightningWeaponScript>().GetComponent<LineRenderer>();
+		Assert.True(lightning.enabled);
+		Assert.Equal(Boss.hpMax - 9, Boss.hp);
+		Assert.Equal(1, Played("LightningIdle"));
+
+		Input.SetTouches(new Touch { position = Camera.main.WorldToScreenPoint(hand), phase = TouchPhase.Ended });
+		Engine.Step(1);
+		Assert.False(lightning.enabled);
+		Assert.Equal(Boss.hpMax - 9, Boss.hp);
+	}
 }
