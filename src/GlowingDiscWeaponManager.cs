@@ -7,6 +7,8 @@ public class GlowingDiscWeaponManager : MultiPrefabWeaponManager
 	/// </summary>
 	public override void InitWeaponManager(WeaponID iWeaponID)
 	{
+		weaponID = iWeaponID;
+		ReselectWeaponManager();
 	}
 	
 	protected override void OnDestroy()

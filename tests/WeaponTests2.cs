@@ -66,4 +66,17 @@ public class WeaponTests2
 		Assert.False(lightning.enabled);
 		Assert.Equal(Boss.hpMax - 9, Boss.hp);
 	}
+
+	[Fact]
+	public void AGlowingDiscBouncesOffTheBossKeepingItsSpeedAndHurtsIt()
+	{
+		GameStart.NewGame();
+		Select(WeaponID.GlowingDisc);
+		Tap(AboveHead);
+		Rigidbody disc = Object.FindObjectOfType<GlowingDiscWeaponScript>().rigidbody;
+		Engine.Step(1);
+		Assert.Equal(Boss.hpMax - 12, Boss.hp);
+		Assert.True(disc.velocity.x < 0, "bounced back: " + disc.velocity);
+		Assert.Equal(8, disc.velocity.magnitude, 3);
+	}
 }
