@@ -79,4 +79,31 @@ public class WeaponTests2
 		Assert.True(disc.velocity.x < 0, "bounced back: " + disc.velocity);
 		Assert.Equal(8, disc.velocity.magnitude, 3);
 	}
+
+	[Fact]
+	public void TheGunTurnsToTheTouchAndFiresItsClipThenReloadsAndAnUpgradeFillsABiggerClip()
+	{
+		GameStart.NewGame();
+		Select(WeaponID.Dredd);
+		DreddWeaponManager gun = Object.FindObjectOfType<DreddWeaponManager>();
+		for ( int i = 0; i < 4; i++ )
+		{
+			Tap(AboveHead);
+			Engine.Step(0.3f);
+		}
+		Assert.Equal(Boss.hpMax - 36, Boss.hp);
+		Assert.True(gun.transform.localScale.x > 0 && gun.transform.rotation.eulerAngles.z > 10, "aimed up right");
+		Assert.NotNull(GameObject.Find("DreddClip(Clone)"));
+		Engine.Step(1.5f);
+		Assert.Equal(1, Played("ClipReload"));
+		Tap(AboveHead);
+		Engine.Step(0.3f);
+		Assert.Equal(Boss.hpMax - 48, Boss.hp);
+
+		GameModel.instance.weaponModel.allWeaponInfo[WeaponID.Dredd].UpgradeWeapon();
+		for ( int i = 0; i < 5; i++ )
+			Tap(gun.transform.position + Vector3.left);
+		Assert.Equal(4, Object.FindObjectsOfType<DreddWeaponScript>().Length);
+		Assert.True(gun.transform.localScale.x < 0, "turned left");
+	}
 }
