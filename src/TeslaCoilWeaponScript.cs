@@ -74,7 +74,7 @@ public class TeslaCoilWeaponScript : WeaponScript
 	
 	void ElectricIdle(string iClipName, int iIntanceID)
 	{
-		Main.PlaySound(idleSound, iIntanceID);
+		SoundManager.PlaySound(idleSound, gameObject, false);
 	}
 	
 	void CreateSpark(Vector3 iPosition)

@@ -106,4 +106,20 @@ public class WeaponTests2
 		Assert.Equal(4, Object.FindObjectsOfType<DreddWeaponScript>().Length);
 		Assert.True(gun.transform.localScale.x < 0, "turned left");
 	}
+
+	[Fact]
+	public void ATeslaCoilStandsWhereTappedAndArcsPastTheBoss()
+	{
+		GameStart.NewGame();
+		Select(WeaponID.Tesla);
+		Tap(Part("Head") + Vector3.left * 3);
+		Engine.Step(0.5f);
+		TeslaCoilWeaponScript coil = Object.FindObjectOfType<TeslaCoilWeaponScript>();
+		Assert.Equal(Part("Head").x - 3, coil.transform.position.x, 3);
+		foreach ( LineRenderer branch in coil.branches )
+		{
+			Assert.Equal(coil.lightningStart.position, branch.GetPosition(0));
+			Assert.True(branch.GetPosition(1).x > Boss.transform.position.x, "past the boss: " + branch.GetPosition(1));
+		}
+	}
 }
