@@ -122,4 +122,27 @@ public class WeaponTests2
 			Assert.True(branch.GetPosition(1).x > Boss.transform.position.x, "past the boss: " + branch.GetPosition(1));
 		}
 	}
+
+	[Fact]
+	public void TheBossEatsForeignFoodAndEveryThirdOneGivesItDiarrheaForAWhile()
+	{
+		GameStart.NewGame();
+		Select(WeaponID.TakoyakiB);
+		for ( int i = 0; i < 2; i++ )
+		{
+			Tap(AboveHead);
+			Engine.Step(1);
+		}
+		Assert.Equal(Boss.hpMax - 10, Boss.hp);
+		Assert.Empty(Object.FindObjectsOfType<ForeignFoodWeaponScript>());
+		Tap(AboveHead);
+		Engine.Step(1);
+		GameObject poo = GameObject.Find("Poo(Clone)") ?? GameObject.Find("PooRainbow(Clone)");
+		Assert.Equal(Boss.transform.position, poo.transform.position);
+		Assert.NotNull(GameObject.Find("Smell(Clone)"));
+		Assert.False(Object.FindObjectOfType<ForeignFoodWeaponScript>().GetComponentInChildren<Renderer>().enabled);
+		Engine.Step(1.5f);
+		Assert.True(poo == null);
+		Assert.Empty(Object.FindObjectsOfType<ForeignFoodWeaponScript>());
+	}
 }
