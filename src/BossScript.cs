@@ -136,6 +136,18 @@ public class BossScript : MonoBehaviour
 		Timing.instance.AddTimer(iTime, () => { if ( this != null && !isDead ) { curState = BossState.idle; PlayExpression(BossExpression.Normal); } });
 	}
 
+	/// <summary>
+	/// The boss shows that expression through its tween's phases (in, hold, out, delay, back), then
+	/// its normal face.
+	/// </summary>
+	public void playBossAnimationTween(BossExpression iExpression, float iIn, float iHold, float iOut, float iDelay, float iBack)
+	{
+		if ( isDead )
+			return;
+		PlayExpression(iExpression);
+		Timing.instance.AddTimer(iIn + iHold + iOut + iDelay + iBack, () => { if ( this != null && !isDead ) PlayExpression(BossExpression.Normal); });
+	}
+
 	public Collider GetHighestColliderFromInstanceID(int iInstanceID)
 	{
 		return bossHighestCollider;

@@ -74,8 +74,6 @@ public class WeaponManager : MonoBehaviour
 
 	public virtual void WeaponManagerAction(GameObject iTouchedGO, Vector3 iBeganPos, Vector3 iEndedPos, TouchType iTouchType)
 	{
-		if ( iTouchType == TouchType.Began )
-			swipeTimer = 0;
 		if ( iTouchType != TouchType.Ended || weaponPrefab == null )
 			return;
 		bool isTap = Vector3.Distance(iBeganPos, iEndedPos) < TAP_DISTANCE;

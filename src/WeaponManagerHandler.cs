@@ -95,8 +95,12 @@ public class WeaponManagerHandler : MonoBehaviour {
 	
 	public void WeaponAction(GameObject iTouchedGO, Vector3 iBeganPos, Vector3 iEndedPos, TouchType iTouchType)
 	{
-		if ( currentSceneWeaponManager != null )
-			currentSceneWeaponManager.WeaponManagerAction(iTouchedGO, iBeganPos, iEndedPos, iTouchType);
+		if ( currentSceneWeaponManager == null )
+			return;
+		// A swipe is timed from the touch's start, whatever the manager does with the touch.
+		if ( iTouchType == TouchType.Began )
+			currentSceneWeaponManager.swipeTimer = 0;
+		currentSceneWeaponManager.WeaponManagerAction(iTouchedGO, iBeganPos, iEndedPos, iTouchType);
 	}
 	
 	public void ResetWeapons()

@@ -48,16 +48,15 @@ public class WhipWeaponScript : WeaponScript
 		
 		#region whip_hits_boss
 		// boss reacts (flattened animation triggered) according to collision distance
-		TweenPosition tpos = (TweenPosition)TweenPosition.Begin(boss.bossObject,activeFrame*0.04f/2,TiltParameter.GetInstance().getBossPosition());
-		tpos.from = boss.HeadObject.transform.position;
+		iTween.MoveTo(boss.bossObject, iTween.Hash("position", boss.transform.position, "time", activeFrame*0.04f/2));
 		// The expression is mirrored by which side of the whip the boss's highest collider is on.
 		if(boss.bossHighestCollider.transform.position.x < theTransform.position.x)
 		{
-            boss.playBossAnimationTween(ExpressionID.Flattened_A,0.1f, 0.1f, 0.1f, 0.1f, 0.1f);
+            boss.playBossAnimationTween(BossExpression.Flattened_A,0.1f, 0.1f, 0.1f, 0.1f, 0.1f);
 		}
 		else
 		{
-            boss.playBossAnimationTween(ExpressionID.Flattened_B,0.1f, 0.1f, 0.1f, 0.1f, 0.1f);
+            boss.playBossAnimationTween(BossExpression.Flattened_B,0.1f, 0.1f, 0.1f, 0.1f, 0.1f);
 		}
 		#endregion
 	
@@ -68,14 +67,22 @@ public class WhipWeaponScript : WeaponScript
 		base.Update();
 	}
 	
+	/// <summary>
+	/// While the lash is active, the first boss part it meets is hurt, with the whip's crack.
+	/// </summary>
 	protected virtual void OnTriggerEnter(Collider collider)
 	{
+		if ( !isWeaponActive || alreadyHit || !BossScript.IsCollideWithBoss(collider) )
+			return;
+		alreadyHit = true;
+		SendBossDamage(collider);
+		SoundManager.PlaySound(whipSound, gameObject, false);
 	}
 	
 	public virtual void MoveWeapon(GameObject iTouchedGO, Vector3 iBeganPos, Vector3 iEndedPos, float lerpTime)
 	{
-		// -38 is the depth passed to ScreenToWorldPoint.
-		Vector3 newPos = Camera.main.ScreenToWorldPoint(new Vector3(iEndedPos.x,iEndedPos.y,-38));
+		// Touches come in world points on the boss's plane.
+		Vector3 newPos = iEndedPos;
 		
 		// Unity's Vector3 equality is approximate (within about 1e-5). From HEAD_POS a rightward
 		// move takes twice as long and a leftward one half as long; elsewhere the rule is
@@ -95,13 +102,18 @@ public class WhipWeaponScript : WeaponScript
 				lerpTime *= 0.5f;
 		}
 			
-		TweenPosition tweenPos = (TweenPosition)TweenPosition.Begin(gameObject, lerpTime, newPos);
+		iTween.MoveTo(gameObject, iTween.Hash("position", newPos, "time", lerpTime));
 		
 	}
 	
+	/// <summary>
+	/// The lash plays its animation and is active until it completes.
+	/// </summary>
 	public virtual void StartWhip()
 	{
 		isWeaponActive = true;
+		alreadyHit = false;
+		lwfScript.PlayAnimation();
 	}
 	
 	public virtual void StopWhip()

@@ -145,4 +145,22 @@ public class WeaponTests2
 		Assert.True(poo == null);
 		Assert.Empty(Object.FindObjectsOfType<ForeignFoodWeaponScript>());
 	}
+
+	[Fact]
+	public void TheWhipFlattensTheBossAndEachSwipeLashesThePartItEndsOn()
+	{
+		GameStart.NewGame();
+		Select(WeaponID.Whip);
+		Assert.Contains(Face, new[] { BossExpression.Flattened_A, BossExpression.Flattened_B });
+		Touch(AboveHead + Vector3.left, AboveHead);
+		Engine.Step(1);
+		Assert.Equal(Boss.hpMax - 10, Boss.hp);
+		Assert.Equal(Part("Head").x, Object.FindObjectOfType<WhipWeaponScript>().transform.position.x, 3);
+
+		Touch(AboveHead, AboveHead + Vector3.left * 3);
+		Engine.Step(1);
+		Touch(AboveHead + Vector3.left, AboveHead);
+		Engine.Step(1);
+		Assert.Equal(Boss.hpMax - 20, Boss.hp);
+	}
 }
