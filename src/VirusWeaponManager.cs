@@ -32,6 +32,15 @@ public class VirusWeaponManager : WeaponManager
 		}
     }
 
+	/// <summary>
+	/// Each virus sent off tells its hit to the manager.
+	/// </summary>
+	protected override void LaunchWeapon(WeaponScript iWeaponScript, Vector3 iLaunchVector, float iLaunchForce, bool iTapToAutoAim)
+	{
+		((VirusWeaponScript)iWeaponScript).virusHitDelegate += VirusHitHandler;
+		base.LaunchWeapon(iWeaponScript, iLaunchVector, iLaunchForce, iTapToAutoAim);
+	}
+
 	protected override void DestroyWeaponHandler(WeaponScript iWeaponScript)
 	{
 		// The base runs first, so currentWeaponCount already reflects the removal when it is
@@ -47,7 +56,7 @@ public class VirusWeaponManager : WeaponManager
 		// delegate totals currentWeaponCount over every VirusRegular manager in the scene.
 		if(currentWeaponCount == OBJECTIVE_DODGE_WEAPON_COUNT)
 		{
-			DelayToInvoke.DelayInvokeDelegate executeDelegate = delegate()
+			System.Action executeDelegate = delegate()
 			{
 				int iWeaponCount = 0; 
 				VirusWeaponManager[] allWeaponManager = new VirusWeaponManager[0]{};
@@ -64,7 +73,7 @@ public class VirusWeaponManager : WeaponManager
 				{
 				}
 			};
-			DelayToInvoke.DelayInvokeAndTimingControl(this,executeDelegate, OBJECTIVE_DODGE_TIME);
+			Timing.instance.AddTimer(OBJECTIVE_DODGE_TIME, executeDelegate);
 		}
 		#endregion
 	}

@@ -38,10 +38,10 @@ public class VirusWeaponScript : HomingWeaponScript
 			Collider collider = iCollision.collider;
 			// hasCollided and weaponIsBroke make the hit act once. It deals melee damage, notifies
 			// virusHitDelegate if one is set, and then destroys this virus.
-			if(!BossScript.IsCollideWithBoss(collider) && collider.tag != "Ground" && collider.tag != "Weapon" && !hasCollided && !weaponIsBroke)
+			if(BossScript.IsCollideWithBoss(collider) && collider.tag != "Ground" && collider.tag != "Weapon" && !hasCollided && !weaponIsBroke)
 			{
 				hasCollided = true;
-				MeleeWeaponScript.performMeleeDamage(weaponID, iCollision, false);
+				SendBossMeleeDamage(iCollision, false);
 				if(virusHitDelegate != null)
 					virusHitDelegate();
 				

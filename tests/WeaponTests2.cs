@@ -163,4 +163,20 @@ public class WeaponTests2
 		Engine.Step(1);
 		Assert.Equal(Boss.hpMax - 20, Boss.hp);
 	}
+
+	[Fact]
+	public void VirusesUpToTheCapHomeOnAHurtBossAndEachHitRaisesTheCap()
+	{
+		GameStart.NewGame();
+		Select(WeaponID.VirusRegular);
+		for ( int i = 0; i < 4; i++ )
+			Tap(Vector3.left * 3);
+		Assert.Equal(3, Object.FindObjectsOfType<VirusWeaponScript>().Length);
+
+		Boss.DamageBoss(10, Boss.HeadObject.GetComponent<BodyPart>(), WeaponID.Arrow, new WoundID());
+		Engine.Step(2);
+		Assert.Equal(Boss.hpMax - 25, Boss.hp);
+		Assert.Empty(Object.FindObjectsOfType<VirusWeaponScript>());
+		Assert.Equal(6, Object.FindObjectOfType<VirusWeaponManager>().maximumCount[0]);
+	}
 }
