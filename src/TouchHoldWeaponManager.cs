@@ -7,6 +7,7 @@ public class TouchHoldWeaponManager : WeaponManager
 	protected override void Start()
 	{
 		base.Start();
+		weapon = GetComponent<TouchHoldWeaponScript>();
 		// Set after base.Start, so this value is what the manager runs with.
 		disablePlaySceneDragging = true;
 	}

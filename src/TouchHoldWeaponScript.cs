@@ -71,10 +71,12 @@ public class TouchHoldWeaponScript : WeaponScript
 	}
 	
 	/// <summary>
-	/// MoveWeapon and HideWeapon do nothing here and are meant for subclasses to override.
+	/// The weapon is held under the finger; subclasses may override it and HideWeapon.
 	/// </summary>
 	public virtual void MoveWeapon(Vector3 iBeganPos, Vector3 iEndedPos)
-	{}
+	{
+		theTransform.position = iEndedPos;
+	}
 	
 	public virtual void HideWeapon(Vector3 iBeganPos, Vector3 iEndedPos)
 	{}

@@ -179,4 +179,22 @@ public class WeaponTests2
 		Assert.Empty(Object.FindObjectsOfType<VirusWeaponScript>());
 		Assert.Equal(6, Object.FindObjectOfType<VirusWeaponManager>().maximumCount[0]);
 	}
+
+	[Fact]
+	public void ATouchHoldWeaponIsHeldUnderTheFingerFacingTheBossAndHurtsThePartItReaches()
+	{
+		GameStart.NewGame();
+		Select(WeaponID.ShampooRoyale);
+		TouchHoldWeaponScript shampoo = Object.FindObjectOfType<TouchHoldWeaponScript>();
+		Vector3 from = Part("Head") + Vector3.left * 2;
+		Touch(from, Part("Head"));
+		Engine.Step(0.5f);
+		Assert.True(Vector3.Distance(Part("Head"), shampoo.transform.position) < 0.001f);
+		Assert.Equal(Boss.hpMax - 4, Boss.hp);
+
+		Touch(from, from);
+		Engine.Frame();
+		Assert.True(Vector3.Distance(from, shampoo.transform.position) < 0.001f);
+		Assert.True(Quaternion.Angle(Quaternion.Euler(0, 180, 0) * Quaternion.LookRotation(from - Part("Head")), shampoo.transform.rotation) < 1);
+	}
 }
