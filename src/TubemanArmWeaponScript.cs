@@ -16,8 +16,7 @@ public class TubeManArmWeaponScript : WeaponScript
 
 	protected void OnTriggerEnter(Collider iCollision)
 	{
-		// Enter and Stay both damage and push on every physics step of contact while hitCooldown
-		// is false.
+		// Enter and Stay both damage and push, then rest for cooldownAfterHit.
 		if(BossScript.IsCollideWithBoss(iCollision) && hitCooldown == false)
 		{
 			SendBossDamage(iCollision);
@@ -26,7 +25,14 @@ public class TubeManArmWeaponScript : WeaponScript
 			Vector3 forceDirection = this.transform.position - boss.transform.position;
 			forceDirection.z = 0;
 			BossScript.AddForceToBoss(forceDirection.normalized,pushForce);
+			hitCooldown = true;
+			Invoke("EndHitCooldown", cooldownAfterHit);
 		}
+	}
+	
+	protected void EndHitCooldown()
+	{
+		hitCooldown = false;
 	}
 	
 	protected void OnTriggerStay(Collider iCollision)
@@ -37,6 +43,8 @@ public class TubeManArmWeaponScript : WeaponScript
 			Vector3 forceDirection = this.transform.position - boss.transform.position;
 			forceDirection.z = 0;
 			BossScript.AddForceToBoss(forceDirection.normalized,pushForce);
+			hitCooldown = true;
+			Invoke("EndHitCooldown", cooldownAfterHit);
 		}
 	}
 	

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 public class TubeManWeaponScript : WeaponScript
 {
@@ -33,6 +34,34 @@ public class TubeManWeaponScript : WeaponScript
 		leftRB = leftArm.GetComponent<Rigidbody>() as Rigidbody;
 		rightRB = rightArm.GetComponent<Rigidbody>() as Rigidbody;	
 
+		StartCoroutine(FlingArms());
+	}
+	
+	/// <summary>
+	/// After armAttackDelay, and again every armFlingDelay, the arms are flung up and at the boss
+	/// and can hit it for armAttackTime.
+	/// </summary>
+	IEnumerator FlingArms()
+	{
+		yield return new WaitForSeconds(armAttackDelay);
+		while(true)
+		{
+			attackTowardsBoss = true;
+			foreach(Rigidbody arm in new Rigidbody[] {leftRB, rightRB})
+			{
+				arm.GetComponent<Collider>().enabled = true;
+				Vector3 towardsBoss = boss != null ? (boss.transform.position - arm.position).normalized : Vector3.zero;
+				arm.AddForce(Vector3.up * armUpwardsForce + towardsBoss, ForceMode.Impulse);
+			}
+			yield return new WaitForSeconds(armAttackTime);
+			attackTowardsBoss = false;
+			foreach(Rigidbody arm in new Rigidbody[] {leftRB, rightRB})
+			{
+				arm.GetComponent<Collider>().enabled = false;
+				arm.velocity = Vector3.zero;
+			}
+			yield return new WaitForSeconds(armFlingDelay);
+		}
 	}
 	
 	protected void Update()

@@ -197,4 +197,21 @@ public class WeaponTests2
 		Assert.True(Vector3.Distance(from, shampoo.transform.position) < 0.001f);
 		Assert.True(Quaternion.Angle(Quaternion.Euler(0, 180, 0) * Quaternion.LookRotation(from - Part("Head")), shampoo.transform.rotation) < 1);
 	}
+
+	[Fact]
+	public void ATubeManFlingsItsArmsAtTheBossAfterItsDelayAndTheyHitAfterEachCoolDown()
+	{
+		GameStart.NewGame();
+		Select(WeaponID.Tubeman);
+		Tap(Part("Head"));
+		Engine.Step(0.4f);
+		Assert.Equal(Boss.hpMax, Boss.hp);
+		Engine.Step(0.2f);
+		Assert.Equal(Boss.hpMax - 10, Boss.hp);
+		Engine.Step(0.5f);
+		Assert.Equal(Boss.hpMax - 20, Boss.hp);
+		Assert.All(Object.FindObjectsOfType<TubeManArmWeaponScript>(), arm => Assert.False(arm.GetComponent<Collider>().enabled));
+		Engine.Step(1.5f);
+		Assert.Equal(Boss.hpMax - 40, Boss.hp);
+	}
 }
