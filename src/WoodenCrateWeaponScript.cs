@@ -30,6 +30,11 @@ public class WoodenCrateWeaponScript : WeaponScript
 	
 	protected float woodenCrateExpolsionScale;
 	
+	/// <summary>
+	/// How far a TNT blast reaches at the smallest level.
+	/// </summary>
+	public float explosionRadius = 1.5f;
+	
 	protected override void Start ()
 	{	
 		base.Start();	
@@ -45,7 +50,7 @@ public class WoodenCrateWeaponScript : WeaponScript
 		Vector3 TempPosition = new Vector3(0f,0f,0f);
 		allShards = null;
 		// Small spreads one piece, Medium and Large three. Other levels spread nothing.
-		switch((WeaponLevel)weaponLevelInInt)
+		switch((WeaponLevel)weaponLevel)
 		{
 			case WeaponLevel.Small : 
 				allShards = new GameObject[1]{CrateRemains};
@@ -103,9 +108,9 @@ public class WoodenCrateWeaponScript : WeaponScript
 	        CreatedObject.rigidbody.AddForce(TempPosition*woodenCrateRemainExplosionForce);
 					
 	        // Replaces the spawn rotation with the active skin's rotation.
-	        CreatedObject.transform.rotation = SkinDatabase.toRotation(WeaponCustomize.getActiveWeaponSkin(weaponID).rotation);
+	        CreatedObject.transform.rotation = Quaternion.Euler(0, 0, GameModel.instance.skinModel.allSkinInfo[GameModel.instance.weaponModel.allWeaponInfo[weaponID].skinID].rotation);
 			
-			CreatedObject.layer = LayerMask.NameToLayer(LayerType.Masks);
+			CreatedObject.layer = GHConst.LAYER_ONLY_COLLIDE_WALL;
 		}
 	}
 	
@@ -113,26 +118,30 @@ public class WoodenCrateWeaponScript : WeaponScript
 	{
 	}
 	
+	/// <summary>
+	/// A TNT blast: the wood flies apart, the blast of the level's size throws what is near and hurts
+	/// the boss part in it, and the crate is gone with its sound.
+	/// </summary>
 	protected override void DoExplosion(GameObject iExplosionPrefab, float iForce, float iTorque, float iRadius, float iUpwardMult, Vector3 iPosition)
 	{
+		WoodRemainsSpread(iPosition);
+		base.DoExplosion(iExplosionPrefab, iForce, iTorque, iRadius * woodenCrateExpolsionScale, iUpwardMult, iPosition);
+		DestroyWeapon();
+	}
+	
+	public override void DoExplosion(Vector3 iPosition)
+	{
+		DoExplosion(explosionPS[Mathf.Min(weaponLevel, explosionPS.Length - 1)], woodenCrateRemainExplosionForce, 0, explosionRadius, 0, iPosition);
 	}
 	
 	protected override void OnCollisionEnter(Collision collision)
 	{
 		base.OnCollisionEnter(collision);
 
-		// Any hit other than ground or wall counts as damage, unless a falling
-		// PixieDustWeaponScript sits on this object.
+		// Any hit other than ground or wall counts as damage.
 		if(collision.gameObject.tag != "Ground" && collision.gameObject.tag != "Wall")
 		{	
-
-
-			PixieDustWeaponScript pixieDustWeaponScript = GetComponent(typeof(PixieDustWeaponScript)) as PixieDustWeaponScript;
-			// there's this one special case where it doesn't count as a hit when wood hits escapee with pixie dust falling.
-			if(!(pixieDustWeaponScript != null && pixieDustWeaponScript.isFalling))
-			{
-				SendBossMeleeDamage(null, false);
-			}
+			SendBossMeleeDamage(null, false);
 		}
 		#region TNT_EXPLOSION_OTHER
 		// TNT explodes only on striking an object tagged WoodenCrate whose x velocity is at least
@@ -147,7 +156,7 @@ public class WoodenCrateWeaponScript : WeaponScript
 					if(collision.rigidbody.velocity.x >= velocityToExplode)
 					{
 						Transform[] explosionPSTransforms;
-						switch((WeaponLevel)weaponLevelInInt){
+						switch((WeaponLevel)weaponLevel){
 							case WeaponLevel.Small:
 								explosionPSTransforms = new Transform[1] {theTransform};
 								break;
@@ -190,18 +199,12 @@ public class WoodenCrateWeaponScript : WeaponScript
 	{
 	
 		
-		// The isDestroied guard plays the explosion sound once per destruction; an Audio component
-		// is added if missing.
+		// The isDestroied guard plays the explosion sound once per destruction.
 		if(isDestroied == false)
 		{
 			base.DestroyWeapon();
 			
-			Audio tntSound = this.gameObject.GetComponent(typeof(Audio)) as Audio;
-			if(tntSound == null){
-				tntSound = this.gameObject.gameObject.AddComponent(typeof(Audio)) as Audio;
-			}
-            SoounProfile soounProfile = SoounProfile.LoadSoundProfileFromResource(LayerMask.LayerToName(LayerMask.NameToLayer(GameManager.LayerFantasyParticles)));
-			tntSound.playOneShot(soounProfile.clips[(int)AnimationType.EXPLODE],false,soounProfile.loop);
+			SoundManager.PlaySound(ExpSound, gameObject, false);
 		}
 	}
 }

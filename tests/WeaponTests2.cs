@@ -214,4 +214,27 @@ public class WeaponTests2
 		Engine.Step(1.5f);
 		Assert.Equal(Boss.hpMax - 40, Boss.hp);
 	}
+
+	[Fact]
+	public void ACrateHurtsTheBossAndOneThrownHardAtATntBlowsItUpNearTheBoss()
+	{
+		GameStart.NewGame();
+		Select(WeaponID.WoodenCrate);
+		Tap(Part("Head"));
+		Engine.Step(1);
+		Assert.Equal(Boss.hpMax - 20, Boss.hp);
+
+		Select(WeaponID.Tnt);
+		Vector3 tntAt = Part("Head") + Vector3.left;
+		Tap(tntAt);
+		Engine.Step(0.2f);
+		WoodenCrateWeaponScript tnt = System.Array.Find(Object.FindObjectsOfType<WoodenCrateWeaponScript>(), c => c.weaponID == WeaponID.Tnt);
+		Assert.Equal(Boss.hpMax - 20, Boss.hp);
+		Select(WeaponID.WoodenCrate);
+		Tap(tntAt);
+		Engine.Step(1);
+		Assert.True(tnt == null);
+		Assert.NotNull(GameObject.Find("CrateShard(Clone)"));
+		Assert.True(Boss.hp <= Boss.hpMax - 45, "the blast hurt: " + Boss.hp);
+	}
 }
