@@ -123,6 +123,7 @@ public class CameraScript : MonoBehaviour
         cameraApsectRatio = mainCamera.aspect;
         SetBorderAlpha(0);
         stageChangedHandler(StageID.LEVEL_1);
+        StageHandler.stageChangedDelegate += stageChangedHandler;
     }
 
     public void SetBorderColor(Color color)
@@ -249,6 +250,11 @@ public class CameraScript : MonoBehaviour
     {
         get;
         protected set;
+    }
+
+    private void OnDestroy()
+    {
+        StageHandler.stageChangedDelegate -= stageChangedHandler;
     }
 
     public void shakeCamera(float iShakeIntensity, float iShakeDecay)

@@ -165,6 +165,7 @@ public class GameModel : MonoBehaviour
     /// How hard the weapons that fight back (the flying bird) are.
     /// </summary>
     public static Difficulty difficulty = Difficulty.NORMAL;
+    public static bool noStageLoading;
 
     #region Models
     /// <summary>
@@ -316,6 +317,7 @@ public class GameModel : MonoBehaviour
         instantBattleModel = gameObject.AddComponent<InstantBattleModel>();
         gameObject.AddComponent<IAPModel>().fundingPanelPrefab = (GameObject)Resources.Load("Prefabs/FundingPanel");
         bossModel = gameObject.AddComponent<BossModel>();
+        stageModel = gameObject.AddComponent<StageModel>();
 
         saveModel.LoadGame();
         isNewGame = saveModel.saveCount == 0;
@@ -334,6 +336,7 @@ public class GameModel : MonoBehaviour
         Instantiate(Resources.Load("Prefabs/BossHandler"));
         Instantiate(Resources.Load("Prefabs/GameView"));
         Instantiate(Resources.Load("Prefabs/WeaponManagerHandler"));
+        Instantiate(Resources.Load("Prefabs/StageHandler"));
 
         PlayerInfo player = playerModel.playerInfo;
         Debug.Log((isNewGame ? "New game" : "Loaded save " + saveModel.saveCount) + ": level " + player.level + ", xp " + player.xp

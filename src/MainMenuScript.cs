@@ -27,6 +27,35 @@ public class MainMenuScript : MonoBehaviour
 			tab.GetComponent<tk2dButton>().OnClick += TabButtonHandler;
 		SelectTab(currentTab);
 		FillWeaponsPage();
+		FillStagesPage();
+	}
+
+	private Dictionary<StageID, StageMenuItemScript> stageMenuItems = new Dictionary<StageID, StageMenuItemScript>();
+
+	/// <summary>
+	/// One tile for each stage of the catalog on the stages page, in a row; a tile shows the time
+	/// left while its stage arrives.
+	/// </summary>
+	private void FillStagesPage()
+	{
+		int index = 0;
+		foreach (StageID stageID in GameModel.instance.allStageIDs)
+		{
+			if (stageID == StageID.NONE)
+				continue;
+			GameObject tile = (GameObject)Instantiate(HUD.instance.prefabStageMenuItem);
+			tile.name = stageID.ToString();
+			tile.transform.parent = tabPages[(int)HUDTab.STAGES].transform;
+			tile.transform.localPosition = new Vector3(index++ * 1.5f, 0f, 0f);
+			stageMenuItems[stageID] = tile.GetComponent<StageMenuItemScript>();
+			stageMenuItems[stageID].InitScript(stageID);
+		}
+		GameModel.instance.stageModel.updateStageArrivalTimerDelegate += UpdateStageArrivalTimerHandler;
+	}
+
+	private void UpdateStageArrivalTimerHandler(StageInfo iStageInfo, string iTimer)
+	{
+		stageMenuItems[iStageInfo.stageID].UpdateStageMenuIconTimer(iTimer);
 	}
 
 	/// <summary>
@@ -55,6 +84,7 @@ public class MainMenuScript : MonoBehaviour
 			return;
 		GameModel.instance.weaponModel.updateAssembleTimerDelegate -= UpdateAssembleTimerHandler;
 		GameModel.instance.weaponModel.doneAssemblingDelegate -= DoneAssemblingHandler;
+		GameModel.instance.stageModel.updateStageArrivalTimerDelegate -= UpdateStageArrivalTimerHandler;
 	}
 
 	/// <summary>

@@ -38,6 +38,7 @@ public class SaveModel : MonoBehaviour
 		currentSaveFile.instantBattleModelSaveString = GameModel.instance.instantBattleModel.ToJSONString();
 		currentSaveFile.adsModelSaveString = AdsModel.instance.ToJSONString();
 		currentSaveFile.bossModelSaveString = GameModel.instance.bossModel.ToJSONString();
+		currentSaveFile.stageModelSaveString = GameModel.instance.stageModel.ToJSONString();
 		currentSaveFile.saveCount++;
 		currentSaveFile.lastSavedVersion = GameModel.appVersion;
 		currentSaveFile.Save();
@@ -58,6 +59,7 @@ public class SaveModel : MonoBehaviour
 	
 	public void SetNeedToSaveStageModel()
 	{		
+		currentSaveFile.needToSaveStageModel = true;
 	}
 	
 	public void SetNeedToSaveObjectiveModel()
@@ -87,6 +89,7 @@ public class SaveModel : MonoBehaviour
 		gameModel.instantBattleModel.LoadFromJSON(currentSaveFile.instantBattleModelSaveString);
 		AdsModel.instance.Initialize(currentSaveFile.adsModelSaveString);
 		gameModel.bossModel.Initialize(currentSaveFile.bossModelSaveString);
+		gameModel.stageModel.Initialize(currentSaveFile.stageModelSaveString);
 	}
 
 	public static void WriteSaveFile(string filename, object obj , Type iFileType)

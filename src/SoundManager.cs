@@ -78,6 +78,14 @@ public class SoundManager : MonoBehaviour {
 		}
 	}
 
+	/// <summary>
+	/// The crowd's sound is heard wherever it comes from.
+	/// </summary>
+	public static void PlaySoundFromCrowd(SoundEnum iSound, GameObject iSource)
+	{
+		PlaySound(iSound, iSource, true);
+	}
+
 	public static AudioSource PlaySound(SoundEnum iSound, GameObject iSource, bool iIgnoreDistance)
 	{
 		if (sharedInstance == null)

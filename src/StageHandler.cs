@@ -14,6 +14,30 @@ public partial class StageHandler : MonoBehaviour
 	
 	private StageScript currentStage;
 	
+	public static StageHandler instance { get; private set; }
+	/// <summary>
+	/// The stage whose prefab was loaded last; NONE once the loading is over, so that the next
+	/// selection loads again.
+	/// </summary>
+	public static StageID currentStageID = StageID.NONE;
+	public static bool hasLoadedStageObjects;
+	public static bool levelForceLoad;
+	
+	private void Awake()
+	{
+		instance = this;
+		currentStageID = StageID.NONE;
+	}
+	
+	/// <summary>
+	/// The game starts on the stage chosen last, the office for a new player.
+	/// </summary>
+	private void Start()
+	{
+		StageID saved = GameModel.instance.playerModel.playerInfo.lastSelectedStage;
+		InitStagePreload(saved == StageID.NONE ? StageID.LEVEL_1 : saved);
+	}
+	
 	public void SelectStage(StageID iStageID)
 	{
 		if (currentStage != null)
@@ -23,37 +47,38 @@ public partial class StageHandler : MonoBehaviour
 		
 		// A new stage spawns only if the request is not NONE and no stage is current; any other
 		// case asks for a forced reload instead.
-		if (iStageID != StageID.NONE && GameGlobals.currentStageID == StageID.NONE)
+		if (iStageID != StageID.NONE && currentStageID == StageID.NONE)
 		{
-			if (null != LevelBuilderStub.sharedInstance) 
-			LevelBuilderStub.sharedInstance.levelForceLoad = false;
+			levelForceLoad = false;
 			SpawnStage(iStageID);
 		}
 		else
 		{
-			if (null != LevelBuilderStub.sharedInstance) 
-			LevelBuilderStub.sharedInstance.levelForceLoad = true;			
+			levelForceLoad = true;			
 		}
 	}
 	
 	private void SpawnStage(StageID iStageID)
 	{
-		GameGlobals.gameGlobals.hasLoadedStageObjects = false; // wait until they are active to enable game
+		hasLoadedStageObjects = false; // wait until they are active to enable game
 		
 		// With NO_STAGE_LOADING at 0 the id is recorded and loading goes on. At 1 the method
 		// returns before taking the StageScript. Any other value records nothing but still takes
 		// the StageScript.
-		if (GameOptions.developerOptionDictionary[(int)DeveloperOption.NO_STAGE_LOADING].value == 0)
+		if (!GameModel.noStageLoading)
 		{		
-			GameGlobals.currentStageID = iStageID;
+			currentStageID = iStageID;
 		}
 		
-		if (GameOptions.developerOptionDictionary[(int)DeveloperOption.NO_STAGE_LOADING].value == 1)
+		if (GameModel.noStageLoading)
 		{
 			return;
 		}
 				
-		currentStage = gameObject.GetComponent<StageScript>();
+		// the stage just put under the level root
+		currentStage = transform.GetChild(transform.childCount - 1).GetComponent<StageScript>();
+		if (stageChangedDelegate != null)
+			stageChangedDelegate(iStageID);
 	}
 	
 	public void LoadStageFromAssetBundleRequested(AssetBundleRequest assetBundleRequested, StageID iStageID)
@@ -62,7 +87,7 @@ public partial class StageHandler : MonoBehaviour
 		GameObject instance = (GameObject)Instantiate(prefab);
 		
 		// The instance is parented under the level root with local position zero and scale one.
-		instance.transform.parent = Globals.levelRoot.transform;
+		instance.transform.parent = transform;
 		instance.transform.localPosition = Vector3.zero;
 		instance.transform.localScale = Vector3.one;
 		
@@ -90,14 +115,42 @@ public partial class StageHandler : MonoBehaviour
 		currentStage.Destroy();
 	}
 	
+	/// <summary>
+	/// Loads the stage's prefab from the stages folder; the request stands for the asset bundle's.
+	/// </summary>
 	public void InitStagePreload(StageID iStageID)
 	{	
+		AssetBundleRequest request = new AssetBundleRequest();
+		request.asset = Resources.Load(GHConst.RES_STAGES + iStageID);
+		LoadStageFromAssetBundleRequested(request, iStageID);
 	}
+	
+	/// <summary>
+	/// Removes the stages that were shown before the current one, and lets the next selection load.
+	/// </summary>
+	public static void DestroyStage()
+	{
+		foreach (StageScript stage in instance.GetComponentsInChildren<StageScript>())
+			if (stage != instance.currentStage)
+				stage.Destroy();
+		currentStageID = StageID.NONE;
+	}
+	
+	/// <summary>
+	/// The split shakes the screen.
+	/// </summary>
+	public static void SplitAnywhere(Vector2 iScreenPosition, bool iIsHorizontal, bool iIsVertical, GameObject iSender)
+	{
+		Camera.main.GetComponent<CameraScript>().shakeCamera(SPLIT_SHAKE_INTENSITY, SPLIT_SHAKE_DECAY);
+	}
+	
+	private const float SPLIT_SHAKE_INTENSITY = 0.3f;
+	private const float SPLIT_SHAKE_DECAY = 0.02f;
 	
 	public void CreateEffectOnWall()
 	{
 		SoundManager.PlaySoundFromCrowd(SoundEnum.StageHit, gameObject); 
 		// The split effect is placed at the level root's x and half the screen height.
-		StageHandler.SplitAnywhere(new Vector2(Globals.levelRoot.transform.position.x, Device.ScreenHeight / 2), false, false, gameObject);
+		StageHandler.SplitAnywhere(new Vector2(transform.position.x, Screen.height / 2), false, false, gameObject);
 	}
 }

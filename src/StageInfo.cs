@@ -21,6 +21,12 @@ public class StageInfo
 					DateTime iConstructionStartTime, TimeSpan iConstructionDuration,
 					string[] iTitle)
 	{	
+		stageID = iStageID;
+		stageState = iStageState;
+		costCoins = iCostCoins;
+		constructionStartTime = iConstructionStartTime;
+		constructionDuration = iConstructionDuration;
+		title = iTitle;
 	}
 	
 	public StageID stageID
@@ -68,13 +74,22 @@ public class StageInfo
 	/// </summary>
 	public void MakeStageAvailable()
 	{
+		stageState = StageState.UNDER_CONSTRUCTION;
+		constructionStartTime = DateTime.Now + GameModel.instance.playerModel.playerInfo.deviceTimeOffset;
+		if (stageStateChangedDelegate != null)
+			stageStateChangedDelegate(stageID, stageState);
 	}
 	
 	public void UnlockAfterConstruction()
 	{
+		UnlockStage();
 	}
 	
 	private void UnlockStage()
 	{
+		stageState = StageState.UNLOCKED;
+		GameModel.instance.playerModel.playerInfo.IncrementStageUnlockCount();
+		if (stageStateChangedDelegate != null)
+			stageStateChangedDelegate(stageID, stageState);
 	}
 }

@@ -40,6 +40,20 @@ public class StageScript : MonoBehaviour {
 	{
 	}
 	
+	/// <summary>
+	/// The drops lying on the stage are cleared.
+	/// </summary>
+	public void ResetItems()
+	{
+		foreach (StageDropItemScript item in GetComponentsInChildren<StageDropItemScript>())
+			Destroy(item.gameObject);
+	}
+	
+	public void Destroy()
+	{
+		Destroy(gameObject);
+	}
+	
 	protected virtual void CreateOutterWalls() {
 		outterWallMoveAmount = OutterWallPrefab.transform.localScale.x*0.5f;
 		

@@ -79,7 +79,7 @@ public class WeaponModel : MonoBehaviour
 	/// <summary>
 	/// One table of the save string, by the ID's name.
 	/// </summary>
-	static Dictionary<string, T> SavedTable<T>(JsonData iSaved, string iKey)
+	public static Dictionary<string, T> SavedTable<T>(JsonData iSaved, string iKey)
 	{
 		return iSaved.ContainsKey(iKey) ? JsonMapper.ToObject<Dictionary<string, T>>(iSaved[iKey].ToJson()) : new Dictionary<string, T>();
 	}

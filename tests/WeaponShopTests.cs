@@ -9,7 +9,7 @@ public class WeaponShopTests
 	/// <summary>
 	/// A finger on the EZ GUI button at that path, then the time a tile stays off after a press.
 	/// </summary>
-	static void Tap(string iPath)
+	internal static void Tap(string iPath)
 	{
 		GameObject target = GameObject.Find(iPath);
 		Assert.True(target != null, "nothing shown at " + iPath);
