@@ -166,6 +166,12 @@ public class GameModel : MonoBehaviour
     /// </summary>
     public static Difficulty difficulty = Difficulty.NORMAL;
     public static bool noStageLoading;
+    public static bool isPaused { get; private set; }
+
+    public static void PauseGame(bool iPause = true)
+    {
+        isPaused = iPause;
+    }
 
     #region Models
     /// <summary>

@@ -22,6 +22,11 @@ public class OfficeObjectLWFSprite : StageObjectLWFSprite {
 	/// </summary>
 	protected static List<string> availableTextures = null;
 	
+	/// <summary>
+	/// The texture this office object's LWF is drawn with, one of texturePaths.
+	/// </summary>
+	public Texture2D LWFObject;
+	
 	protected override void Awake()
 	{
 		if(availableTextures == null)

@@ -112,7 +112,7 @@ public partial class StageHandler : MonoBehaviour
 	public void RemoveCurrentStage()
 	{
 		// currentStage must already be set, since it is not checked for null here.
-		currentStage.Destroy();
+		Destroy(currentStage.gameObject);
 	}
 	
 	/// <summary>
@@ -120,6 +120,9 @@ public partial class StageHandler : MonoBehaviour
 	/// </summary>
 	public void InitStagePreload(StageID iStageID)
 	{	
+		// the old stage's objects leave the scene's search at once
+		if (currentStage != null)
+			currentStage.gameObject.SetActive(false);
 		AssetBundleRequest request = new AssetBundleRequest();
 		request.asset = Resources.Load(GHConst.RES_STAGES + iStageID);
 		LoadStageFromAssetBundleRequested(request, iStageID);
@@ -132,7 +135,7 @@ public partial class StageHandler : MonoBehaviour
 	{
 		foreach (StageScript stage in instance.GetComponentsInChildren<StageScript>())
 			if (stage != instance.currentStage)
-				stage.Destroy();
+				Destroy(stage.gameObject);
 		currentStageID = StageID.NONE;
 	}
 	

@@ -14,9 +14,9 @@ public class StageObjectLWFSprite : GenericLWFSprite
 	public enum Animations
 	{
 		/// <summary>
-		/// None is -1, so it cannot match any animation's position.
+		/// NONE is -1, so it cannot match any animation's position.
 		/// </summary>
-		None = -1,
+		NONE = -1,
 		Anim0 = 0,
 		Anim1,
 		Anim2,
@@ -26,7 +26,15 @@ public class StageObjectLWFSprite : GenericLWFSprite
 		Anim6,
 		Anim7,
 		Anim8,
-		Anim9
+		Anim9,
+		INTRO_DRAW,
+		LFT_STAND2CAUTION,
+		LFT_STAND2WAIT00,
+		LFT_THREATEN_STAND2CRY,
+		LFT_THREATEN_CRY,
+		RUS_BEAR_AURORAPOSE2,
+		RUS_BEAR_AURORAPOSE4,
+		RUS_BEAR_TETORIS
 	};
 	
 	/// <summary>
@@ -72,15 +80,44 @@ public class StageObjectLWFSprite : GenericLWFSprite
 	protected Dictionary<Animations, LWFAnimationInfo> animations;
 	
 	// player options
-	protected Animations 			currentAnimation;
+	public Animations 			currentAnimation { get; protected set; }
+	/// <summary>
+	/// Played by itself after a one-shot animation ends; NONE plays nothing.
+	/// </summary>
+	public Animations defaultAnimation = Animations.NONE;
+	protected AnimationEnumerator enumerator;
 	protected LWFAnimationInfo			currentAnimationInfo;
 	
 	protected bool infoInitialized = false;
 
 	
 	//---------------------------------------------------------------------------------------------------------
+	/// <summary>
+	/// Builds this sprite's animation map from its movie's labels, once for each movie name: an
+	/// animation runs from its label to the timeline's next stop, and a label named after it with
+	/// "_HIT" opens its active window, which lasts to its end.
+	/// </summary>
 	public void InitializeAnimationFlags()
 	{
+		if (!allStageAnimations.TryGetValue(name, out animations))
+		{
+			animations = new Dictionary<Animations, LWFAnimationInfo>();
+			for (int i = 0; i < labels.Length; i++)
+			{
+				Animations anim;
+				if (!System.Enum.TryParse(labels[i], out anim))
+					continue;
+				int end = totalFrames;
+				foreach (int stop in stopFrames)
+					if (stop > labelFrames[i] && stop < end)
+						end = stop;
+				animations[anim] = new LWFAnimationInfo(anim, labelFrames[i], end - labelFrames[i]);
+				int hit = System.Array.IndexOf(labels, labels[i] + "_HIT");
+				if (hit >= 0)
+					animations[anim].SetHitInfo(labelFrames[hit] - labelFrames[i], end - labelFrames[hit]);
+			}
+			allStageAnimations[name] = animations;
+		}
 		infoInitialized = true;
 	}
 	
@@ -91,10 +128,101 @@ public class StageObjectLWFSprite : GenericLWFSprite
 		{
 			allStageAnimations = new Dictionary<string, Dictionary<Animations, LWFAnimationInfo>>();
 		}
+		InitializeAnimationFlags();
+		enumerator = new AnimationEnumerator(this);
+		AnimationCompleteDelegate += animationCompleteHandler;
 	}
 	
+	/// <summary>
+	/// The owner hears which animation ended; after a one-shot nobody followed, the default plays.
+	/// </summary>
 	protected virtual void animationCompleteHandler( int startFrame, int endFrame )
 	{
+		if (animationCompleteDelegate != null)
+			animationCompleteDelegate(ownerGO, currentAnimation);
+		if (!isPlaying && defaultAnimation != Animations.NONE)
+			PlayAnimation(defaultAnimation, false);
+	}
+	
+	/// <summary>
+	/// The object of the StageObjectLWFScript that owns this sprite, whose callers compare it.
+	/// </summary>
+	protected GameObject ownerGO
+	{
+		get
+		{
+			StageObjectLWFScript owner = GetComponentInParent<StageObjectLWFScript>();
+			return owner != null ? owner.gameObject : gameObject;
+		}
+	}
+	
+	/// <summary>
+	/// Steps one play: each frame it opens or closes the active window and tells the listeners,
+	/// and it is done once the play has stopped.
+	/// </summary>
+	protected class AnimationEnumerator
+	{
+		private readonly StageObjectLWFSprite sprite;
+		private bool isDone = true;
+		
+		public AnimationEnumerator(StageObjectLWFSprite iSprite)
+		{
+			sprite = iSprite;
+		}
+		
+		public void Restart()
+		{
+			isDone = false;
+		}
+		
+		public bool IsDone()
+		{
+			return isDone;
+		}
+		
+		public void MoveNext()
+		{
+			LWFAnimationInfo info = sprite.currentAnimationInfo;
+			int frame = sprite.currentFrame - info.startFrame;
+			bool active = sprite.isPlaying && info.hitDuration > 0 && frame >= info.hitStart && frame < info.hitStart + info.hitDuration;
+			if (active != sprite.isActive)
+			{
+				sprite.isActive = active;
+				if (sprite.objectActiveDelegate != null)
+					sprite.objectActiveDelegate(sprite.ownerGO, active);
+			}
+			isDone = !sprite.isPlaying;
+		}
+	}
+	
+	public void RegisterAnimationCompleteDelegate(LWFAnimationCompleteDelegate iHandler)
+	{
+		animationCompleteDelegate = iHandler;
+	}
+	
+	public void UnregisterAnimationCompleteDelegate(LWFAnimationCompleteDelegate iHandler)
+	{
+		animationCompleteDelegate -= iHandler;
+	}
+	
+	public void RegisterObjectActiveDelegate(ObjectActiveDelegate iHandler)
+	{
+		objectActiveDelegate = iHandler;
+	}
+	
+	public void UnregisterObjectActiveDelegate(ObjectActiveDelegate iHandler)
+	{
+		objectActiveDelegate -= iHandler;
+	}
+	
+	public StageObjectScript[] GetStageObjectScripts()
+	{
+		return ownerGO.GetComponentsInChildren<StageObjectScript>();
+	}
+	
+	public bool IsAnimationComplete()
+	{
+		return !isPlaying;
 	}
 	
 	//---------------------------------------------------------------------------------------------------------
@@ -106,6 +234,11 @@ public class StageObjectLWFSprite : GenericLWFSprite
 		if (!enumerator.IsDone() ) enumerator.MoveNext();
 	}
 		
+	public void PlayAnimation( Animations anim )
+	{
+		PlayAnimation(anim, false);
+	}
+	
 	//---------------------------------------------------------------------------------------------------------
 	public void PlayAnimation( Animations anim, bool looped )
 	{
@@ -115,15 +248,17 @@ public class StageObjectLWFSprite : GenericLWFSprite
 			{
 				// An undefined animation only logs a message and leaves the current animation
 				// unchanged.
-				GHUtils.DebugLog("No animation defined for: " + anim);
+				Debug.Log("No animation defined for: " + anim);
 				return;
 			}	
 		
 			// The LWF label played is the enum name, for example "Anim3".
 			gotoAndPlay( anim.ToString() );
+			isLooping = looped;
 						
 			currentAnimation = anim;
 			currentAnimationInfo = animations[anim];			
+			enumerator.Restart();
 		}
 	}
 }

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using ZenbelixUtilities;
 
 /// <summary>
 /// Office stage. A paused intro has two characters drawing, then a tap-to-start button starts the
@@ -19,6 +18,11 @@ public class StageOfficeScript : StageScript {
 	public GameObject tapToStartButtonPrefab;
 
 	public AudioClip[] introSoundClips;
+	
+	/// <summary>
+	/// Bursts while an intro character's drawing is on its active frames.
+	/// </summary>
+	public ParticleSystem introParticle;
 
 	private GameObject tapToStartButtonGO;
 	
@@ -36,11 +40,14 @@ public class StageOfficeScript : StageScript {
 		
 		// The button is parented under the boss UI and stays hidden until
 		// IntroAnimationCompleteHandler shows it.
-		tapToStartButtonGO = NGUITools.AddChild(lvlMgr.bossUI.gameObject, tapToStartButtonPrefab);
+		tapToStartButtonGO = (GameObject)Instantiate(tapToStartButtonPrefab);
+		tapToStartButtonGO.transform.parent = HUD.instance.transform;
 		
 		tk2dButton tapToStartTk2dButton = tapToStartButtonGO.GetComponent<tk2dButton>();
 		
-		tapToStartTk2dButton.AddInputDelegate(TapToStartButtonHandler);
+		tapToStartTk2dButton.OnClick += TapToStartButtonHandler;
+		foreach (StageObjectLWFScript worker in workers)
+			worker.RegisterAnimationCompleteDelegate(AnimationCompleteHandler);
 		
 		StartCoroutine(PlayIntroAnimation());
 		WeaponManager.BossDeathDelegate += BossDeathHandler;
@@ -50,13 +57,13 @@ public class StageOfficeScript : StageScript {
 	{
 		// The game is resumed only at the end of this coroutine, after the worker's animation has
 		// started.
-		DODalvovanUtils.PauseGame();
+		GameModel.PauseGame();
 		
 		tapToStartButtonGO.SetActive(false);
 		
 		yield return new WaitForSeconds(1);
 		
-		GameObject joeGO = SkinManager.instance.InstantiatePlayerPrefab(introJoePrefab);
+		GameObject joeGO = Instantiate(introJoePrefab) as GameObject;
 		GameObject workerGO = Instantiate(introWorkerPrefab) as GameObject;
 		
 		StageObjectLWFSprite joeLWF = joeGO.GetComponentInChildren<StageObjectLWFSprite>();
@@ -67,22 +74,22 @@ public class StageOfficeScript : StageScript {
 		// Play joe's animation
 		joeLWF.RegisterAnimationCompleteDelegate(IntroAnimationCompleteHandler);
 		introJoe.PlayAnimation(StageObjectLWFSprite.Animations.INTRO_DRAW);
-		joeLWF.RegisterObjectActiveDelegate(BackgroundColorCrushManager.instance.PlayParticle);
+		joeLWF.RegisterObjectActiveDelegate(PlayIntroParticle);
 		//Play Sound
 		AudioClip introMusic = introSoundClips[Random.Range(0, introSoundClips.Length)];
-		SoundManager.instance.PlaySoundEffect(introMusic);
+		SoundManager.PlaySound(introMusic, gameObject, true);
 		
 		// The worker starts half the clip length after Joe. For example, a 4 s clip starts the
 		// worker 2 s in.
-		yield return StartCoroutine(Timer.Instance.WaitSeconds((float)introMusic.length/2f));
+		yield return new WaitForSeconds((float)introMusic.length/2f);
 		
 		// Play Worker's Animation
 		workerLWF.RegisterAnimationCompleteDelegate(IntroAnimationCompleteHandler);
 		introWorker.PlayAnimation(StageObjectLWFSprite.Animations.INTRO_DRAW);
-		workerLWF.RegisterObjectActiveDelegate(BackgroundColorCrushManager.instance.PlayParticle);
+		workerLWF.RegisterObjectActiveDelegate(PlayIntroParticle);
 		
 		// Resume the game
-		DODalvovanUtils.PauseGame(false);
+		GameModel.PauseGame(false);
 	}
 	
 	private void TapToStartButtonHandler(tk2dButton iButton)
@@ -108,16 +115,34 @@ public class StageOfficeScript : StageScript {
 		{
 			Debug.Log("IntroAnimationCompleteHandler");
 
-			GameObject joeGO = SkinManager.instance.InstantiatePlayerPrefab(SkinManager.instance.skinPlayerPrefab);
+			BossHandler.instance.ReviveBoss();
+			GameObject joeGO = BossScript.GetBossObject().gameObject;
 			joeGO.transform.localScale = Vector3.zero;
 
-			iTween.ScaleTo(joeGO, iTween.Hash(iT.ScaleTo.x, SkinManager.instance.GetStageJoeSize(), iT.ScaleTo.y, SkinManager.instance.GetStageJoeSize(), iT.ScaleTo.easetype, iTween.EaseType.spring, iT.ScaleTo.time, 1));
+			iTween.ScaleTo(joeGO, iTween.Hash("x", STAGE_JOE_SIZE, "y", STAGE_JOE_SIZE, "easetype", iTween.EaseType.spring, "time", 1));
 
 			tapToStartButtonGO.SetActive(true);
 
 			Destroy(introJoe.gameObject);
 			Destroy(introWorker.gameObject);
 		}
+	}
+	
+	private const float STAGE_JOE_SIZE = 1f;
+	
+	private void PlayIntroParticle(GameObject iGameObject, bool iIsActive)
+	{
+		if (iIsActive)
+			introParticle.Play();
+	}
+	
+	/// <summary>
+	/// The worker carrying the reward pays the coins on the ground when its crying reaches its active frames.
+	/// </summary>
+	private void GiveWorkerReward(GameObject iGameObject, bool iIsActive)
+	{
+		if (iIsActive)
+			GameModel.instance.playerModel.AddCoins(GameModel.instance.serverVars.defaultCoinsOnGround, IncomeType.STAGE_DROP_PICKED_UP);
 	}
 	
 	protected void BossDeathHandler(bool iIsDramaticKill, WeaponID iWeaponID, BodyPart iBodyPart, bool iHadCrown)
@@ -216,11 +241,11 @@ public class StageOfficeScript : StageScript {
 			// is office_worker_lwf_2, and to the second otherwise.
 			if(officeLWFSprite.LWFObject.name.Equals("office_worker_lwf_2"))
 			{
-				otherWorkers[0].lwfSprite.RegisterObjectActiveDelegate(ApplyRewardAction.instance.GiveWorkerReward);
+				otherWorkers[0].lwfSprite.RegisterObjectActiveDelegate(GiveWorkerReward);
 			}
 			else
 			{
-				otherWorkers[1].lwfSprite.RegisterObjectActiveDelegate(ApplyRewardAction.instance.GiveWorkerReward);
+				otherWorkers[1].lwfSprite.RegisterObjectActiveDelegate(GiveWorkerReward);
 			}
 		}
 		

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 public class StageScript : MonoBehaviour {
 	public StageID stageID;
@@ -40,18 +41,24 @@ public class StageScript : MonoBehaviour {
 	{
 	}
 	
+	private const float BOSS_COUNT_DOWN_TIME = 3f;
+	
+	/// <summary>
+	/// The round begins after the countdown, with the boss brought back if it is gone.
+	/// </summary>
+	protected IEnumerator BossCountDown()
+	{
+		yield return new WaitForSeconds(BOSS_COUNT_DOWN_TIME);
+		BossHandler.instance.ReviveBoss();
+	}
+	
 	/// <summary>
 	/// The drops lying on the stage are cleared.
 	/// </summary>
 	public void ResetItems()
 	{
-		foreach (StageDropItemScript item in GetComponentsInChildren<StageDropItemScript>())
+		foreach (StageDropItemScript item in GetComponentsInChildren<StageDropItemScript>(true))
 			Destroy(item.gameObject);
-	}
-	
-	public void Destroy()
-	{
-		Destroy(gameObject);
 	}
 	
 	protected virtual void CreateOutterWalls() {

@@ -83,7 +83,7 @@ public class PanelPartsTests
 		GameModel.isMuted = false;
 		Assert.Equal(SoundManager.soundVolumeAtMic, muted.volume);
 
-		Engine.Step(1.5f);
+		Engine.Step(2.5f); // past the office intro's music too
 		Assert.Empty(SoundManager.instance.GetComponents<AudioSource>());
 	}
 

@@ -6,6 +6,7 @@ using Xunit;
 public class StageTests
 {
 	const string PAGE = "HUD/MainMenu/StagesPage/";
+	const string OFFICE = "StageHandler(Clone)/LEVEL_1(Clone)/Stage/";
 
 	/// <summary>
 	/// The device's clock moves on by that many seconds.
@@ -62,5 +63,45 @@ public class StageTests
 		Assert.NotNull(GameObject.Find("StageHandler(Clone)/AQUARIUM(Clone)"));
 		GameStart.Restart();
 		Assert.NotNull(GameObject.Find("StageHandler(Clone)/AQUARIUM(Clone)"));
+	}
+
+	static StageObjectLWFSprite Sprite(string iPath)
+	{
+		return GameObject.Find(iPath).GetComponentInChildren<StageObjectLWFSprite>();
+	}
+
+	[Fact]
+	public void TheOfficeIntroShowsTapToStartAndADramaticKillMakesTheWorkersReactAndOnePay()
+	{
+		GameStart.NewGame();
+		Assert.True(GameModel.isPaused);
+		Engine.Step(1.2f);
+		Assert.Equal(StageObjectLWFSprite.Animations.INTRO_DRAW, Sprite("IntroJoe(Clone)").currentAnimation);
+		Assert.Null(GameObject.Find("HUD/TapToStartButton(Clone)"));
+		Engine.Step(5f);
+		Assert.False(GameModel.isPaused);
+		Assert.Null(GameObject.Find("IntroJoe(Clone)"));
+		Assert.Equal(1f, BossScript.GetBossObject().transform.localScale.x); // the boss springs to its size
+
+		GameStart.Press("HUD/TapToStartButton(Clone)");
+		Assert.Null(GameObject.Find("HUD/TapToStartButton(Clone)"));
+		StageObjectLWFSprite[] workers = { Sprite(OFFICE + "Worker1"), Sprite(OFFICE + "Worker2"), Sprite(OFFICE + "Worker3") };
+		Assert.All(workers, worker => Assert.Equal(StageObjectLWFSprite.Animations.Anim0, worker.currentAnimation));
+		Assert.True(Sprite(OFFICE + "PlaneSender").isPlaying);
+		Engine.Step(2f);
+		Assert.All(workers, worker => Assert.True(worker.isPlaying)); // the idle loop replays
+
+		float coins = GameStart.player.playerInfo.coins;
+		BossScript boss = BossScript.GetBossObject();
+		boss.DamageBoss(boss.hpMax, boss.GetComponentInChildren<BodyPart>(), WeaponID.TennisRacketA, WoundID.TennisRacketAScratch);
+		float killCoins = GameStart.player.playerInfo.coins - coins;
+		StageObjectLWFSprite reacting = System.Array.Find(workers, worker => worker.currentAnimation == StageObjectLWFSprite.Animations.LFT_STAND2CAUTION);
+		Assert.NotNull(reacting);
+		Engine.Step(1.1f);
+		Assert.Equal(StageObjectLWFSprite.Animations.LFT_STAND2WAIT00, reacting.currentAnimation);
+		Assert.All(System.Array.FindAll(workers, worker => worker != reacting),
+			worker => Assert.Equal(StageObjectLWFSprite.Animations.LFT_THREATEN_STAND2CRY, worker.currentAnimation));
+		Engine.Step(1f);
+		Assert.Equal(coins + killCoins + GameModel.instance.serverVars.defaultCoinsOnGround, GameStart.player.playerInfo.coins);
 	}
 }

@@ -24,6 +24,9 @@ public class LWFSprite : MonoBehaviour
 	/// <summary>The frames where the movie's timeline stops; a clip played once ends at the next one.</summary>
 	public int[] stopFrames = new int[0];
 	public bool playOnStart;
+	/// <summary>The movie's frame labels and the frame each stands at.</summary>
+	public string[] labels = new string[0];
+	public int[] labelFrames = new int[0];
 	private bool hasStarted;
 	private float frameTime;
 	private LWFAnimationCompleteDelegate finishFrameListeners;
@@ -61,6 +64,14 @@ public class LWFSprite : MonoBehaviour
 		startFrame = 0;
 		endFrame = totalFrames;
 		Play(iLoop);
+	}
+
+	/// <summary>Plays from the frame of that label to the timeline's next stop; an unknown label plays nothing.</summary>
+	public void gotoAndPlay(string iLabel)
+	{
+		int index = System.Array.IndexOf(labels, iLabel);
+		if (index >= 0)
+			PlayClip(labelFrames[index]);
 	}
 
 	public void StopAnimation()
