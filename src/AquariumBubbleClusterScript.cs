@@ -35,9 +35,13 @@ public class AquariumBubbleClusterScript : MonoBehaviour
 		}
 	}
 	
+	/// <summary>
+	/// A bubble takes a random place across the cluster and up its height, and shows by chance.
+	/// </summary>
 	protected void RandomizeBubble(GameObject bubble)
 	{
-		
+		bubble.transform.localPosition = new Vector3(Random.Range(-x_variance, x_variance), Random.Range(0f, max_Y / y_variance), 0);
+		bubble.SetActive(Random.value < activeChance);
 	}
 
 	public void PlayAnimation(float lifeTime)

@@ -9,7 +9,7 @@ using System.Collections;
 public class AquariumFishScript : MonoBehaviour
 {
 	
-	public DetonatableObjectScript detonateScript;
+	public FlammableScript detonateScript;
 	
 	protected float max_X;
 	
@@ -21,7 +21,7 @@ public class AquariumFishScript : MonoBehaviour
 	
 	protected void OnTriggerEnter(Collider iCollider)
 	{
-		GHUtils.DebugLog("OnTriggerEnter() collided with " + iCollider.gameObject.name);
+		Debug.Log("OnTriggerEnter() collided with " + iCollider.gameObject.name);
 	}
 	
 	protected void SwimAway()

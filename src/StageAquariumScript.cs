@@ -1,6 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using ZenbelixUtilities;
 
 /// <summary>
 /// Aquarium stage. Fish swim to random spots in a loop, and now and then a shark crosses the screen
@@ -35,28 +34,20 @@ public class StageAquariumScript : StageScript {
 			float fishRandY = Random.Range(-6, 0);
 			Vector3 randomPos = new Vector3(fishRandX, fishRandY, 0);
 			
-			TransitionData data =TransitionData.Create(randomFish.transform.position, randomPos, 0.3f, 0, EZAnimation.EASING_TYPE.Linear, null);
 			// The Z rotation goes to 180 when the target lies to the right of the fish and to 360
 			// otherwise, over the same 0.3 s as the move.
-			data.FloatValueOverTime(TransformFuncs.LocalRotationEulers, TransformFuncs.LocalRotationDegreesZ, 
-			                        randomFish.transform.rotation.eulerAngles.z, (randomFish.transform.position - randomPos).x < 0 ? 180 : 360, 
-			                        0.3f, 0, EZAnimation.EASING_TYPE.Linear);
+			iTween.RotateTo(randomFish, iTween.Hash("z", (randomFish.transform.position - randomPos).x < 0 ? 180 : 360, "time", 0.3f, "easetype", iTween.EaseType.linear));
 			randomFish.animation.CrossFade("SwimFast");
 			// This stays true for the whole swim and fade-out. It is cleared only after the 0.4 s
 			// fade-out wait at the end of the cycle.
 			randomFish.GetComponent<StageObjectLWFScript>().overridePos = true;
-			MoveObject(randomFish, data);
-			AnimationData animData = AnimationData.Create(0.4f, 0, EZAnimation.EASING_TYPE.Linear, null);
-			
-			animData.FloatValueOverTime(FadeFuncs.Alpha, SpriteRootFuncs.GetAlpha, SpriteRootFuncs.SetAlpha, 0, 1, null, 0.4f, 0, EZAnimation.EASING_TYPE.Linear);
-			randomFish.At(0).C(FadeIn.Create(animData));
+			iTween.MoveTo(randomFish, iTween.Hash("position", randomPos, "time", 0.3f, "easetype", iTween.EaseType.linear));
+			iTween.FadeTo(randomFish, iTween.Hash("alpha", 1f, "time", 0.4f, "easetype", iTween.EaseType.linear));
 			
 			// One cycle takes fishLifetime + 0.4 s. For example, 5 s gives 5.4 s between picks.
 			yield return new WaitForSeconds(fishLifetime);
 			
-			animData = AnimationData.Create(0.4f, 0, EZAnimation.EASING_TYPE.Linear, null);
-			animData.FloatValueOverTime(FadeFuncs.Alpha, SpriteRootFuncs.GetAlpha, SpriteRootFuncs.SetAlpha, 1, 0, null, 0.4f, 0, EZAnimation.EASING_TYPE.Linear);
-			randomFish.At(0).C(FadeOut.Create(animData));
+			iTween.FadeTo(randomFish, iTween.Hash("alpha", 0f, "time", 0.4f, "easetype", iTween.EaseType.linear));
 			yield return new WaitForSeconds(0.4f);
 			
 			randomFish.GetComponent<StageObjectLWFScript>().overridePos = false;
@@ -75,7 +66,7 @@ public class StageAquariumScript : StageScript {
 			SharkLWF.GetComponent<StageObjectLWFScript>().overridePos = true;
 			
 			foreach (GameObject gameObject in FishLWF){
-				gameObject.At(0).C(FadeOut.Create(0.3f, 0, EZAnimation.EASING_TYPE.Linear, null));
+				iTween.FadeTo(gameObject, iTween.Hash("alpha", 0f, "time", 0.3f, "easetype", iTween.EaseType.linear));
 			}
 			
 			// The shark starts on the bottom edge (y = -6) and leaves through the side opposite
@@ -99,24 +90,18 @@ public class StageAquariumScript : StageScript {
 			SharkLWF.transform.position = sharkPos;
 			
 			
-			TransitionData sharkData =TransitionData.Create(sharkPos, sharkDestPos, randomSharkTime, 0, EZAnimation.EASING_TYPE.Linear, null);
-			sharkData.FloatValueOverTime(TransformFuncs.LocalRotationEulers, TransformFuncs.LocalRotationDegreesZ, 
-			                        SharkLWF.transform.rotation.eulerAngles.z, (SharkLWF.transform.position - sharkDestPos).x < 0 ? 180 : 360, 
-			                        randomSharkTime, 0, EZAnimation.EASING_TYPE.Linear);
+			iTween.RotateTo(SharkLWF.gameObject, iTween.Hash("z", (SharkLWF.transform.position - sharkDestPos).x < 0 ? 180 : 360, "time", randomSharkTime, "easetype", iTween.EaseType.linear));
 			
 			SharkLWF.animation.CrossFade("SwimFast");
-			MoveObject(SharkLWF.gameObject, sharkData);
-			AnimationData animDataShark = AnimationData.Create(0.4f, 0, EZAnimation.EASING_TYPE.Linear, null);
-			SharkLWF.At(0).C(FadeIn.Create(animDataShark));
+			iTween.MoveTo(SharkLWF.gameObject, iTween.Hash("position", sharkDestPos, "time", randomSharkTime, "easetype", iTween.EaseType.linear));
+			iTween.FadeTo(SharkLWF.gameObject, iTween.Hash("alpha", 1f, "time", 0.4f, "easetype", iTween.EaseType.linear));
 			// The shark is held 0.5 s past the end of its move before it fades out.
 			yield return new WaitForSeconds(randomSharkTime+0.5f);
-			animDataShark = AnimationData.Create(0.4f, 0, EZAnimation.EASING_TYPE.Linear, null);
-			SharkLWF.At(0).C(FadeOut.Create(animDataShark));
+			iTween.FadeTo(SharkLWF.gameObject, iTween.Hash("alpha", 0f, "time", 0.4f, "easetype", iTween.EaseType.linear));
 			yield return new WaitForSeconds(0.4f);
 			SharkLWF.GetComponent<StageObjectLWFScript>().overridePos = false;
 			foreach (GameObject gameObject in FishLWF){
-				AnimationData fishAnimData = AnimationData.Create(0.3f, 0, EZAnimation.EASING_TYPE.Linear, null);
-				gameObject.At(0).C(FadeIn.Create(fishAnimData));
+				iTween.FadeTo(gameObject, iTween.Hash("alpha", 1f, "time", 0.3f, "easetype", iTween.EaseType.linear));
 			}
 		}
 	}

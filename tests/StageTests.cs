@@ -104,4 +104,32 @@ public class StageTests
 		Engine.Step(1f);
 		Assert.Equal(coins + killCoins + GameModel.instance.serverVars.defaultCoinsOnGround, GameStart.player.playerInfo.coins);
 	}
+
+	[Fact]
+	public void AquariumFishSwimInAndOutTheSharkCrossesAndTheWaterSlowsAndRocksBodies()
+	{
+		GameStart.NewGame();
+		StageHandler.instance.InitStagePreload(StageID.AQUARIUM);
+		Engine.Step(0.5f);
+		const string STAGE = "StageHandler(Clone)/AQUARIUM(Clone)/Stage/";
+		GameObject[] fish = { GameObject.Find(STAGE + "Fish1"), GameObject.Find(STAGE + "Fish2") };
+		GameObject swimming = System.Array.Find(fish, one => one.transform.position != Vector3.zero);
+		Assert.NotNull(swimming);
+		Assert.True(swimming.animation.IsPlaying("SwimFast"));
+		Renderer fishRenderer = swimming.GetComponentInChildren<Renderer>();
+		Assert.Equal(1f, fishRenderer.material.color.a);
+		Engine.Step(4.7f); // the fish's lifetime is over
+		Assert.True(fishRenderer.material.color.a < 0.9f);
+
+		GameObject shark = GameObject.Find(STAGE + "Shark");
+		Engine.Step(25f);
+		Assert.NotEqual(Vector3.zero, shark.transform.position);
+
+		BossScript boss = BossScript.GetBossObject();
+		BossHandler.instance.MoveBossTo(boss, new Vector3(0, -5, 0));
+		Engine.Step(0.1f);
+		AquariumWaterPhysicsScript water = GameObject.Find(STAGE + "Water").GetComponent<AquariumWaterPhysicsScript>();
+		Assert.Contains(boss.rigidbody, water.rigidBodies);
+		Assert.Equal(3f, boss.rigidbody.drag);
+	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for the iTween plug-in: moves, scales and rotates an object (or counts a value) linearly over time,
+// Stand-in for the iTween plug-in: moves, scales, rotates or fades an object (or counts a value) linearly over time,
 // then sends its "oncomplete" message, or starts over when it loops. Easing is remembered but not shaped.
 using System.Collections;
 using UnityEngine;
@@ -31,6 +31,7 @@ public class iTween : MonoBehaviour
 	public static void ScaleTo(GameObject iTarget, Hashtable iArgs) { Launch(iTarget, "scale", iArgs, false); }
 	public static void RotateTo(GameObject iTarget, Hashtable iArgs) { Launch(iTarget, "rotate", iArgs, false); }
 	public static void RotateBy(GameObject iTarget, Hashtable iArgs) { Launch(iTarget, "rotate", iArgs, true); }
+	public static void FadeTo(GameObject iTarget, Hashtable iArgs) { Launch(iTarget, "fade", iArgs, false); }
 	public static void ValueTo(GameObject iTarget, Hashtable iArgs) { Launch(iTarget, "value", iArgs, false); }
 
 	/// <summary>The scale jumps by the amount and settles back over the time.</summary>
@@ -55,7 +56,7 @@ public class iTween : MonoBehaviour
 		tween.duration = iArgs.ContainsKey("time") ? System.Convert.ToSingle(iArgs["time"]) : 1f;
 		tween.delay = iArgs.ContainsKey("delay") ? System.Convert.ToSingle(iArgs["delay"]) : 0f;
 		tween.from = iKind == "value" ? Vector3.one * System.Convert.ToSingle(iArgs["from"]) : tween.Current();
-		Vector3 target = iKind == "value" ? Vector3.one * System.Convert.ToSingle(iArgs["to"]) : tween.from;
+		Vector3 target = iKind == "value" ? Vector3.one * System.Convert.ToSingle(iArgs["to"]) : iKind == "fade" ? Vector3.one * System.Convert.ToSingle(iArgs["alpha"]) : tween.from;
 		string key = iKind == "move" ? "position" : iKind == "scale" ? "scale" : iKind == "rotate" ? (iRelative ? "amount" : "rotation") : null;
 		if (key != null && iArgs.ContainsKey(key))
 			target = (Vector3)iArgs[key];
@@ -72,6 +73,7 @@ public class iTween : MonoBehaviour
 	{
 		if (kind == "scale") return transform.localScale;
 		if (kind == "rotate") return transform.localEulerAngles;
+		if (kind == "fade") return Vector3.one * (renderer != null ? renderer.material.color.a : 1f);
 		return local ? transform.localPosition : transform.position;
 	}
 
@@ -81,6 +83,9 @@ public class iTween : MonoBehaviour
 		else if (kind == "rotate") transform.localEulerAngles = iValue;
 		else if (kind == "move" && local) transform.localPosition = iValue;
 		else if (kind == "move") transform.position = iValue;
+		else if (kind == "fade")
+			foreach (Renderer fading in GetComponentsInChildren<Renderer>())
+				fading.material.color = new Color(fading.material.color.r, fading.material.color.g, fading.material.color.b, iValue.x);
 		else Send("onupdate", iValue.x);
 	}
 

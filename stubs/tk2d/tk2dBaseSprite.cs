@@ -17,6 +17,12 @@ public class tk2dBaseSprite : MonoBehaviour
 	public int atlasSize = 32;
 	private Material atlas;
 
+	/// <summary>The sprite's local bounds: a unit square at its scale.</summary>
+	public Bounds GetBounds()
+	{
+		return new Bounds(Vector3.zero, scale);
+	}
+
 	public int spriteId
 	{
 		get { return spriteName.GetHashCode(); }
