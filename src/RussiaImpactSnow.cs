@@ -11,7 +11,7 @@ public class RussiaImpactSnow : MonoBehaviour {
 	/// </summary>
 	protected void OnTriggerEnter(Collider iCollider)
 	{
-		if(iCollider.gameObject.CompareTag(Tag.RUNNABLE) || iCollider.gameObject.CompareTag(Tag.WEAPON))
+		if(iCollider.gameObject.CompareTag(GHConst.TAG_RUNNABLE) || iCollider.gameObject.CompareTag(GHConst.TAG_WEAPON))
 		{
 			if(iCollider.rigidbody.velocity.magnitude > velocityToTrigger)
 			{

@@ -152,6 +152,25 @@ public class SoundManager : MonoBehaviour {
 		source.Play();
 	}
 
+	/// <summary>
+	/// The background music changes to that clip, looped, in place of what played.
+	/// </summary>
+	public void CrossFade2BGM(AudioClip iClip, int iChannel)
+	{
+		foreach (AudioSource playing in allMusic.Keys)
+			if (playing != null)
+				Destroy(playing);
+		allMusic.Clear();
+		AudioSource source = gameObject.AddComponent<AudioSource>();
+		source.clip = iClip;
+		source.loop = true;
+		source.volume = globalMuteMusic ? 0f : musicVolumeAtMic;
+		source.Play();
+		MusicChannel channel = new MusicChannel();
+		channel.looped = true;
+		allMusic[source] = channel;
+	}
+
 	public void SetSoundMute(bool iMuted)
 	{		
 		if (iMuted)

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using ZenbelixUtilities;
 
 /// <summary>
 /// Russia stage. On boss death it switches the BGM to the bear clip and sets isBearAnimating, which
@@ -57,7 +56,7 @@ public class StageRussiaScript : StageScript
 	{
 		for(float time = 1; time < SNOW_ON_TIME; time += Time.deltaTime)
 		{
-			snowPS.emissionRate = Mathf.Lerp(0, SNOW_AMOUNT, time/SNOW_ON_TIME);
+			snowPS.emissionRate = Mathf.Lerp(SNOW_AMOUNT, 0, time/SNOW_ON_TIME);
 		}
 		yield break;
 	}
@@ -132,7 +131,7 @@ public class StageRussiaScript : StageScript
 		{
 			bearAudioSource.PlayOneShot(bearTetrisSound);
 		}
-		yield return StartCoroutine(Timer.Instance.WaitSeconds(iDuration));
+		yield return new WaitForSeconds(iDuration);
 		
 		bearAudioSource.Stop();
 	}
@@ -152,7 +151,7 @@ public class StageRussiaScript : StageScript
 	{
 		// Clears the bear flag and destroys the big bear once RUS_BEAR_TETORIS completes for the
 		// matching object.
-		if(this.gameObject == gameObject && currentAnimation == StageObjectLWFSprite.Animations.RUS_BEAR_TETORIS)
+		if(lwfBear.gameObject == gameObject && currentAnimation == StageObjectLWFSprite.Animations.RUS_BEAR_TETORIS)
 		{
 			isBearAnimating = false;
 			Destroy(lwfBear.gameObject);
@@ -161,9 +160,8 @@ public class StageRussiaScript : StageScript
 	
 	protected void SmallBearAnimationCompleteHandler(GameObject gameObject, StageObjectLWFSprite.Animations currentAnimation)
 	{
-		// Needs this object to have a parent. Random.value is in [0,1], and values of 0.5 or more
-		// pick the left direction.
-		if(this.gameObject.transform.parent.gameObject == gameObject)
+		// Random.value is in [0,1], and values of 0.5 or more pick the left direction.
+		if(lwfSmallBear.gameObject == gameObject)
 		{
 			float random = Random.value;
 			if(random >= 0.5f)
@@ -178,6 +176,16 @@ public class StageRussiaScript : StageScript
 		SoundManager.instance.CrossFade2BGM(bearTetrisSound, 0);
 		
 		isBearAnimating = true;
+		// the show: the big bear dances to its tune, the small bear strikes its pose, the snow falls
+		if (lwfBear != null)
+		{
+			lwfBear.PlayAnimation(StageObjectLWFSprite.Animations.RUS_BEAR_TETORIS);
+			StartCoroutine(PlayBearAnimation(bearTetrisSound.length));
+		}
+		lwfSmallBear.PlayAnimation(StageObjectLWFSprite.Animations.RUS_BEAR_AURORAPOSE4, true);
+		snowOn = true;
+		snowOnTimer = SNOW_ON_TIME;
+		StartCoroutine(FadeInSnow());
 	}
 	
 	

@@ -132,4 +132,33 @@ public class StageTests
 		Assert.Contains(boss.rigidbody, water.rigidBodies);
 		Assert.Equal(3f, boss.rigidbody.drag);
 	}
+
+	static void KillTheBoss()
+	{
+		BossScript boss = BossScript.GetBossObject();
+		boss.DamageBoss(boss.hpMax, boss.GetComponentInChildren<BodyPart>(), WeaponID.TennisRacketA, WoundID.TennisRacketAScratch);
+	}
+
+	[Fact]
+	public void ABossKillInRussiaStartsTheBearShowToItsTuneAndTheSnow()
+	{
+		GameStart.NewGame();
+		StageHandler.instance.InitStagePreload(StageID.RUSSIA);
+		Engine.Frame();
+		const string STAGE = "StageHandler(Clone)/RUSSIA(Clone)/Stage/";
+		GameObject bear = GameObject.Find(STAGE + "Bear");
+		GameObject smallBear = GameObject.Find(STAGE + "SmallBear");
+		ParticleSystem snow = GameObject.Find(STAGE + "Snow").GetComponent<ParticleSystem>();
+		KillTheBoss();
+		Engine.Step(0.5f);
+		Assert.Equal(StageObjectLWFSprite.Animations.RUS_BEAR_TETORIS, bear.GetComponentInChildren<StageObjectLWFSprite>().currentAnimation);
+		Assert.Equal(StageObjectLWFSprite.Animations.RUS_BEAR_AURORAPOSE2, smallBear.GetComponentInChildren<StageObjectLWFSprite>().currentAnimation);
+		Assert.NotEqual(0f, smallBear.transform.position.x);
+		Assert.Equal(50f, snow.emissionRate, 1);
+		Assert.Contains(SoundManager.instance.GetComponents<AudioSource>(), source => source.clip.name.EndsWith("BearTetris") && source.loop && source.isPlaying);
+		Engine.Step(3f);
+		Assert.True(bear == null);
+		Engine.Step(2f);
+		Assert.Equal(0f, snow.emissionRate, 1);
+	}
 }
