@@ -1,5 +1,4 @@
 using UnityEngine;
-using ZenbelixUtilities;
 
 /// <summary>
 /// Background character that plays reactionAnimation when the boss dies and then settles into

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ZenbelixUtilities;
 
 /// <summary>
 /// Secret stage. Every frame it moves highlight objects between fixed points and random

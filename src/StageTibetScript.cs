@@ -1,6 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using ZenbelixUtilities;
 
 /// <summary>
 /// Tibet stage. Each cycle plays a random bird and a random fish, never the same index twice in a
@@ -69,10 +68,8 @@ public class StageTibetScript : StageScript {
 			
 			// The bird flies 50 units left and 2 up over 1 s.
 			Vector3 birdflyDist = new Vector3(-50, 2, 0);
-			TransitionData data = TransitionData.Create(BirdLWF[currRandom].transform.position, BirdLWF[currRandom].transform.position + birdflyDist,  
-			                                            1f, 0, EZAnimation.EASING_TYPE.Linear, null);
-			data.FloatValueOverTime(FadeFuncs.Alpha, FadeFuncs.Alpha, FadeFuncs.Alpha, 0, 1, null, 0.9f, 0, EZAnimation.EASING_TYPE.Linear);
-			MoveObject(BirdLWF[currRandom].gameObject, data);
+			iTween.MoveTo(BirdLWF[currRandom].gameObject, iTween.Hash("position", BirdLWF[currRandom].transform.position + birdflyDist, "time", 1f, "easetype", iTween.EaseType.linear));
+			iTween.FadeTo(BirdLWF[currRandom].gameObject, iTween.Hash("alpha", 1f, "time", 0.9f, "easetype", iTween.EaseType.linear));
 			
 			yield return new WaitForSeconds(2);
 			
@@ -119,14 +116,14 @@ public class StageTibetScript : StageScript {
 			// The int overload makes the swim 4..8 units, covered in 2 s.
 			Vector3 pathToSwim = new Vector3(Random.Range(4, 9), 0, 0);
 			
-			TransitionData transData;
+			Vector3 swimTo;
 			if(!isFishFlipped)
-				transData = TransitionData.Create(FishLWF[currRandom].transform.position, FishLWF[currRandom].transform.position + pathToSwim,  2, 0, EZAnimation.EASING_TYPE.Linear, null);
+				swimTo = FishLWF[currRandom].transform.position + pathToSwim;
 			else
-				transData = TransitionData.Create(FishLWF[currRandom].transform.position, FishLWF[currRandom].transform.position - pathToSwim,  2, 0, EZAnimation.EASING_TYPE.Linear, null);
+				swimTo = FishLWF[currRandom].transform.position - pathToSwim;
 				
 			
-			MoveObject(FishLWF[currRandom].gameObject, transData);
+			iTween.MoveTo(FishLWF[currRandom].gameObject, iTween.Hash("position", swimTo, "time", 2, "easetype", iTween.EaseType.linear));
 			// The animation stops 0.3 s into the 2 s move.
 			yield return new WaitForSeconds(0.3f);
 			FishLWF[currRandom].StopAnimation();

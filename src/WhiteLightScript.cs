@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using ThePortal;
 
 public class WhiteLightScript : MonoBehaviour 
 {
@@ -22,7 +21,7 @@ public class WhiteLightScript : MonoBehaviour
 		// changes don't affect other objects sharing it.
 		mat = renderer.material;
 		alpha = mat.color.a;
-        fpsCamera = GlobalHelpers.GetCamera();
+        fpsCamera = Camera.main;
         SetPositionFront();
 	}
 

@@ -161,4 +161,38 @@ public class StageTests
 		Engine.Step(2f);
 		Assert.Equal(0f, snow.emissionRate, 1);
 	}
+
+	[Fact]
+	public void InTibetBirdsFlyOffFishSwimAndTheMonkReactsToAKillThenIdles()
+	{
+		GameStart.NewGame();
+		StageHandler.instance.InitStagePreload(StageID.TIBET);
+		Engine.Step(1.5f);
+		Assert.Contains(UnityEngine.Object.FindObjectsOfType<StageObjectLWFScript>(), bird => bird.name.StartsWith("Bird") && bird.transform.position.x < -50);
+		Engine.Step(3f);
+		Assert.Contains(UnityEngine.Object.FindObjectsOfType<StageObjectLWFScript>(), fish => fish.name.StartsWith("Fish") && Mathf.Abs(Mathf.Abs(fish.transform.position.x) - 3) > 0.5f);
+
+		StageObjectLWFSprite monk = GameObject.Find("StageHandler(Clone)/TIBET(Clone)/Stage/Monk").GetComponentInChildren<StageObjectLWFSprite>();
+		KillTheBoss();
+		Engine.Frame();
+		Assert.Equal(StageObjectLWFSprite.Animations.Anim1, monk.currentAnimation);
+		Engine.Step(1.1f);
+		Assert.Equal(StageObjectLWFSprite.Animations.Anim0, monk.currentAnimation);
+	}
+
+	[Fact]
+	public void TheSecretStagesHighlightsJitterAndTheOfficeWindowsBlinkTheirPatterns()
+	{
+		GameStart.NewGame();
+		tk2dSprite[] lights = System.Array.ConvertAll(new[] { 0, 1, 2 }, i => GameObject.Find(OFFICE + "WindowLight" + i).GetComponent<tk2dSprite>());
+		Engine.Step(0.3f);
+		Assert.Equal(new[] { Color.yellow, Color.white, Color.yellow }, System.Array.ConvertAll(lights, light => light.color));
+		Engine.Step(1f);
+		Assert.Equal(new[] { Color.yellow, Color.yellow, Color.white }, System.Array.ConvertAll(lights, light => light.color));
+
+		StageHandler.instance.InitStagePreload(StageID.SECRET);
+		Engine.Frame();
+		Transform highlight = GameObject.Find("StageHandler(Clone)/SECRET(Clone)/Highlight1").transform;
+		Assert.Equal(6.25f, highlight.localPosition.y, 2); // halfway down its track in a frame
+	}
 }
