@@ -2,7 +2,8 @@
  * Base for dropped pickups. CollectNow refreshes the share context for the reward type, pays the
  * player the amount of that type unless it is a weapon, plays the collect sound and destroys the
  * pickup. Selected starts an auto-collect coroutine that slides the pickup from where it was
- * toward the player over autoCollectTimer seconds, then hands off to a one-second chase.
+ * toward the player over autoCollectTimer seconds, then hands off to a one-second chase; a pickup
+ * that reaches the player, or whose chase ends, is collected.
  */
 using UnityEngine;
 using System.Collections;
@@ -27,6 +28,8 @@ public class StageDropItemScript : MonoBehaviour
 	//---------------------------------------------------------------------------------------------------
 	protected virtual void Start()
 	{
+		if (!disableAutoCollect)
+			Selected();
 	}
 	
 	//---------------------------------------------------------------------------------------------------
@@ -39,8 +42,15 @@ public class StageDropItemScript : MonoBehaviour
 	}
 	
 	//---------------------------------------------------------------------------------------------------
+	/// <summary>
+	/// A touch near the drop collects it, once.
+	/// </summary>
 	public virtual void TouchBegan(Vector3 iTouchPos)
 	{
+		if (isCollecting || Vector3.Distance(iTouchPos, transform.position) > collectRadius)
+			return;
+		isCollecting = true;
+		CollectNow();
 	}
 	
 	//---------------------------------------------------------------------------------------------------
@@ -75,10 +85,10 @@ public class StageDropItemScript : MonoBehaviour
 			
 			transform.LookAt(HUD.instance.coinText.transform.position, Vector3.up);
 			
-			// Within 0.25 units the pickup is destroyed; this coroutine itself pays nothing.
+			// Within 0.25 units the pickup is collected.
 			if (Vector3.Distance(transform.position, HUD.instance.coinText.transform.position) < 0.25f)
 			{
-				DestroyObject(gameObject);
+				CollectNow();
 				break;
 			}
 			
@@ -87,7 +97,7 @@ public class StageDropItemScript : MonoBehaviour
 		
 		if (iDur <= 0)
 		{
-			DestroyObject(gameObject);
+			CollectNow();
 		}
 	}
 	
@@ -111,7 +121,7 @@ public class StageDropItemScript : MonoBehaviour
 			
 			if (Vector3.Distance(transform.position, HUD.instance.coinText.transform.position) < 0.25f)
 			{
-			  DestroyObject(gameObject);
+			  CollectNow();
 			  break;
 			}
 			    

@@ -36,4 +36,18 @@ public class StageDropItemWeaponPartScript : StageDropItemScript
 		bottomImage.SetSprite("ChestInside" + weaponPartToSpawn);
 		weaponPartItemPrefab.GetComponent<tk2dSprite>().SetSprite(GameModel.instance.weaponModel.allWeaponPartInfo[weaponPartToSpawn].spriteName);
 	}
+	
+    //---------------------------------------------------------------------------------------------------
+	/// <summary>
+	/// The chest opens into the part's item where it lay, which gives the part when it is opened.
+	/// </summary>
+	protected override void CollectItem()
+	{
+		GameObject spawned = (GameObject)Instantiate(weaponPartItemPrefab);
+		spawned.transform.position = theTransform.position;
+		spawned.GetComponent<WeaponPartItemScript>().weaponPartID = weaponPartToSpawn;
+		if (spawnItemDelegate != null)
+			spawnItemDelegate(gameObject, spawned);
+		base.CollectItem();
+	}
 }

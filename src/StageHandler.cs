@@ -27,7 +27,45 @@ public partial class StageHandler : MonoBehaviour
 	{
 		instance = this;
 		currentStageID = StageID.NONE;
+		WeaponManager.BossDeathDelegate += DropItemsHandler;
 	}
+	
+	private void OnDestroy()
+	{
+		WeaponManager.BossDeathDelegate -= DropItemsHandler;
+	}
+	
+	/// <summary>
+	/// A killed boss leaves on the stage at its feet the coins and diamonds on the ground that the
+	/// server sets, and a chest of a weapon part by the parts' drop chances.
+	/// </summary>
+	private void DropItemsHandler(bool iIsDramaticKill, WeaponID iWeaponID, BodyPart iBodyPart, bool iHadCrown)
+	{
+		if (currentStage == null)
+			return;
+		BossScript boss = BossScript.GetBossObject();
+		Vector3 position = boss != null ? boss.transform.position : currentStage.transform.position;
+		ServerVars serverVars = GameModel.instance.serverVars;
+		DropItem("Coins", serverVars.defaultCoinsOnGround, position + Vector3.left * DROP_SPACING);
+		DropItem("Diamonds", serverVars.defaultDiamondsOnGround, position);
+		foreach (WeaponPartInfo part in GameModel.instance.weaponModel.allWeaponPartInfo.Values)
+			if (Random.value < part.dropChance)
+			{
+				DropItem("PartChest", 1, position + Vector3.right * DROP_SPACING).GetComponent<StageDropItemWeaponPartScript>().SetContents(part.weaponPartID);
+				break;
+			}
+	}
+	
+	private GameObject DropItem(string iName, float iAmount, Vector3 iPosition)
+	{
+		GameObject item = (GameObject)Instantiate(Resources.Load(GHConst.RES_STAGES + "Drops/" + iName));
+		item.transform.parent = currentStage.transform;
+		item.transform.position = iPosition;
+		item.GetComponent<StageDropItemScript>().amount = iAmount;
+		return item;
+	}
+	
+	private const float DROP_SPACING = 0.8f;
 	
 	/// <summary>
 	/// The game starts on the stage chosen last, the office for a new player.

@@ -26,6 +26,7 @@ public class StageObjectScript : MonoBehaviour {
 	
 	protected virtual void Awake()
 	{
+		theTransform = transform;
 	}
 	
 	protected virtual void Start()
@@ -34,10 +35,31 @@ public class StageObjectScript : MonoBehaviour {
 	
 	protected virtual void Update()
 	{
+		swipeTimer += Time.deltaTime;
 	}
 	
+	/// <summary>
+	/// A touch that ends where it began clicks the object, a quick one that moved swipes it, and
+	/// either applies the object to what was touched; each as the object's flags allow.
+	/// </summary>
 	public virtual void TouchAction(GameObject iTouchedGO, Vector3 iBeganPos, Vector3 iCurrentPos, TouchType iTouchType)
 	{
+		if (iTouchType == TouchType.Began)
+		{
+			swipeTimer = 0;
+			isClicking = canClick;
+			return;
+		}
+		if (iTouchType != TouchType.Ended)
+			return;
+		Vector3 move = iCurrentPos - iBeganPos;
+		if (isClicking && move.magnitude < MAX_SWIPE_DISTANCE)
+			ClickAction(iBeganPos, iCurrentPos);
+		else if (canSwipe && swipeTimer <= MAX_SWIPE_TIME && move.magnitude >= MAX_SWIPE_DISTANCE)
+			SwipeAction(((Vector2)move).normalized, move.magnitude * SWIPE_NORMALIZE_FACTOR);
+		if (canApplyStageObject)
+			ApplyStageObjectAction(iTouchedGO);
+		isClicking = false;
 	}
 	
 	protected virtual void ClickAction(Vector3 iBeganPos, Vector3 iCurrentPos)

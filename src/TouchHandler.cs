@@ -3,8 +3,9 @@ using UnityEngine;
 /// <summary>
 /// The game's touches on the playfield: reads the first finger from Input, finds what it touches
 /// with a ray from the game camera, and hands its start, moves and end to the selected weapon
-/// through WeaponManagerHandler.WeaponAction, in world points on the boss's plane. Touches are
-/// ignored while a menu covers the playfield.
+/// through WeaponManagerHandler.WeaponAction, in world points on the boss's plane. A touch that
+/// begins on a stage drop collects it; one on a draggable object drags it, one on a stage object
+/// goes to that object instead of the weapon. Touches are ignored while a menu covers the playfield.
 /// </summary>
 public class TouchHandler : MonoBehaviour
 {
@@ -17,6 +18,8 @@ public class TouchHandler : MonoBehaviour
 	private GameObject touchedGO;
 	private Vector3 beganPos;
 	private bool isTouching;
+	private DraggableObject touchedDraggable;
+	private StageObjectScript touchedStageObject;
 
 	void Update()
 	{
@@ -29,9 +32,22 @@ public class TouchHandler : MonoBehaviour
 		{
 			if ( HUD.isMainMenuOpen || HUD.isWeaponCustomizationMenuOpen || HUD.isBossCustomizationMenuOpen )
 				return;
-			isTouching = true;
 			beganPos = WorldPoint(touch.position, out touchedGO);
-			weaponManagerHandler.WeaponAction(touchedGO, beganPos, beganPos, TouchType.Began);
+			StageDropItemScript drop = touchedGO != null ? touchedGO.GetComponentInParent<StageDropItemScript>() : null;
+			if ( drop != null )
+			{
+				drop.TouchBegan(beganPos);
+				return;
+			}
+			isTouching = true;
+			touchedDraggable = touchedGO != null ? touchedGO.GetComponentInParent<DraggableObject>() : null;
+			if ( touchedDraggable != null && !touchedDraggable.isDraggable )
+				touchedDraggable = null;
+			touchedStageObject = touchedGO != null ? touchedGO.GetComponentInParent<StageObjectScript>() : null;
+			if ( touchedDraggable != null )
+				touchedDraggable.touchBegan(beganPos);
+			else
+				Route(touchedGO, beganPos, TouchType.Began);
 			return;
 		}
 		if ( !isTouching )
@@ -39,12 +55,31 @@ public class TouchHandler : MonoBehaviour
 		GameObject currentGO;
 		Vector3 currentPos = WorldPoint(touch.position, out currentGO);
 		if ( touch.phase == TouchPhase.Moved )
-			weaponManagerHandler.WeaponAction(currentGO, beganPos, currentPos, TouchType.Moved);
+		{
+			if ( touchedDraggable != null )
+				touchedDraggable.touchMoved(currentPos);
+			else
+				Route(currentGO, currentPos, TouchType.Moved);
+		}
 		else
 		{
 			isTouching = false;
-			weaponManagerHandler.WeaponAction(touchedGO, beganPos, currentPos, TouchType.Ended);
+			if ( touchedDraggable != null )
+				touchedDraggable.touchEnded(currentPos);
+			else
+				Route(touchedGO, currentPos, TouchType.Ended);
 		}
+	}
+
+	/// <summary>
+	/// The stage object the touch began on takes it, or else the selected weapon.
+	/// </summary>
+	private void Route(GameObject iTouchedGO, Vector3 iCurrentPos, TouchType iTouchType)
+	{
+		if ( touchedStageObject != null )
+			touchedStageObject.TouchAction(iTouchedGO, beganPos, iCurrentPos, iTouchType);
+		else
+			weaponManagerHandler.WeaponAction(iTouchedGO, beganPos, iCurrentPos, iTouchType);
 	}
 
 	/// <summary>

@@ -195,4 +195,77 @@ public class StageTests
 		Transform highlight = GameObject.Find("StageHandler(Clone)/SECRET(Clone)/Highlight1").transform;
 		Assert.Equal(6.25f, highlight.localPosition.y, 2); // halfway down its track in a frame
 	}
+
+	[Fact]
+	public void ATouchOnAWorkerGoesToItNotToTheWeaponAndItTakesNoClicksWhileLooping()
+	{
+		GameStart.NewGame();
+		StageObjectLWFScript worker = GameObject.Find(OFFICE + "Worker1").GetComponent<StageObjectLWFScript>();
+		WeaponTests.Tap(worker.transform.position);
+		Assert.Empty(UnityEngine.Object.FindObjectsOfType<ArrowWeaponScript>());
+		worker.PlayAnimation(StageObjectLWFSprite.Animations.Anim0, true);
+		Assert.False(worker.GetComponent<StageObjectScript>().canClick);
+		Engine.Step(2f);
+		Assert.True(worker.lwfSprite.isPlaying);
+		worker.StopAnimation();
+		Assert.True(worker.GetComponent<StageObjectScript>().canClick);
+	}
+
+	[Fact]
+	public void AKillDropsCoinsTakenByATouchDiamondsThatFlyToThePlayerAndAChestThatGivesItsPart()
+	{
+		GameStart.NewGame();
+		WeaponModel weaponModel = GameModel.instance.weaponModel;
+		foreach (WeaponPartInfo part in weaponModel.allWeaponPartInfo.Values)
+			part.SetDropChance(1);
+		PlayerInfo player = GameStart.player.playerInfo;
+		KillTheBoss();
+		Engine.Frame();
+		float coins = player.coins, diamonds = player.diamonds;
+		StageDropItemScript[] drops = GameObject.Find("StageHandler(Clone)/LEVEL_1(Clone)").GetComponentsInChildren<StageDropItemScript>();
+		StageDropItemScript coinDrop = System.Array.Find(drops, drop => drop.iRewardType == RewardID.COINS);
+		StageDropItemScript chest = System.Array.Find(drops, drop => drop.iRewardType == RewardID.WEAPON);
+		WeaponTests.Tap(coinDrop.transform.position);
+		Assert.Equal(coins + GameModel.instance.serverVars.defaultCoinsOnGround, player.coins);
+		Assert.True(coinDrop == null);
+		Assert.Equal(diamonds, player.diamonds);
+		Engine.Step(6.5f);
+		Assert.Equal(diamonds + GameModel.instance.serverVars.defaultDiamondsOnGround, player.diamonds);
+
+		WeaponTests.Tap(chest.transform.position);
+		WeaponPartItemScript item = UnityEngine.Object.FindObjectOfType<WeaponPartItemScript>();
+		int count = weaponModel.allWeaponPartInfo[item.weaponPartID].count;
+		GameStart.Press("WeaponPartItem(Clone)");
+		GameStart.Press("WeaponPartItem(Clone)");
+		Assert.Equal(count + 1, weaponModel.allWeaponPartInfo[item.weaponPartID].count);
+	}
+
+	[Fact]
+	public void ADraggedChairFollowsTheFingerOnASpringIsFlickedOnReleaseAndTellsItsListeners()
+	{
+		GameStart.NewGame();
+		GameObject chair = GameObject.Find(OFFICE + "Chair");
+		DraggableObject draggable = chair.GetComponent<DraggableObject>();
+		List<string> heard = new List<string>();
+		draggable.touchBeganDelegate += () => heard.Add("began");
+		draggable.touchDraggedDelegate += () => heard.Add("dragged");
+		draggable.touchEndedDelegate += () => heard.Add("ended");
+		draggable.draggingObjectDelegate += dragged => heard.Add(dragged ? "held" : "let go");
+		Camera camera = Camera.main;
+		Vector3 from = chair.transform.position, to = from + new Vector3(-2, 1, 0);
+		Input.SetTouches(new Touch { position = camera.WorldToScreenPoint(from), phase = TouchPhase.Began });
+		Engine.Frame();
+		Assert.True(draggable.isBeingDragged);
+		Assert.NotNull(chair.GetComponent<SpringJoint>());
+		Input.SetTouches(new Touch { position = camera.WorldToScreenPoint(to), phase = TouchPhase.Moved });
+		Engine.Frame();
+		Vector3 pulled = chair.rigidbody.velocity;
+		Assert.True(pulled.x < 0 && pulled.y > 0);
+		Input.SetTouches(new Touch { position = camera.WorldToScreenPoint(to), phase = TouchPhase.Ended });
+		Engine.Frame();
+		Assert.True(chair.rigidbody.velocity.magnitude > pulled.magnitude);
+		Assert.False(draggable.isBeingDragged);
+		Assert.Null(chair.GetComponent<SpringJoint>());
+		Assert.Equal(new[] { "held", "began", "dragged", "let go", "ended" }, heard);
+	}
 }

@@ -33,7 +33,7 @@ public class WeaponTests
 	/// <summary>
 	/// A finger put down on the screen over that world point, slid to the second one and lifted.
 	/// </summary>
-	static void Touch(Vector3 iFrom, Vector3 iTo)
+	internal static void Touch(Vector3 iFrom, Vector3 iTo)
 	{
 		Camera camera = Camera.main;
 		Input.SetTouches(new Touch { position = camera.WorldToScreenPoint(iFrom), phase = TouchPhase.Began });
@@ -47,7 +47,7 @@ public class WeaponTests
 		Engine.Frame();
 	}
 
-	static void Tap(Vector3 iAt)
+	internal static void Tap(Vector3 iAt)
 	{
 		Touch(iAt, iAt);
 	}
