@@ -78,6 +78,14 @@ public class SoundManager : MonoBehaviour {
 		}
 	}
 
+	/// <summary>
+	/// The crowd's sound is heard wherever it comes from.
+	/// </summary>
+	public static void PlaySoundFromCrowd(SoundEnum iSound, GameObject iSource)
+	{
+		PlaySound(iSound, iSource, true);
+	}
+
 	public static AudioSource PlaySound(SoundEnum iSound, GameObject iSource, bool iIgnoreDistance)
 	{
 		if (sharedInstance == null)
@@ -142,6 +150,25 @@ public class SoundManager : MonoBehaviour {
 		source.maxDistance = iMaxDistance;
 		source.loop = iLoop;
 		source.Play();
+	}
+
+	/// <summary>
+	/// The background music changes to that clip, looped, in place of what played.
+	/// </summary>
+	public void CrossFade2BGM(AudioClip iClip, int iChannel)
+	{
+		foreach (AudioSource playing in allMusic.Keys)
+			if (playing != null)
+				Destroy(playing);
+		allMusic.Clear();
+		AudioSource source = gameObject.AddComponent<AudioSource>();
+		source.clip = iClip;
+		source.loop = true;
+		source.volume = globalMuteMusic ? 0f : musicVolumeAtMic;
+		source.Play();
+		MusicChannel channel = new MusicChannel();
+		channel.looped = true;
+		allMusic[source] = channel;
 	}
 
 	public void SetSoundMute(bool iMuted)

@@ -101,8 +101,9 @@ public class WeaponTests2
 		Assert.Equal(Boss.hpMax - 48, Boss.hp);
 
 		GameModel.instance.weaponModel.allWeaponInfo[WeaponID.Dredd].UpgradeWeapon();
+		// up and to the left, over the office workers' heads
 		for ( int i = 0; i < 5; i++ )
-			Tap(gun.transform.position + Vector3.left);
+			Tap(gun.transform.position + Vector3.left + Vector3.up * 1.5f);
 		Assert.Equal(4, Object.FindObjectsOfType<DreddWeaponScript>().Length);
 		Assert.True(gun.transform.localScale.x < 0, "turned left");
 	}

@@ -20,6 +20,12 @@ public class tk2dBaseSprite : MonoBehaviour
 	/// <summary>The sprite collection's names; a sprite's id is its place there.</summary>
 	private static readonly System.Collections.Generic.List<string> collection = new System.Collections.Generic.List<string>();
 
+	/// <summary>The sprite's local bounds: a unit square at its scale.</summary>
+	public Bounds GetBounds()
+	{
+		return new Bounds(Vector3.zero, scale);
+	}
+
 	public int spriteId
 	{
 		get { return GetSpriteIdByName(spriteName); }
