@@ -149,6 +149,13 @@ public class StageTests
 		GameObject bear = GameObject.Find(STAGE + "Bear");
 		GameObject smallBear = GameObject.Find(STAGE + "SmallBear");
 		ParticleSystem snow = GameObject.Find(STAGE + "Snow").GetComponent<ParticleSystem>();
+
+		// a weapon thrown fast into the snow bursts it where it enters
+		WeaponTests.Select(WeaponID.Egg);
+		WeaponTests.Tap(new Vector3(-3, -5, WeaponTests.Part("Head").z));
+		Engine.Frame();
+		Assert.NotNull(GameObject.Find("ImpactSnowBurst(Clone)"));
+
 		KillTheBoss();
 		Engine.Step(0.5f);
 		Assert.Equal(StageObjectLWFSprite.Animations.RUS_BEAR_TETORIS, bear.GetComponentInChildren<StageObjectLWFSprite>().currentAnimation);
