@@ -18,9 +18,16 @@ public class TennisBallScript : MonoBehaviour
 	public bool objectiveIsEnabled;
 	
 	
+	/// <summary>
+	/// The objective arrow shows while the ball is within minDistanceForObjective of the boss.
+	/// </summary>
 	private void Update()
 	{
-		
+		BossScript boss = BossScript.GetBossObject();
+		if(objectiveIsEnabled && boss != null){
+			ballLocation = Vector3.Distance(transform.position, boss.transform.position);
+			objectivePS.SetActive(ballLocation < minDistanceForObjective);
+		}
 	}
 	
 	/// <summary>
@@ -29,6 +36,17 @@ public class TennisBallScript : MonoBehaviour
 	/// </summary>
 	protected void OnCollisionEnter(Collision iCollision) 
 	{
-		
+		if(BossScript.IsCollideWithBoss(iCollision.collider))
+			SoundManager.PlaySound(tennisBallHitSound, gameObject, false);
+		else if(iCollision.collider.GetComponent<TennisRacketWeaponScript>() != null)
+			lastHitRacketTrue = true;
+	}
+	
+	/// <summary>
+	/// A racket that returns the ball removes it, its objective arrow with it.
+	/// </summary>
+	public void selfDestroy()
+	{
+		Destroy(gameObject);
 	}
 }

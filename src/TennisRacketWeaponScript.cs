@@ -48,7 +48,7 @@ public class TennisRacketWeaponScript : MeleeWeaponScript
 	
 	protected override void Start()
 	{	
-		BS = Main.mainGameScene.gameSceneObject.bossObject.GetComponent<BossScript>();
+		BS = BossScript.GetBossObject();
 		base.Start();
 		// Start needs a SphereCollider and a DraggableObject on this object; either cast yields
 		// null and the next line throws.
@@ -86,13 +86,12 @@ public class TennisRacketWeaponScript : MeleeWeaponScript
 	protected override void Update()
 	{
 		
-		if(!GameManager.isUIBlock && !GameManager.isPaused){
+		if(!HUD.isMainMenuOpen && !GameModel.isPaused){
 			base.Update();
 			// isWeaponDestroying latches, so the achievements and DestroyWeapon run once even
 			// though Update keeps seeing HitCounter >= 4.
 			if(HitCounter >= 4){
 				if(!isWeaponDestroying){
-					if(!MAIN.ss){
 						isWeaponDestroying = true;
 						// Concatenating the enum yields its name, e.g. "RacketDestroy" +
 						// TennisRacketA gives "RacketDestroyTennisRacketA".
@@ -102,7 +101,6 @@ public class TennisRacketWeaponScript : MeleeWeaponScript
 						Achievements.IncrementAchievement(Achievements._23_KK,1);
 						theTransform.gameObject.SetActiveRecursively(false);
 						DestroyWeapon();
-					}
 				}
 			}	
 		}
@@ -120,7 +118,7 @@ public class TennisRacketWeaponScript : MeleeWeaponScript
 			SendBossMeleeDamage(iCollision, IsBeingDragged);
 			
 			HitCounter += 1;
-			// Start clears weaponIsBroke, so the wound, gauge update and tearing sound happen on
+			// Start clears weaponIsBroke, so the wound and tearing sound happen on
 			// the first damaging hit only.
 			if(weaponIsBroke == false)
 			{
@@ -139,7 +137,7 @@ public class TennisRacketWeaponScript : MeleeWeaponScript
 					// Linear scan for the transform nearest the first contact point. The list
 					// includes the collider's own object, so it is never empty, and ties keep the
 					// earlier entry.
-					Transform[] hitTransforms = iCollision.contacts[0].thisCollider.gameObject.GetComponentsInChildren<Transform>(false);
+					Transform[] hitTransforms = iCollision.contacts[0].otherCollider.gameObject.GetComponentsInChildren<Transform>(false);
 					GameObject closestTransform = null;
 					for(int i = 0; i < hitTransforms.Length; i++){
 						if(closestTransform == null){
@@ -155,21 +153,19 @@ public class TennisRacketWeaponScript : MeleeWeaponScript
 					BossScript.GetBossObject().setMutilationWound(closestTransform, _woundID, UnityEngine.Random.Range(0.5f, 1f));
 					#endregion 
 					
-					Main.mainGameScene.gameSceneObject.UpdateWeaponGauge(WeaponCustomize.getActiveWeaponUIIndex(tennisMgr.weaponID),tennisMgr.weaponID, false);
-					Main.PlayOneShotSound(tennisRacketTearingSound);
-					Main.mainGameScene.gameSceneObject.volumeControlMeleeWeaponScript();
+					SoundManager.PlaySound(tennisRacketTearingSound, gameObject, false);
 			}
 		}else if(collider.name.IndexOf("tennisball", System.StringComparison.CurrentCultureIgnoreCase) >= 0) {
 			GameObject psGO = (GameObject)Instantiate(tennisRacketExplodePs, iCollision.contacts[0].point, theTransform.rotation);
 			psGO.transform.localScale = Vector3.one;
 						
-			TennisBallScript tbScript = (TennisBallScript)Component.FindObjectOfType(typeof(TennisBallScript));
+			TennisBallScript tbScript = collider.GetComponent<TennisBallScript>();
 			tbScript.selfDestroy();
 			Rigidbody ballrigidbody = psGO.GetComponent(typeof(Rigidbody)) as Rigidbody;
 			// Push of 4000 against the contact normal, applied only when the spawned effect has a
 			// Rigidbody.
 			if(ballrigidbody) ballrigidbody.AddForceAtPosition(-iCollision.contacts[0].normal * 4000, iCollision.contacts[0].point);
-			Main.PlayOneShotSound(tennisBallHitSound);
+			SoundManager.PlaySound(tennisBallHitSound, gameObject, false);
 		}else if(collider.tag == "Wall"){
 			GameObject psGO = (GameObject)Instantiate(tennisRacketHitPs, iCollision.contacts[0].point, theTransform.rotation);
 			psGO.transform.localScale = Vector3.one;

@@ -152,10 +152,14 @@ public class WeaponScript : MonoBehaviour
 			WeaponInteraction(iCollision.collider, true);
 	}
 
+	/// <summary>
+	/// Whether the object hangs on the boss without being one of its body parts: its own body
+	/// collider, or a weapon or remains stuck on it.
+	/// </summary>
 	public bool IsChildOfBoss(GameObject iGO)
 	{
 		boss = BossScript.GetBossObject();
-		return boss != null && iGO.transform.IsChildOf(boss.transform);
+		return boss != null && iGO.GetComponent<BodyPart>() == null && iGO.transform.IsChildOf(boss.transform);
 	}
 
 	/// <summary>
