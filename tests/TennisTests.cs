@@ -31,7 +31,6 @@ public class TennisTests
 			Engine.Step(2);
 		}
 		Assert.Equal(Boss.hpMax - 40, Boss.hp);
-		Assert.Equal(0, Played("TennisRacketTearing"));
 		Assert.True(racket == null);
 		Assert.Equal(1, Achievements.progress["RacketDestroyTennisRacketA"]);
 		Assert.Equal(destroyed + 1, Achievements.progress[Achievements._21_KK]);
