@@ -167,6 +167,7 @@ public partial class BossHandler : MonoBehaviour
 		LoadBossCustomizationProfile(GameModel.instance.bossModel.currentSelectedBoss);
 	
 		spawnBossDelegate();
+		GameModel.instance.objectiveModel.AddToBossWakeUpObjectives();
 	}
 	
 	public void SetBossToDead()

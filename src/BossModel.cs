@@ -316,6 +316,7 @@ public class BossModel : MonoBehaviour
         object id = Enum.ToObject(infos.GetType().GetGenericArguments()[0], iID);
         ((BossCustomizationInfo)infos[id]).BuyCustomization();
         savedBoughtCustomizations.Add(iCategory + "." + id);
+        GameModel.instance.objectiveModel.AddToBossCustomizationObjective(ObjectiveID.CUSTOMIZE_BOSS, 1);
         GameModel.instance.saveModel.SetNeedToSaveBossModel();
     }
 

@@ -324,6 +324,7 @@ public class GameModel : MonoBehaviour
         gameObject.AddComponent<IAPModel>().fundingPanelPrefab = (GameObject)Resources.Load("Prefabs/FundingPanel");
         bossModel = gameObject.AddComponent<BossModel>();
         stageModel = gameObject.AddComponent<StageModel>();
+        objectiveModel = gameObject.AddComponent<ObjectiveModel>();
 
         saveModel.LoadGame();
         isNewGame = saveModel.saveCount == 0;

@@ -175,7 +175,9 @@ public class HUD : MonoBehaviour
 		instantCrownBossButton.OnClick += InstantCrownBossButtonHandler;
 		everyplayButton.OnClick += EveryplayButtonHandler;
 		replayButton.OnClick += OpenReplay;
+		objectiveButton.OnClick += ObjectiveButtonHandler;
 		PlayerInfo.updateXPDelegate += UpdateXPHandler;
+		ObjectiveInfo.completeObjectiveDelegate += ShowCompleteIcon;
 
 		mainMenuGO.SetActive(false);
 		weaponCustomizationMenuGO.SetActive(false);
@@ -193,6 +195,7 @@ public class HUD : MonoBehaviour
 	private void OnDestroy()
 	{
 		PlayerInfo.updateXPDelegate -= UpdateXPHandler;
+		ObjectiveInfo.completeObjectiveDelegate -= ShowCompleteIcon;
 		if (sharedInstance == this)
 			sharedInstance = null;
 	}
@@ -478,6 +481,8 @@ public class HUD : MonoBehaviour
 
     private void ObjectiveButtonHandler(tk2dButton iButton)
     {
+		HideCompleteIcon();
+		Instantiate(Resources.Load("Prefabs/ObjectivePanel"));
     }
 
     public void ShowObjectiveButton()

@@ -133,6 +133,7 @@ public class MainMenuScript : MonoBehaviour
 			playerModel.SpendCoins(info.costUpgrade);
 			playerModel.playerInfo.IncrementWeaponUpgrade(iWeaponID, info.costUpgrade);
 			info.UpgradeWeapon();
+			gameModel.objectiveModel.AddToWeaponUpgradeObjectives();
 			gameModel.saveModel.SetNeedToSaveWeaponModel();
 		}
 		playerModel.playerInfo.lastSelectedWeapon = iWeaponID;

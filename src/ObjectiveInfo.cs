@@ -39,6 +39,19 @@ public class ObjectiveInfo
                          int iRewardCoin, int iRewardDiamond, int iRewardHeart, int iRewardXP,
                          int iCurrentProgress, int iTotalProgress, int iSkipDiamond, int iPrestigeMode)
     {
+        objectiveID = iObjectiveID;
+        objectiveCategory = iObjectiveCategory;
+        objectiveState = iObjectiveState;
+        title = iTitle;
+        description = iDescription;
+        rewardCoin = iRewardCoin;
+        rewardDiamond = iRewardDiamond;
+        rewardHeart = iRewardHeart;
+        rewardXP = iRewardXP;
+        currentProgress = iCurrentProgress;
+        totalProgress = iTotalProgress;
+        skipDiamond = iSkipDiamond;
+        prestigeMode = iPrestigeMode;
     }
 
     public ObjectiveID objectiveID
@@ -123,26 +136,34 @@ public class ObjectiveInfo
 
     public void HideObjective()
     {
+        SetObjectiveState(ObjectiveState.HIDDEN);
     }
 
     public void StartObjective()
     {
+        SetObjectiveState(ObjectiveState.ACTIVE);
     }
 
     public void SkipObjective(bool setAsLast)
     {
+        SetObjectiveState(ObjectiveState.SKIPPED);
     }
 
     public void CompleteObjective()
     {
+        SetObjectiveState(ObjectiveState.COMPLETED);
+        if (completeObjectiveDelegate != null)
+            completeObjectiveDelegate(objectiveID);
     }
 
     public void CollectObjective(bool setAsLast)
     {
+        SetObjectiveState(ObjectiveState.COLLECTED);
     }
 
     private void SetObjectiveState(ObjectiveState iState)
     {
+        objectiveState = iState;
     }
 
     /// <summary>
@@ -151,13 +172,21 @@ public class ObjectiveInfo
     /// </summary>
     public void AddProgress(int amount)
     {
+        SetProgress(currentProgress + amount);
     }
 
+    /// <summary>
+    /// Kept at the total; an active objective that reaches it is completed.
+    /// </summary>
     public void SetProgress(int amount)
     {
+        currentProgress = Mathf.Min(amount, totalProgress);
+        if (currentProgress >= totalProgress && objectiveState == ObjectiveState.ACTIVE)
+            CompleteObjective();
     }
 
     public void UpdateTotalProgress(int newTotal)
     {
+        totalProgress = newTotal;
     }
 }

@@ -101,6 +101,7 @@ public class PlayerModel : MonoBehaviour
 	{
 		playerInfo.AddCoins(iTotalCoins);
 		StatsModel.instance.IncrementCoinsEarnt(iIncomeType, iTotalCoins);
+		GameModel.instance.objectiveModel.AddToMoneyObjectives(iTotalCoins);
 		
 		// the coins still lying on the ground are shown once they are picked up
 		if ( GameModel.updateCoinsDelegate != null )

@@ -39,6 +39,7 @@ public class SaveModel : MonoBehaviour
 		currentSaveFile.adsModelSaveString = AdsModel.instance.ToJSONString();
 		currentSaveFile.bossModelSaveString = GameModel.instance.bossModel.ToJSONString();
 		currentSaveFile.stageModelSaveString = GameModel.instance.stageModel.ToJSONString();
+		currentSaveFile.objectiveModelSaveString = GameModel.instance.objectiveModel.ToJSONString();
 		currentSaveFile.saveCount++;
 		currentSaveFile.lastSavedVersion = GameModel.appVersion;
 		currentSaveFile.Save();
@@ -64,6 +65,7 @@ public class SaveModel : MonoBehaviour
 	
 	public void SetNeedToSaveObjectiveModel()
 	{	
+		currentSaveFile.needToSaveObjectiveModel = true;
 	}
 	
 	/// <summary>
@@ -90,6 +92,7 @@ public class SaveModel : MonoBehaviour
 		AdsModel.instance.Initialize(currentSaveFile.adsModelSaveString);
 		gameModel.bossModel.Initialize(currentSaveFile.bossModelSaveString);
 		gameModel.stageModel.Initialize(currentSaveFile.stageModelSaveString);
+		gameModel.objectiveModel.InitializeObjectiveModel(currentSaveFile.objectiveModelSaveString);
 	}
 
 	public static void WriteSaveFile(string filename, object obj , Type iFileType)

@@ -689,6 +689,7 @@ public partial class ScratchCardPanelScript : MonoBehaviour
 		
 		player.scratchCardCurrentCurrency += 1;
 		player.IncrementScratchCardDoneCount();
+		GameModel.instance.objectiveModel.AddToScratchObjectives(ObjectiveID.SCRATCH_CARDS);
 		
 		// Once the total reaches the giveaway threshold, analytics are logged and the threshold
 		// moves forward by an amount drawn from the configured giveaway range.

@@ -209,6 +209,7 @@ public class WeaponCustomizationMenuScript : MonoBehaviour
 		if (cost > 0)
 			gameModel.playerModel.SpendCoins(cost);
 		gameModel.weaponModel.allWeaponInfo[weaponIconID].SetSkinID(currentSkinID);
+		gameModel.objectiveModel.AddToWeaponCustomizationObjectives();
 		gameModel.saveModel.SetNeedToSaveWeaponModel();
 		DisableApplyButton();
     }
