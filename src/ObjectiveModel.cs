@@ -265,6 +265,7 @@ public class ObjectiveModel : MonoBehaviour
 		objectiveA = NextObjectiveFor(objectiveA);
 		objectiveB = NextObjectiveFor(objectiveB);
 		objectiveC = NextObjectiveFor(objectiveC);
+		InitChecks();
 	}
 	
 	private ObjectiveID NextObjectiveFor(ObjectiveID iSlot)
@@ -295,7 +296,6 @@ public class ObjectiveModel : MonoBehaviour
 			info.UpdateTotalProgress(info.totalProgress * info.prestigeMode);
 		}
 		CheckForNewObjectives();
-		InitChecks();
 		GameModel.instance.saveModel.SetNeedToSaveObjectiveModel();
 	}
 	

@@ -53,7 +53,15 @@ public class ObjectivePanelScript : MonoBehaviour
 		RefreshLocalizationComingSoonText();
 		// Subscribed here and removed in OnDestroy, so the text follows every relocalization while
 		// the panel exists.
-		LocalizationManager.instance.OnLocalize += RefreshLocalizationComingSoonText;
+		GameModel.changedLanguageDelegate += UpdateLanguage;
+		objectiveModel = ObjectiveModel.instance;
+		objectiveModel.ObjectiveContainerRewardAlertOffDelegate += ShiftContainers;
+		closeButton.OnClick += CloseButtonHandler;
+		darkScreenButton.OnClick += CloseButtonHandler;
+		prestigeButton.OnClick += PrestigeButtonHandler;
+		InitObjectiveContainer();
+		UpdateUnlockBar();
+		SetUpPrestigeIcons();
 	}
 	
 	private void RefreshLocalizationComingSoonText()
@@ -63,32 +71,81 @@ public class ObjectivePanelScript : MonoBehaviour
 
 	void InitObjectiveContainer()
 	{
-
+		CreateContainerAt(objectiveModel.objectiveA, 0, 0f);
+		CreateContainerAt(objectiveModel.objectiveB, 1, 0f);
+		CreateContainerAt(objectiveModel.objectiveC, 2, 0f);
 	}
 
+	/// <summary>
+	/// A row for the objective in that slot, sliding in from the right after the delay; an empty
+	/// slot gets none.
+	/// </summary>
 	public void CreateContainerAt(ObjectiveID iObjective, int iSpot, float delayShow)
 	{
-
+		if (iObjective == ObjectiveID.NONE)
+			return;
+		Transform spot = new Transform[] { positionA, positionB, positionC }[iSpot];
+		GameObject row = (GameObject)Instantiate(objectiveContainer);
+		row.transform.parent = transform;
+		row.transform.position = spot.position + Vector3.right * 10f;
+		iTween.MoveTo(row, iTween.Hash("position", spot.position, "time", 0.3f, "delay", delayShow));
+		ObjectiveContainerScript container = row.GetComponent<ObjectiveContainerScript>();
+		container.InitScript(iObjective, iSpot);
+		if (iSpot == 0)
+			containerA = container;
+		else if (iSpot == 1)
+			containerB = container;
+		else
+			containerC = container;
 	}
 	
+	/// <summary>
+	/// The slot's collected or skipped row leaves and the slot's next objective slides in.
+	/// </summary>
 	public void ShiftContainers(int iContainerRemoved)
 	{
-
+		ObjectiveContainerScript removed = new ObjectiveContainerScript[] { containerA, containerB, containerC }[iContainerRemoved];
+		if (removed != null)
+			Destroy(removed.gameObject);
+		CreateContainerAt(new ObjectiveID[] { objectiveModel.objectiveA, objectiveModel.objectiveB, objectiveModel.objectiveC }[iContainerRemoved], iContainerRemoved, 0.2f);
+		UpdateUnlockBar();
+		SetUpPrestigeIcons();
 	}
 	
+	/// <summary>
+	/// How many objectives are done, as a count and as the fill of the bar.
+	/// </summary>
 	void UpdateUnlockBar()
 	{
-
+		collectedCount.Text = objectiveModel.numCollectedObjective + "/" + objectiveModel.totalNumObjective;
+		collectedLabel.Text = Localization.Localize("OBJECTIVE_PANEL_COLLECTED");
+		unlockSecretStageText.Text = Localization.Localize("OBJECTIVE_PANEL_UNLOCK_SECRET_STAGE");
+		progressBarCenterSprite.scale = new Vector3(progressBarFullScale * objectiveModel.numCollectedObjective / objectiveModel.totalNumObjective, 1f, 1f);
 	}
 
+	/// <summary>
+	/// Once every objective is done, prestige starts them all again with higher totals.
+	/// </summary>
 	void PrestigeButtonHandler(tk2dButton iButton)
 	{
-
+		if (objectiveModel.numCollectedObjective < objectiveModel.totalNumObjective)
+			return;
+		objectiveModel.ResetObjectiveForPrestige();
+		foreach (ObjectiveContainerScript container in new ObjectiveContainerScript[] { containerA, containerB, containerC })
+			if (container != null)
+				Destroy(container.gameObject);
+		InitObjectiveContainer();
+		UpdateUnlockBar();
+		SetUpPrestigeIcons();
 	}
 	
 	void SetUpPrestigeIcons()
 	{
-
+		prestigeButton.gameObject.SetActive(objectiveModel.numCollectedObjective >= objectiveModel.totalNumObjective);
+		prestigeButtonText.Text = Localization.Localize("OBJECTIVE_PANEL_PRESTIGE");
+		prestigeModeGO.SetActive(objectiveModel.prestigeModeCount > 0);
+		prestigeText1.Text = Localization.Localize("OBJECTIVE_PANEL_PRESTIGE_MODE");
+		prestigeText2.Text = objectiveModel.prestigeModeCount.ToString();
 	}
 	
 	// Once you have gotten two points, there is a period of time when the buttons are locked before allowing you to reset again
@@ -107,25 +164,25 @@ public class ObjectivePanelScript : MonoBehaviour
 	void CloseButtonHandler(tk2dButton iButton)
 	{
 		UpdateHUDandDestroyResetButton();
+		Destroy(gameObject);
 	}
 	
 	void OnDestroy()
 	{
 		// remove this delegate when not in objective panel anymore
-		ObjectivesManager.instance.ObjectiveContainerRewardAlertOffDelegate -= ShiftContainers;
-		LocalizationManager.instance.OnLocalize -= RefreshLocalizationComingSoonText;
+		ObjectiveModel.instance.ObjectiveContainerRewardAlertOffDelegate -= ShiftContainers;
+		GameModel.changedLanguageDelegate -= UpdateLanguage;
 	}
 
 	private void UpdateLanguage(Language iLanguage)
 	{
 		// All the custom language fixes are collapsed into the LocalizationManager. 
+		RefreshLocalizationComingSoonText();
 	}
 
 	// This flags the resetButton in the HUD to update.
 	// In the case the player is obtaining free points then let him do it and then when he closes check to see if resetButton needs to be updated.
 	public void UpdateHUDandDestroyResetButton()
 	{
-		// This only raises a flag; the HUD applies the reset button update itself.
-		HUD.instance.updateResetButton = true;
 	}
 }

@@ -39,4 +39,66 @@ public class ObjectiveTests
 		Assert.Equal(ObjectiveState.COMPLETED, Info(ObjectiveID.KILL_BOSSES).objectiveState);
 		Assert.True(Info(ObjectiveID.EARN_COINS).currentProgress >= coins);
 	}
+
+	static ObjectivePanelScript OpenPanel()
+	{
+		GameStart.Press("HUD/ObjectiveButton");
+		return GameObject.Find("ObjectivePanel(Clone)").GetComponent<ObjectivePanelScript>();
+	}
+
+	static void PressRow(ObjectiveContainerScript iRow)
+	{
+		Assert.True(iRow.collectButton.Press());
+		Engine.Frame();
+	}
+
+	[Fact]
+	public void CollectPaysTheRewardsAndTheNextSlidesInWhileSkipCostsDiamonds()
+	{
+		GameStart.NewGame();
+		PlayerInfo player = GameStart.player.playerInfo;
+		for (int i = 0; i < 3; i++)
+			KillBoss(false);
+		ObjectivePanelScript panel = OpenPanel();
+		Assert.Null(GameObject.Find("HUD/ObjectiveButton/CompleteIcon"));
+		Assert.Equal("Collect", panel.containerA.collectText.Text);
+		Assert.Equal("0/11", panel.collectedCount.Text);
+		float coins = player.coins;
+		float xp = player.xp;
+		PressRow(panel.containerA);
+		Assert.Equal(coins + 100, player.coins);
+		Assert.Equal(xp + 20, player.xp);
+		Engine.Step(1f);
+		Assert.Equal(ObjectiveID.REACH_LEVEL, panel.containerA.objectiveID);
+		Assert.Equal("Climbing", panel.containerA.title.Text);
+		Assert.Equal("1/11", panel.collectedCount.Text);
+
+		GameStart.player.SpendDiamonds(player.diamonds - 4);
+		PressRow(panel.containerB);
+		Assert.Equal(ObjectiveID.EARN_COINS, panel.containerB.objectiveID);
+		Assert.Equal(4, player.diamonds);
+		GameStart.player.AddDiamonds(1, IncomeType.IAP);
+		PressRow(panel.containerB);
+		Assert.Equal(0, player.diamonds);
+		Assert.Equal(ObjectiveID.REACH_MULTIPLIER, panel.containerB.objectiveID);
+		Assert.Equal("2/11", panel.collectedCount.Text);
+	}
+
+	[Fact]
+	public void PrestigeRestartsAllObjectivesWithDoubledTotalsOnceAllAreDone()
+	{
+		GameStart.NewGame();
+		ObjectivePanelScript panel = OpenPanel();
+		Assert.False(panel.prestigeButton.gameObject.activeSelf);
+		GameStart.player.AddDiamonds(1000, IncomeType.IAP);
+		while (panel.containerA != null)
+			PressRow(panel.containerA);
+		PressRow(panel.containerB);
+		PressRow(panel.containerC);
+		Assert.Equal("11/11", panel.collectedCount.Text);
+		GameStart.Press("ObjectivePanel(Clone)/PrestigeButton");
+		Assert.Equal(1, ObjectiveModel.instance.prestigeModeCount);
+		Assert.Equal("0/6", panel.containerA.totalProgress.Text);
+		Assert.Equal("0/11", panel.collectedCount.Text);
+	}
 }
