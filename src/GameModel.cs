@@ -325,6 +325,7 @@ public class GameModel : MonoBehaviour
         bossModel = gameObject.AddComponent<BossModel>();
         stageModel = gameObject.AddComponent<StageModel>();
         objectiveModel = gameObject.AddComponent<ObjectiveModel>();
+        narratorModel = gameObject.AddComponent<NarratorModel>();
 
         saveModel.LoadGame();
         isNewGame = saveModel.saveCount == 0;

@@ -70,7 +70,7 @@ public class Narrator : MonoBehaviour
 		fadeOutTime = bubbleGO.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).length;
 
 		textMessages = new Queue<string>();
-		narratorMessages = new List<NarratorMessageID>();
+		narratorMessages = GameModel.instance.narratorModel.GetShowableMessages();
 		normalY = transform.localPosition.y;
 		normalZ = transform.localPosition.z;
 		// Offsets from the narrator's own z. With normalZ 0, inFrontZ is -5 and highlightZ is -10.
@@ -380,10 +380,11 @@ public class Narrator : MonoBehaviour
 
 		if(!closeImmunity)
 		{
-			int index = (int)messageID;
-			// The localization key is the enum member's name, e.g. "Intro_AnotherBoss". The int
-			// cast round-trip gives back the same id.
-			string iString = Localization.Localize(((NarratorMessageID)(index)).ToString());
+			// The message's text in the game's language, counted as shown; a message shown its
+			// maximum number of times is played no more.
+			string iString = GameModel.instance.narratorModel.ShowMessage(messageID);
+			if(!GameModel.instance.narratorModel.GetShowableMessages().Contains(messageID))
+				RemoveMessage(messageID);
 
 			textMessages.Enqueue(iString);
 
@@ -668,8 +669,6 @@ public class Narrator : MonoBehaviour
 	/// </summary>
 	public void DoIntroTutorialSequence()
 	{
-		bubbleButton.OnClick += bubbleButton.FireOnClick;
-
 		// move reset and open buttons onto the screen but right next to the joystick
 		hud.heartMenuButton.transform.localPosition = new Vector3(375, 160, normalZ);
 		hud.openMenuButton.transform.localPosition = new Vector3(200, 160, normalZ);

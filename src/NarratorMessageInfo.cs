@@ -12,7 +12,7 @@ using UnityEngine;
 public class NarratorMessageInfo
 {
     /// <summary>
-    /// No property exposes the text, so it cannot be read from outside this class.
+    /// One text for each language; GetMessage reads it.
     /// </summary>
     private string[] message;
     private NarratorMessageID mNarratorMessageID;
@@ -30,6 +30,17 @@ public class NarratorMessageInfo
                                int iMaxTimesCanShow,
                                int iTimesHasShown)
     {
+        message = iMessage;
+        narratorMessageID = iNarratorMessageID;
+        narratorMessageType = iNarratorMessageType;
+        maxTimesCanShow = iMaxTimesCanShow;
+        timesHasShown = iTimesHasShown;
+    }
+
+    /// <summary> The message's text in that language, or in the first one when it has none. </summary>
+    public string GetMessage(Language iLanguage)
+    {
+        return (int)iLanguage < message.Length ? message[(int)iLanguage] : message[0];
     }
 
     /// <summary> Narrator message ID </summary>
@@ -63,6 +74,7 @@ public class NarratorMessageInfo
     /// <summary> Increases the How many Times the messages has Seen. </summary>
     public void increaseTimesSeen()
     {
+        timesHasShown++;
     }
 
     /// <summary>
@@ -71,5 +83,6 @@ public class NarratorMessageInfo
     /// <param name='iTimesHasShown'># of times it has been shown</param>
     public void SetTimesHasShownBySaveFile(int iTimesHasShown)
     {
+        timesHasShown = iTimesHasShown;
     }
 }

@@ -40,6 +40,7 @@ public class SaveModel : MonoBehaviour
 		currentSaveFile.bossModelSaveString = GameModel.instance.bossModel.ToJSONString();
 		currentSaveFile.stageModelSaveString = GameModel.instance.stageModel.ToJSONString();
 		currentSaveFile.objectiveModelSaveString = GameModel.instance.objectiveModel.ToJSONString();
+		currentSaveFile.narratorModelSaveString = GameModel.instance.narratorModel.ToJSONString();
 		currentSaveFile.saveCount++;
 		currentSaveFile.lastSavedVersion = GameModel.appVersion;
 		currentSaveFile.Save();
@@ -93,6 +94,7 @@ public class SaveModel : MonoBehaviour
 		gameModel.bossModel.Initialize(currentSaveFile.bossModelSaveString);
 		gameModel.stageModel.Initialize(currentSaveFile.stageModelSaveString);
 		gameModel.objectiveModel.InitializeObjectiveModel(currentSaveFile.objectiveModelSaveString);
+		gameModel.narratorModel.Initialize(currentSaveFile.narratorModelSaveString);
 	}
 
 	public static void WriteSaveFile(string filename, object obj , Type iFileType)
