@@ -101,4 +101,28 @@ public class ObjectiveTests
 		Assert.Equal("0/6", panel.containerA.totalProgress.Text);
 		Assert.Equal("0/11", panel.collectedCount.Text);
 	}
+
+	[Fact]
+	public void OnlyActiveObjectivesAdvanceAndEachFromItsOwnEvent()
+	{
+		GameStart.NewGame();
+		GameStart.player.AddDiamonds(100, IncomeType.IAP);
+		ObjectivePanelScript panel = OpenPanel();
+		PressRow(panel.containerA);
+		PressRow(panel.containerB);
+		PressRow(panel.containerC);
+		Assert.Equal(ObjectiveID.KILL_WITH_Boomerang, panel.containerC.objectiveID);
+
+		KillBoss(false);
+		Assert.Equal(0, Info(ObjectiveID.KILL_BOSSES).currentProgress);
+		Assert.Equal(0, Info(ObjectiveID.KILL_WITH_Boomerang).currentProgress);
+		Assert.True(Info(ObjectiveID.REACH_MULTIPLIER).currentProgress > 0);
+		WeaponManager.BossDeathDelegate(false, WeaponID.Boomerang, null, false);
+		Assert.Equal(ObjectiveState.COMPLETED, Info(ObjectiveID.KILL_WITH_Boomerang).objectiveState);
+
+		Assert.Equal(1, Info(ObjectiveID.REACH_LEVEL).currentProgress);
+		GameStart.player.AddXP(100000);
+		Assert.True(GameStart.player.playerInfo.level > 1);
+		Assert.Equal(System.Math.Min(GameStart.player.playerInfo.level, 3), Info(ObjectiveID.REACH_LEVEL).currentProgress);
+	}
 }
