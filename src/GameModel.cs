@@ -324,6 +324,8 @@ public class GameModel : MonoBehaviour
         gameObject.AddComponent<IAPModel>().fundingPanelPrefab = (GameObject)Resources.Load("Prefabs/FundingPanel");
         bossModel = gameObject.AddComponent<BossModel>();
         stageModel = gameObject.AddComponent<StageModel>();
+        objectiveModel = gameObject.AddComponent<ObjectiveModel>();
+        narratorModel = gameObject.AddComponent<NarratorModel>();
 
         saveModel.LoadGame();
         isNewGame = saveModel.saveCount == 0;
