@@ -651,14 +651,10 @@ public class HUD : MonoBehaviour
 			return;
 
 		PlayerInfo player = GameModel.instance.playerModel.playerInfo;
-		float reward = player.rankInfo.rewardDiamonds;
-		if (iHasNewRank)
-			reward += GameModel.instance.serverVars.rankUpDiamondReward;
-
 		LevelUpPanelScript levelUpPanel = ((GameObject)Instantiate(prefabLevelUpPanel)).GetComponent<LevelUpPanelScript>();
 		levelUpPanel.SetNewLevel(player.level);
 		levelUpPanel.SetNewRank(player.rankInfo.GetRankTitle(), oldRank);
-		levelUpPanel.SetNewReward((int)reward);
+		levelUpPanel.SetNewReward((int)player.LevelUpReward(iHasNewRank));
 		SetRankText();
 	}
 

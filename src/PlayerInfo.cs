@@ -583,14 +583,23 @@ public class PlayerInfo
 		level++;
 		bool hasNewRank = rankInfo.GetRankTitle() != oldRank;
 		
-		float reward = rankInfo.rewardDiamonds;
-		if ( hasNewRank )
-			reward += GameModel.instance.serverVars.rankUpDiamondReward;
+		float reward = LevelUpReward(hasNewRank);
 		if ( reward > 0 )
 			GameModel.instance.playerModel.AddDiamonds(reward, IncomeType.LEVEL_UP);
 		
 		if ( updateXPDelegate != null )
 			updateXPDelegate(xp, oldRank, true, hasNewRank);
+	}
+	
+	/// <summary>
+	/// The diamonds the current level pays on reaching it, plus the rank-up reward for a new rank.
+	/// </summary>
+	public float LevelUpReward( bool iHasNewRank )
+	{
+		float reward = rankInfo.rewardDiamonds;
+		if ( iHasNewRank )
+			reward += GameModel.instance.serverVars.rankUpDiamondReward;
+		return reward;
 	}
 	
 	/// <summary>
