@@ -123,6 +123,7 @@ public class MainMenuScript : MonoBehaviour
 			playerModel.SpendCoins(info.costCoin);
 			playerModel.playerInfo.IncrementWeaponUnlock(iWeaponID);
 			info.UnlockWeapon();
+			HUD.instance.narrator.PlayWeaponCollectedMessage(iWeaponID);
 			playerModel.UpdateCoinsRate();
 			gameModel.saveModel.SetNeedToSaveWeaponModel();
 		}

@@ -146,6 +146,12 @@ public class Narrator : MonoBehaviour
 			{
 				hideThisHelperTimer = 0;
 				doHideThis = false;
+				// The bubble and the face are gone, so the next message slides them in again with a
+				// full stay timer, and the menu button the bubble covered comes back.
+				isShowingBubble = false;
+				isShowingIcon = false;
+				messageStayTimer = maxTimeMessageStay;
+				hud.openMenuButton.gameObject.SetActive(!HUD.isMainMenuOpen);
 				gameObject.SetActive(false);
 			}
 		}
@@ -359,12 +365,14 @@ public class Narrator : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Raw text is only queued here. It appears on the next bubble tap or when the next id message
-	/// is shown.
+	/// Raw text shows at once when no bubble is up or the bubble is closing; otherwise it waits as
+	/// the next page, shown on the next bubble tap.
 	/// </summary>
 	public void PlayMessage(string text)
 	{
 		textMessages.Enqueue(text);
+		if(!isShowingBubble || doHideThis)
+			setTextToNextMessage();
 	}
 
 	public void RemoveMessage(NarratorMessageID messageID)
@@ -402,8 +410,9 @@ public class Narrator : MonoBehaviour
 		if(textMessages.Count > 0)
 		{
 			// The narrator object may have been turned off by HideThis, so it is reactivated
-			// before any text is set.
+			// before any text is set, and a close still waiting for the next Update is called off.
 			gameObject.SetActive(true);
+			doHideThis = false;
 			// grab the first element off the queue
 			string iString = textMessages.Dequeue();
 			// wordwrap it and set the text
@@ -835,7 +844,7 @@ public class Narrator : MonoBehaviour
 		// One-shot: the handler removes itself before doing anything.
 		hud.scratchCardButton.OnClick -= ScratchCardButtonHelper;
 		
-		HighlightObject(scratchButton.gameObject);
+		HighlightObject(scratchButton.gameObject, true, false);
 		
 		Timing.instance.AddFrameTimer(
 			2, () => {
@@ -877,8 +886,15 @@ public class Narrator : MonoBehaviour
 			});
 	}
 
+	/// <summary>
+	/// Points the arrow at the scratch card icon; its next press starts the scratch card tutorial.
+	/// </summary>
 	public void CheckAndHighlightScratchCardIcon()
 	{
+		HighlightObject(hud.scratchCardButton.gameObject, false, true, false, Vector3.zero);
+		highlightingScratchCardIcon = true;
+		hud.scratchCardButton.gameObject.layer = LayerMask.NameToLayer("Enemy");
+		hud.scratchCardButton.OnClick += ScratchCardButtonHelper;
 	}
 	
 	public void UnHighlightScratchCardIcon()

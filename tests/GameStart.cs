@@ -13,7 +13,20 @@ public static class GameStart
 {
 	public static string saveFolder;
 
+	/// <summary>
+	/// A player who installed the game, met its intro tutorial on the first launch and came back:
+	/// the other areas' tests start here.
+	/// </summary>
 	public static GameModel NewGame()
+	{
+		FirstLaunch();
+		return Restart();
+	}
+
+	/// <summary>
+	/// The game's first launch on a fresh device, where the intro tutorial starts.
+	/// </summary>
+	public static GameModel FirstLaunch()
 	{
 		saveFolder = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(saveFolder);

@@ -65,7 +65,7 @@ public class InstantBattleTests
 	[Fact]
 	public void NoBattleIsOfferedBelowItsLevelOrWithoutTheServersDailyBattles()
 	{
-		GameStart.NewGame();
+		GameStart.FirstLaunch();
 		InstantBattleModel battle = GameModel.instance.instantBattleModel;
 		SetClockTo(battle.battle1Hour);
 		Assert.Null(GameObject.Find("HUD/InstantCrownBossButton"));

@@ -31,7 +31,7 @@ public class ServerTests
 	[Fact]
 	public void WithoutAConnectionTheGameKeepsItsOwnSettings()
 	{
-		GameStart.NewGame();
+		GameStart.FirstLaunch();
 		bool? firstSync = null;
 		PlayerModel.playerSyncedDelegate = iFirst => firstSync = iFirst;
 		ConnectionManager.online = false;

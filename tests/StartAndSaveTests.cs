@@ -7,7 +7,7 @@ public class StartAndSaveTests
 	[Fact]
 	public void StartingOnACleanDeviceMakesANewGameWithItsModelsAndCatalogs()
 	{
-		GameModel game = GameStart.NewGame();
+		GameModel game = GameStart.FirstLaunch();
 
 		Assert.True(game.isNewGame);
 		Assert.True(game.isGameLoaded);
@@ -23,7 +23,7 @@ public class StartAndSaveTests
 	[Fact]
 	public void WhatThePlayerEarnedComesBackAfterLeavingAndStartingAgain()
 	{
-		GameStart.NewGame();
+		GameStart.FirstLaunch();
 		GameStart.player.AddCoins(120, IncomeType.BOSS_KILL);
 		GameStart.player.AddDiamonds(40, IncomeType.IAP);
 		GameStart.player.AddHearts(3, IncomeType.ADS);
@@ -49,7 +49,7 @@ public class StartAndSaveTests
 	[Fact]
 	public void SavesRotateOverThreeSlotsAndADamagedSlotFallsBackToAnOlderOne()
 	{
-		GameStart.NewGame();
+		GameStart.FirstLaunch();
 		for (int i = 1; i <= 4; i++)
 		{
 			GameStart.player.AddCoins(10, IncomeType.BOSS_KILL);

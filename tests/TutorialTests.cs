@@ -1,0 +1,75 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The narrator's speech bubble and the tutorials it walks the player through.
+/// </summary>
+public class TutorialTests
+{
+	[Fact]
+	public void OnTheFirstLaunchTheIntroWalksTheHeartMenuAndScratchCardButtonsInTurn()
+	{
+		GameStart.FirstLaunch();
+		HUD hud = HUD.instance;
+		Assert.Null(GameObject.Find("HUD/HeartButton"));
+		Assert.Equal(new Vector3(375, 160, -5), GameObject.Find("HeartButton").transform.localPosition);
+
+		GameStart.Press("HeartButton");
+		GameStart.Press("AlertPanel(Clone)/NoButton");
+		Assert.NotNull(GameObject.Find("HUD/HeartButton"));
+		Assert.Null(GameObject.Find("HUD/OpenMenuButton"));
+
+		GameStart.Press("OpenMenuButton");
+		Engine.Step(0.5f);
+		Assert.False(HUD.isMainMenuOpen);
+		Assert.NotNull(GameObject.Find("HUD/OpenMenuButton"));
+		Assert.NotNull(GameObject.Find("ScratchCardButton/TutorialArrow(Clone)"));
+		Assert.Equal(LayerMask.NameToLayer("Enemy"), hud.scratchCardButton.gameObject.layer);
+
+		GameStart.Press("ScratchCardButton");
+		Engine.Step(0.1f);
+		Assert.NotNull(GameObject.Find("ScratchCardScreen(Clone)"));
+		Assert.NotNull(GameObject.Find("TutorialBlocker(Clone)"));
+		Assert.NotNull(GameObject.Find("ScratchCardButton/TapTarget"));
+		Assert.Equal(LayerMask.NameToLayer("HUD"), hud.scratchCardButton.gameObject.layer);
+
+		Engine.Step(3f);
+		Assert.Equal("Beginner's luck! Scratch your free card and win up to 10000 coins.", GameStart.TextAt("HUD/Narrator/Bubble/Text"));
+		Assert.Equal("Let's scratch!", GameStart.TextAt("HUD/Narrator/Bubble/ButtonText"));
+		GameStart.Press("HUD/Narrator/Bubble");
+		Assert.Null(GameObject.Find("HUD/Narrator"));
+		Assert.Equal("OK", hud.rightWay.yesButtonText.Text);
+
+		GameStart.Press("ScratchCardButton");
+		Assert.Null(GameObject.Find("TutorialBlocker(Clone)"));
+		Assert.NotNull(GameObject.Find("HUD/ScratchCardButton"));
+	}
+
+	[Fact]
+	public void ABoughtWeaponIsAnnouncedInTheBubbleUntilATapOrItsTimeAndEachMessageOnlyUpToItsMaximum()
+	{
+		const string PAGE = "HUD/MainMenu/WeaponsPage/";
+		GameStart.NewGame();
+		GameStart.player.AddCoins(5000, IncomeType.IAP);
+		GameStart.Press("HUD/OpenMenuButton");
+		WeaponShopTests.Tap(PAGE + "Boomerang");
+		Assert.Equal("The boomerang always comes back.", GameStart.TextAt("HUD/Narrator/Bubble/Text"));
+		GameStart.Press("HUD/Narrator/Bubble");
+		Assert.Null(GameObject.Find("HUD/Narrator"));
+
+		// a weapon without a message of its own gets the newspaper's, which closes by itself
+		WeaponShopTests.Tap(PAGE + "Toothpick");
+		Assert.Equal("Roll up the newspaper and swat him.", GameStart.TextAt("HUD/Narrator/Bubble/Text"));
+		Engine.Step(7f);
+		Assert.Null(GameObject.Find("HUD/Narrator"));
+		GameStart.Press("HUD/CloseMenuButton");
+		Assert.NotNull(GameObject.Find("HUD/OpenMenuButton"));
+
+		// each was shown its one time, and that is kept over a restart
+		GameStart.Restart();
+		GameStart.Press("HUD/OpenMenuButton");
+		WeaponShopTests.Tap(PAGE + "Projectile");
+		Assert.True(GameModel.instance.weaponModel.allWeaponInfo[WeaponID.Projectile].isUnlocked);
+		Assert.Null(GameStart.TextAt("HUD/Narrator/Bubble/Text"));
+	}
+}
