@@ -79,7 +79,7 @@ public class Narrator : MonoBehaviour
 		highlightZ = normalZ - 10;
 		// bottomY sits 30 units below normalY. With normalY 160 it is 130.
 		bottomY = normalY - 30f;
-		// The stay timer starts full here and counts down only while the bubble is showing.
+		// Each page starts the stay timer full; it counts down only while the bubble is showing.
 		messageStayTimer = maxTimeMessageStay;
 		closeImmunity = false;
 		hideThisHelperTimer = 0;
@@ -111,14 +111,13 @@ public class Narrator : MonoBehaviour
 	// Update is called once per frame
 	void Update()
 	{
-		// This runs on every frame while the bubble is up and the timer is at or below zero, not
-		// just once.
+		// A page whose time is up goes on to the next page, or closes the bubble, as a tap does.
 		if(
 			isShowingBubble &&
 			messageStayTimer <= 0
 		)
 		{
-			HideThis(0f);
+			speechBubbleButtonDelegate(bubbleButton);
 		}
 		
 		// A flag set from outside becomes isDoingWorkshopTutorial on the next Update.
@@ -146,11 +145,10 @@ public class Narrator : MonoBehaviour
 			{
 				hideThisHelperTimer = 0;
 				doHideThis = false;
-				// The bubble and the face are gone, so the next message slides them in again with a
-				// full stay timer, and the menu button the bubble covered comes back.
+				// The bubble and the face are gone, so the next message slides them in again, and the
+				// menu button the bubble covered comes back.
 				isShowingBubble = false;
 				isShowingIcon = false;
-				messageStayTimer = maxTimeMessageStay;
 				hud.openMenuButton.gameObject.SetActive(!HUD.isMainMenuOpen);
 				gameObject.SetActive(false);
 			}
@@ -396,7 +394,9 @@ public class Narrator : MonoBehaviour
 
 			textMessages.Enqueue(iString);
 
-			setTextToNextMessage();
+			// A bubble already up keeps its page; this text waits as the next one.
+			if(!isShowingBubble || doHideThis)
+				setTextToNextMessage();
 
 			// closeImmunity is cleared 0.1 s later. Until then, further id messages queue no text.
 			Timing.instance.AddTimer(0.1f, delegate {
@@ -413,6 +413,7 @@ public class Narrator : MonoBehaviour
 			// before any text is set, and a close still waiting for the next Update is called off.
 			gameObject.SetActive(true);
 			doHideThis = false;
+			messageStayTimer = maxTimeMessageStay;
 			// grab the first element off the queue
 			string iString = textMessages.Dequeue();
 			// wordwrap it and set the text

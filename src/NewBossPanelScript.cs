@@ -142,6 +142,8 @@ public class NewBossPanelScript : MonoBehaviour
 
 			GameModel.instance.bossModel.AddUserBoss();
 			HUD.instance.mainMenu.ShowBossesPage();
+			HUD.instance.narrator.PlayMessage(NarratorMessageID.BossCollectedAnnouncement);
+			HUD.instance.narrator.HighlightNewBossIcon();
 		}
 	}
 
@@ -155,6 +157,8 @@ public class NewBossPanelScript : MonoBehaviour
 			SoundManager.PlaySound(SoundEnum.ButtonClick, gameObject, true);
 			GameModel.instance.bossModel.AddUserBoss();
 			HUD.instance.mainMenu.ShowBossesPage();
+			HUD.instance.narrator.PlayMessage(NarratorMessageID.BossCollectedAnnouncement);
+			HUD.instance.narrator.HighlightNewBossIcon();
 			Destroy(gameObject);
 		}
 		else

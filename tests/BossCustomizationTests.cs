@@ -70,7 +70,7 @@ public class BossMenuTests
 {
 	const string PAGE = "HUD/MainMenu/BossesPage/";
 
-	static void PressTile(string iPath)
+	internal static void PressTile(string iPath)
 	{
 		Assert.True(GameObject.Find(iPath).GetComponent<UIButton>().Press());
 		Engine.Frame();

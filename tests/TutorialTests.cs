@@ -72,4 +72,28 @@ public class TutorialTests
 		Assert.True(GameModel.instance.weaponModel.allWeaponInfo[WeaponID.Projectile].isUnlocked);
 		Assert.Null(GameStart.TextAt("HUD/Narrator/Bubble/Text"));
 	}
+
+	[Fact]
+	public void ABoughtBossIsAnnouncedPageByPageAndItsIconPulsesUntilTheBossMenuOpens()
+	{
+		GameStart.NewGame();
+		GameStart.player.AddCoins(1000, IncomeType.BOSS_KILL);
+		GameStart.Press("HUD/OpenMenuButton");
+		GameStart.Press("HUD/MainMenu/BossesTab");
+		BossMenuTests.PressTile("HUD/MainMenu/BossesPage/NewBoss");
+		GameStart.Press("NewBossPanel(Clone)/CoinBuyButton");
+		GameObject editBossButton = GameObject.Find("HUD/MainMenu/EditBossButton");
+		Assert.Equal(LayerMask.NameToLayer("Enemy"), editBossButton.layer);
+
+		Assert.Equal("A new boss joined your collection.", GameStart.TextAt("HUD/Narrator/Bubble/Text"));
+		GameStart.Press("HUD/Narrator/Bubble");
+		Assert.Equal("Dress him up in the boss menu.", GameStart.TextAt("HUD/Narrator/Bubble/Text"));
+		Assert.Equal(LayerMask.NameToLayer("Enemy"), editBossButton.layer);
+
+		GameStart.Press("HUD/MainMenu/EditBossButton");
+		Engine.Frame();
+		Assert.Equal(LayerMask.NameToLayer("HUD"), editBossButton.layer);
+		Engine.Step(7f);
+		Assert.Null(GameObject.Find("HUD/Narrator"));
+	}
 }
