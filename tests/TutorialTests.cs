@@ -96,4 +96,19 @@ public class TutorialTests
 		Engine.Step(7f);
 		Assert.Null(GameObject.Find("HUD/Narrator"));
 	}
+
+	[Fact]
+	public void InChineseTheBoughtBossIsAnnouncedInOneChinesePage()
+	{
+		GameStart.NewGame();
+		GameModel.language = Language.ZH;
+		GameStart.player.AddCoins(1000, IncomeType.BOSS_KILL);
+		GameStart.Press("HUD/OpenMenuButton");
+		GameStart.Press("HUD/MainMenu/BossesTab");
+		BossMenuTests.PressTile("HUD/MainMenu/BossesPage/NewBoss");
+		GameStart.Press("NewBossPanel(Clone)/CoinBuyButton");
+		Assert.Equal("新老板加入了你的收藏。", GameStart.TextAt("HUD/Narrator/Bubble/Text"));
+		GameStart.Press("HUD/Narrator/Bubble");
+		Assert.Null(GameObject.Find("HUD/Narrator"));
+	}
 }
