@@ -392,11 +392,7 @@ public class Narrator : MonoBehaviour
 			if(!GameModel.instance.narratorModel.GetShowableMessages().Contains(messageID))
 				RemoveMessage(messageID);
 
-			textMessages.Enqueue(iString);
-
-			// A bubble already up keeps its page; this text waits as the next one.
-			if(!isShowingBubble || doHideThis)
-				setTextToNextMessage();
+			PlayMessage(iString);
 
 			// closeImmunity is cleared 0.1 s later. Until then, further id messages queue no text.
 			Timing.instance.AddTimer(0.1f, delegate {

@@ -140,11 +140,20 @@ public class NewBossPanelScript : MonoBehaviour
 			// Destroy takes effect at the end of the frame, so the new boss below is still added.
 			Destroy(gameObject);
 
-			GameModel.instance.bossModel.AddUserBoss();
-			HUD.instance.mainMenu.ShowBossesPage();
-			HUD.instance.narrator.PlayMessage(NarratorMessageID.BossCollectedAnnouncement);
-			HUD.instance.narrator.HighlightNewBossIcon();
+			AddBoughtBoss();
 		}
+	}
+
+	/// <summary>
+	/// The bought boss joins the player's bosses, shown on the bosses page; the narrator announces
+	/// it and points at the boss menu icon.
+	/// </summary>
+	void AddBoughtBoss()
+	{
+		GameModel.instance.bossModel.AddUserBoss();
+		HUD.instance.mainMenu.ShowBossesPage();
+		HUD.instance.narrator.PlayMessage(NarratorMessageID.BossCollectedAnnouncement);
+		HUD.instance.narrator.HighlightNewBossIcon();
 	}
 
 	void DiamondBuyBossHandler(tk2dButton iButton)
@@ -155,10 +164,7 @@ public class NewBossPanelScript : MonoBehaviour
 			playerModel.SpendDiamonds(diamondCost);
 			StatsModel.instance.IncrementDiamondSpentBossBuy(diamondCost);
 			SoundManager.PlaySound(SoundEnum.ButtonClick, gameObject, true);
-			GameModel.instance.bossModel.AddUserBoss();
-			HUD.instance.mainMenu.ShowBossesPage();
-			HUD.instance.narrator.PlayMessage(NarratorMessageID.BossCollectedAnnouncement);
-			HUD.instance.narrator.HighlightNewBossIcon();
+			AddBoughtBoss();
 			Destroy(gameObject);
 		}
 		else
