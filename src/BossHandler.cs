@@ -166,6 +166,7 @@ public partial class BossHandler : MonoBehaviour
 		
 		LoadBossCustomizationProfile(GameModel.instance.bossModel.currentSelectedBoss);
 	
+		RemoveAllBosses();
 		spawnBossDelegate();
 		GameModel.instance.objectiveModel.AddToBossWakeUpObjectives();
 	}

@@ -211,7 +211,7 @@ public class BossScript : MonoBehaviour
 		float newHP = Mathf.Max(0, hp - iDamage);
 		SetHealthBar(newHP, newHP / hpMax);
 		if ( hp <= 0 )
-			BossDie();
+			BossHandler.instance.SetBossToDead();
 		else
 		{
 			PlayExpression(BossExpression.Ouch);

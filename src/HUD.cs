@@ -418,11 +418,18 @@ public class HUD : MonoBehaviour
 
 	// heart button will issue a pop up with Enum Popup 
 	/// <summary>
-	/// Heart Button Handler to open Frogman
+	/// Heart Button Handler to open Frogman; while the boss lies dead, a heart wakes it instead
 	/// </summary>
 	/// <param name="iButton">The tk2d button.</param>
 	private void HeartMenuButtonHandler( tk2dButton iButton )
 	{
+		BossScript boss = BossScript.GetBossObject();
+		if ( boss != null && boss.isDead && GameModel.instance.playerModel.playerInfo.revives > 0 )
+		{
+			GameModel.instance.playerModel.SpendHearts(1);
+			BossHandler.instance.ReviveBoss();
+			return;
+		}
 		PanelScript panel = panelModel.ShowAlertPanel(Localization.Localize("HEART_PANEL_TITLE"),
 			string.Format(Localization.Localize("HEART_PANEL_DESCRIPTION"), GHConst.HEARTS_PER_PACK, GHConst.HEART_PACK_DIAMOND_COST),
 			Localization.Localize("YES"), BuyHeartYesHandler, Localization.Localize("NO"), null);
