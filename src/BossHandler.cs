@@ -99,12 +99,23 @@ public partial class BossHandler : MonoBehaviour
 		if ( !iBoss || iBoss.isDead )
 			yield break;
 		if ( iBoss.rigidbody == null )
-			iBoss.gameObject.AddComponent<Rigidbody>();
+			AddPrefabRigidbody(iBoss);
 		iBoss.collider.enabled = true;
 		iBoss.rigidbody.detectCollisions = true;
 		iBoss.enabled = true;
 		foreach ( Rigidbody body in iBoss.GetComponentsInChildren<Rigidbody>() )
 			body.isKinematic = false;
+	}
+	
+	/// <summary>
+	/// Replaces the Rigidbody that MakeBossKinematic destroyed with one set as the Boss prefab's.
+	/// </summary>
+	private void AddPrefabRigidbody(BossScript iBoss)
+	{
+		Rigidbody body = iBoss.gameObject.AddComponent<Rigidbody>();
+		body.useGravity = bossPrefab.rigidbody.useGravity;
+		body.mass = bossPrefab.rigidbody.mass;
+		body.drag = bossPrefab.rigidbody.drag;
 	}
 	
 	BossCustomizationProfile nr;
@@ -144,8 +155,7 @@ public partial class BossHandler : MonoBehaviour
 		//If currentBoss did not become completely interactive yet, manually enable stuff
 		if(currentBoss.isDead == false && currentBoss.rigidbody == null)
 		{
-			// Replaces the Rigidbody that MakeBossKinematic destroyed, weightless as the boss's own.
-			currentBoss.gameObject.AddComponent<Rigidbody>().useGravity = false;
+			AddPrefabRigidbody(currentBoss);
 			
 			currentBoss.enabled = true;
 			

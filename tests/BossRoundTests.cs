@@ -36,4 +36,56 @@ public class BossRoundTests
 		Assert.NotNull(GameObject.Find("AlertPanel(Clone)"));
 		Assert.True(Boss.isDead);
 	}
+
+	[Fact]
+	public void AfterTheIntrosMenuStepTheBossStandsTakesTapsAndABlastKeepsItOnTheScreen()
+	{
+		GameStart.FirstLaunch();
+		Random.seed = 1;
+		Engine.Step(12);
+		GameStart.Press("HeartButton");
+		GameStart.Press("AlertPanel(Clone)/NoButton");
+		GameStart.Press("OpenMenuButton");
+		Engine.Step(1);
+		Vector3 standing = Boss.transform.position;
+		Assert.Equal(0, standing.y, 2);
+		WeaponTests.Tap(WeaponTests.AboveHead);
+		Engine.Step(1);
+		Assert.True(Boss.hp < Boss.hpMax);
+
+		WeaponTests.Select(WeaponID.Dynamite);
+		WeaponTests.Tap(WeaponTests.AboveHead);
+		Engine.Step(3);
+		Assert.True(Vector3.Distance(standing, Boss.transform.position) < 0.5f);
+		Engine.Step(30);
+		Vector3 head = Camera.main.WorldToViewportPoint(Boss.HeadObject.transform.position);
+		Assert.InRange(head.x, 0, 1);
+		Assert.InRange(head.y, 0, 1);
+	}
+
+	[Fact]
+	public void ADraggedChairFollowsTheFingerAndAFlickedOneStaysOnTheStage()
+	{
+		GameStart.NewGame();
+		GameObject chair = GameObject.Find("StageHandler(Clone)/LEVEL_1(Clone)/Stage/Chair");
+		Camera camera = Camera.main;
+		Vector3 from = chair.transform.position, to = from + Vector3.left * 2;
+		Input.SetTouches(new Touch { position = camera.WorldToScreenPoint(from), phase = TouchPhase.Began });
+		Engine.Frame();
+		Input.SetTouches(new Touch { position = camera.WorldToScreenPoint(to), phase = TouchPhase.Moved });
+		Engine.Frame();
+		Input.SetTouches(new Touch { position = camera.WorldToScreenPoint(to), phase = TouchPhase.Stationary });
+		Engine.Step(3);
+		Assert.True(Vector3.Distance(to, chair.transform.position) < 0.3f);
+
+		Vector3 flick = camera.WorldToScreenPoint(to + new Vector3(-3, -3, 0));
+		Input.SetTouches(new Touch { position = flick, phase = TouchPhase.Moved });
+		Engine.Frame();
+		Input.SetTouches(new Touch { position = flick, phase = TouchPhase.Ended });
+		Engine.Frame();
+		Input.SetTouches();
+		Engine.Step(5);
+		Assert.InRange(chair.transform.position.x, -10, 10);
+		Assert.InRange(chair.transform.position.y, -6.35f, 6.2f);
+	}
 }

@@ -1,7 +1,10 @@
 // Stand-in for UnityEngine physics, kept plain: a Rigidbody moves by its velocity and Physics.gravity each
-// fixed step (no collision response); colliders have axis-aligned bounds from their transform; overlapping
-// bounds send OnCollisionEnter/Stay/Exit(Collision) or OnTriggerEnter/Stay/Exit(Collider) to both objects
-// (and to the rigidbody's object). Raycast and OverlapSphere test the same bounds. Joints are data.
+// fixed step; colliders have axis-aligned bounds from their transform; overlapping bounds send
+// OnCollisionEnter/Stay/Exit(Collision) or OnTriggerEnter/Stay/Exit(Collider) to both objects (and to the
+// rigidbody's object). The only collision response: a body's solid collider is pushed back out of a solid
+// collider without a rigidbody (a wall) the way it came in, losing its speed into it. Raycast and
+// OverlapSphere test the same bounds. A SpringJoint pulls its body toward its connected anchor; other joints
+// are data.
 // Test hook: LayerMask.names, the layer name table (Unity's built-in names by default).
 using System;
 using System.Collections.Generic;
@@ -60,8 +63,10 @@ public class Rigidbody : Component
 		AddForce((dist > 0 ? d / dist : Vector3.up) * explosionForce * falloff, mode);
 	}
 
+	internal Vector3 moved;
 	internal void Integrate(float dt)
 	{
+		moved = Vector3.zero;
 		if (isKinematic || sleeping) return;
 		if (useGravity) vel += Physics.gravity * dt;
 		vel *= 1f / (1f + drag * dt);
@@ -74,7 +79,8 @@ public class Rigidbody : Component
 		if ((c & RigidbodyConstraints.FreezeRotationX) != 0) angularVelocity.x = 0;
 		if ((c & RigidbodyConstraints.FreezeRotationY) != 0) angularVelocity.y = 0;
 		if ((c & RigidbodyConstraints.FreezeRotationZ) != 0) angularVelocity.z = 0;
-		transform.position += vel * dt;
+		moved = vel * dt;
+		transform.position += moved;
 		float w = angularVelocity.magnitude;
 		if (w > 0) transform.rotation = Quaternion.AngleAxis(w * dt * Mathf.Rad2Deg, angularVelocity) * transform.rotation;
 	}
@@ -184,6 +190,7 @@ public static class Physics
 
 	internal static void Simulate(float dt)
 	{
+		foreach (SpringJoint joint in Engine.Live(typeof(SpringJoint))) joint.Pull();
 		foreach (Rigidbody rb in Engine.Live(typeof(Rigidbody))) rb.Integrate(dt);
 		var cols = Colliders();
 		var bodies = cols.Select(c => c.attachedRigidbody).ToArray();
@@ -199,13 +206,31 @@ public static class Physics
 				if (ignored.Contains(Key(a, b)) || layerIgnored[a.gameObject.layer & 31, b.gameObject.layer & 31]) continue;
 				bool trigger = a.isTrigger || b.isTrigger;
 				if (!trigger && (ra == null || ra.isKinematic) && (rb == null || rb.isKinematic)) continue;
-				if (boxes[i].Intersects(boxes[j])) now[Key(a, b)] = trigger;
+				if (!boxes[i].Intersects(boxes[j])) continue;
+				now[Key(a, b)] = trigger;
+				if (!trigger && (ra == null || rb == null)) PushOut(ra ?? rb, ra == null ? b : a, ra == null ? a : b);
 			}
 		var before = touching;
 		touching = now;
 		foreach (var p in now) Notify(p.Key.Item1, p.Key.Item2, p.Value, before.ContainsKey(p.Key) ? "Stay" : "Enter");
 		foreach (var p in before)
 			if (!now.ContainsKey(p.Key) && p.Key.Item1 && p.Key.Item2) Notify(p.Key.Item1, p.Key.Item2, p.Value, "Exit");
+	}
+
+	// Moves the body back along the axis on which its collider entered the wall, by their overlap.
+	static void PushOut(Rigidbody body, Collider mine, Collider wall)
+	{
+		Bounds a = mine.bounds, b = wall.bounds;
+		Vector3 overlap = Vector3.Min(a.max, b.max) - Vector3.Max(a.min, b.min);
+		int axis = 0;
+		for (int i = 1; i < 3; i++) if (overlap[i] - Math.Abs(body.moved[i]) < overlap[axis] - Math.Abs(body.moved[axis])) axis = i;
+		if (overlap[axis] <= 0) return;
+		float side = a.center[axis] >= b.center[axis] ? 1 : -1;
+		var p = body.position;
+		p[axis] += overlap[axis] * side;
+		body.position = p;
+		var v = body.velocity;
+		if (v[axis] * side < 0) { v[axis] = 0; body.velocity = v; }
 	}
 
 	static void Notify(Collider a, Collider b, bool trigger, string when)
@@ -280,7 +305,21 @@ public class Joint : Component
 	public bool enableCollision;
 }
 public class HingeJoint : Joint { public bool useSpring, useMotor, useLimits; }
-public class SpringJoint : Joint { public float spring = 2f, damper = 0.2f, minDistance, maxDistance, tolerance = 0.025f; }
+public class SpringJoint : Joint
+{
+	public float spring = 2f, damper = 0.2f, minDistance, maxDistance, tolerance = 0.025f;
+	// Beyond maxDistance (or within minDistance) the spring pulls its body's anchor toward the connected anchor
+	// (a world point without a connected body) by its stretch, and the damper brakes their relative speed.
+	internal void Pull()
+	{
+		var body = GetComponent<Rigidbody>();
+		if (body == null) return;
+		Vector3 to = (connectedBody != null ? connectedBody.transform.TransformPoint(connectedAnchor) : connectedAnchor) - transform.TransformPoint(anchor);
+		float d = to.magnitude, stretch = d > maxDistance ? d - maxDistance : d < minDistance ? d - minDistance : 0;
+		Vector3 relative = body.velocity - (connectedBody != null ? connectedBody.velocity : Vector3.zero);
+		body.AddForce((d > 0 ? to / d * stretch * spring : Vector3.zero) - relative * damper);
+	}
+}
 public class FixedJoint : Joint { }
 public class CharacterJoint : Joint { }
 public class ConfigurableJoint : Joint { }
