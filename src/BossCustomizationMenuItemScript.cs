@@ -302,7 +302,7 @@ public class BossCustomizationMenuItemScript : MonoBehaviour
 	/// <param name="iHasNewRank">If set to <c>true</c> i has new rank.</param>
 	void UnlockByXP (float iXP, string iOldRank, bool iHasLeveledUp, bool iHasNewRank)
 	{
-		if (info.isUnlocked || GameModel.instance.playerModel.playerInfo.level < info.levelToUnlock)
+		if (unlockedGO.activeSelf || GameModel.instance.playerModel.playerInfo.level < info.levelToUnlock)
 			return;
 		info.UnlockCustomization();
 		HideLockedIcon();

@@ -100,7 +100,9 @@ public class BossCustomizationMenuScript : MonoBehaviour {
 	}
 
 	static string CategoryMethodName(BossCustomizationCategory iCategory) {
-		string name = iCategory == BossCustomizationCategory.BASE ? "BodyBase" : iCategory.ToString();
+		if (iCategory == BossCustomizationCategory.BASE)
+			return "BodyBase";
+		string name = iCategory.ToString();
 		return name.Substring(0, 1) + name.Substring(1).ToLower();
 	}
 

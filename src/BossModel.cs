@@ -233,6 +233,22 @@ public class BossModel : MonoBehaviour
         LoadAllBossCustomizationInfo(savedNewCustomizations);
         LoadAllBossText();
         SetSelectedBossCustomizationProfile(GameModel.instance.playerModel.playerInfo.lastSelectedBossIndex);
+        PlayerInfo.updateXPDelegate += UnlockByLevel;
+    }
+
+    private void OnDestroy()
+    {
+        PlayerInfo.updateXPDelegate -= UnlockByLevel;
+    }
+
+    /// <summary>
+    /// The items whose level the player reaches unlock then, as they do at load.
+    /// </summary>
+    private void UnlockByLevel(float iXP, string iOldRank, bool iHasLeveledUp, bool iHasNewRank)
+    {
+        foreach ( BossCustomizationInfo info in allBossCustomizationInfo )
+            if ( GameModel.instance.playerModel.playerInfo.level >= info.levelToUnlock )
+                info.UnlockCustomization();
     }
 
     /// <summary>

@@ -88,4 +88,37 @@ public class BossRoundTests
 		Assert.InRange(chair.transform.position.x, -10, 10);
 		Assert.InRange(chair.transform.position.y, -6.35f, 6.2f);
 	}
+
+	const string MENU = "HUD/BossCustomizationMenu/";
+
+	static void OpenBossMenu()
+	{
+		GameStart.Press("HUD/OpenMenuButton");
+		GameStart.Press("HUD/MainMenu/EditBossButton");
+	}
+
+	[Fact]
+	public void TheBaseCategoryListsTheBasesAndAPressedOneIsWorn()
+	{
+		GameStart.NewGame();
+		GameStart.player.AddXP(100);
+		GameStart.Restart();
+		OpenBossMenu();
+		GameStart.Press(MENU + "Categories/BASE");
+		Assert.NotNull(GameObject.Find(MENU + "ItemList/BASE_Standard"));
+		Assert.True(GameObject.Find(MENU + "ItemList/BASE_Heavy").GetComponent<UIButton>().Press());
+		Engine.Frame();
+		GameStart.Press(MENU + "CloseButton");
+		Assert.Equal(BossBaseID.Heavy, GameModel.instance.bossModel.currentSelectedBoss.bossBaseID);
+		Assert.Equal("BODY_HEAVY", Boss.transform.Find("Body/Sprite").GetComponent<LWFSprite>().movie.currentClip);
+	}
+
+	[Fact]
+	public void ABossItemUnlocksWhenItsLevelIsReachedInTheSession()
+	{
+		GameStart.NewGame();
+		GameStart.player.AddXP(300);
+		OpenBossMenu();
+		Assert.Null(GameObject.Find(MENU + "ItemList/CLOTHING_Sweater/Locked"));
+	}
 }
