@@ -46,8 +46,13 @@ public class SaveModel : MonoBehaviour
 		currentSaveFile.Save();
 	}
 	
-	public void SetNeedToSaveServerVars()
+	/// <summary>
+	/// Keeps the synced settings text, saved with the game and loaded at the next start.
+	/// </summary>
+	public void SetNeedToSaveServerVars(string iJSONString)
 	{
+		currentSaveFile.needToSaveServerVars = true;
+		currentSaveFile.serverVarsSaveString = iJSONString;
 	}
 	
 	public void SetNeedToSaveWeaponModel()

@@ -1,6 +1,6 @@
 /*
  * Keeps server-tuned game settings. A successful sync reads the settings JSON string from the
- * response's table key and passes it to LoadFromJSON. That method decodes named keys into this
+ * response's table key, passes it to LoadFromJSON and keeps it with the save. That method decodes named keys into this
  * object's public fields, then adjusts some stance values that depend on each other. The failure handler is empty, so a failed sync keeps all current values.
  */
 using System.Collections.Generic;
@@ -119,6 +119,7 @@ public partial class ServerVars : MonoBehaviour
 		// The response entry under GHConst.SYNC_SETTING_TABLE_KEY is cast to string, so it must hold the
 		// JSON text.
 		LoadFromJSON((string)iResult[GHConst.SYNC_SETTING_TABLE_KEY], false);
+		GameModel.instance.saveModel.SetNeedToSaveServerVars((string)iResult[GHConst.SYNC_SETTING_TABLE_KEY]);
 	}
 
 	//---------------------------------------------------------------------------------------------------
