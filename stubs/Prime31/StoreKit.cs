@@ -1,7 +1,8 @@
 // Stand-in for Prime31's StoreKit plug-in (the app store). Products and prices come from its own
 // catalog, StoreKitProducts.json next to the program. A purchase is answered unpaid (purchase
 // failed) unless test code sets StoreKitBinding.paid; a paid purchase issues a receipt that the
-// server's stand-in can check with IsIssuedReceipt.
+// server's stand-in can check with IsIssuedReceipt. The store keeps the receipts it issued across
+// runs in its own file, StoreKitReceipts.json under Application.persistentDataPath.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -42,7 +43,11 @@ public static class StoreKitBinding
 {
 	/// <summary>Whether the store takes the player's money; only test code sets it.</summary>
 	public static bool paid;
-	static readonly Dictionary<string, string> issuedReceipts = new Dictionary<string, string>();
+	static string ReceiptsFile => Path.Combine(UnityEngine.Application.persistentDataPath, "StoreKitReceipts.json");
+
+	/// <summary>The receipts issued so far, each with its product.</summary>
+	static Dictionary<string, string> IssuedReceipts() => File.Exists(ReceiptsFile)
+		? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(ReceiptsFile)) : new Dictionary<string, string>();
 
 	public static bool canMakePayments() => true;
 
@@ -68,14 +73,16 @@ public static class StoreKitBinding
 			return;
 		}
 		string receipt = Convert.ToBase64String(Guid.NewGuid().ToByteArray());
+		Dictionary<string, string> issuedReceipts = IssuedReceipts();
 		issuedReceipts[receipt] = iProductIdentifier;
+		File.WriteAllText(ReceiptsFile, JsonSerializer.Serialize(issuedReceipts));
 		StoreKitManager.PurchaseSuccessful(new StoreKitTransaction { productIdentifier = iProductIdentifier, quantity = iQuantity,
 			transactionIdentifier = Guid.NewGuid().ToString("N"), base64EncodedTransactionReceipt = receipt });
 	}
 
 	public static bool IsIssuedReceipt(string iReceipt, string iProductIdentifier) =>
-		iReceipt != null && issuedReceipts.TryGetValue(iReceipt, out string product) && product == iProductIdentifier;
+		iReceipt != null && IssuedReceipts().TryGetValue(iReceipt, out string product) && product == iProductIdentifier;
 
-	/// <summary>Unpaid again, with no receipts issued.</summary>
-	public static void Reset() { paid = false; issuedReceipts.Clear(); }
+	/// <summary>Unpaid again; the receipts issued stay in their file.</summary>
+	public static void Reset() { paid = false; }
 }

@@ -1,11 +1,14 @@
 // Stand-in for the game's server, answering in-process by route path. Its values come from its own
 // settings file, GameServer.json, next to the program: the settings text it syncs, the daily freebie
-// counts, the rewards per reward type (each claimed once, or once a day when "daily") and whether
-// it flags the player as a hacker. It verifies store receipts with the store's stand-in.
+// counts, the rewards per reward type (each claimed once, or as many times a day as its "daily" count)
+// and whether it flags the player as a hacker. It verifies store receipts with the store's stand-in.
+// The rewards claimed and the receipts used are kept across runs in its own file, GameServerKept.json
+// under Application.persistentDataPath.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text.Json;
 
 namespace ThePortal;
@@ -13,23 +16,30 @@ namespace ThePortal;
 public static class GameServer
 {
 	static JsonElement settings;
-	static readonly Dictionary<string, DateTime> claimed = new Dictionary<string, DateTime>();
-	static readonly HashSet<string> usedReceipts = new HashSet<string>();
+	static string KeptFile => Path.Combine(UnityEngine.Application.persistentDataPath, "GameServerKept.json");
 	public static readonly List<string> customerServiceLog = new List<string>();
 	public static string token = Guid.NewGuid().ToString("N");
 
 	static GameServer() { Reset(); }
 
-	/// <summary>Forgets claims, receipts and logs and reads the settings file again.</summary>
+	/// <summary>What the server keeps: when each reward was claimed, and the receipts used.</summary>
+	class Kept
+	{
+		public Dictionary<string, List<DateTime>> claimed { get; set; } = new Dictionary<string, List<DateTime>>();
+		public HashSet<string> usedReceipts { get; set; } = new HashSet<string>();
+	}
+
+	/// <summary>Forgets the logs and reads the settings file again; claims and receipts stay in their file.</summary>
 	public static void Reset()
 	{
 		settings = JsonDocument.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "GameServer.json"))).RootElement;
-		claimed.Clear(); usedReceipts.Clear(); customerServiceLog.Clear();
+		customerServiceLog.Clear();
 	}
 
 	public static Dictionary<string, object> Answer(string iRoute, Hashtable iRequest)
 	{
 		var answer = new Dictionary<string, object>();
+		Kept kept = File.Exists(KeptFile) ? JsonSerializer.Deserialize<Kept>(File.ReadAllText(KeptFile)) : new Kept();
 		switch (iRoute)
 		{
 			case "/server_time":
@@ -50,10 +60,12 @@ public static class GameServer
 				string type = (string)iRequest["type"];
 				if (!settings.GetProperty("rewards").TryGetProperty(type ?? "", out JsonElement reward))
 					return Error(answer, "ERR_100001", "no reward " + type);
-				bool daily = reward.TryGetProperty("daily", out JsonElement d) && d.GetBoolean();
-				if (claimed.TryGetValue(type, out DateTime at) && (!daily || at.Date == DateTime.Now.Date))
+				int daily = reward.TryGetProperty("daily", out JsonElement d) ? d.GetInt32() : 0;
+				List<DateTime> claims = kept.claimed.TryGetValue(type, out List<DateTime> c) ? c : kept.claimed[type] = new List<DateTime>();
+				if (daily == 0 ? claims.Count > 0 : claims.Count(at => at.Date == DateTime.Now.Date) >= daily)
 					return Error(answer, "ERR_5002", "reward already claimed");
-				claimed[type] = DateTime.Now;
+				claims.Add(DateTime.Now);
+				File.WriteAllText(KeptFile, JsonSerializer.Serialize(kept));
 				answer["coins"] = reward.GetProperty("coins").GetDouble();
 				answer["diamonds"] = reward.GetProperty("diamonds").GetDouble();
 				break;
@@ -61,7 +73,8 @@ public static class GameServer
 			case "/receipt/android":
 			case "/receipt/amazon":
 				string receipt = (string)iRequest["receipt"];
-				answer["verification_result"] = Prime31.StoreKitBinding.IsIssuedReceipt(receipt, (string)iRequest["product_id"]) && usedReceipts.Add(receipt);
+				answer["verification_result"] = Prime31.StoreKitBinding.IsIssuedReceipt(receipt, (string)iRequest["product_id"]) && kept.usedReceipts.Add(receipt);
+				File.WriteAllText(KeptFile, JsonSerializer.Serialize(kept));
 				break;
 			case "/customer_service":
 				customerServiceLog.Add((string)iRequest["action"]);
