@@ -513,6 +513,7 @@ public class HUD : MonoBehaviour
 
 	public void ShowReplayButton()
 	{
+		replayText.Text = Localization.Localize("HUD_REPLAY");
 		replayButton.gameObject.SetActive(true);
 		replayText.Hide(false);
 	}
