@@ -59,7 +59,7 @@ public class InstantBattleTests
 		GameStart.Press("HUD/InstantCrownBossButton");
 		KillCrownedBoss();
 		Assert.True(battle.battle2Done);
-		Assert.Equal(5, GameStart.player.playerInfo.diamonds);
+		Assert.Equal(5 + 5, GameStart.player.playerInfo.diamonds);
 	}
 
 	[Fact]
