@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -13,6 +14,10 @@ public class ReplayTests
 	[Fact]
 	public void WhenTheServerAllowsItBossFightsAreRecordedAndReplayedFromTheHud()
 	{
+		// another test may have configured Everyplay in this process; a new process starts unconfigured
+		foreach (FieldInfo field in typeof(EveryplayManager).GetFields(BindingFlags.NonPublic | BindingFlags.Static))
+			field.SetValue(null, false);
+		Everyplay.StopRecording();
 		GameStart.NewGame();
 		GameModel.instance.serverVars.bossDeathAdsChance = 0;
 		KillBoss();
