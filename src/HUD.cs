@@ -520,6 +520,7 @@ public class HUD : MonoBehaviour
 
 	public void ShowReplayButton()
 	{
+		replayText.Text = Localization.Localize("HUD_REPLAY");
 		replayButton.gameObject.SetActive(true);
 		replayText.Hide(false);
 	}
