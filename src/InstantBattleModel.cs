@@ -215,8 +215,13 @@ public class InstantBattleModel : MonoBehaviour {
     {
     }
 
+    /// <summary>
+    /// A dead boss wakes for the battle, and the boss on the stage is crowned.
+    /// </summary>
     public void InstantBattleAccepted()
     {
+        if (BossScript.GetBossObject().isDead)
+            BossHandler.instance.ReviveBoss();
         AddInstantBattleCrownToBoss(currentInstantBattle);
     }
     

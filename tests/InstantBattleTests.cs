@@ -53,13 +53,29 @@ public class InstantBattleTests
 		battle = GameModel.instance.instantBattleModel;
 		Assert.Equal(hour, battle.battle1Hour);
 		SetClockTo(battle.battle1Hour);
-		Assert.Null(GameObject.Find("HUD/InstantCrownBossButton"));
+		// the start's server time sync may already have offered the second battle by the real clock
+		Assert.NotEqual(InstantBattleType.InstantBattle1, battle.currentInstantBattle);
 
 		SetClockTo(battle.battle2Hour);
 		GameStart.Press("HUD/InstantCrownBossButton");
 		KillCrownedBoss();
 		Assert.True(battle.battle2Done);
 		Assert.Equal(5 + 5, GameStart.player.playerInfo.diamonds);
+	}
+
+	[Fact]
+	public void AcceptingABattleWhileTheBossIsDeadWakesACrownedBoss()
+	{
+		GameStart.NewGame();
+		GameStart.player.playerInfo.SetLevel(GHConst.LEVEL_TO_UNLOCK_CROWN_BOSS);
+		BossScript dead = BossScript.GetBossObject();
+		dead.DamageBoss(dead.hp, dead.GetComponentInChildren<BodyPart>(), WeaponID.Fan, default(WoundID));
+		SetClockTo(GameModel.instance.instantBattleModel.battle1Hour);
+		GameStart.Press("HUD/InstantCrownBossButton");
+		BossScript boss = BossScript.GetBossObject();
+		Assert.False(boss.isDead);
+		Assert.True(boss.hasCrown);
+		Assert.Equal(GameModel.instance.serverVars.instantBattleHP, boss.hp);
 	}
 
 	[Fact]
