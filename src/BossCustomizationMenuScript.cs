@@ -199,7 +199,7 @@ public class BossCustomizationMenuScript : MonoBehaviour {
 		if (pickedInfo == null || pickedInfo.isBought)
 			return;
 		if (!pickedInfo.isUnlocked) {
-			hud.OpenLockedCustomizationPanel(pickedInfo.levelToUnlock, pickedInfo.costDiamond);
+			hud.OpenLockedCustomizationPanel(pickedInfo.levelToUnlock, gm.playerModel.playerInfo.rankInfo.levelUpCostDiamonds * (pickedInfo.levelToUnlock - gm.playerModel.playerInfo.level));
 			return;
 		}
 		PlayerModel playerModel = gm.playerModel;

@@ -121,4 +121,15 @@ public class BossRoundTests
 		OpenBossMenu();
 		Assert.Null(GameObject.Find(MENU + "ItemList/CLOTHING_Sweater/Locked"));
 	}
+
+	[Fact]
+	public void ALockedBossItemsNoticeAsksTheLevelUpPriceForTheMissingLevels()
+	{
+		GameStart.NewGame();
+		OpenBossMenu();
+		Assert.True(GameObject.Find(MENU + "ItemList/CLOTHING_Sweater").GetComponent<UIButton>().Press());
+		Engine.Frame();
+		GameStart.Press(MENU + "BuyButton");
+		Assert.Equal("10", GameStart.TextAt("LockedCustomizationPanel(Clone)/FasterButton/DiamondText"));
+	}
 }
