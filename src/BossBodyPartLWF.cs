@@ -43,10 +43,12 @@ public class BossBodyPartLWF : MonoBehaviour
 		if ( wound1Script != null )
 		{
 			wound1Script.RemoveWound ();
+			wound1Script.woundLevel = level + 1;
 		}
 		if ( wound2Script != null )
 		{
 			wound2Script.RemoveWound ();
+			wound2Script.woundLevel = level + 1;
 		}
 		
 		LoadClothing(currentClothingID, bodyPartType, level + 1);

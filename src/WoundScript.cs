@@ -30,6 +30,9 @@ public class WoundScript : MonoBehaviour
         /// </summary>
         public WoundTextureKey(int level, BodyPartType bodyPart, WoundID woundID) : this()
         {
+            this.level = level;
+            this.bodyPart = bodyPart;
+            this.woundID = woundID;
         }
     }
 

@@ -132,4 +132,25 @@ public class BossRoundTests
 		GameStart.Press(MENU + "BuyButton");
 		Assert.Equal("10", GameStart.TextAt("LockedCustomizationPanel(Clone)/FasterButton/DiamondText"));
 	}
+
+	static string ShownWound()
+	{
+		foreach ( WoundScript slot in Boss.transform.Find("Head").GetComponentsInChildren<WoundScript>() )
+			if ( slot.renderer.enabled )
+				return slot.renderer.material.mainTexture.name;
+		return null;
+	}
+
+	[Fact]
+	public void AWoundShowsThePictureOfThePartsDamageLevel()
+	{
+		GameStart.NewGame();
+		Random.seed = 1;
+		WeaponTests.Tap(WeaponTests.AboveHead);
+		Engine.Step(1);
+		Assert.Equal("HEAD_TennisRacketAScratch_0", ShownWound());
+		for ( int i = 0; i < 20 && Boss.BodyDamageLevel(BodyPartType.HEAD) == 0; i++ )
+			WeaponTests.Tap(WeaponTests.AboveHead);
+		Assert.Equal("HEAD_TennisRacketAScratch_1", ShownWound());
+	}
 }
