@@ -13,6 +13,12 @@ public class BossScript : MonoBehaviour
 	/// </summary>
 	const int MAX_DAMAGE_LEVEL = 3;
 
+	/// <summary>
+	/// Seconds the face shows Ouch after a hit: its start clip and one pass of its loop, 23 frames
+	/// of the head's LWF at 30 a second.
+	/// </summary>
+	const float HIT_TIME = 23 / 30f;
+
 	public static Vector3 HEAD_POS;
 
 	private static BossScript currentBoss;
@@ -32,6 +38,7 @@ public class BossScript : MonoBehaviour
 	public BubbleScript talkBubble;
 	public float talkTime = 3;
 	private Timing.Timer talkTimer;
+	private Timing.Timer hitTimer;
 
 	private float mHP;
 	public float hp
@@ -66,6 +73,7 @@ public class BossScript : MonoBehaviour
 
 	void Start()
 	{
+		PlayExpression(BossExpression.Normal);
 		Talk("SPAWN");
 	}
 
@@ -215,6 +223,9 @@ public class BossScript : MonoBehaviour
 		else
 		{
 			PlayExpression(BossExpression.Ouch);
+			if ( hitTimer != null )
+				hitTimer.Cancel();
+			hitTimer = Timing.instance.AddTimer(HIT_TIME, () => { if ( this != null && !isDead ) { curState = BossState.idle; PlayExpression(BossExpression.Normal); } });
 			Talk("HIT");
 		}
 	}

@@ -153,4 +153,20 @@ public class BossRoundTests
 			WeaponTests.Tap(WeaponTests.AboveHead);
 		Assert.Equal("HEAD_TennisRacketAScratch_1", ShownWound());
 	}
+
+	[Fact]
+	public void TheBossSpawnsWithItsNormalFaceAndGoesBackToItAfterAHitsOuch()
+	{
+		GameStart.NewGame();
+		Random.seed = 1;
+		Assert.Equal(BossExpression.Normal, WeaponTests.Face);
+		WeaponTests.Tap(WeaponTests.AboveHead);
+		for ( int i = 0; i < 30 && Boss.hp == Boss.hpMax; i++ )
+			Engine.Frame();
+		Assert.Equal(BossExpression.Ouch, WeaponTests.Face);
+		Assert.Equal(BossState.hit, Boss.curState);
+		Engine.Step(1);
+		Assert.Equal(BossExpression.Normal, WeaponTests.Face);
+		Assert.Equal(BossState.idle, Boss.curState);
+	}
 }

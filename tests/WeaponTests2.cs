@@ -173,6 +173,7 @@ public class WeaponTests2
 		for ( int i = 0; i < 4; i++ )
 			Tap(Vector3.left * 3);
 		Assert.Equal(3, Object.FindObjectsOfType<VirusWeaponScript>().Length);
+		Engine.Step(1);
 
 		Boss.DamageBoss(10, Boss.HeadObject.GetComponent<BodyPart>(), WeaponID.Arrow, new WoundID());
 		Engine.Step(2);
