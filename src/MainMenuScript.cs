@@ -188,5 +188,9 @@ public class MainMenuScript : MonoBehaviour
 	private void BossMenuItemClickedHandler(int iBossIndex)
 	{
 		GameModel.instance.bossModel.SetSelectedBossCustomizationProfile(iBossIndex);
+		BossHandler.instance.LoadBossCustomizationProfile(GameModel.instance.bossModel.currentSelectedBoss);
+		BossScript boss = BossScript.GetBossObject();
+		if (boss != null)
+			boss.LoadCustomization(BossHandler.instance.bossCustomizationProfile);
 	}
 }

@@ -169,4 +169,36 @@ public class BossRoundTests
 		Assert.Equal(BossExpression.Normal, WeaponTests.Face);
 		Assert.Equal(BossState.idle, Boss.curState);
 	}
+
+	[Fact]
+	public void ABossSelectedOnTheBossesPageIsWornAtOnceAndItsShoesStayWhenALegIsHurt()
+	{
+		GameStart.NewGame();
+		Random.seed = 1;
+		GameStart.player.AddXP(100);
+		GameStart.player.AddCoins(1200, IncomeType.BOSS_KILL);
+		OpenBossMenu();
+		GameStart.Press(MENU + "Categories/SHOE");
+		Assert.True(GameObject.Find(MENU + "ItemList/SHOE_Sneakers").GetComponent<UIButton>().Press());
+		Engine.Frame();
+		GameStart.Press(MENU + "BuyButton");
+		GameStart.Press(MENU + "CloseButton");
+		LWFSprite shoes = Boss.transform.Find("LeftLeg/Shoes").GetComponent<LWFSprite>();
+		Assert.Equal("Sneakers", shoes.movie.currentClip);
+
+		GameStart.Press("HUD/MainMenu/BossesTab");
+		BossMenuTests.PressTile("HUD/MainMenu/BossesPage/NewBoss");
+		GameStart.Press("NewBossPanel(Clone)/CoinBuyButton");
+		BossMenuTests.PressTile("HUD/MainMenu/BossesPage/Boss1");
+		Assert.Equal("Loafers", shoes.movie.currentClip);
+		GameStart.Press("HUD/CloseMenuButton");
+		WeaponTests.Select(WeaponID.Dredd);
+		for ( int i = 0; i < 5 && Boss.BodyDamageLevel(BodyPartType.LEFT_LEG) == 0; i++ )
+		{
+			WeaponTests.Tap(WeaponTests.Part("LeftLeg"));
+			Engine.Step(1);
+		}
+		Assert.Equal(1, Boss.BodyDamageLevel(BodyPartType.LEFT_LEG));
+		Assert.Equal("Loafers", shoes.movie.currentClip);
+	}
 }
