@@ -121,4 +121,84 @@ public class BossRoundTests
 		OpenBossMenu();
 		Assert.Null(GameObject.Find(MENU + "ItemList/CLOTHING_Sweater/Locked"));
 	}
+
+	[Fact]
+	public void ALockedBossItemsNoticeAsksTheLevelUpPriceForTheMissingLevels()
+	{
+		GameStart.NewGame();
+		OpenBossMenu();
+		Assert.True(GameObject.Find(MENU + "ItemList/CLOTHING_Sweater").GetComponent<UIButton>().Press());
+		Engine.Frame();
+		GameStart.Press(MENU + "BuyButton");
+		Assert.Equal("10", GameStart.TextAt("LockedCustomizationPanel(Clone)/FasterButton/DiamondText"));
+	}
+
+	static string ShownWound()
+	{
+		foreach ( WoundScript slot in Boss.transform.Find("Head").GetComponentsInChildren<WoundScript>() )
+			if ( slot.renderer.enabled )
+				return slot.renderer.material.mainTexture.name;
+		return null;
+	}
+
+	[Fact]
+	public void AWoundShowsThePictureOfThePartsDamageLevel()
+	{
+		GameStart.NewGame();
+		Random.seed = 1;
+		WeaponTests.Tap(WeaponTests.AboveHead);
+		Engine.Step(1);
+		Assert.Equal("HEAD_TennisRacketAScratch_0", ShownWound());
+		for ( int i = 0; i < 20 && Boss.BodyDamageLevel(BodyPartType.HEAD) == 0; i++ )
+			WeaponTests.Tap(WeaponTests.AboveHead);
+		Assert.Equal("HEAD_TennisRacketAScratch_1", ShownWound());
+	}
+
+	[Fact]
+	public void TheBossSpawnsWithItsNormalFaceAndGoesBackToItAfterAHitsOuch()
+	{
+		GameStart.NewGame();
+		Random.seed = 1;
+		Assert.Equal(BossExpression.Normal, WeaponTests.Face);
+		WeaponTests.Tap(WeaponTests.AboveHead);
+		for ( int i = 0; i < 30 && Boss.hp == Boss.hpMax; i++ )
+			Engine.Frame();
+		Assert.Equal(BossExpression.Ouch, WeaponTests.Face);
+		Assert.Equal(BossState.hit, Boss.curState);
+		Engine.Step(1);
+		Assert.Equal(BossExpression.Normal, WeaponTests.Face);
+		Assert.Equal(BossState.idle, Boss.curState);
+	}
+
+	[Fact]
+	public void ABossSelectedOnTheBossesPageIsWornAtOnceAndItsShoesStayWhenALegIsHurt()
+	{
+		GameStart.NewGame();
+		Random.seed = 1;
+		GameStart.player.AddXP(100);
+		GameStart.player.AddCoins(1200, IncomeType.BOSS_KILL);
+		OpenBossMenu();
+		GameStart.Press(MENU + "Categories/SHOE");
+		Assert.True(GameObject.Find(MENU + "ItemList/SHOE_Sneakers").GetComponent<UIButton>().Press());
+		Engine.Frame();
+		GameStart.Press(MENU + "BuyButton");
+		GameStart.Press(MENU + "CloseButton");
+		LWFSprite shoes = Boss.transform.Find("LeftLeg/Shoes").GetComponent<LWFSprite>();
+		Assert.Equal("Sneakers", shoes.movie.currentClip);
+
+		GameStart.Press("HUD/MainMenu/BossesTab");
+		BossMenuTests.PressTile("HUD/MainMenu/BossesPage/NewBoss");
+		GameStart.Press("NewBossPanel(Clone)/CoinBuyButton");
+		BossMenuTests.PressTile("HUD/MainMenu/BossesPage/Boss1");
+		Assert.Equal("Loafers", shoes.movie.currentClip);
+		GameStart.Press("HUD/CloseMenuButton");
+		WeaponTests.Select(WeaponID.Dredd);
+		for ( int i = 0; i < 5 && Boss.BodyDamageLevel(BodyPartType.LEFT_LEG) == 0; i++ )
+		{
+			WeaponTests.Tap(WeaponTests.Part("LeftLeg"));
+			Engine.Step(1);
+		}
+		Assert.Equal(1, Boss.BodyDamageLevel(BodyPartType.LEFT_LEG));
+		Assert.Equal("Loafers", shoes.movie.currentClip);
+	}
 }
