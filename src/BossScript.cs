@@ -192,7 +192,7 @@ public class BossScript : MonoBehaviour
 		curState = BossState.hit;
 		lastWeaponID = iWeaponID;
 		lastBodyPart = iBodyPart;
-		lastHitWasDramatic = iDamage >= hpMax;
+		lastHitWasDramatic = iDamage >= hpMax / 4;
 
 		int oldLevel = BodyDamageLevel(iBodyPart.bodyPartType);
 		float damage;

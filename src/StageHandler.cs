@@ -171,7 +171,7 @@ public partial class StageHandler : MonoBehaviour
 	/// </summary>
 	public static void DestroyStage()
 	{
-		foreach (StageScript stage in instance.GetComponentsInChildren<StageScript>())
+		foreach (StageScript stage in instance.GetComponentsInChildren<StageScript>(true))
 			if (stage != instance.currentStage)
 				Destroy(stage.gameObject);
 		currentStageID = StageID.NONE;

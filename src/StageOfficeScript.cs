@@ -142,7 +142,10 @@ public class StageOfficeScript : StageScript {
 	private void GiveWorkerReward(GameObject iGameObject, bool iIsActive)
 	{
 		if (iIsActive)
+		{
+			iGameObject.GetComponent<StageObjectLWFScript>().UnregisterObjectActiveDelegate(GiveWorkerReward);
 			GameModel.instance.playerModel.AddCoins(GameModel.instance.serverVars.defaultCoinsOnGround, IncomeType.STAGE_DROP_PICKED_UP);
+		}
 	}
 	
 	protected void BossDeathHandler(bool iIsDramaticKill, WeaponID iWeaponID, BodyPart iBodyPart, bool iHadCrown)
@@ -258,6 +261,7 @@ public class StageOfficeScript : StageScript {
 		
 		foreach (StageObjectLWFScript otherWorker in otherWorkers)
 		{
+			otherWorker.lwfSprite.RegisterAnimationCompleteDelegate(null);
 			otherWorker.PlayAnimation(StageObjectLWFSprite.Animations.LFT_THREATEN_STAND2CRY);
 			otherWorker.lwfSprite.defaultAnimation = StageObjectLWFSprite.Animations.LFT_THREATEN_CRY;
 		}
@@ -274,5 +278,6 @@ public class StageOfficeScript : StageScript {
 	protected void OnDestroy()
 	{
 		WeaponManager.BossDeathDelegate -= BossDeathHandler;
+		Destroy(tapToStartButtonGO);
 	}
 }

@@ -105,8 +105,8 @@ public class StageTibetScript : StageScript {
 			else
 				FishLWF[currRandom].transform.rotation = Quaternion.AngleAxis(0, -Vector3.up);
 			
-			// Half the fish ride the platform for this cycle. The parent is cleared at the end of
-			// the cycle.
+			// Half the fish ride the platform for this cycle. The fish goes back to the stage at the
+			// end of the cycle.
 			if(Random.value > 0.5f)
 				FishLWF[currRandom].transform.parent = stageObjectPlatform.transform;
 			
@@ -128,7 +128,7 @@ public class StageTibetScript : StageScript {
 			yield return new WaitForSeconds(0.3f);
 			FishLWF[currRandom].StopAnimation();
 			yield return new WaitForSeconds(2);
-			FishLWF[currRandom].transform.parent = null;
+			FishLWF[currRandom].transform.parent = stageObjectPlatform.transform.parent;
 		}
 	}
 }
