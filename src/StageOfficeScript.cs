@@ -137,7 +137,7 @@ public class StageOfficeScript : StageScript {
 	}
 	
 	/// <summary>
-	/// The worker carrying the reward pays the coins on the ground when its crying reaches its active frames.
+	/// The worker carrying the reward pays the coins on the ground once, when its crying reaches its active frames.
 	/// </summary>
 	private void GiveWorkerReward(GameObject iGameObject, bool iIsActive)
 	{
