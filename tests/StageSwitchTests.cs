@@ -53,11 +53,9 @@ public class StageSwitchTests
 				worker => Assert.Equal(StageObjectLWFSprite.Animations.LFT_THREATEN_CRY, worker.currentAnimation));
 			Assert.Equal(coins + GameModel.instance.serverVars.defaultCoinsOnGround, info.coins);
 
-			// the next round's boss
-			BossHandler.instance.RemoveBoss(boss);
-			Engine.Frame();
-			BossHandler.instance.ReviveBoss();
-			Engine.Frame();
+			// the next round's boss, woken with a heart
+			GameStart.player.AddHearts(1, IncomeType.IAP);
+			GameStart.Press("HUD/HeartButton");
 		}
 	}
 }
