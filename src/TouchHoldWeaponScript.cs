@@ -80,4 +80,12 @@ public class TouchHoldWeaponScript : WeaponScript
 	
 	public virtual void HideWeapon(Vector3 iBeganPos, Vector3 iEndedPos)
 	{}
+	
+	/// <summary>
+	/// A held weapon is never launched again: leaving what it hit lets its next meeting with the boss hurt.
+	/// </summary>
+	protected virtual void OnCollisionExit(Collision iCollision)
+	{
+		hasCollided = false;
+	}
 }
