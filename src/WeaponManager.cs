@@ -63,12 +63,19 @@ public class WeaponManager : MonoBehaviour
 	public virtual void ReselectWeaponManager()
 	{
 		weaponLevel = GameModel.instance.weaponModel.allWeaponInfo[weaponID].weaponLevel;
-		// A weapon that lives on the manager's own object (a slashed one) is of this kind and level.
-		WeaponScript ownWeapon = GetComponent<WeaponScript>();
-		if ( ownWeapon != null )
+		// A weapon that lives on the manager's object or its children (a slashed one, the whip) is of this kind and level.
+		SetWeaponLevel(gameObject);
+	}
+
+	/// <summary>
+	/// Every script of the weapon, its parts in its children too, is of this kind and level.
+	/// </summary>
+	protected void SetWeaponLevel(GameObject iWeaponGO)
+	{
+		foreach ( WeaponScript weaponScript in iWeaponGO.GetComponentsInChildren<WeaponScript>(true) )
 		{
-			ownWeapon.weaponID = weaponID;
-			ownWeapon.weaponLevel = (int)weaponLevel;
+			weaponScript.weaponID = weaponID;
+			weaponScript.weaponLevel = (int)weaponLevel;
 		}
 	}
 
@@ -96,7 +103,7 @@ public class WeaponManager : MonoBehaviour
 		else
 			WeaponManagerHandler.RegisterTemporaryWeaponGO(weaponGO);
 		WeaponScript weaponScript = weaponGO.GetComponentInChildren<WeaponScript>();
-		weaponScript.weaponID = weaponID;
+		SetWeaponLevel(weaponGO);
 		weaponScript.destroyedDelegate += DestroyWeaponHandler;
 		weaponScript.InitWeaponScript(iPosition, (int)weaponLevel);
 		currentWeaponCount++;

@@ -4,6 +4,19 @@ using static WeaponTests;
 
 public class WeaponJobsTests
 {
+	/// <summary>
+	/// Buys the weapon on its tile and presses it again to upgrade it once, then closes the menu.
+	/// </summary>
+	static void BuyUpgraded(WeaponID iWeaponID)
+	{
+		WeaponInfo info = GameModel.instance.weaponModel.allWeaponInfo[iWeaponID];
+		GameStart.player.AddCoins(info.costCoin + info.costUpgrade, IncomeType.IAP);
+		GameStart.Press("HUD/OpenMenuButton");
+		WeaponShopTests.Tap("HUD/MainMenu/WeaponsPage/" + iWeaponID);
+		WeaponShopTests.Tap("HUD/MainMenu/WeaponsPage/" + iWeaponID);
+		GameStart.Press("HUD/CloseMenuButton");
+	}
+
 	[Fact]
 	public void AHeldWeaponHurtsEachTimeItMeetsTheBossAnew()
 	{
@@ -16,5 +29,20 @@ public class WeaponJobsTests
 		Touch(from, Part("Head"));
 		Engine.Step(0.5f);
 		Assert.Equal(Boss.hpMax - 8, Boss.hp);
+	}
+
+	[Fact]
+	public void AnUpgradeReachesTheTubeMansArmsAndTheWhip()
+	{
+		GameStart.NewGame();
+		BuyUpgraded(WeaponID.Whip);
+		Touch(AboveHead + Vector3.left, AboveHead);
+		Engine.Step(1);
+		Assert.Equal(Boss.hpMax - 14, Boss.hp);
+
+		BuyUpgraded(WeaponID.Tubeman);
+		Tap(Part("Head"));
+		Engine.Step(0.6f);
+		Assert.Equal(Boss.hpMax - 28, Boss.hp);
 	}
 }
