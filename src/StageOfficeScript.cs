@@ -117,7 +117,7 @@ public class StageOfficeScript : StageScript {
 
 			BossHandler.instance.ReviveBoss();
 			GameObject joeGO = BossScript.GetBossObject().gameObject;
-			joeGO.transform.localScale = Vector3.zero;
+			joeGO.transform.localScale = new Vector3(0, 0, joeGO.transform.localScale.z);
 
 			iTween.ScaleTo(joeGO, iTween.Hash("x", STAGE_JOE_SIZE, "y", STAGE_JOE_SIZE, "easetype", iTween.EaseType.spring, "time", 1));
 

@@ -45,4 +45,18 @@ public class WeaponJobsTests
 		Engine.Step(0.6f);
 		Assert.Equal(Boss.hpMax - 28, Boss.hp);
 	}
+
+	[Fact]
+	public void AfterTheOfficeIntroAGlowingDiscHurtsTheBossAndBouncesBack()
+	{
+		GameStart.NewGame();
+		Engine.Step(6.2f);
+		GameStart.Press("HUD/TapToStartButton(Clone)");
+		Buy(WeaponID.GlowingDisc);
+		Tap(AboveHead);
+		Rigidbody disc = Object.FindObjectOfType<GlowingDiscWeaponScript>().rigidbody;
+		Engine.Step(1);
+		Assert.Equal(Boss.hpMax - 12, Boss.hp);
+		Assert.True(disc.velocity.x < 0, "bounced back: " + disc.velocity);
+	}
 }
