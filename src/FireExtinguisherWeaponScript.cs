@@ -36,7 +36,7 @@ public class FireExtinguisherWeaponScript : SlashWeaponScript
 	/// <summary>
 	/// A touch sprays for the level's time toward it: the spray (the trigger child) goes to the
 	/// touch, the handle turns to it unless the touch is too near, and the extinguisher turns to the
-	/// touch's side when its flip cool-down allows.
+	/// touch's side when its flip cool-down allows. A touch while it sprays only aims it.
 	/// </summary>
 	public override void DoSlash(GameObject iTouchedGO, Vector3 iBeganPos, Vector3 iEndedPos)
 	{
@@ -51,10 +51,13 @@ public class FireExtinguisherWeaponScript : SlashWeaponScript
 		if ( Handle != null && aim.magnitude > minDistanceAwayToRotate )
 			Handle.transform.rotation = Quaternion.Euler(0, 0, Mathf.Atan2(aim.y, aim.x) * Mathf.Rad2Deg);
 		GetComponentInChildren<Collider>().transform.position = iEndedPos;
+		if ( !isSpraying )
+		{
+			sprayTimer = 0;
+			hasCollided = false;
+		}
 		isSpraying = true;
-		sprayTimer = 0;
 		hasStarted = true;
-		hasCollided = false;
 	}
 	
 	/// <summary>

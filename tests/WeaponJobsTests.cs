@@ -59,4 +59,21 @@ public class WeaponJobsTests
 		Assert.Equal(Boss.hpMax - 12, Boss.hp);
 		Assert.True(disc.velocity.x < 0, "bounced back: " + disc.velocity);
 	}
+
+	[Fact]
+	public void TheFireExtinguisherHurtsOncePerSprayWhileTheFingerMoves()
+	{
+		GameStart.NewGame();
+		Buy(WeaponID.FireExtinguisher);
+		Camera camera = Camera.main;
+		Input.SetTouches(new Touch { position = camera.WorldToScreenPoint(Part("Head")), phase = TouchPhase.Began });
+		Engine.Frame();
+		for ( int i = 0; i < 30; i++ )
+		{
+			Input.SetTouches(new Touch { position = camera.WorldToScreenPoint(Part("Head") + Vector3.up * 0.01f * (i % 2)), phase = TouchPhase.Moved });
+			Engine.Frame();
+		}
+		// a one second moving hold: two sprays of half a second at level 0, one hit each
+		Assert.Equal(Boss.hpMax - 6, Boss.hp);
+	}
 }
