@@ -3,8 +3,10 @@ using UnityEngine;
 public class FoodRemainsScript : MonoBehaviour {
 
 	/// <summary>
-	/// Does nothing in this class. Subclasses override it to swap the sprite for the given type
-	/// name.
+	/// Swaps the remains' sprite for the given type name; subclasses may override it.
 	/// </summary>
-	public virtual void changeSprite(string spriteType) {}
+	public virtual void changeSprite(string spriteType)
+	{
+		GetComponentInChildren<tk2dSprite>().SetSprite(spriteType);
+	}
 }

@@ -76,4 +76,17 @@ public class WeaponJobsTests
 		// a one second moving hold: two sprays of half a second at level 0, one hit each
 		Assert.Equal(Boss.hpMax - 6, Boss.hp);
 	}
+
+	[Fact]
+	public void SushiLeavesTheRemainsOfItsKind()
+	{
+		GameStart.NewGame();
+		Buy(WeaponID.Sushi);
+		Tap(AboveHead);
+		Engine.Frame();
+		ExchangelableFoodWeaponScript sushi = Object.FindObjectOfType<ExchangelableFoodWeaponScript>();
+		string remains = sushi.remainsColour[System.Array.IndexOf(sushi.spriteNames, sushi.GetComponentInChildren<tk2dSprite>().spriteName)];
+		Engine.Step(1);
+		Assert.Equal(remains, GameObject.Find("SushiRemains(Clone)").GetComponent<tk2dSprite>().spriteName);
+	}
 }
