@@ -329,9 +329,9 @@ public class GameModel : MonoBehaviour
 
         saveModel.LoadGame();
         isNewGame = saveModel.saveCount == 0;
-        // A new player plays with the weapon the catalog gives for free.
-        if (isNewGame)
-            playerModel.playerInfo.lastSelectedWeapon = weaponModel.allWeaponInfo.Values.First(iWeapon => iWeapon.isUnlocked).weaponID;
+        // A new player plays with the weapon the catalog gives for free, and so does one whose saved weapon has nothing in play.
+        if (isNewGame || !WeaponManagerHandler.HasWeaponManager(playerModel.playerInfo.lastSelectedWeapon))
+            playerModel.playerInfo.lastSelectedWeapon = weaponModel.allWeaponInfo.Values.First(iWeapon => iWeapon.isUnlocked && WeaponManagerHandler.HasWeaponManager(iWeapon.weaponID)).weaponID;
         isGameLoaded = true;
 
         Instantiate(Resources.Load("Prefabs/Timing"));

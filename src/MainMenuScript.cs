@@ -103,10 +103,12 @@ public class MainMenuScript : MonoBehaviour
 	/// <summary>
 	/// A locked weapon is bought for its coins, or assembled from parts on the unique weapon panel;
 	/// pressing the selected weapon upgrades it; any weapon pressed becomes the selected one. Too
-	/// few coins buy nothing.
+	/// few coins buy nothing. A weapon with nothing in play is neither sold nor selected.
 	/// </summary>
 	private void WeaponMenuItemClickedHandler(WeaponID iWeaponID)
 	{
+		if (!WeaponManagerHandler.HasWeaponManager(iWeaponID))
+			return;
 		GameModel gameModel = GameModel.instance;
 		PlayerModel playerModel = gameModel.playerModel;
 		WeaponInfo info = gameModel.weaponModel.allWeaponInfo[iWeaponID];

@@ -50,6 +50,14 @@ public class WeaponManagerHandler : MonoBehaviour {
 		SelectWeapon(GameModel.instance.playerModel.playerInfo.lastSelectedWeapon);
 	}
 	
+	/// <summary>
+	/// Whether the weapon has a manager to play it with; one without is neither sold nor selected.
+	/// </summary>
+	public static bool HasWeaponManager(WeaponID iWeaponID)
+	{
+		return Resources.Load(GHConst.RES_WEAPONS + iWeaponID + "WeaponManager") != null;
+	}
+	
 	public void SelectWeapon(WeaponID iWeaponID)
 	{
 		WeaponManager weaponManager;

@@ -52,8 +52,8 @@ public class TutorialTests
 		GameStart.NewGame();
 		GameStart.player.AddCoins(5000, IncomeType.IAP);
 		GameStart.Press("HUD/OpenMenuButton");
-		WeaponShopTests.Tap(PAGE + "Boomerang");
-		Assert.Equal("The boomerang always comes back.", GameStart.TextAt("HUD/Narrator/Bubble/Text"));
+		WeaponShopTests.Tap(PAGE + "Sushi");
+		Assert.Equal("Sushi, served fast.", GameStart.TextAt("HUD/Narrator/Bubble/Text"));
 		GameStart.Press("HUD/Narrator/Bubble");
 		Assert.Null(GameObject.Find("HUD/Narrator"));
 

@@ -89,4 +89,26 @@ public class WeaponJobsTests
 		Engine.Step(1);
 		Assert.Equal(remains, GameObject.Find("SushiRemains(Clone)").GetComponent<tk2dSprite>().spriteName);
 	}
+
+	[Fact]
+	public void AWeaponWithNothingInPlayIsNotSoldAndASavedSelectionOfOneFallsBack()
+	{
+		GameStart.NewGame();
+		WeaponInfo boomerang = GameModel.instance.weaponModel.allWeaponInfo[WeaponID.Boomerang];
+		GameStart.player.AddCoins(boomerang.costCoin, IncomeType.IAP);
+		GameStart.Press("HUD/OpenMenuButton");
+		WeaponShopTests.Tap("HUD/MainMenu/WeaponsPage/Boomerang");
+		Assert.False(boomerang.isUnlocked);
+		Assert.Equal(boomerang.costCoin, GameStart.player.playerInfo.coins);
+		Assert.Equal(WeaponID.Arrow, GameStart.player.playerInfo.lastSelectedWeapon);
+
+		// a save from before, with such a weapon bought and selected
+		boomerang.UnlockWeapon();
+		GameStart.player.playerInfo.lastSelectedWeapon = WeaponID.Boomerang;
+		GameStart.Restart();
+		Assert.Equal(WeaponID.Arrow, GameStart.player.playerInfo.lastSelectedWeapon);
+		Tap(AboveHead);
+		Engine.Step(1);
+		Assert.Equal(Boss.hpMax - 10, Boss.hp);
+	}
 }

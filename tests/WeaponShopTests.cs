@@ -29,38 +29,38 @@ public class WeaponShopTests
 		GameStart.NewGame();
 		ServerVars serverVars = GameModel.instance.serverVars;
 		GameStart.Press("HUD/OpenMenuButton");
-		WeaponInfo boomerang = Weapon(WeaponID.Boomerang);
-		Assert.Equal("Boomerang", GameStart.TextAt(PAGE + "Boomerang/Name"));
-		Assert.Equal(boomerang.costCoin.ToString(), GameStart.TextAt(PAGE + "Boomerang/CostLabel"));
+		WeaponInfo broomstick = Weapon(WeaponID.BroomstickBluestick);
+		Assert.Equal("Broomstick Bluestick", GameStart.TextAt(PAGE + "BroomstickBluestick/Name"));
+		Assert.Equal(broomstick.costCoin.ToString(), GameStart.TextAt(PAGE + "BroomstickBluestick/CostLabel"));
 		Assert.Equal(serverVars.initialBoostRate, GameStart.player.coinEarnRate);
 
 		// too few coins buy nothing
-		Tap(PAGE + "Boomerang");
-		Assert.False(boomerang.isUnlocked);
+		Tap(PAGE + "BroomstickBluestick");
+		Assert.False(broomstick.isUnlocked);
 
 		List<WeaponLevel> levels = new List<WeaponLevel>();
-		boomerang.updatedWeaponLevelDelegate += level => levels.Add(level);
-		GameStart.player.AddCoins(boomerang.costCoin + 2 * boomerang.costUpgrade, IncomeType.IAP);
-		Tap(PAGE + "Boomerang");
-		Assert.Equal(WeaponLevel.Small, boomerang.weaponLevel);
-		Assert.Equal(WeaponID.Boomerang, GameStart.player.playerInfo.lastSelectedWeapon);
-		Assert.Equal(boomerang.costUpgrade.ToString(), GameStart.TextAt(PAGE + "Boomerang/CostLabel"));
-		Assert.Equal("icon_level_1", GameObject.Find(PAGE + "Boomerang/LevelIcon").GetComponent<tk2dSprite>().spriteName);
+		broomstick.updatedWeaponLevelDelegate += level => levels.Add(level);
+		GameStart.player.AddCoins(broomstick.costCoin + 2 * broomstick.costUpgrade, IncomeType.IAP);
+		Tap(PAGE + "BroomstickBluestick");
+		Assert.Equal(WeaponLevel.Small, broomstick.weaponLevel);
+		Assert.Equal(WeaponID.BroomstickBluestick, GameStart.player.playerInfo.lastSelectedWeapon);
+		Assert.Equal(broomstick.costUpgrade.ToString(), GameStart.TextAt(PAGE + "BroomstickBluestick/CostLabel"));
+		Assert.Equal("icon_level_1", GameObject.Find(PAGE + "BroomstickBluestick/LevelIcon").GetComponent<tk2dSprite>().spriteName);
 
-		Tap(PAGE + "Boomerang");
-		Tap(PAGE + "Boomerang");
+		Tap(PAGE + "BroomstickBluestick");
+		Tap(PAGE + "BroomstickBluestick");
 		Assert.Equal(new[] { WeaponLevel.Small, WeaponLevel.Medium, WeaponLevel.Large }, levels);
-		Assert.Equal("MAX", GameStart.TextAt(PAGE + "Boomerang/CostLabel"));
+		Assert.Equal("MAX", GameStart.TextAt(PAGE + "BroomstickBluestick/CostLabel"));
 		Assert.Equal(0, GameStart.player.playerInfo.coins);
 
 		// a weapon unlocked away from the menu shows NEW until it is pressed
-		WeaponInfo fan = Weapon(WeaponID.Fan);
-		fan.UnlockWeapon();
-		Assert.NotNull(GameObject.Find(PAGE + "Fan/NewIcon"));
-		Tap(PAGE + "Fan");
+		WeaponInfo projectile = Weapon(WeaponID.Projectile);
+		projectile.UnlockWeapon();
+		Assert.NotNull(GameObject.Find(PAGE + "Projectile/NewIcon"));
+		Tap(PAGE + "Projectile");
 		Engine.Frame();
-		Assert.Null(GameObject.Find(PAGE + "Fan/NewIcon"));
-		Assert.Equal(WeaponID.Fan, GameStart.player.playerInfo.lastSelectedWeapon);
+		Assert.Null(GameObject.Find(PAGE + "Projectile/NewIcon"));
+		Assert.Equal(WeaponID.Projectile, GameStart.player.playerInfo.lastSelectedWeapon);
 
 		// three weapons unlocked end the starting boost
 		GameStart.player.UpdateCoinsRate();
@@ -73,9 +73,11 @@ public class WeaponShopTests
 		GameStart.NewGame();
 		const string MENU = "HUD/WeaponCustomizationMenu/";
 		WeaponInfo crab = Weapon(WeaponID.Crab);
-		GameStart.player.AddCoins(crab.costCoin + 50, IncomeType.IAP);
+		GameStart.player.AddCoins(50, IncomeType.IAP);
 		GameStart.Press("HUD/OpenMenuButton");
-		Tap(PAGE + "Crab");
+		// the crab has nothing in play and is not sold: the skin menu is shown for it as a weapon kept from before
+		crab.UnlockWeapon();
+		GameStart.player.playerInfo.lastSelectedWeapon = WeaponID.Crab;
 		GameStart.Press("HUD/MainMenu/EditWeaponButton");
 		Engine.Frame();
 		string icon = MENU + "WeaponIconPlace/WeaponIcon/";
@@ -183,10 +185,13 @@ public class WeaponShopTests
 		Assert.True(tesla.isUnlocked);
 
 		// get it now pays the whole time at the server's ratio and the missing parts, once connected
+		// (on a new game's Tesla: the laser has nothing in play and is not sold)
+		GameStart.NewGame();
+		weaponModel = GameModel.instance.weaponModel;
 		GameStart.Press("HUD/OpenMenuButton");
-		Tap(PAGE + "Laser");
+		Tap(PAGE + "Tesla");
 		ServerVars serverVars = GameModel.instance.serverVars;
-		WeaponInfo laser = Weapon(WeaponID.Laser);
+		WeaponInfo laser = Weapon(WeaponID.Tesla);
 		float cost = laser.assembleTime / serverVars.speedUpCostDiamondRatio * serverVars.getUniqueWeaponNowSpeedUpCostRatio;
 		for (int i = 0; i < GHConst.WEAPON_PARTS_PER_WEAPON; i++)
 			cost += laser.GetWeaponPartCount(i) * weaponModel.allWeaponPartInfo[laser.GetWeaponPart(i)].costDiamond;
