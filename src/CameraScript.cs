@@ -39,9 +39,9 @@ public class CameraScript : MonoBehaviour
     private bool showBorder;
 
     public GameObject[] wallBlood;
-    protected float defaultDestroyTime;
+    protected float defaultDestroyTime = 2f;
     protected float currentBloodLevel;
-    protected float defaultBloodIncremental;
+    protected float defaultBloodIncremental = 1f;
     private bool isWaitingToReset;
     private float maxBloodDuration;
 
@@ -318,26 +318,44 @@ public class CameraScript : MonoBehaviour
 
     public void AddScreenBlood()
     {
+        AddScreenBlood(defaultBloodIncremental);
     }
 
+    /// <summary>
+    /// The blood level rises by the step and a splash of blood sticks on the screen.
+    /// </summary>
     public void AddScreenBlood(float iIncremental)
     {
+        currentBloodLevel += iIncremental;
+        CreateBlood();
     }
 
     private void CreateBlood()
     {
+        CreateBlood(defaultDestroyTime);
     }
 
+    /// <summary>
+    /// At a random point of the screen.
+    /// </summary>
     private void CreateBlood(float idestroyTime)
     {
+        CreateBlood(mainCamera.ViewportToWorldPoint(new Vector3(Random.value, Random.value, 0)), idestroyTime);
     }
 
     private void CreateBlood(Vector3 iPosition)
     {
+        CreateBlood(iPosition, defaultDestroyTime);
     }
 
+    /// <summary>
+    /// One of the wall blood splashes sticks on the screen there for that time.
+    /// </summary>
     private void CreateBlood(Vector3 iPosition, float idestroyTime)
     {
+        GameObject blood = (GameObject)Instantiate(wallBlood[Random.Range(0, wallBlood.Length)], iPosition, Quaternion.identity);
+        AddRemainsToCamera(blood);
+        Destroy(blood, idestroyTime);
     }
 
     public void AddRemainsToCamera(GameObject remainsPrefab, Vector3 iPosition, float randomPosition, Quaternion iRotation, float randomRotation, Vector3 iScale, float randomScale)

@@ -111,4 +111,20 @@ public class WeaponJobsTests
 		Engine.Step(1);
 		Assert.Equal(Boss.hpMax - 10, Boss.hp);
 	}
+
+	[Fact]
+	public void TheGunsShotFliesWithItsTrailAndItsHitsLeaveBulletHolesByTheirChanceAndBloodOnTheCamera()
+	{
+		GameStart.NewGame();
+		Buy(WeaponID.Dredd);
+		Random.seed = 3;
+		Tap(AboveHead);
+		Engine.Frame();
+		Assert.NotNull(Object.FindObjectOfType<DreddWeaponScript>().transform.Find("BulletTrail(Clone)"));
+		Engine.Step(0.3f);
+		Tap(AboveHead);
+		Engine.Step(0.3f);
+		Assert.Single(System.Array.FindAll(Object.FindObjectsOfType<Transform>(), t => t.name == "BulletHole(Clone)" && t.parent.name == "Head"));
+		Assert.Equal(2, System.Array.FindAll(Camera.main.GetComponentsInChildren<Transform>(), t => t.name == "ScreenBlood(Clone)").Length);
+	}
 }

@@ -85,6 +85,7 @@ public class WeaponTests2
 	{
 		GameStart.NewGame();
 		Select(WeaponID.Dredd);
+		Random.seed = 3;
 		DreddWeaponManager gun = Object.FindObjectOfType<DreddWeaponManager>();
 		for ( int i = 0; i < 4; i++ )
 		{
