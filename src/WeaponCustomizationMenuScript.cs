@@ -180,6 +180,9 @@ public class WeaponCustomizationMenuScript : MonoBehaviour
 		weaponIconID = iWeaponID;
 		Object prefab = Resources.Load(GHConst.RES_WEAPONS + iWeaponID + "Icon");
 		currentWeaponIcon = (GameObject)Instantiate(prefab != null ? prefab : Resources.Load(GHConst.RES_WEAPONS + "WeaponIcon"));
+		// The plain icon shows the weapon's sprite, as its menu tile does.
+		if (prefab == null)
+			currentWeaponIcon.GetComponentInChildren<tk2dSprite>().SetSprite(iWeaponID.ToString());
 		currentWeaponIcon.name = "WeaponIcon";
 		currentWeaponIcon.transform.parent = weaponIconTran;
 		currentWeaponIcon.transform.localPosition = Vector3.zero;

@@ -13,16 +13,28 @@ public class WeaponCustomizationSprite : MonoBehaviour
 	
 	protected float textureScale;
 
-	/// <summary>
-	/// mat and texture are not assigned here; subclasses must set mat before texture is set.
-	/// </summary>
 	protected virtual void Start()
 	{
 		SetTextureScale(GHConst.WeaponCustomizationTexRatio);
 	}
 	
+	/// <summary>
+	/// The sprite paints its own renderer, unless a subclass set mat first; the skin's gradient is
+	/// fitted to the texture on it.
+	/// </summary>
+	protected void Initialize()
+	{
+		if(initialized)
+			return;
+		initialized = true;
+		if(mat == null)
+			mat = renderer.material;
+		texture = mat.mainTexture;
+	}
+	
 	public virtual void SetTextureScale(float newScale)
 	{
+		Initialize();
 		textureScale = newScale;
 		// sets the tiling with whats available from gradient sprite
 		if(texture)
@@ -40,6 +52,7 @@ public class WeaponCustomizationSprite : MonoBehaviour
 	
 	public virtual void SetSkin(SkinID iSkin)
 	{
+		Initialize();
 		currentSkin = iSkin;
 		SkinInfo skinData = GameModel.instance.skinModel.allSkinInfo[currentSkin];
 		

@@ -63,20 +63,23 @@ public class WeaponManager : MonoBehaviour
 	public virtual void ReselectWeaponManager()
 	{
 		weaponLevel = GameModel.instance.weaponModel.allWeaponInfo[weaponID].weaponLevel;
-		// A weapon that lives on the manager's object or its children (a slashed one, the whip) is of this kind and level.
-		SetWeaponLevel(gameObject);
+		// A weapon that lives on the manager's object or its children (a slashed one, the whip) is of this kind, level and skin.
+		SetWeaponLevelAndSkin(gameObject);
 	}
 
 	/// <summary>
-	/// Every script of the weapon, its parts in its children too, is of this kind and level.
+	/// Every script of the weapon, its parts in its children too, is of this kind and level, and
+	/// every customization sprite of it wears the weapon's skin.
 	/// </summary>
-	protected void SetWeaponLevel(GameObject iWeaponGO)
+	protected void SetWeaponLevelAndSkin(GameObject iWeaponGO)
 	{
 		foreach ( WeaponScript weaponScript in iWeaponGO.GetComponentsInChildren<WeaponScript>(true) )
 		{
 			weaponScript.weaponID = weaponID;
 			weaponScript.weaponLevel = (int)weaponLevel;
 		}
+		foreach ( WeaponCustomizationSprite sprite in iWeaponGO.GetComponentsInChildren<WeaponCustomizationSprite>(true) )
+			sprite.SetSkin(GameModel.instance.weaponModel.allWeaponInfo[weaponID].skinID);
 	}
 
 	public virtual void WeaponManagerAction(GameObject iTouchedGO, Vector3 iBeganPos, Vector3 iEndedPos, TouchType iTouchType)
@@ -103,7 +106,7 @@ public class WeaponManager : MonoBehaviour
 		else
 			WeaponManagerHandler.RegisterTemporaryWeaponGO(weaponGO);
 		WeaponScript weaponScript = weaponGO.GetComponentInChildren<WeaponScript>();
-		SetWeaponLevel(weaponGO);
+		SetWeaponLevelAndSkin(weaponGO);
 		weaponScript.destroyedDelegate += DestroyWeaponHandler;
 		weaponScript.InitWeaponScript(iPosition, (int)weaponLevel);
 		currentWeaponCount++;

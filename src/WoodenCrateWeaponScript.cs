@@ -111,11 +111,18 @@ public class WoodenCrateWeaponScript : WeaponScript
 	        CreatedObject.transform.rotation = Quaternion.Euler(0, 0, GameModel.instance.skinModel.allSkinInfo[GameModel.instance.weaponModel.allWeaponInfo[weaponID].skinID].rotation);
 			
 			CreatedObject.layer = GHConst.LAYER_ONLY_COLLIDE_WALL;
+			InitializeRemainsCustomization(GameModel.instance.weaponModel.allWeaponInfo[weaponID].skinID, CreatedObject);
 		}
 	}
 	
+	/// <summary>
+	/// The remains wear the crate's skin.
+	/// </summary>
 	public virtual void InitializeRemainsCustomization(SkinID skinID, GameObject remains)
 	{
+		remainsCustomiaztionSprites = remains.GetComponentsInChildren<WeaponCustomizationSprite>(true);
+		foreach(WeaponCustomizationSprite sprite in remainsCustomiaztionSprites)
+			sprite.SetSkin(skinID);
 	}
 	
 	/// <summary>

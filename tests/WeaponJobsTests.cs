@@ -127,4 +127,32 @@ public class WeaponJobsTests
 		Assert.Single(System.Array.FindAll(Object.FindObjectsOfType<Transform>(), t => t.name == "BulletHole(Clone)" && t.parent.name == "Head"));
 		Assert.Equal(2, System.Array.FindAll(Camera.main.GetComponentsInChildren<Transform>(), t => t.name == "ScreenBlood(Clone)").Length);
 	}
+
+	[Fact]
+	public void AnAppliedSkinShowsOnThePreviewAndOnTheWeaponInPlay()
+	{
+		GameStart.NewGame();
+		const string MENU = "HUD/WeaponCustomizationMenu/";
+		Buy(WeaponID.Projectile);
+		for ( int i = 0; i < 4; i++ )
+			GameStart.player.playerInfo.LevelUp();
+		SkinInfo rainbow = GameModel.instance.skinModel.allSkinInfo[SkinID.Rainbow];
+		GameStart.player.AddCoins(rainbow.skinCost, IncomeType.IAP);
+		GameStart.Press("HUD/OpenMenuButton");
+		GameStart.Press("HUD/MainMenu/EditWeaponButton");
+		Engine.Frame();
+		GameStart.Press(MENU + "SpecialTab");
+		WeaponShopTests.Tap(MENU + "SpecialList/Rainbow");
+		GameStart.Press(MENU + "ApplyButton");
+		GameObject preview = GameObject.Find(MENU + "WeaponIconPlace/WeaponIcon/Sprite");
+		Assert.Equal("Projectile", preview.GetComponent<tk2dSprite>().spriteName);
+		Assert.Equal(rainbow.rotation, preview.renderer.material.GetFloat("_Angle"));
+
+		GameStart.Press(MENU + "CloseButton");
+		GameStart.Press("HUD/CloseMenuButton");
+		Tap(AboveHead);
+		Material inPlay = GameObject.Find("Projectile(Clone)/Visuals").renderer.material;
+		Assert.Equal(rainbow.rotation, inPlay.GetFloat("_Angle"));
+		Assert.Equal(new Vector2(rainbow.offsetX, rainbow.offsetY), inPlay.GetTextureOffset(GHConst.kPrimaryGradientMap));
+	}
 }

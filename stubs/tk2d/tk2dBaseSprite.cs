@@ -32,6 +32,14 @@ public class tk2dBaseSprite : MonoBehaviour
 		set { spriteName = collection[value]; }
 	}
 
+	/// <summary>The sprite shows its atlas through its renderer.</summary>
+	void Awake()
+	{
+		Renderer shown = GetComponent<Renderer>();
+		if (shown != null)
+			shown.sharedMaterial = CurrentSprite.material;
+	}
+
 	public int GetSpriteIdByName(string iName)
 	{
 		if (!collection.Contains(iName))
