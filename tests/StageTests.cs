@@ -173,6 +173,7 @@ public class StageTests
 	public void InTibetBirdsFlyOffFishSwimAndTheMonkReactsToAKillThenIdles()
 	{
 		GameStart.NewGame();
+		UnityEngine.Random.seed = 0;
 		StageHandler.instance.InitStagePreload(StageID.TIBET);
 		Engine.Step(1.5f);
 		Assert.Contains(UnityEngine.Object.FindObjectsOfType<StageObjectLWFScript>(), bird => bird.name.StartsWith("Bird") && bird.transform.position.x < -50);

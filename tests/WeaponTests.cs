@@ -371,6 +371,7 @@ public class WeaponTests
 	public void TheDreddGunShootsAStickyBulletFromItsMuzzleThatHurtsThePartItHits()
 	{
 		GameStart.NewGame();
+		Random.seed = 0;
 		Select(WeaponID.Dredd);
 		Assert.Null(GameObject.Find("WeaponManagerHandler(Clone)/DreddWeaponManager(Clone)/Pump1"));
 		Tap(AboveHead);

@@ -84,6 +84,7 @@ public class WeaponTests2
 	public void TheGunTurnsToTheTouchAndFiresItsClipThenReloadsAndAnUpgradeFillsABiggerClip()
 	{
 		GameStart.NewGame();
+		Random.seed = 3;
 		Select(WeaponID.Dredd);
 		DreddWeaponManager gun = Object.FindObjectOfType<DreddWeaponManager>();
 		for ( int i = 0; i < 4; i++ )

@@ -82,7 +82,7 @@ public static class Engine
 		objects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear();
 		hasQuit = false;
 		Time.Reset(); Input.Reset(); Physics.Reset(); Resources.Reset(); PlayerPrefs.Reset();
-		Application.Reset(); Screen.Reset(); Debug.lines.Clear(); Random.seed = 0;
+		Application.Reset(); Screen.Reset(); Debug.lines.Clear(); Random.seed = System.Environment.TickCount;
 	}
 
 	public static void Pause(bool paused) => SendAll("OnApplicationPause", paused, true);
