@@ -111,14 +111,14 @@ public class ObjectiveTests
 		PressRow(panel.containerA);
 		PressRow(panel.containerB);
 		PressRow(panel.containerC);
-		Assert.Equal(ObjectiveID.KILL_WITH_Boomerang, panel.containerC.objectiveID);
+		Assert.Equal(ObjectiveID.KILL_WITH_Dynamite, panel.containerC.objectiveID);
 
 		KillBoss(false);
 		Assert.Equal(0, Info(ObjectiveID.KILL_BOSSES).currentProgress);
-		Assert.Equal(0, Info(ObjectiveID.KILL_WITH_Boomerang).currentProgress);
+		Assert.Equal(0, Info(ObjectiveID.KILL_WITH_Dynamite).currentProgress);
 		Assert.True(Info(ObjectiveID.REACH_MULTIPLIER).currentProgress > 0);
-		WeaponManager.BossDeathDelegate(false, WeaponID.Boomerang, null, false);
-		Assert.Equal(ObjectiveState.COMPLETED, Info(ObjectiveID.KILL_WITH_Boomerang).objectiveState);
+		WeaponManager.BossDeathDelegate(false, WeaponID.Dynamite, null, false);
+		Assert.Equal(ObjectiveState.COMPLETED, Info(ObjectiveID.KILL_WITH_Dynamite).objectiveState);
 
 		Assert.Equal(1, Info(ObjectiveID.REACH_LEVEL).currentProgress);
 		GameStart.player.AddXP(100000);

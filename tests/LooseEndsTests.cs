@@ -1,0 +1,48 @@
+using UnityEngine;
+using Xunit;
+using static WeaponTests;
+
+/// <summary>
+/// Objectives, the intro and the scratch screen: the loose ends a new player met over several launches.
+/// </summary>
+public class LooseEndsTests
+{
+	static ObjectivePanelScript OpenObjectivePanel()
+	{
+		GameStart.Press("HUD/ObjectiveButton");
+		return GameObject.Find("ObjectivePanel(Clone)").GetComponent<ObjectivePanelScript>();
+	}
+
+	[Fact]
+	public void TheWeaponKillObjectiveAdvancesOnlyOnAKillWithItsWeapon()
+	{
+		GameStart.NewGame();
+		GameStart.player.AddDiamonds(100, IncomeType.IAP);
+		ObjectivePanelScript panel = OpenObjectivePanel();
+		foreach (ObjectiveContainerScript row in new[] { panel.containerA, panel.containerB, panel.containerC })
+			Assert.True(row.collectButton.Press());
+		Engine.Frame();
+		GameStart.Press("ObjectivePanel(Clone)/CloseButton");
+		ObjectiveInfo objective = ObjectiveModel.instance.GetObjectiveInfo(ObjectiveID.KILL_WITH_Dynamite);
+		Assert.Equal(ObjectiveState.ACTIVE, objective.objectiveState);
+
+		Select(WeaponID.Arrow);
+		for (int i = 0; i < 20 && !Boss.isDead; i++)
+		{
+			Tap(AboveHead);
+			Engine.Step(0.5f);
+		}
+		Assert.True(Boss.isDead);
+		Assert.Equal(0, objective.currentProgress);
+
+		GameStart.Restart();
+		objective = ObjectiveModel.instance.GetObjectiveInfo(ObjectiveID.KILL_WITH_Dynamite);
+		Select(WeaponID.Dynamite);
+		for (int i = 0; i < 20 && !Boss.isDead; i++)
+		{
+			Tap(AboveHead);
+			Engine.Step(1.5f);
+		}
+		Assert.Equal(ObjectiveState.COMPLETED, objective.objectiveState);
+	}
+}
