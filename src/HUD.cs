@@ -184,6 +184,11 @@ public class HUD : MonoBehaviour
 		bossCustomizationMenuGO.SetActive(false);
 		closeMenuButton.gameObject.SetActive(false);
 		HideCompleteIcon();
+		// An objective completed before the last launch still waits to be collected.
+		ObjectiveModel objectiveModel = GameModel.instance.objectiveModel;
+		foreach (ObjectiveID objective in new ObjectiveID[] { objectiveModel.objectiveA, objectiveModel.objectiveB, objectiveModel.objectiveC })
+			if (objective != ObjectiveID.NONE && objectiveModel.GetObjectiveInfo(objective).objectiveState == ObjectiveState.COMPLETED)
+				ShowCompleteIcon(objective);
 		HideReplayButton();
 		HideEveryplayButton();
 		HideInstantCrownBossButton();

@@ -45,4 +45,15 @@ public class LooseEndsTests
 		}
 		Assert.Equal(ObjectiveState.COMPLETED, objective.objectiveState);
 	}
+
+	[Fact]
+	public void ACompletedObjectiveShowsTheCompleteIconAgainAfterARestart()
+	{
+		GameStart.NewGame();
+		for (int i = 0; i < 3; i++)
+			WeaponManager.BossDeathDelegate(false, WeaponID.Arrow, null, false);
+		Assert.NotNull(GameObject.Find("HUD/ObjectiveButton/CompleteIcon"));
+		GameStart.Restart();
+		Assert.NotNull(GameObject.Find("HUD/ObjectiveButton/CompleteIcon"));
+	}
 }
