@@ -82,7 +82,8 @@ public class ObjectiveContainerScript : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Pays the rewards; once the reward alert is over the panel brings in the next objective.
+	/// Pays the rewards; once the reward alert is over the panel brings in the next objective, unless
+	/// the panel was closed first.
 	/// </summary>
 	void ContainerCollectHandler()
 	{
@@ -90,7 +91,7 @@ public class ObjectiveContainerScript : MonoBehaviour
 		objectivePanel.DenyCollection();
 		collectButton.gameObject.SetActive(false);
 		SoundManager.PlaySound(SoundEnum.SuperReward, gameObject, true);
-		Timing.instance.AddTimer(0.5f, () => objectiveModel.ObjectiveContainerRewardAlertOffDelegate(panelSpot));
+		StartCoroutine(Timing.instance.WaitSeconds(0.5f, () => objectiveModel.ObjectiveContainerRewardAlertOffDelegate(panelSpot)));
 	}
 	
 	void ContainerSkipHandler()

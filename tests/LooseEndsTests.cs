@@ -56,4 +56,17 @@ public class LooseEndsTests
 		GameStart.Restart();
 		Assert.NotNull(GameObject.Find("HUD/ObjectiveButton/CompleteIcon"));
 	}
+
+	[Fact]
+	public void ClosingTheObjectivePanelRightAfterACollectEndsCleanly()
+	{
+		GameStart.NewGame();
+		for (int i = 0; i < 3; i++)
+			WeaponManager.BossDeathDelegate(false, WeaponID.Arrow, null, false);
+		Assert.True(OpenObjectivePanel().containerA.collectButton.Press());
+		GameStart.Press("ObjectivePanel(Clone)/CloseButton");
+		Engine.Step(1f);
+		Assert.Null(GameObject.Find("ObjectivePanel(Clone)"));
+		Assert.Equal(ObjectiveID.REACH_LEVEL, OpenObjectivePanel().containerA.objectiveID);
+	}
 }
