@@ -113,10 +113,14 @@ public class ObjectivePanelScript : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// How many objectives are done, as a count and as the fill of the bar.
+	/// How many objectives are done, as a count and as the fill of the bar; a full bar unlocks the
+	/// secret stage.
 	/// </summary>
 	void UpdateUnlockBar()
 	{
+		StageInfo secretStage = GameModel.instance.stageModel.GetStageInfo(StageID.SECRET);
+		if (objectiveModel.numCollectedObjective >= objectiveModel.totalNumObjective && secretStage.stageState != StageState.UNLOCKED)
+			GameModel.instance.stageModel.UnlockStage(secretStage);
 		collectedCount.Text = objectiveModel.numCollectedObjective + "/" + objectiveModel.totalNumObjective;
 		collectedLabel.Text = Localization.Localize("OBJECTIVE_PANEL_COLLECTED");
 		unlockSecretStageText.Text = Localization.Localize("OBJECTIVE_PANEL_UNLOCK_SECRET_STAGE");

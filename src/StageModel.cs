@@ -88,6 +88,18 @@ public class StageModel : MonoBehaviour
 	}
 	
 	/// <summary>
+	/// The stage is unlocked, whether its construction is over or it was never built, and saved.
+	/// </summary>
+	public void UnlockStage( StageInfo iStageInfo )
+	{
+		allArrivingStages.Remove(iStageInfo);
+		iStageInfo.UnlockAfterConstruction();
+		GameModel.instance.saveModel.SetNeedToSaveStageModel();
+		if (doneArrivingStageDelegate != null)
+			doneArrivingStageDelegate(iStageInfo);
+	}
+	
+	/// <summary>
 	/// Each second: a stage whose construction time is over is unlocked, the others show the time left.
 	/// </summary>
 	private void CheckArrivalStatus()
@@ -98,13 +110,7 @@ public class StageModel : MonoBehaviour
 			StageInfo info = allArrivingStages[i];
 			TimeSpan left = info.constructionStartTime + info.constructionDuration - now;
 			if (left <= TimeSpan.Zero)
-			{
-				allArrivingStages.RemoveAt(i);
-				info.UnlockAfterConstruction();
-				GameModel.instance.saveModel.SetNeedToSaveStageModel();
-				if (doneArrivingStageDelegate != null)
-					doneArrivingStageDelegate(info);
-			}
+				UnlockStage(info);
 			else if (updateStageArrivalTimerDelegate != null)
 			{
 				left = TimeSpan.FromSeconds(Math.Ceiling(left.TotalSeconds));

@@ -69,4 +69,23 @@ public class LooseEndsTests
 		Assert.Null(GameObject.Find("ObjectivePanel(Clone)"));
 		Assert.Equal(ObjectiveID.REACH_LEVEL, OpenObjectivePanel().containerA.objectiveID);
 	}
+
+	[Fact]
+	public void TheFullUnlockBarUnlocksTheSecretStage()
+	{
+		GameStart.NewGame();
+		GameStart.player.AddDiamonds(1000, IncomeType.IAP);
+		ObjectivePanelScript panel = OpenObjectivePanel();
+		while (panel.containerA != null)
+		{
+			Assert.True(panel.containerA.collectButton.Press());
+			Engine.Frame();
+		}
+		Assert.True(panel.containerB.collectButton.Press());
+		Assert.Equal(StageState.LOCKED, GameModel.instance.stageModel.GetStageInfo(StageID.SECRET).stageState);
+		Assert.True(panel.containerC.collectButton.Press());
+		Assert.Equal("11/11", panel.collectedCount.Text);
+		GameStart.Restart();
+		Assert.Equal(StageState.UNLOCKED, GameModel.instance.stageModel.GetStageInfo(StageID.SECRET).stageState);
+	}
 }
