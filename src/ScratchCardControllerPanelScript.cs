@@ -582,7 +582,7 @@ public partial class ScratchCardControllerPanelScript : MonoBehaviour
 
 	IEnumerator DoFinishedScratchCard()
 	{
-		// Yielding 0 waits one frame before the next-card buttons are turned back on.
+		// Yielding 0 waits one frame before the next-card and close buttons are turned back on.
 		yield return 0;
 		
 		(nextCardButtonTrail as StarTrailScript).particleSystem.enableEmission = true;
@@ -591,6 +591,11 @@ public partial class ScratchCardControllerPanelScript : MonoBehaviour
 			
 		nextCardArrowButton.enabled = true;
 		nextCardArrowButton.collider.enabled = true;
+		
+		// The card is paid, so the player may leave again.
+		closeButton.collider.enabled = true;
+		bigCloseButton.GetComponent<tk2dButton>().enabled = true;
+		bigCloseButton.GetComponent<tk2dButton>().collider.enabled = true;
 	
 		GameModel.instance.playerModel.playerInfo.ftuxSkipBuyCard = true;
 		

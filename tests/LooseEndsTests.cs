@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 using static WeaponTests;
@@ -87,5 +88,29 @@ public class LooseEndsTests
 		Assert.Equal("11/11", panel.collectedCount.Text);
 		GameStart.Restart();
 		Assert.Equal(StageState.UNLOCKED, GameModel.instance.stageModel.GetStageInfo(StageID.SECRET).stageState);
+	}
+
+	[Fact]
+	public void TheScratchScreensCloseButtonRefusesPressesUntilTheCardIsPaid()
+	{
+		const string SCREEN = "ScratchCardScreen(Clone)";
+		GameStart.NewGame();
+		GameStart.player.playerInfo.scratchCardLeft = 1;
+		GameStart.Press("HUD/ScratchCardButton");
+		GameStart.Press(SCREEN + "/BuyScratchButton");
+		Engine.Frame();
+		tk2dButton close = GameObject.Find(SCREEN + "/CloseButton").GetComponent<tk2dButton>();
+		Assert.False(close.Press());
+		ScratchCardPanelScript card = GameObject.Find(SCREEN).GetComponent<ScratchCardControllerPanelScript>().scratchCards.Single(c => c.gameObject.activeInHierarchy);
+		foreach (ScratcherScript pad in card.scratchPads.Take(3))
+		{
+			Input.SetTouches(Enumerable.Range(0, 400).Select(k => new Touch { phase = TouchPhase.Moved, position = pad.viewCamera.WorldToScreenPoint(pad.transform.position + new Vector3(k % 20 * 4 - 38, k / 20 * 4 - 38, 0)) }).ToArray());
+			Engine.Frame();
+		}
+		Input.SetTouches();
+		Assert.False(close.Press());
+		Engine.Step(3.5f);
+		GameStart.Press(SCREEN + "/CloseButton");
+		Assert.Null(GameObject.Find(SCREEN));
 	}
 }

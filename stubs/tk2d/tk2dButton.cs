@@ -23,10 +23,10 @@ public class tk2dButton : MonoBehaviour
 		isInputDeactivated = iDeactivated;
 	}
 
-	/// <summary>A finger lands on the button; nothing happens while it is hidden, switched off or its input is off.</summary>
+	/// <summary>A finger lands on the button; nothing happens while it is hidden, switched off, its collider is off or its input is off.</summary>
 	public bool Down()
 	{
-		if (isInputDeactivated || !enabled || !gameObject.activeInHierarchy)
+		if (isInputDeactivated || !enabled || !gameObject.activeInHierarchy || (collider != null && !collider.enabled))
 			return false;
 		if (ButtonDownEvent != null)
 			ButtonDownEvent(this);
