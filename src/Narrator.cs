@@ -686,9 +686,9 @@ public class Narrator : MonoBehaviour
 		joystick.OnPress += bubbleButton.FireOnClick;
 		joystick.OnRelease += bubbleButton.FireOnClick;
 
-		// Each of these handlers removes itself when it fires, so every step runs once.
+		// Each of these handlers removes itself when it fires, so every step runs once; the menu
+		// button's step comes after the heart button's.
 		hud.heartMenuButton.OnClick += introTutorialResetButtonDelegate;
-		hud.openMenuButton.OnClick += introTutorialHudOpenButtonDelegate;
 	}
 	
 	public void DoReviveTutorial()
@@ -765,6 +765,7 @@ public class Narrator : MonoBehaviour
 	private void introTutorialResetButtonDelegate(tk2dButton iSender)
 	{
 		hud.heartMenuButton.OnClick -= introTutorialResetButtonDelegate;
+		hud.openMenuButton.OnClick += introTutorialHudOpenButtonDelegate;
 
 		hasPressedResetButton = true;
 
@@ -851,6 +852,7 @@ public class Narrator : MonoBehaviour
 					return;
 				}
 				
+				Vector3 originalLocalPos = scratchButton.gameObject.transform.localPosition;
 				Vector3 replacementLocalPos = new Vector3(75, 0f, -100f);
 				
 				scratchButton.gameObject.transform.localPosition = replacementLocalPos;
@@ -871,13 +873,18 @@ public class Narrator : MonoBehaviour
 					spriteAnim.Play();
 				}
 				
-				// This anonymous handler cannot be removed later with -=.
-				hud.scratchCardButton.OnClick += (tk2dButton iSender) =>
+				// Leaving the scratch screen by either close button gives the icon back its place and
+				// undoes the highlight; the handler goes with the screen.
+				tk2dButton.ButtonHandlerDelegate leaveScratchScreen = (tk2dButton iSender) =>
 				{
 					hud.tapTarget.transform.parent = transform;
+					scratchButton.gameObject.transform.localPosition = originalLocalPos;
 					
 					unhighlightAll();
 				};
+				ScratchCardControllerPanelScript scratchScreen = FindObjectOfType<ScratchCardControllerPanelScript>();
+				scratchScreen.closeButton.OnClick += leaveScratchScreen;
+				scratchScreen.bigCloseButton.GetComponent<tk2dButton>().OnClick += leaveScratchScreen;
 				
 				DoScratchCardTutorial();
 			});

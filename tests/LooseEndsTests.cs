@@ -113,4 +113,27 @@ public class LooseEndsTests
 		GameStart.Press(SCREEN + "/CloseButton");
 		Assert.Null(GameObject.Find(SCREEN));
 	}
+
+	[Fact]
+	public void TheIntroTakesTheMenuButtonOnlyAfterTheHeartAndLeavingTheScratchScreenGivesTheHUDBack()
+	{
+		GameStart.FirstLaunch();
+		Vector3 scratchIconAt = HUD.instance.scratchCardButton.transform.localPosition;
+		GameStart.Press("HUD/OpenMenuButton");
+		GameStart.Press("HUD/CloseMenuButton");
+		Engine.Step(0.5f);
+		Assert.Null(GameObject.Find("ScratchCardButton/TutorialArrow(Clone)"));
+		Assert.NotNull(GameObject.Find("HUD/OpenMenuButton"));
+
+		GameStart.Press("HeartButton");
+		GameStart.Press("AlertPanel(Clone)/NoButton");
+		GameStart.Press("OpenMenuButton");
+		Engine.Step(0.5f);
+		GameStart.Press("ScratchCardButton");
+		Engine.Step(0.1f);
+		GameStart.Press("ScratchCardScreen(Clone)/CloseButton");
+		Assert.Null(GameObject.Find("TutorialBlocker(Clone)"));
+		Assert.Equal(scratchIconAt, GameObject.Find("HUD/ScratchCardButton").transform.localPosition);
+		Assert.NotNull(GameObject.Find("HUD/OpenMenuButton"));
+	}
 }

@@ -40,7 +40,7 @@ public class TutorialTests
 		Assert.Null(GameObject.Find("HUD/Narrator"));
 		Assert.Equal("OK", hud.rightWay.yesButtonText.Text);
 
-		GameStart.Press("ScratchCardButton");
+		GameStart.Press("ScratchCardScreen(Clone)/CloseButton");
 		Assert.Null(GameObject.Find("TutorialBlocker(Clone)"));
 		Assert.NotNull(GameObject.Find("HUD/ScratchCardButton"));
 	}
