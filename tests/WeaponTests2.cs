@@ -84,6 +84,7 @@ public class WeaponTests2
 	public void TheGunTurnsToTheTouchAndFiresItsClipThenReloadsAndAnUpgradeFillsABiggerClip()
 	{
 		GameStart.NewGame();
+		Random.seed = 3;
 		Select(WeaponID.Dredd);
 		Random.seed = 3;
 		DreddWeaponManager gun = Object.FindObjectOfType<DreddWeaponManager>();
