@@ -86,7 +86,6 @@ public class WeaponTests2
 		GameStart.NewGame();
 		Random.seed = 3;
 		Select(WeaponID.Dredd);
-		Random.seed = 3;
 		DreddWeaponManager gun = Object.FindObjectOfType<DreddWeaponManager>();
 		for ( int i = 0; i < 4; i++ )
 		{
