@@ -12,6 +12,14 @@ public class PanelModel : MonoBehaviour
 	public GameObject alertPanelPrefab;
 
 	/// <summary>
+	/// Whether a dialog it showed is still open.
+	/// </summary>
+	public static bool isShowingPanel
+	{
+		get { return allPanels != null && allPanels.Exists(panel => panel != null); }
+	}
+
+	/// <summary>
 	/// Opens a dialog with a title, a text and its yes and no buttons; without a no text the no
 	/// button is hidden. Panels already closed are let go once more than the threshold were shown.
 	/// </summary>

@@ -5,7 +5,8 @@ using UnityEngine;
 /// with a ray from the game camera, and hands its start, moves and end to the selected weapon
 /// through WeaponManagerHandler.WeaponAction, in world points on the boss's plane. A touch that
 /// begins on a stage drop collects it; one on a draggable object drags it, one on a stage object
-/// goes to that object instead of the weapon. Touches are ignored while a menu covers the playfield.
+/// goes to that object instead of the weapon. Touches are ignored while a menu, a panel or a dialog
+/// covers the playfield, and while the game is paused.
 /// </summary>
 public class TouchHandler : MonoBehaviour
 {
@@ -20,6 +21,11 @@ public class TouchHandler : MonoBehaviour
 	private bool isTouching;
 	private DraggableObject touchedDraggable;
 	private StageObjectScript touchedStageObject;
+	/// <summary>
+	/// The panels that cover the playfield while they are open.
+	/// </summary>
+	private static readonly System.Type[] blockingPanels = { typeof(OptionPanelScript), typeof(ObjectivePanelScript), typeof(ScratchCardControllerPanelScript),
+		typeof(LevelUpPanelScript), typeof(NewBossPanelScript), typeof(FundingPanelScript), typeof(LockedCustomizationPanelScript) };
 
 	void Update()
 	{
@@ -30,7 +36,8 @@ public class TouchHandler : MonoBehaviour
 			return;
 		if ( touch.phase == TouchPhase.Began )
 		{
-			if ( HUD.isMainMenuOpen || HUD.isWeaponCustomizationMenuOpen || HUD.isBossCustomizationMenuOpen )
+			if ( HUD.isMainMenuOpen || HUD.isWeaponCustomizationMenuOpen || HUD.isBossCustomizationMenuOpen || GameModel.isPaused
+				|| PanelModel.isShowingPanel || System.Array.Exists(blockingPanels, type => FindObjectOfType(type) != null) )
 				return;
 			beganPos = WorldPoint(touch.position, out touchedGO);
 			StageDropItemScript drop = touchedGO != null ? touchedGO.GetComponentInParent<StageDropItemScript>() : null;

@@ -20,7 +20,11 @@ public static class GameStart
 	public static GameModel NewGame()
 	{
 		FirstLaunch();
-		return Restart();
+		Restart();
+		// the office's intro holds the game paused for a moment; the player waits it out
+		while ( GameModel.isPaused )
+			Engine.Frame();
+		return GameModel.instance;
 	}
 
 	/// <summary>

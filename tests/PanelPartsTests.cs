@@ -71,7 +71,7 @@ public class PanelPartsTests
 		GameStart.NewGame();
 		GameStart.Press("HUD/HeartButton");
 		GameStart.Press("AlertPanel(Clone)/NoButton");
-		AudioSource click = SoundManager.instance.GetComponent<AudioSource>();
+		AudioSource click = System.Array.Find(SoundManager.instance.GetComponents<AudioSource>(), source => source.clip.name == "ButtonClick");
 		Assert.Equal("ButtonClick", click.clip.name);
 		Assert.True(click.isPlaying);
 		Assert.Equal(SoundManager.soundVolumeAtMic, click.volume);

@@ -73,7 +73,8 @@ public class StageTests
 	[Fact]
 	public void TheOfficeIntroShowsTapToStartAndADramaticKillMakesTheWorkersReactAndOnePay()
 	{
-		GameStart.NewGame();
+		GameStart.FirstLaunch();
+		GameStart.Restart();
 		Assert.True(GameModel.isPaused);
 		Engine.Step(1.2f);
 		Assert.Equal(StageObjectLWFSprite.Animations.INTRO_DRAW, Sprite("IntroJoe(Clone)").currentAnimation);

@@ -385,6 +385,7 @@ public class WeaponTests
 	public void DynamiteStopsOnTheBossWithItsFuseSparklingAndExplodesAfterItsTimeOrOnceItBurns()
 	{
 		GameStart.NewGame();
+		Engine.Step(4.5f); // the office's intro brings its boss in
 		Select(WeaponID.Dynamite);
 		Tap(AboveHead);
 		Engine.Step(1);
