@@ -121,6 +121,7 @@ public class FontModel : MonoBehaviour
 
     public void SetHUDWeaponIconFont(SpriteText iText)
     {
+        SetFont(iText, cooperFont, cooperMaterial);
     }
 
     public void SetHUDBossIconFont(SpriteText iText)
@@ -250,22 +251,27 @@ public class FontModel : MonoBehaviour
 
     public void SetInventoryPanelTitleFont(SpriteText iText)
     {
+        SetFont(iText, cooperFont, cooperMaterial);
     }
 
     public void SetInventoryPanelBuySellFont(SpriteText iText)
     {
+        SetFont(iText, cooperFont, cooperMaterial);
     }
 
     public void SetUniqueWeaponPanelTitleFont(SpriteText iText)
     {
+        SetFont(iText, cooperFont, cooperMaterial);
     }
 
     public void SetUniqueWeaponPanelSpeedUpGetItNowFont(SpriteText iText)
     {
+        SetFont(iText, cooperFont, cooperMaterial);
     }
 
     public void SetUniqueWeaponPanelRequirementFont(SpriteText iText)
     {
+        SetFont(iText, myriadFont, myriadMaterial);
     }
 
     public void SetUniqueWeaponPanelOwnsFont(SpriteText iText)
@@ -282,6 +288,7 @@ public class FontModel : MonoBehaviour
 
     public void SetNewBossFont(SpriteText iText)
     {
+        SetFont(iText, cooperFont, cooperMaterial);
     }
 
     public void SetReplayFont(SpriteText iText)
@@ -333,14 +340,17 @@ public class FontModel : MonoBehaviour
 
     public void SetWeaponCustomizationPaintFont(SpriteText iText)
     {
+        SetFont(iText, cooperFont, cooperMaterial);
     }
 
     public void SetWeaponCustomizationFREEFont(SpriteText iText)
     {
+        SetFont(iText, cooperFont, cooperMaterial);
     }
 
     public void SetWeaponCustomizationWeaponNotEditableFont(SpriteText iText)
     {
+        SetFont(iText, myriadFont, myriadMaterial);
     }
 
     public void SetScratchCardBuyFont(SpriteText iText)

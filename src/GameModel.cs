@@ -126,7 +126,7 @@ public class GameModel : MonoBehaviour
     }
 
     /// <summary>
-    /// Starts false; the options panel's push toggle changes it.
+    /// Off until the options panel's push toggle turns it on; kept over a restart.
     /// </summary>
     private static bool mAllowNotification;
     public static bool allowNotification
@@ -339,6 +339,8 @@ public class GameModel : MonoBehaviour
         isMuted = PlayerPrefs.GetInt("Sound", 1) != 1;
         bossVoiceVolume = PlayerPrefs.GetInt("BossVoice", 1) == 1 ? 1f : 0f;
         bossTalkBubbleIsOn = PlayerPrefs.GetInt("BossTalkBubble", 1) == 1;
+        allowNotification = PlayerPrefs.GetInt("Push", 0) == 1;
+        language = (Language)PlayerPrefs.GetInt("Language", (int)Language.EN);
         Instantiate(Resources.Load("Prefabs/HUD")).name = "HUD";
         new GameObject("EveryplayManager").AddComponent<EveryplayManager>();
         Instantiate(Resources.Load("Prefabs/BossHandler"));

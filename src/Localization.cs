@@ -4,14 +4,15 @@ using LitJson;
 
 /// <summary>
 /// The game's texts in each language, read from Documents/Localization: one table of keys and texts
-/// for each Language. A key that the current language lacks is shown as itself.
+/// for each Language. A key that the current language lacks gives its English text, or itself
+/// when English lacks it too.
 /// </summary>
 public static class Localization
 {
 	private static Dictionary<string, Dictionary<string, string>> tables;
 
 	/// <summary>
-	/// The text of the key in GameModel.language.
+	/// The text of the key in GameModel.language, or else in English.
 	/// </summary>
 	public static string Localize(string iKey)
 	{
@@ -21,6 +22,8 @@ public static class Localization
 		Dictionary<string, string> table;
 		string text;
 		if (tables.TryGetValue(GameModel.language.ToString(), out table) && table.TryGetValue(iKey, out text))
+			return text;
+		if (tables[Language.EN.ToString()].TryGetValue(iKey, out text))
 			return text;
 		return iKey;
 	}

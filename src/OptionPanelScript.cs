@@ -389,6 +389,7 @@ public class OptionPanelScript : MonoBehaviour
 		if(pushButtonText.IsVisible())
 		{
 			GameModel.allowNotification = true;
+			PlayerPrefs.SetInt("Push", 1);
 			
 			pushButtonText.Hide(true);
 			pushButtonText2.Hide(false);
@@ -398,6 +399,7 @@ public class OptionPanelScript : MonoBehaviour
 		else
 		{
 			GameModel.allowNotification = false;
+			PlayerPrefs.SetInt("Push", 0);
 			
 			pushButtonText.Hide(false);
 			pushButtonText2.Hide(true);
@@ -569,10 +571,12 @@ public class OptionPanelScript : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Puts the panel's texts in the language, each in that language's font.
+	/// Puts the panel's texts in the language, each in that language's font, and keeps the language
+	/// for the next launch.
 	/// </summary>
 	void UpdateLanguage(Language iLanguage)
 	{
+		PlayerPrefs.SetInt("Language", (int)iLanguage);
 		panelTitle.Text = Localization.Localize("OPTION_PANEL_TITLE");
 		rateButtonText.Text = Localization.Localize("OPTION_PANEL_RATE");
 		rateButtonText2.Text = Localization.Localize("OPTION_PANEL_RATE_CONFIRM");

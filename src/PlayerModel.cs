@@ -110,7 +110,7 @@ public class PlayerModel : MonoBehaviour
 	
 	public void AddCoinsViaWeapon(float iTotalCoins)
 	{
-		AddCoins(iTotalCoins * coinEarnRate, IncomeType.BOSS_KILL);
+		AddCoins(iTotalCoins * coinEarnRate * (float)playerInfo.multiplier, IncomeType.BOSS_KILL);
 	}
 	
 	/// <summary>

@@ -1,7 +1,8 @@
 /*
  * Tracks playing sounds and music in maps from AudioSource to channel data, with a single global
- * mute for sound effects. SetSoundMute sets every tracked sound source to the muted setting's
- * volume, or back to the volume stored in its channel, and records the mute state. The print
+ * mute for sound effects and music. SetSoundMute sets every tracked sound and music source to the
+ * muted setting's volume, or back to the volume stored in its channel (music to its standard
+ * level), and records the mute state. The print
  * helpers write each tracked source's clip, id and channel details to the debug log.
  */
 using UnityEngine;
@@ -150,6 +151,12 @@ public class SoundManager : MonoBehaviour {
 		source.maxDistance = iMaxDistance;
 		source.loop = iLoop;
 		source.Play();
+
+		SoundChannel channel = new SoundChannel();
+		channel.volume = soundVolumeAtMic * iVolume;
+		channel.clipName = iClip.name;
+		channel.looped = iLoop;
+		allSounds[source] = channel;
 	}
 
 	/// <summary>
@@ -189,8 +196,11 @@ public class SoundManager : MonoBehaviour {
 				keyset.Key.volume = keyset.Value.volume;
 			}
 		}
+		foreach (AudioSource music in allMusic.Keys)
+			music.volume = iMuted ? 0 : musicVolumeAtMic;
 		
 		globalMuteSounds = iMuted;
+		globalMuteMusic = iMuted;
 	}
 	
 	protected void PrintAllMusic()
