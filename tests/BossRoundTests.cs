@@ -174,6 +174,7 @@ public class BossRoundTests
 	public void ABossSelectedOnTheBossesPageIsWornAtOnceAndItsShoesStayWhenALegIsHurt()
 	{
 		GameStart.NewGame();
+		GameStart.WaitOutTheOfficeIntro();
 		Random.seed = 1;
 		GameStart.player.AddXP(100);
 		GameStart.player.AddCoins(1200, IncomeType.BOSS_KILL);
@@ -193,6 +194,7 @@ public class BossRoundTests
 		Assert.Equal("Loafers", shoes.movie.currentClip);
 		GameStart.Press("HUD/CloseMenuButton");
 		WeaponTests.Select(WeaponID.Dredd);
+		GameStart.CloseLevelUpPanels();
 		for ( int i = 0; i < 5 && Boss.BodyDamageLevel(BodyPartType.LEFT_LEG) == 0; i++ )
 		{
 			WeaponTests.Tap(WeaponTests.Part("LeftLeg"));

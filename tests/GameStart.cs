@@ -28,6 +28,25 @@ public static class GameStart
 	}
 
 	/// <summary>
+	/// The player waits until the office's intro has sprung its boss up beside the tap-to-start button.
+	/// </summary>
+	public static void WaitOutTheOfficeIntro()
+	{
+		while ( GameObject.Find("HUD/TapToStartButton(Clone)") == null )
+			Engine.Frame();
+		Engine.Step(1);
+	}
+
+	/// <summary>
+	/// The player closes the level-up panels that the levels gained opened.
+	/// </summary>
+	public static void CloseLevelUpPanels()
+	{
+		while ( GameObject.Find("LevelUpPanel(Clone)") != null )
+			Press("LevelUpPanel(Clone)/YesButton");
+	}
+
+	/// <summary>
 	/// The game's first launch on a fresh device, where the intro tutorial starts.
 	/// </summary>
 	public static GameModel FirstLaunch()

@@ -35,6 +35,7 @@ public class WeaponJobsTests
 	public void AnUpgradeReachesTheTubeMansArmsAndTheWhip()
 	{
 		GameStart.NewGame();
+		GameStart.WaitOutTheOfficeIntro();
 		BuyUpgraded(WeaponID.Whip);
 		Touch(AboveHead + Vector3.left, AboveHead);
 		Engine.Step(1);
@@ -94,6 +95,7 @@ public class WeaponJobsTests
 	public void AWeaponWithNothingInPlayIsNotSoldAndASavedSelectionOfOneFallsBack()
 	{
 		GameStart.NewGame();
+		GameStart.WaitOutTheOfficeIntro();
 		WeaponInfo boomerang = GameModel.instance.weaponModel.allWeaponInfo[WeaponID.Boomerang];
 		GameStart.player.AddCoins(boomerang.costCoin, IncomeType.IAP);
 		GameStart.Press("HUD/OpenMenuButton");
@@ -106,6 +108,7 @@ public class WeaponJobsTests
 		boomerang.UnlockWeapon();
 		GameStart.player.playerInfo.lastSelectedWeapon = WeaponID.Boomerang;
 		GameStart.Restart();
+		GameStart.WaitOutTheOfficeIntro();
 		Assert.Equal(WeaponID.Arrow, GameStart.player.playerInfo.lastSelectedWeapon);
 		Tap(AboveHead);
 		Engine.Step(1);
@@ -132,6 +135,7 @@ public class WeaponJobsTests
 	public void AnAppliedSkinShowsOnThePreviewAndOnTheWeaponInPlay()
 	{
 		GameStart.NewGame();
+		GameStart.WaitOutTheOfficeIntro();
 		const string MENU = "HUD/WeaponCustomizationMenu/";
 		Buy(WeaponID.Projectile);
 		for ( int i = 0; i < 4; i++ )
@@ -150,6 +154,7 @@ public class WeaponJobsTests
 
 		GameStart.Press(MENU + "CloseButton");
 		GameStart.Press("HUD/CloseMenuButton");
+		GameStart.CloseLevelUpPanels();
 		Tap(AboveHead);
 		Material inPlay = GameObject.Find("Projectile(Clone)/Visuals").renderer.material;
 		Assert.Equal(rainbow.rotation, inPlay.GetFloat("_Angle"));

@@ -386,7 +386,7 @@ public class WeaponTests
 	public void DynamiteStopsOnTheBossWithItsFuseSparklingAndExplodesAfterItsTimeOrOnceItBurns()
 	{
 		GameStart.NewGame();
-		Engine.Step(4.5f); // the office's intro brings its boss in
+		GameStart.WaitOutTheOfficeIntro();
 		Select(WeaponID.Dynamite);
 		Tap(AboveHead);
 		Engine.Step(1);
