@@ -279,5 +279,7 @@ public class StageOfficeScript : StageScript {
 	{
 		WeaponManager.BossDeathDelegate -= BossDeathHandler;
 		Destroy(tapToStartButtonGO);
+		// A stage left while its intro holds the game paused gives the game back.
+		GameModel.PauseGame(false);
 	}
 }

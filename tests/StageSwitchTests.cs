@@ -27,6 +27,24 @@ public class StageSwitchTests
 	}
 
 	[Fact]
+	public void LeavingTheOfficeDuringItsIntroLeavesTheGameUnpaused()
+	{
+		GameStart.NewGame();
+		GameModel.instance.stageModel.GetStageInfo(StageID.RUSSIA).UnlockAfterConstruction();
+		GameStart.Restart();
+		Assert.True(GameModel.isPaused);
+		GameStart.Press("HUD/OpenMenuButton");
+		GameStart.Press("HUD/MainMenu/StagesTab");
+		WeaponShopTests.Tap(PAGE + "RUSSIA");
+		GameStart.Press("HUD/CloseMenuButton");
+		Engine.Step(1);
+		Assert.False(GameModel.isPaused);
+		WeaponTests.Tap(WeaponTests.AboveHead);
+		Engine.Step(1);
+		Assert.True(WeaponTests.Boss.hp < WeaponTests.Boss.hpMax);
+	}
+
+	[Fact]
 	public void ADynamiteKillInTheOfficeMakesAWorkerReactTheOthersCryAndPaysTheCoinsOnTheGroundOncePerReaction()
 	{
 		GameStart.NewGame();
