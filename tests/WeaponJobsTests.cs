@@ -48,20 +48,6 @@ public class WeaponJobsTests
 	}
 
 	[Fact]
-	public void AfterTheOfficeIntroAGlowingDiscHurtsTheBossAndBouncesBack()
-	{
-		GameStart.NewGame();
-		Engine.Step(6.2f);
-		GameStart.Press("HUD/TapToStartButton(Clone)");
-		Buy(WeaponID.GlowingDisc);
-		Tap(AboveHead);
-		Rigidbody disc = Object.FindObjectOfType<GlowingDiscWeaponScript>().rigidbody;
-		Engine.Step(1);
-		Assert.Equal(Boss.hpMax - 12, Boss.hp);
-		Assert.True(disc.velocity.x < 0, "bounced back: " + disc.velocity);
-	}
-
-	[Fact]
 	public void TheFireExtinguisherHurtsOncePerSprayWhileTheFingerMoves()
 	{
 		GameStart.NewGame();

@@ -68,9 +68,10 @@ public class WeaponTests2
 	}
 
 	[Fact]
-	public void AGlowingDiscBouncesOffTheBossKeepingItsSpeedAndHurtsIt()
+	public void AfterTheOfficeIntroAGlowingDiscBouncesOffTheBossKeepingItsSpeedAndHurtsIt()
 	{
 		GameStart.NewGame();
+		GameStart.WaitOutTheOfficeIntro();
 		Select(WeaponID.GlowingDisc);
 		Tap(AboveHead);
 		Rigidbody disc = Object.FindObjectOfType<GlowingDiscWeaponScript>().rigidbody;
