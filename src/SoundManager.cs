@@ -128,12 +128,21 @@ public class SoundManager : MonoBehaviour {
 		source.volume = sharedInstance.globalMuteSounds ? 0f : volume;
 		source.Play();
 
-		SoundChannel channel = new SoundChannel();
-		channel.volume = volume;
-		channel.clipName = iClip.name;
-		channel.looped = false;
-		sharedInstance.allSounds[source] = channel;
+		sharedInstance.TrackSound(source, volume, false);
 		return source;
+	}
+
+	/// <summary>
+	/// Keeps the playing source with its unmuted volume, so that SetSoundMute can silence it and
+	/// bring it back.
+	/// </summary>
+	private void TrackSound(AudioSource iSource, float iVolume, bool iLooped)
+	{
+		SoundChannel channel = new SoundChannel();
+		channel.volume = iVolume;
+		channel.clipName = iSource.clip.name;
+		channel.looped = iLooped;
+		allSounds[iSource] = channel;
 	}
 	
 	/// <summary>
@@ -151,12 +160,7 @@ public class SoundManager : MonoBehaviour {
 		source.maxDistance = iMaxDistance;
 		source.loop = iLoop;
 		source.Play();
-
-		SoundChannel channel = new SoundChannel();
-		channel.volume = soundVolumeAtMic * iVolume;
-		channel.clipName = iClip.name;
-		channel.looped = iLoop;
-		allSounds[source] = channel;
+		TrackSound(source, soundVolumeAtMic * iVolume, iLoop);
 	}
 
 	/// <summary>
