@@ -44,12 +44,14 @@ public class StageScript : MonoBehaviour {
 	private const float BOSS_COUNT_DOWN_TIME = 3f;
 	
 	/// <summary>
-	/// The round begins after the countdown, with the boss brought back if it is gone.
+	/// The round begins after the countdown, with a boss brought in if there is none; one killed
+	/// before it ends stays dead until a heart wakes it.
 	/// </summary>
 	protected IEnumerator BossCountDown()
 	{
 		yield return new WaitForSeconds(BOSS_COUNT_DOWN_TIME);
-		BossHandler.instance.ReviveBoss();
+		if (BossScript.GetBossObject() == null)
+			BossHandler.instance.ReviveBoss();
 	}
 	
 	/// <summary>
