@@ -73,6 +73,7 @@ public class BossScript : MonoBehaviour
 
 	void Start()
 	{
+		curState = BossState.standing;
 		PlayExpression(BossExpression.Normal);
 		Talk("SPAWN");
 	}
@@ -141,7 +142,7 @@ public class BossScript : MonoBehaviour
 		curState = BossState.hit;
 		PlayExpression(BossExpression.Dazzled);
 		PushBoss(iVelocity);
-		Timing.instance.AddTimer(iTime, () => { if ( this != null && !isDead ) { curState = BossState.idle; PlayExpression(BossExpression.Normal); } });
+		Timing.instance.AddTimer(iTime, () => { if ( this != null && !isDead ) { curState = BossState.standing; PlayExpression(BossExpression.Normal); } });
 	}
 
 	/// <summary>
@@ -225,7 +226,7 @@ public class BossScript : MonoBehaviour
 			PlayExpression(BossExpression.Ouch);
 			if ( hitTimer != null )
 				hitTimer.Cancel();
-			hitTimer = Timing.instance.AddTimer(HIT_TIME, () => { if ( this != null && !isDead ) { curState = BossState.idle; PlayExpression(BossExpression.Normal); } });
+			hitTimer = Timing.instance.AddTimer(HIT_TIME, () => { if ( this != null && !isDead ) { curState = BossState.standing; PlayExpression(BossExpression.Normal); } });
 			Talk("HIT");
 		}
 	}

@@ -167,7 +167,7 @@ public class BossRoundTests
 		Assert.Equal(BossState.hit, Boss.curState);
 		Engine.Step(1);
 		Assert.Equal(BossExpression.Normal, WeaponTests.Face);
-		Assert.Equal(BossState.idle, Boss.curState);
+		Assert.Equal(BossState.standing, Boss.curState);
 	}
 
 	[Fact]

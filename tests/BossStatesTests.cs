@@ -29,4 +29,18 @@ public class BossStatesTests
 		Assert.Equal("0", GameStart.TextAt("HUD/HeartButton/HeartText"));
 		Assert.Equal(Boss.hpMax, Boss.hp);
 	}
+
+	[Fact]
+	public void VirusesSentAtTheStandingBossHurtItAndItsFaceComesBackToNormal()
+	{
+		GameStart.NewGame();
+		WeaponTests.Select(WeaponID.VirusRegular);
+		WeaponTests.Tap(Vector3.left * 3);
+		Engine.Step(2);
+		Assert.Equal(Boss.hpMax - 5, Boss.hp);
+		Assert.Equal(BossExpression.Normal, WeaponTests.Face);
+		WeaponTests.Tap(Vector3.left * 3);
+		Engine.Step(2);
+		Assert.Equal(Boss.hpMax - 10, Boss.hp);
+	}
 }
