@@ -12,13 +12,13 @@ public class GunWeaponScript : WeaponScript
 	protected Rigidbody thePhysics;
 
 	/// <summary>
-	/// The shot flies with its trail.
+	/// The shot flies with its trail; a follow-up cloned from a shot in flight keeps the one it came with.
 	/// </summary>
 	protected override void Start()
 	{
 		base.Start();
 		thePhysics = rigidbody;
-		if ( trailPS != null )
+		if ( trailPS != null && trailPSGO == null )
 		{
 			trailPSGO = (GameObject)Instantiate(trailPS, transform.position, transform.rotation);
 			trailPSGO.transform.parent = transform;

@@ -43,4 +43,21 @@ public class BossStatesTests
 		Engine.Step(2);
 		Assert.Equal(Boss.hpMax - 10, Boss.hp);
 	}
+
+	[Fact]
+	public void ADreddFollowUpBulletCarriesOneTrail()
+	{
+		GameStart.NewGame();
+		Random.seed = 0;
+		WeaponTests.Select(WeaponID.Dredd);
+		WeaponTests.Tap(WeaponTests.AboveHead);
+		DreddWeaponScript followUp = null;
+		for ( int i = 0; i < 60 && followUp == null; i++ )
+		{
+			Engine.Frame();
+			followUp = System.Array.Find(Object.FindObjectsOfType<DreddWeaponScript>(), b => b.name.EndsWith("(Clone)(Clone)"));
+		}
+		Assert.NotNull(followUp);
+		Assert.Single(System.Array.FindAll(followUp.GetComponentsInChildren<Transform>(), t => t.name == "BulletTrail(Clone)"));
+	}
 }
