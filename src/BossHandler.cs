@@ -116,6 +116,7 @@ public partial class BossHandler : MonoBehaviour
 		body.useGravity = bossPrefab.rigidbody.useGravity;
 		body.mass = bossPrefab.rigidbody.mass;
 		body.drag = bossPrefab.rigidbody.drag;
+		body.constraints = bossPrefab.rigidbody.constraints;
 	}
 	
 	BossCustomizationProfile nr;

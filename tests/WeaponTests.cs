@@ -299,7 +299,7 @@ public class WeaponTests
 	}
 
 	[Fact]
-	public void AFistMissileHoversOverThePointTouchedThenDropsOnTheBossAndPushesIt()
+	public void AFistMissileHoversOverThePointTouchedThenDropsOnTheBossWhichKeepsToItsPlane()
 	{
 		GameStart.NewGame();
 		Select(WeaponID.FistMissile);
@@ -312,7 +312,7 @@ public class WeaponTests
 		Assert.Null(fist.transform.Find("Glow"));
 		Assert.Equal(Boss.hpMax - 15, Boss.hp);
 		Assert.True(fist.collider.isTrigger);
-		Assert.True(Boss.rigidbody.velocity.z > 0);
+		Assert.Equal(0, Boss.rigidbody.velocity.z);
 	}
 
 	[Fact]
