@@ -2,7 +2,8 @@
 // fixed step; colliders have axis-aligned bounds from their transform; overlapping bounds send
 // OnCollisionEnter/Stay/Exit(Collision) or OnTriggerEnter/Stay/Exit(Collider) to both objects (and to the
 // rigidbody's object). The only collision response: a body's solid collider is pushed back out of a solid
-// collider without a rigidbody (a wall) the way it came in, losing its speed into it. Raycast and
+// collider without a rigidbody (a wall) the way it came in; once its collision is sent with the speed it came
+// in with, it loses what speed it still has into the wall. Raycast and
 // OverlapSphere test the same bounds. A SpringJoint pulls its body toward its connected anchor; other joints
 // are data.
 // Test hook: LayerMask.names, the layer name table (Unity's built-in names by default).
@@ -196,6 +197,7 @@ public static class Physics
 		var bodies = cols.Select(c => c.attachedRigidbody).ToArray();
 		var boxes = cols.Select(c => c.bounds).ToArray();
 		var now = new Dictionary<(Collider, Collider), bool>();
+		var stops = new List<(Rigidbody body, int axis, float side)>();
 		for (int i = 0; i < cols.Count; i++)
 			for (int j = i + 1; j < cols.Count; j++)
 			{
@@ -208,29 +210,32 @@ public static class Physics
 				if (!trigger && (ra == null || ra.isKinematic) && (rb == null || rb.isKinematic)) continue;
 				if (!boxes[i].Intersects(boxes[j])) continue;
 				now[Key(a, b)] = trigger;
-				if (!trigger && (ra == null || rb == null)) PushOut(ra ?? rb, ra == null ? b : a, ra == null ? a : b);
+				if (!trigger && (ra == null || rb == null)) PushOut(ra ?? rb, ra == null ? b : a, ra == null ? a : b, stops);
 			}
 		var before = touching;
 		touching = now;
 		foreach (var p in now) Notify(p.Key.Item1, p.Key.Item2, p.Value, before.ContainsKey(p.Key) ? "Stay" : "Enter");
 		foreach (var p in before)
 			if (!now.ContainsKey(p.Key) && p.Key.Item1 && p.Key.Item2) Notify(p.Key.Item1, p.Key.Item2, p.Value, "Exit");
+		foreach (var (body, axis, side) in stops)
+			if (body.velocity[axis] * side < 0) { var v = body.velocity; v[axis] = 0; body.velocity = v; }
 	}
 
-	// Moves the body back along the axis on which its collider entered the wall, by their overlap.
-	static void PushOut(Rigidbody body, Collider mine, Collider wall)
+	// Moves the body back along the axis on which its collider entered the wall (the one on which it lay furthest out
+	// before this step's move), by their overlap; its speed into the wall is taken after the collision is sent.
+	static void PushOut(Rigidbody body, Collider mine, Collider wall, List<(Rigidbody, int, float)> stops)
 	{
 		Bounds a = mine.bounds, b = wall.bounds;
 		Vector3 overlap = Vector3.Min(a.max, b.max) - Vector3.Max(a.min, b.min);
+		Vector3 before = Vector3.Min(a.max - body.moved, b.max) - Vector3.Max(a.min - body.moved, b.min);
 		int axis = 0;
-		for (int i = 1; i < 3; i++) if (overlap[i] - Math.Abs(body.moved[i]) < overlap[axis] - Math.Abs(body.moved[axis])) axis = i;
+		for (int i = 1; i < 3; i++) if (before[i] < before[axis]) axis = i;
 		if (overlap[axis] <= 0) return;
 		float side = a.center[axis] >= b.center[axis] ? 1 : -1;
 		var p = body.position;
 		p[axis] += overlap[axis] * side;
 		body.position = p;
-		var v = body.velocity;
-		if (v[axis] * side < 0) { v[axis] = 0; body.velocity = v; }
+		stops.Add((body, axis, side));
 	}
 
 	static void Notify(Collider a, Collider b, bool trigger, string when)
