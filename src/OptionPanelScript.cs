@@ -92,16 +92,9 @@ public class OptionPanelScript : MonoBehaviour
 
 	private bool isRequestingForCustomerService = false;
 
-	/// <summary>
-	/// Whether push was on when the panel opened, which decided the two push labels' texts.
-	/// </summary>
-	private bool pushOnAtStart;
-	
 	// Use this for initialization
 	void Start()
 	{
-		pushOnAtStart = GameModel.allowNotification;
-
 		// int.MinValue marks a missing key. A missing key or 1 means on and is written back as 1;
 		// any other stored value is rewritten as 0.
 		int sound = PlayerPrefs.GetInt("Sound", int.MinValue);
@@ -151,18 +144,18 @@ public class OptionPanelScript : MonoBehaviour
 			bossTalkBubbleOffSprite.renderer.enabled = true;
 		}
 
-		// Two labels swap visibility. Which one is visible decides what the next press of the push
-		// button does.
+		// Two labels swap visibility: the first tells push is off, the second that it is on. Which one
+		// is visible decides what the next press of the push button does.
 		if(GameModel.allowNotification)
 		{	
-			pushButtonText.Text = Localization.Localize("OPTION_PANEL_PUSH_ON");
-			pushButtonText2.Text = Localization.Localize("OPTION_PANEL_PUSH_OFF");
+			pushButtonText.Hide(true);
+			pushButtonText2.Hide(false);
 			pushNotificationOffSprite.renderer.enabled = false;
 		}
 		else
 		{
-			pushButtonText.Text = Localization.Localize("OPTION_PANEL_PUSH_OFF");
-			pushButtonText2.Text = Localization.Localize("OPTION_PANEL_PUSH_ON");
+			pushButtonText.Hide(false);
+			pushButtonText2.Hide(true);
 			pushNotificationOffSprite.renderer.enabled = true;
 		}
 		
@@ -580,8 +573,8 @@ public class OptionPanelScript : MonoBehaviour
 		panelTitle.Text = Localization.Localize("OPTION_PANEL_TITLE");
 		rateButtonText.Text = Localization.Localize("OPTION_PANEL_RATE");
 		rateButtonText2.Text = Localization.Localize("OPTION_PANEL_RATE_CONFIRM");
-		pushButtonText.Text = Localization.Localize(pushOnAtStart ? "OPTION_PANEL_PUSH_ON" : "OPTION_PANEL_PUSH_OFF");
-		pushButtonText2.Text = Localization.Localize(pushOnAtStart ? "OPTION_PANEL_PUSH_OFF" : "OPTION_PANEL_PUSH_ON");
+		pushButtonText.Text = Localization.Localize("OPTION_PANEL_PUSH_OFF");
+		pushButtonText2.Text = Localization.Localize("OPTION_PANEL_PUSH_ON");
 
 		FontModel fontModel = GameModel.instance.fontModel;
 		fontModel.SetOptionPanelTitleFont(panelTitle);

@@ -79,7 +79,7 @@ public class OptionsTouchTests
 		GameStart.Restart();
 		Assert.True(GameModel.allowNotification);
 		GameStart.Press("HUD/OptionButton");
-		Assert.Equal("Push: on", GameStart.TextAt("OptionPanel(Clone)/PushButton/Text"));
+		Assert.Equal("Push: on", GameStart.TextAt("OptionPanel(Clone)/PushButton/Text2"));
 	}
 
 	[Fact]
