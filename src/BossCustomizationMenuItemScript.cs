@@ -208,9 +208,9 @@ public class BossCustomizationMenuItemScript : MonoBehaviour
 	/// <param name="ptr">The pointer.</param>
 	void BossCustomizationMenuItemHandler (ref POINTER_INFO ptr)
 	{
-		// Only PRESS events act, and only when a callback is set. The callback runs first, then
-		// the category marker is cleared, the click area disabled, the new icon hidden and, for
-		// BASE, the colour applied.
+		// Only PRESS events act, and only when a callback is set. The callback runs first (the menu
+		// tries the item on the boss and keeps it when it may be worn), then the category marker is
+		// cleared, the click area disabled and the new icon hidden.
 		if (ptr.evt == POINTER_INFO.INPUT_EVENT.PRESS) {
 			if (bossCustomizationMenuItemClickedDelegate != null) {
 				bossCustomizationMenuItemClickedDelegate(info.bossCustomizationCategory, enumIndex);
@@ -218,11 +218,6 @@ public class BossCustomizationMenuItemScript : MonoBehaviour
 				clickArea.enabled = false; // turn it off so that the menu is not clickable for the next 0.2 seconds
 				Timing.instance.AddTimer(0.2f, () => { if (clickArea != null) clickArea.enabled = true; });
 				if(newIconGO != null) HideNewIcon();
-
-				// Only BASE items change the boss immediately.
-				if(info.bossCustomizationCategory == BossCustomizationCategory.BASE) {
-					BossHandler.instance.SetBossBase((BossBaseID)enumIndex);
-				}
 			}
 		}
     }

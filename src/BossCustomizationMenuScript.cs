@@ -54,7 +54,16 @@ public class BossCustomizationMenuScript : MonoBehaviour {
 		foreach (EnumBossCustomizationCategory categoryButton in categoryButtons)
 			categoryButton.GetComponent<tk2dButton>().OnClick += CategoryButtonHandler;
 		GameModel.changedLanguageDelegate += UpdateLanguage;
+		PlayerInfo.updateXPDelegate += UnlockByXP;
 		UpdateLanguage(GameModel.language);
+	}
+
+	/// <summary>
+	/// The picked item's locked tag goes when the player's level unlocks the item.
+	/// </summary>
+	void UnlockByXP(float iXP, string iOldRank, bool iHasLeveledUp, bool iHasNewRank) {
+		if (pickedInfo != null && pickedInfo.isUnlocked)
+			lockedTag.SetActive(false);
 	}
 
 	#region Init When Open
@@ -107,8 +116,8 @@ public class BossCustomizationMenuScript : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Shows the item on the portrait and the boss; a bought one is the boss's from now on, else
-	/// its price (or its lock) shows.
+	/// Shows the item on the portrait and the boss; a bought and unlocked one is the boss's from now
+	/// on, else its price (and its lock) shows.
 	/// </summary>
 	void ItemClickedHandler(BossCustomizationCategory iCategory, int iID) {
 		pickedCategory = iCategory;
@@ -126,7 +135,7 @@ public class BossCustomizationMenuScript : MonoBehaviour {
 			lockedText.Text = Localization.Localize("LOCKED_PANEL_DESCRIPTION").Replace("{0}", pickedInfo.levelToUnlock.ToString());
 			PlayLockedAnim();
 		}
-		if (pickedInfo.isBought) {
+		if (pickedInfo.isBought && pickedInfo.isUnlocked) {
 			HideBuyButton();
 			ApplyItem(currentBCP, iCategory, iID);
 			gm.saveModel.SetNeedToSaveBossModel();
@@ -196,12 +205,14 @@ public class BossCustomizationMenuScript : MonoBehaviour {
     /// </summary>
     /// <param name="iButton">The i button.</param>
     void BuyButtonHandler(tk2dButton iButton) {
-		if (pickedInfo == null || pickedInfo.isBought)
+		if (pickedInfo == null)
 			return;
 		if (!pickedInfo.isUnlocked) {
 			hud.OpenLockedCustomizationPanel(pickedInfo.levelToUnlock, gm.playerModel.playerInfo.rankInfo.levelUpCostDiamonds * (pickedInfo.levelToUnlock - gm.playerModel.playerInfo.level));
 			return;
 		}
+		if (pickedInfo.isBought)
+			return;
 		PlayerModel playerModel = gm.playerModel;
 		// Short of the price, the funding panel offers what is missing and nothing is bought.
 		if (pickedInfo.costDiamond > 0) {
@@ -267,6 +278,7 @@ public class BossCustomizationMenuScript : MonoBehaviour {
 		// Without this removal, the static delegate would keep calling UpdateLanguage on this
 		// destroyed panel. Removing an absent handler does nothing.
 		GameModel.changedLanguageDelegate -= UpdateLanguage;
+		PlayerInfo.updateXPDelegate -= UnlockByXP;
 	}
 
     void UpdateLanguage(Language iLanguage) {

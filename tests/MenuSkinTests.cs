@@ -29,4 +29,35 @@ public class MenuSkinTests
 		Assert.True(GameModel.allowNotification);
 		Assert.Equal("Push: on", GameStart.TextAt("OptionPanel(Clone)/PushButton/Text2"));
 	}
+
+	const string MENU = "HUD/BossCustomizationMenu/";
+
+	static void PressBossItem(string iName)
+	{
+		Assert.True(GameObject.Find(MENU + "ItemList/" + iName).GetComponent<UIButton>().Press());
+		Engine.Frame();
+	}
+
+	[Fact]
+	public void ALockedFreeBossItemShowsTheLockedNoticeAndItsTagGoesWithTheUnlock()
+	{
+		GameStart.NewGame();
+		GameStart.Press("HUD/OpenMenuButton");
+		GameStart.Press("HUD/MainMenu/EditBossButton");
+		GameStart.Press(MENU + "Categories/BASE");
+		PressBossItem("BASE_Heavy");
+		Assert.Equal("Unlocks at level 2", GameStart.TextAt(MENU + "LockedTag/Text"));
+		GameStart.Press(MENU + "BuyButton");
+		Assert.Equal("Unlocks at level 2", GameStart.TextAt("LockedCustomizationPanel(Clone)/Description"));
+		GameStart.Press("LockedCustomizationPanel(Clone)/NeverButton");
+		Assert.Equal(BossBaseID.Standard, GameModel.instance.bossModel.currentSelectedBoss.bossBaseID);
+
+		GameStart.player.AddXP(100);
+		GameStart.CloseLevelUpPanels();
+		Engine.Step(1);
+		Assert.Null(GameObject.Find(MENU + "LockedTag"));
+		PressBossItem("BASE_Heavy");
+		GameStart.Press(MENU + "CloseButton");
+		Assert.Equal(BossBaseID.Heavy, GameModel.instance.bossModel.currentSelectedBoss.bossBaseID);
+	}
 }
