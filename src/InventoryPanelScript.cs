@@ -85,6 +85,7 @@ public class InventoryPanelScript : PanelScript
         {
             GameObject partGO = (GameObject)Instantiate(inventoryWeaponPartGO);
             partGO.name = allWeaponPartIDs[i].ToString();
+            partGO.SetActive(GameModel.instance.weaponModel.IsWeaponPartInPlay(allWeaponPartIDs[i]));
             partGO.transform.parent = transform;
             partGO.transform.localPosition = new Vector3(i % 3 * 1.2f - 1.2f, 1f - i / 3 * 1.2f, 0f);
             inventoryWeaponPart[i] = partGO.GetComponent<InventoryWeaponPart>();

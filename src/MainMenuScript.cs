@@ -59,13 +59,16 @@ public class MainMenuScript : MonoBehaviour
 	}
 
 	/// <summary>
-	/// One tile for each weapon of the catalog on the weapons page, in rows of four.
+	/// One tile for each weapon of the catalog on the weapons page, in rows of four; a weapon with
+	/// nothing in play has none.
 	/// </summary>
 	private void FillWeaponsPage()
 	{
 		int index = 0;
 		foreach (WeaponID weaponID in GameModel.instance.weaponModel.allWeaponInfo.Keys)
 		{
+			if (!WeaponManagerHandler.HasWeaponManager(weaponID))
+				continue;
 			GameObject tile = (GameObject)Instantiate(HUD.instance.prefabWeaponMenuItem);
 			tile.name = weaponID.ToString();
 			tile.transform.parent = tabPages[(int)HUDTab.WEAPONS].transform;
@@ -103,12 +106,10 @@ public class MainMenuScript : MonoBehaviour
 	/// <summary>
 	/// A locked weapon is bought for its coins, or assembled from parts on the unique weapon panel;
 	/// pressing the selected weapon upgrades it; any weapon pressed becomes the selected one. Too
-	/// few coins buy nothing. A weapon with nothing in play is neither sold nor selected.
+	/// few coins buy nothing.
 	/// </summary>
 	private void WeaponMenuItemClickedHandler(WeaponID iWeaponID)
 	{
-		if (!WeaponManagerHandler.HasWeaponManager(iWeaponID))
-			return;
 		GameModel gameModel = GameModel.instance;
 		PlayerModel playerModel = gameModel.playerModel;
 		WeaponInfo info = gameModel.weaponModel.allWeaponInfo[iWeaponID];

@@ -146,7 +146,7 @@ public class WeaponModel : MonoBehaviour
 				for (int p = 0; p < parts.Length; p++)
 					parts[p] = (WeaponPartID)Enum.Parse(typeof(WeaponPartID), (string)entry["parts"][p]);
 				info.SetWeaponParts(parts[0], parts[1], parts[2], counts[0], counts[1], counts[2]);
-				if (!info.isUnlocked && !info.isAssembling)
+				if (!info.isUnlocked && !info.isAssembling && WeaponManagerHandler.HasWeaponManager(info.weaponID))
 					for (int p = 0; p < parts.Length; p++)
 						IncrementWeaponPartNeedCount(parts[p], counts[p]);
 			}
@@ -344,6 +344,19 @@ public class WeaponModel : MonoBehaviour
 	void CloseCollectWeaponNoInternetPanel(PanelScript iPanelScript)
 	{
 		Destroy(iPanelScript.gameObject);
+	}
+
+	/// <summary>
+	/// Whether a weapon with something in play is assembled from the part; the parts of the others
+	/// neither drop nor are sold.
+	/// </summary>
+	public bool IsWeaponPartInPlay(WeaponPartID iWeaponPartID)
+	{
+		foreach (WeaponInfo info in allWeaponInfo.Values)
+			for (int i = 0; info.requiresParts && i < GHConst.WEAPON_PARTS_PER_WEAPON; i++)
+				if (info.GetWeaponPart(i) == iWeaponPartID && WeaponManagerHandler.HasWeaponManager(info.weaponID))
+					return true;
+		return false;
 	}
 
 	/// <summary>

@@ -60,4 +60,23 @@ public class MenuSkinTests
 		GameStart.Press(MENU + "CloseButton");
 		Assert.Equal(BossBaseID.Heavy, GameModel.instance.bossModel.currentSelectedBoss.bossBaseID);
 	}
+
+	[Fact]
+	public void AWeaponWithNothingInPlayHasNoTileAndItsPartsNeitherDropNorAreSold()
+	{
+		GameStart.NewGame();
+		GameStart.Press("HUD/OpenMenuButton");
+		Assert.Null(GameObject.Find("HUD/MainMenu/WeaponsPage/Laser"));
+		Assert.Null(GameObject.Find("HUD/MainMenu/WeaponsPage/Crab"));
+		WeaponShopTests.Tap("HUD/MainMenu/WeaponsPage/Tesla");
+		GameStart.Press("HUD/MainMenu/UniqueWeaponPanel/Requirement/Part0");
+		Assert.NotNull(GameObject.Find("InventoryPanel(Clone)/Cable"));
+		Assert.Null(GameObject.Find("InventoryPanel(Clone)/Lens"));
+
+		GameModel.instance.serverVars.LoadFromJSON("{\"BossWeaponPartDropChance\": 1.0, \"BossWeaponPartDropChanceMax\": 1.0}", false);
+		GameModel.instance.weaponModel.IncrementWeaponPart(WeaponPartID.Cable);
+		Engine.Step(0.5f);
+		Assert.Equal(0f, GameModel.instance.weaponModel.allWeaponPartInfo[WeaponPartID.Lens].dropChance);
+		Assert.True(GameModel.instance.weaponModel.allWeaponPartInfo[WeaponPartID.Coil].dropChance > 0);
+	}
 }

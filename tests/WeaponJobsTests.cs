@@ -83,11 +83,8 @@ public class WeaponJobsTests
 		GameStart.NewGame();
 		GameStart.WaitOutTheOfficeIntro();
 		WeaponInfo boomerang = GameModel.instance.weaponModel.allWeaponInfo[WeaponID.Boomerang];
-		GameStart.player.AddCoins(boomerang.costCoin, IncomeType.IAP);
 		GameStart.Press("HUD/OpenMenuButton");
-		WeaponShopTests.Tap("HUD/MainMenu/WeaponsPage/Boomerang");
-		Assert.False(boomerang.isUnlocked);
-		Assert.Equal(boomerang.costCoin, GameStart.player.playerInfo.coins);
+		Assert.Null(GameObject.Find("HUD/MainMenu/WeaponsPage/Boomerang"));
 		Assert.Equal(WeaponID.Arrow, GameStart.player.playerInfo.lastSelectedWeapon);
 
 		// a save from before, with such a weapon bought and selected

@@ -244,8 +244,8 @@ public class WeaponShopTests
 		Assert.Equal(battery.sellPrice, GameStart.player.playerInfo.coins);
 		Assert.False(GameObject.Find(INVENTORY + "Bottom/SellButton").GetComponent<tk2dButton>().Press());
 
-		GameStart.Press(INVENTORY + "Lens");
-		Assert.Equal("Lens", GameStart.TextAt(INVENTORY + "Bottom/Name"));
+		GameStart.Press(INVENTORY + "Coil");
+		Assert.Equal("Coil", GameStart.TextAt(INVENTORY + "Bottom/Name"));
 		GameStart.Press(INVENTORY + "CloseButton");
 		Assert.Null(GameObject.Find("InventoryPanel(Clone)"));
 	}
@@ -257,23 +257,22 @@ public class WeaponShopTests
 		WeaponModel weaponModel = GameModel.instance.weaponModel;
 		ServerVars serverVars = GameModel.instance.serverVars;
 		Dictionary<WeaponPartID, WeaponPartInfo> parts = weaponModel.allWeaponPartInfo;
-		// Tesla lacks a battery, two coils and a cable; Laser two lenses, a mirror and a crystal
-		Assert.Equal(serverVars.bossWeaponPartDropChance * 2 / 8, parts[WeaponPartID.Coil].dropChance, 5);
-		Assert.Equal(serverVars.bossWeaponPartDropChance / 8, parts[WeaponPartID.Battery].dropChance, 5);
+		// Tesla lacks a battery, two coils and a cable (the laser has nothing in play)
+		Assert.Equal(serverVars.bossWeaponPartDropChance * 2 / 4, parts[WeaponPartID.Coil].dropChance, 5);
+		Assert.Equal(serverVars.bossWeaponPartDropChance / 4, parts[WeaponPartID.Battery].dropChance, 5);
 
 		weaponModel.IncrementWeaponPart(WeaponPartID.Coil);
 		weaponModel.IncrementWeaponPart(WeaponPartID.Coil);
 		weaponModel.IncrementWeaponPart(WeaponPartID.Coil);
 		Engine.Step(0.5f);
 		Assert.Equal(0, parts[WeaponPartID.Coil].dropChance);
-		Assert.Equal(serverVars.bossWeaponPartDropChance / 6, parts[WeaponPartID.Battery].dropChance, 5);
+		Assert.Equal(serverVars.bossWeaponPartDropChance / 2, parts[WeaponPartID.Battery].dropChance, 5);
 
 		// no part gets more than the server's maximum
 		serverVars.LoadFromJSON("{\"BossWeaponPartDropChance\": 1.0, \"BossWeaponPartDropChanceMax\": 0.25}", false);
 		weaponModel.IncrementWeaponPart(WeaponPartID.Battery);
 		Engine.Step(0.5f);
-		Assert.Equal(0.25f, parts[WeaponPartID.Lens].dropChance, 5);
-		Assert.Equal(0.2f, parts[WeaponPartID.Cable].dropChance, 5);
+		Assert.Equal(0.25f, parts[WeaponPartID.Cable].dropChance, 5);
 	}
 
 	[Fact]
