@@ -32,6 +32,9 @@ public class WeaponCustomizationSprite : MonoBehaviour
 		texture = mat.mainTexture;
 	}
 	
+	/// <summary>
+	/// Fits the gradient maps to the texture; the skin already worn is kept on them.
+	/// </summary>
 	public virtual void SetTextureScale(float newScale)
 	{
 		Initialize();
@@ -48,6 +51,7 @@ public class WeaponCustomizationSprite : MonoBehaviour
 			mat.SetTextureScale(GHConst.kBlackOutlineMap, new Vector2(gradientTexX, gradientTexY));
 		}
 		renderer.material.mainTextureScale = new Vector2(GHConst.WeaponCustomizationTexRatio, GHConst.WeaponCustomizationTexRatio);
+		SetSkin(currentSkin);
 	}
 	
 	public virtual void SetSkin(SkinID iSkin)

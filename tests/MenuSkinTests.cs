@@ -79,4 +79,61 @@ public class MenuSkinTests
 		Assert.Equal(0f, GameModel.instance.weaponModel.allWeaponPartInfo[WeaponPartID.Lens].dropChance);
 		Assert.True(GameModel.instance.weaponModel.allWeaponPartInfo[WeaponPartID.Coil].dropChance > 0);
 	}
+
+	const string SKINS = "HUD/WeaponCustomizationMenu/";
+
+	static Material Preview()
+	{
+		return GameObject.Find(SKINS + "WeaponIconPlace/WeaponIcon/Sprite").renderer.material;
+	}
+
+	[Fact]
+	public void AnAppliedSkinKeepsItsOwnLookOnThePreviewTheTileAndInPlay()
+	{
+		GameStart.NewGame();
+		GameStart.WaitOutTheOfficeIntro();
+		WeaponTests.Buy(WeaponID.Projectile);
+		GameStart.player.playerInfo.LevelUp();
+		GameStart.CloseLevelUpPanels();
+		GameStart.player.AddCoins(100, IncomeType.IAP);
+		GameStart.Press("HUD/OpenMenuButton");
+		GameStart.Press("HUD/MainMenu/EditWeaponButton");
+		Engine.Frame();
+		Vector2 plain = Preview().GetTextureScale(GHConst.kPrimaryGradientMap);
+		WeaponShopTests.Tap(SKINS + "BasicList/Red");
+		Vector2 red = Preview().GetTextureOffset(GHConst.kPrimaryGradientMap);
+		WeaponShopTests.Tap(SKINS + "BasicList/Blue");
+		Vector2 blue = Preview().GetTextureOffset(GHConst.kPrimaryGradientMap);
+		Assert.NotEqual(Vector2.zero, red);
+		Assert.NotEqual(red, blue);
+
+		GameStart.Press(SKINS + "PatternTab");
+		WeaponShopTests.Tap(SKINS + "PatternList/Stripes");
+		GameStart.Press(SKINS + "ApplyButton");
+		Assert.Equal(plain * 2, Preview().GetTextureScale(GHConst.kPrimaryGradientMap));
+		GameStart.Press(SKINS + "CloseButton");
+		Material tile = GameObject.Find("HUD/MainMenu/WeaponsPage/Projectile/SkinIcon").renderer.material;
+		Assert.Equal(plain * 2, tile.GetTextureScale(GHConst.kPrimaryGradientMap));
+		GameStart.Press("HUD/CloseMenuButton");
+		WeaponTests.Tap(WeaponTests.AboveHead);
+		Assert.Equal(plain * 2, GameObject.Find("Projectile(Clone)/Visuals").renderer.material.GetTextureScale(GHConst.kPrimaryGradientMap));
+
+		GameStart.Restart();
+		GameStart.Press("HUD/OpenMenuButton");
+		GameStart.Press("HUD/MainMenu/EditWeaponButton");
+		Engine.Frame();
+		Assert.Equal(plain * 2, Preview().GetTextureScale(GHConst.kPrimaryGradientMap));
+	}
+
+	[Fact]
+	public void TheFlyingBirdWearsItsSkinInPlay()
+	{
+		GameStart.NewGame();
+		GameModel.instance.weaponModel.allWeaponInfo[WeaponID.FlyingBird].SetSkinID(SkinID.Red);
+		WeaponTests.Select(WeaponID.FlyingBird);
+		WeaponTests.Tap(WeaponTests.Part("LeftHand"));
+		Material body = Object.FindObjectOfType<FlyingBirdWeaponScript>().transform.Find("Body").renderer.material;
+		SkinInfo red = GameModel.instance.skinModel.allSkinInfo[SkinID.Red];
+		Assert.Equal(new Vector2(red.offsetX, red.offsetY), body.GetTextureOffset(GHConst.kPrimaryGradientMap));
+	}
 }
