@@ -3,9 +3,9 @@ using Xunit;
 
 public class BossCustomizationTests
 {
-	const string MENU = "HUD/BossCustomizationMenu/";
+	internal const string MENU = "HUD/BossCustomizationMenu/";
 
-	static void PressItem(string iName)
+	internal static void PressItem(string iName)
 	{
 		Assert.True(GameObject.Find(MENU + "ItemList/" + iName).GetComponent<UIButton>().Press());
 		Engine.Frame();

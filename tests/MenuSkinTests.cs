@@ -30,13 +30,7 @@ public class MenuSkinTests
 		Assert.Equal("Push: on", GameStart.TextAt("OptionPanel(Clone)/PushButton/Text2"));
 	}
 
-	const string MENU = "HUD/BossCustomizationMenu/";
-
-	static void PressBossItem(string iName)
-	{
-		Assert.True(GameObject.Find(MENU + "ItemList/" + iName).GetComponent<UIButton>().Press());
-		Engine.Frame();
-	}
+	const string MENU = BossCustomizationTests.MENU;
 
 	[Fact]
 	public void ALockedFreeBossItemShowsTheLockedNoticeAndItsTagGoesWithTheUnlock()
@@ -45,7 +39,7 @@ public class MenuSkinTests
 		GameStart.Press("HUD/OpenMenuButton");
 		GameStart.Press("HUD/MainMenu/EditBossButton");
 		GameStart.Press(MENU + "Categories/BASE");
-		PressBossItem("BASE_Heavy");
+		BossCustomizationTests.PressItem("BASE_Heavy");
 		Assert.Equal("Unlocks at level 2", GameStart.TextAt(MENU + "LockedTag/Text"));
 		GameStart.Press(MENU + "BuyButton");
 		Assert.Equal("Unlocks at level 2", GameStart.TextAt("LockedCustomizationPanel(Clone)/Description"));
@@ -56,7 +50,7 @@ public class MenuSkinTests
 		GameStart.CloseLevelUpPanels();
 		Engine.Step(1);
 		Assert.Null(GameObject.Find(MENU + "LockedTag"));
-		PressBossItem("BASE_Heavy");
+		BossCustomizationTests.PressItem("BASE_Heavy");
 		GameStart.Press(MENU + "CloseButton");
 		Assert.Equal(BossBaseID.Heavy, GameModel.instance.bossModel.currentSelectedBoss.bossBaseID);
 	}
