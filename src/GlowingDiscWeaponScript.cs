@@ -32,12 +32,12 @@ public class GlowingDiscWeaponScript : WeaponScript
 	
 	/// <summary>
 	/// The disc bounces off what it meets at the same speed, with its sound and glow; a boss part is
-	/// hurt; after totalBounces it is gone.
+	/// hurt; after totalBounces it is gone. The boss's own body collider is passed through to its parts.
 	/// </summary>
 	protected override void OnCollisionEnter(Collision iCollision)
 	{
 		ContactPoint contact = iCollision.contacts[0];
-		if ( Vector3.Dot(thePhysics.velocity, contact.normal) >= 0 )
+		if ( Vector3.Dot(thePhysics.velocity, contact.normal) >= 0 || IsChildOfBoss(iCollision.gameObject) )
 			return;
 		thePhysics.velocity = Vector3.Reflect(thePhysics.velocity, contact.normal);
 		bounces++;

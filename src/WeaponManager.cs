@@ -16,6 +16,11 @@ public class WeaponManager : MonoBehaviour
 	/// A touch that moves less than this between its start and end is a tap.
 	/// </summary>
 	const float TAP_DISTANCE = 0.3f;
+	/// <summary>
+	/// The stages' side walls stand about this far from the middle (StageScript.Awake): a tapped weapon
+	/// that would be made beyond one is made on the tap's other side.
+	/// </summary>
+	const float SIDE_WALL_X = 9;
 
 	public WeaponID weaponID;
 	public WeaponLevel weaponLevel;
@@ -87,9 +92,12 @@ public class WeaponManager : MonoBehaviour
 		if ( iTouchType != TouchType.Ended || weaponPrefab == null )
 			return;
 		bool isTap = Vector3.Distance(iBeganPos, iEndedPos) < TAP_DISTANCE;
-		WeaponScript weaponScript = CreateWeapon(isTap ? iEndedPos + launchOffset : iBeganPos);
+		Vector3 offset = launchOffset;
+		if ( Mathf.Abs(iEndedPos.x + offset.x) > SIDE_WALL_X )
+			offset.x = -offset.x;
+		WeaponScript weaponScript = CreateWeapon(isTap ? iEndedPos + offset : iBeganPos);
 		if ( weaponScript != null )
-			LaunchWeapon(weaponScript, isTap ? -launchOffset : iEndedPos - iBeganPos, launchForce[Mathf.Min((int)weaponLevel, launchForce.Length - 1)], isTap);
+			LaunchWeapon(weaponScript, isTap ? -offset : iEndedPos - iBeganPos, launchForce[Mathf.Min((int)weaponLevel, launchForce.Length - 1)], isTap);
 	}
 
 	/// <summary>
