@@ -304,6 +304,8 @@ public class BossCustomizationMenuItemScript : MonoBehaviour
 		unlockedGO.SetActive(true);
 		bool isCostDiamonds = info.costDiamond > 0;
 		SetUpTag(true, info.isBought, isCostDiamonds, isCostDiamonds ? info.costDiamond : info.costCoin);
+		if (info.isBought)
+			HideTag();
 	}
 
 	/// <summary>

@@ -59,11 +59,12 @@ public class BossCustomizationMenuScript : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The picked item's locked tag goes when the player's level unlocks the item.
+	/// When the player's level unlocks the picked item, it is as if its tile were pressed again: its
+	/// locked tag goes, and a free one is worn.
 	/// </summary>
 	void UnlockByXP(float iXP, string iOldRank, bool iHasLeveledUp, bool iHasNewRank) {
 		if (pickedInfo != null && pickedInfo.isUnlocked)
-			lockedTag.SetActive(false);
+			ItemClickedHandler(pickedCategory, pickedID);
 	}
 
 	#region Init When Open
