@@ -21,6 +21,9 @@ public class Component : Object
 	// Called once when the component first becomes active in the scene (before MonoBehaviour.Awake).
 	internal virtual void Wake() { }
 
+	// Called once when the component enters the scene, active or not: what Unity keeps serialized with it.
+	internal virtual void Loaded() { }
+
 	public Component GetComponent(Type type) => go.GetComponent(type);
 	public T GetComponent<T>() => go.GetComponent<T>();
 	public Component GetComponent(string type) => go.GetComponent(type);

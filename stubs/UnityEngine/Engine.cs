@@ -121,6 +121,7 @@ public static class Engine
 			g.inScene = true;
 			objects.Add(g);
 			behaviours.AddRange(g.components.OfType<MonoBehaviour>());
+			foreach (var c in g.components) c.Loaded();
 			foreach (Transform c in g.transform) Register(c.gameObject);
 		}
 		Register(root);

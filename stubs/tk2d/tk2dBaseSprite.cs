@@ -32,8 +32,8 @@ public class tk2dBaseSprite : MonoBehaviour
 		set { spriteName = collection[value]; }
 	}
 
-	/// <summary>The sprite shows its atlas through its renderer.</summary>
-	void Awake()
+	/// <summary>The sprite shows its atlas through its renderer, active or not, as a prefab's renderer keeps its material.</summary>
+	internal override void Loaded()
 	{
 		Renderer shown = GetComponent<Renderer>();
 		if (shown != null)
