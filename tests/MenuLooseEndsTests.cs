@@ -2,8 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The last loose ends a new user meets: a free boss item unlocked in the open menu, and the flying
-/// bird's neck.
+/// The last loose end a new user meets in the boss menu: a free boss item unlocked in the open menu.
 /// </summary>
 public class MenuLooseEndsTests
 {
@@ -26,22 +25,5 @@ public class MenuLooseEndsTests
 		Assert.Null(GameObject.Find(MENU + "ItemList/BASE_Heavy/Unlocked/Tag"));
 		GameStart.Press(MENU + "CloseButton");
 		Assert.Equal(BossBaseID.Heavy, GameModel.instance.bossModel.currentSelectedBoss.bossBaseID);
-	}
-
-	[Fact]
-	public void ABrokenFlyingBirdsNeckWearsItsSkin()
-	{
-		GameStart.NewGame();
-		GameModel.instance.weaponModel.allWeaponInfo[WeaponID.FlyingBird].SetSkinID(SkinID.Red);
-		WeaponTests.Select(WeaponID.FlyingBird);
-		WeaponTests.Tap(WeaponTests.Part("LeftHand"));
-		Engine.Step(1);
-		WeaponTests.Select(WeaponID.Arrow);
-		WeaponTests.Tap(WeaponTests.AboveHead);
-		for ( int i = 0; i < 100 && GameObject.Find("/Neck") == null; i++ )
-			Engine.Frame();
-		Material neck = GameObject.Find("/Neck").renderer.material;
-		SkinInfo red = GameModel.instance.skinModel.allSkinInfo[SkinID.Red];
-		Assert.Equal(new Vector2(red.offsetX, red.offsetY), neck.GetTextureOffset(GHConst.kPrimaryGradientMap));
 	}
 }

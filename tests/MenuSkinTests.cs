@@ -120,7 +120,7 @@ public class MenuSkinTests
 	}
 
 	[Fact]
-	public void TheFlyingBirdWearsItsSkinInPlay()
+	public void TheFlyingBirdWearsItsSkinInPlayAndItsNeckOnceItBreaksApart()
 	{
 		GameStart.NewGame();
 		GameModel.instance.weaponModel.allWeaponInfo[WeaponID.FlyingBird].SetSkinID(SkinID.Red);
@@ -129,5 +129,14 @@ public class MenuSkinTests
 		Material body = Object.FindObjectOfType<FlyingBirdWeaponScript>().transform.Find("Body").renderer.material;
 		SkinInfo red = GameModel.instance.skinModel.allSkinInfo[SkinID.Red];
 		Assert.Equal(new Vector2(red.offsetX, red.offsetY), body.GetTextureOffset(GHConst.kPrimaryGradientMap));
+
+		// the neck, inactive until the bird breaks apart, was skinned while inactive
+		Engine.Step(1);
+		WeaponTests.Select(WeaponID.Arrow);
+		WeaponTests.Tap(WeaponTests.AboveHead);
+		for ( int i = 0; i < 100 && GameObject.Find("/Neck") == null; i++ )
+			Engine.Frame();
+		Material neck = GameObject.Find("/Neck").renderer.material;
+		Assert.Equal(new Vector2(red.offsetX, red.offsetY), neck.GetTextureOffset(GHConst.kPrimaryGradientMap));
 	}
 }
