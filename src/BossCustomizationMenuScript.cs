@@ -59,11 +59,11 @@ public class BossCustomizationMenuScript : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// When the player's level unlocks the picked item, it is as if its tile were pressed again: its
-	/// locked tag goes, and a free one is worn.
+	/// When the player's level unlocks the item picked in the open menu, it is as if its tile were
+	/// pressed again: its locked tag goes, and a free one is worn.
 	/// </summary>
 	void UnlockByXP(float iXP, string iOldRank, bool iHasLeveledUp, bool iHasNewRank) {
-		if (pickedInfo != null && pickedInfo.isUnlocked)
+		if (gameObject.activeInHierarchy && pickedInfo != null && pickedInfo.isUnlocked)
 			ItemClickedHandler(pickedCategory, pickedID);
 	}
 
@@ -80,6 +80,7 @@ public class BossCustomizationMenuScript : MonoBehaviour {
 		voiceText = voiceButton.GetComponentInChildren<SpriteText>();
 		currentBCP = iBCP;
 		previewBCP = CopyProfile(iBCP);
+		pickedInfo = null;
 		bossIcon.InitScript(iBCP);
 		inputField.SetText(iBCP.bossName);
 		nameText.Text = iBCP.bossName;
@@ -233,6 +234,9 @@ public class BossCustomizationMenuScript : MonoBehaviour {
 		gm.bossModel.BuyCustomization(pickedCategory, pickedID);
 		ApplyItem(currentBCP, pickedCategory, pickedID);
 		HideBuyButton();
+		foreach (BossCustomizationMenuItemScript item in itemList.GetComponentsInChildren<BossCustomizationMenuItemScript>())
+			if (item.name.StartsWith(pickedCategory + "_") && item.enumIndex == pickedID)
+				item.HideTag();
 		gm.saveModel.SetNeedToSaveBossModel();
 	}
 

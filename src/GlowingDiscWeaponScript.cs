@@ -37,7 +37,7 @@ public class GlowingDiscWeaponScript : WeaponScript
 	protected override void OnCollisionEnter(Collision iCollision)
 	{
 		ContactPoint contact = iCollision.contacts[0];
-		if ( Vector3.Dot(thePhysics.velocity, contact.normal) >= 0 || IsChildOfBoss(iCollision.gameObject) )
+		if ( Vector3.Dot(thePhysics.velocity, contact.normal) >= 0 || IsChildOfBoss(iCollision.collider.gameObject) )
 			return;
 		thePhysics.velocity = Vector3.Reflect(thePhysics.velocity, contact.normal);
 		bounces++;

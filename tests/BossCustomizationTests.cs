@@ -35,6 +35,7 @@ public class BossCustomizationTests
 		GameStart.Press(MENU + "BuyButton");
 		Assert.Equal(200, GameStart.player.playerInfo.coins);
 		Assert.Null(GameObject.Find(MENU + "BuyButton"));
+		Assert.Null(GameObject.Find(MENU + "ItemList/CLOTHING_Suit/Unlocked/Tag"));
 
 		GameStart.Press(MENU + "Categories/HAIR");
 		Assert.Equal("100", GameStart.TextAt(MENU + "ItemList/HAIR_Short/Unlocked/Tag/Cost"));

@@ -26,4 +26,25 @@ public class MenuLooseEndsTests
 		GameStart.Press(MENU + "CloseButton");
 		Assert.Equal(BossBaseID.Heavy, GameModel.instance.bossModel.currentSelectedBoss.bossBaseID);
 	}
+
+	[Fact]
+	public void AnItemTriedOnInAClosedMenuIsNotWornByAKillNorByTheNextOpeningsLevelUp()
+	{
+		GameStart.NewGame();
+		GameStart.Press("HUD/OpenMenuButton");
+		GameStart.Press("HUD/MainMenu/EditBossButton");
+		BossCustomizationTests.PressItem("CLOTHING_Suit");
+		GameStart.Press(MENU + "CloseButton");
+		GameStart.Press("HUD/CloseMenuButton");
+		GameStart.player.AddXP(300);
+		BossScript boss = BossScript.GetBossObject();
+		boss.DamageBoss(boss.hpMax, boss.GetComponentInChildren<BodyPart>(), WeaponID.TennisRacketA, WoundID.TennisRacketAScratch);
+		Assert.True(boss.isDead);
+		Assert.NotEqual("Suit", boss.transform.Find("Body/Clothes").GetComponent<LWFSprite>().movie.currentClip);
+
+		GameStart.Press("HUD/OpenMenuButton");
+		GameStart.Press("HUD/MainMenu/EditBossButton");
+		GameStart.player.AddXP(300);
+		Assert.NotEqual("Suit", boss.transform.Find("Body/Clothes").GetComponent<LWFSprite>().movie.currentClip);
+	}
 }
