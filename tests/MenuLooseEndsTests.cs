@@ -37,8 +37,8 @@ public class MenuLooseEndsTests
 		GameStart.Press(MENU + "CloseButton");
 		GameStart.Press("HUD/CloseMenuButton");
 		GameStart.player.AddXP(300);
+		StageTests.KillTheBoss();
 		BossScript boss = BossScript.GetBossObject();
-		boss.DamageBoss(boss.hpMax, boss.GetComponentInChildren<BodyPart>(), WeaponID.TennisRacketA, WoundID.TennisRacketAScratch);
 		Assert.True(boss.isDead);
 		Assert.NotEqual("Suit", boss.transform.Find("Body/Clothes").GetComponent<LWFSprite>().movie.currentClip);
 

@@ -55,7 +55,7 @@ public class OptionsTouchTests
 		Tap(Vector3.left * 2);
 		Tap(Vector3.left * 2);
 		AudioSource buzz = Object.FindObjectOfType<AttackDroneWeaponScript>().audio;
-		Boss.DamageBoss(Boss.hpMax, Boss.GetComponentInChildren<BodyPart>(), WeaponID.TennisRacketA, WoundID.TennisRacketAScratch);
+		StageTests.KillTheBoss();
 		AudioSource music = System.Array.Find(SoundManager.instance.GetComponents<AudioSource>(), source => source.clip.name.EndsWith("BearTetris"));
 
 		GameStart.Press("HUD/OptionButton");
@@ -129,7 +129,7 @@ public class OptionsTouchTests
 		Assert.Equal(1.03, GameStart.player.playerInfo.multiplier, 6);
 
 		float coins = GameStart.player.playerInfo.coins;
-		Boss.DamageBoss(Boss.hpMax, Boss.GetComponentInChildren<BodyPart>(), WeaponID.TennisRacketA, WoundID.TennisRacketAScratch);
+		StageTests.KillTheBoss();
 		Assert.Equal(50 * GameStart.player.coinEarnRate * 1.03f, GameStart.player.playerInfo.coins - coins, 3);
 	}
 }

@@ -20,8 +20,7 @@ public class StageSwitchTests
 		Engine.Step(6f);
 		Assert.Single(HUD.instance.GetComponentsInChildren<tk2dButton>(), button => button.name == "TapToStartButton(Clone)");
 
-		BossScript boss = BossScript.GetBossObject();
-		boss.DamageBoss(boss.hpMax, boss.GetComponentInChildren<BodyPart>(), WeaponID.TennisRacketA, WoundID.TennisRacketAScratch);
+		StageTests.KillTheBoss();
 		Engine.Step(0.5f);
 		Assert.DoesNotContain(Object.FindObjectsOfType<AudioSource>(), source => source.clip != null && source.clip.name.EndsWith("BearTetris") && source.isPlaying);
 	}

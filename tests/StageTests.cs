@@ -93,8 +93,7 @@ public class StageTests
 		Assert.All(workers, worker => Assert.True(worker.isPlaying)); // the idle loop replays
 
 		float coins = GameStart.player.playerInfo.coins;
-		BossScript boss = BossScript.GetBossObject();
-		boss.DamageBoss(boss.hpMax, boss.GetComponentInChildren<BodyPart>(), WeaponID.TennisRacketA, WoundID.TennisRacketAScratch);
+		KillTheBoss();
 		float killCoins = GameStart.player.playerInfo.coins - coins;
 		StageObjectLWFSprite reacting = System.Array.Find(workers, worker => worker.currentAnimation == StageObjectLWFSprite.Animations.LFT_STAND2CAUTION);
 		Assert.NotNull(reacting);
@@ -134,7 +133,7 @@ public class StageTests
 		Assert.Equal(3f, boss.rigidbody.drag);
 	}
 
-	static void KillTheBoss()
+	internal static void KillTheBoss()
 	{
 		BossScript boss = BossScript.GetBossObject();
 		boss.DamageBoss(boss.hpMax, boss.GetComponentInChildren<BodyPart>(), WeaponID.TennisRacketA, WoundID.TennisRacketAScratch);
