@@ -32,7 +32,7 @@ public class StageSecretScript : StageScript {
 	
 	protected void MoveAllSmallHighlights()
 	{
-		float moveTime = Time.deltaTime*2;
+		float moveTime = 2;
 		// xi eases from topWall's local x toward a random int in -4..3, and is 0 without a
 		// topWall. xj does the same from leftWall's local y. From 0 toward 3 with a 0.016 s frame,
 		// xi is 0.096.
@@ -46,7 +46,7 @@ public class StageSecretScript : StageScript {
 	
 	protected void MoveCenterHighlight()
 	{
-		float moveTime = Time.deltaTime*1.5f;
+		float moveTime = 1.5f;
 		float xi = topWall != null ? Mathf.Lerp(topWall.transform.localPosition.x, Random.Range(-4, 4), Time.deltaTime * 2) : 0;
 		float xj = leftWall != null ? Mathf.Lerp(leftWall.transform.localPosition.y, Random.Range(-4, 4), Time.deltaTime * 2) : 0;
 		MoveHightlight(highlights[0].gameObject, new Vector3(-4.5f,4f,0), new Vector3(xi,4.5f,0), moveTime);
@@ -57,10 +57,9 @@ public class StageSecretScript : StageScript {
 	
 	protected void MoveHightlight(GameObject highLight, Vector3 startPOS, Vector3 endPOS, float moveTime)
 	{
-		// The whole loop runs inside one frame. With moveTime = 2 × deltaTime the highlight ends
-		// halfway from start to end, and with 1.5 × it ends two thirds along.
-		for(float moveVariable = 0; moveVariable < moveTime; moveVariable += Time.deltaTime)
-			highLight.transform.localPosition =  Vector3.Lerp(startPOS, endPOS, moveVariable/moveTime);
+		// The highlight runs from start to end in moveTime seconds and back again, over the frames.
+		float moveVariable = Mathf.PingPong(Time.time, moveTime);
+		highLight.transform.localPosition =  Vector3.Lerp(startPOS, endPOS, moveVariable/moveTime);
 	}
 	
 	

@@ -189,7 +189,7 @@ public class StageTests
 	}
 
 	[Fact]
-	public void TheSecretStagesHighlightsJitterAndTheOfficeWindowsBlinkTheirPatterns()
+	public void TheSecretStagesHighlightsRunTheirTracksAndTheOfficeWindowsBlinkTheirPatterns()
 	{
 		GameStart.NewGame();
 		tk2dSprite[] lights = System.Array.ConvertAll(new[] { 0, 1, 2 }, i => GameObject.Find(OFFICE + "WindowLight" + i).GetComponent<tk2dSprite>());
@@ -201,7 +201,14 @@ public class StageTests
 		StageHandler.instance.InitStagePreload(StageID.SECRET);
 		Engine.Frame();
 		Transform highlight = GameObject.Find("StageHandler(Clone)/SECRET(Clone)/Highlight1").transform;
-		Assert.Equal(6.25f, highlight.localPosition.y, 2); // halfway down its track in a frame
+		float top = highlight.localPosition.y, bottom = top;
+		for (int frame = 0; frame < 150; frame++, Engine.Frame())
+		{
+			top = Mathf.Max(top, highlight.localPosition.y);
+			bottom = Mathf.Min(bottom, highlight.localPosition.y);
+		}
+		Assert.InRange(top, 7.9f, 8f); // it runs its whole track, down and back up, over the frames
+		Assert.InRange(bottom, 4.5f, 4.6f);
 	}
 
 	[Fact]
