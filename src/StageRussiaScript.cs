@@ -45,18 +45,20 @@ public class StageRussiaScript : StageScript
 	
 	protected IEnumerator FadeInSnow()
 	{
-		for(float time = 1; time < SNOW_ON_TIME; time += Time.deltaTime)
+		for(float time = 0; time < SNOW_ON_TIME; time += Time.deltaTime)
 		{
 			snowPS.emissionRate = Mathf.Lerp(0, SNOW_AMOUNT, time/SNOW_ON_TIME);
+			yield return null;
 		}
 		yield break;
 	}
 	
 	protected IEnumerator FadeOutSnow()
 	{
-		for(float time = 1; time < SNOW_ON_TIME; time += Time.deltaTime)
+		for(float time = 0; time < SNOW_ON_TIME; time += Time.deltaTime)
 		{
 			snowPS.emissionRate = Mathf.Lerp(SNOW_AMOUNT, 0, time/SNOW_ON_TIME);
+			yield return null;
 		}
 		yield break;
 	}
@@ -125,20 +127,19 @@ public class StageRussiaScript : StageScript
 	{
 		bearAudioSource.clip = bearTetrisSound;
 		
-		// Both one-shots start in the same frame, so two copies of the clip play on top of each
-		// other.
+		// The clip plays twice, the second one-shot once the first has run for iDuration.
 		for(int loopCount = 0; loopCount < 2; loopCount++)
 		{
 			bearAudioSource.PlayOneShot(bearTetrisSound);
+			yield return new WaitForSeconds(iDuration);
 		}
-		yield return new WaitForSeconds(iDuration);
 		
 		bearAudioSource.Stop();
 	}
 	
 	protected IEnumerator FadeMusic()
 	{
-		for(float time = bearAudioSource.clip.length; time < 0; time -= Time.deltaTime)
+		for(float time = bearAudioSource.clip.length; time > 0; time -= Time.deltaTime)
 		{
 			bearAudioSource.volume = (bearTetrisSound.length - time)/bearTetrisSound.length;
 			yield return null;

@@ -161,11 +161,11 @@ public class StageTests
 		Assert.Equal(StageObjectLWFSprite.Animations.RUS_BEAR_TETORIS, bear.GetComponentInChildren<StageObjectLWFSprite>().currentAnimation);
 		Assert.Equal(StageObjectLWFSprite.Animations.RUS_BEAR_AURORAPOSE2, smallBear.GetComponentInChildren<StageObjectLWFSprite>().currentAnimation);
 		Assert.NotEqual(0f, smallBear.transform.position.x);
-		Assert.Equal(50f, snow.emissionRate, 1);
+		Assert.Equal(5f, snow.emissionRate, 1); // a tenth of the way up its five seconds
 		Assert.Contains(SoundManager.instance.GetComponents<AudioSource>(), source => source.clip.name.EndsWith("BearTetris") && source.loop && source.isPlaying);
 		Engine.Step(3f);
 		Assert.True(bear == null);
-		Engine.Step(2f);
+		Engine.Step(7f); // five seconds of snow, then five of fading out
 		Assert.Equal(0f, snow.emissionRate, 1);
 	}
 
