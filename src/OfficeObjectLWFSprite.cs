@@ -6,7 +6,7 @@ public class OfficeObjectLWFSprite : StageObjectLWFSprite {
 		"office_colorcart2_lwf1",
 		"office_colorcart2_lwf2",
 		"office_plane1_lwf1",
-		"office_plane1_lwf1",
+		"office_plane1_lwf2",
 		"office_plane1_lwf3",
 		"office_whitecart2_lwf1",
 		"office_whitecart2_lwf2",

@@ -20,14 +20,9 @@ public class StageTibetScript : StageScript {
 	protected override void Start () {
 		base.Start();
 		
-		// StartCoroutine runs each controller up to its first yield immediately, so the first
-		// picks are made before the loops below replace the array entries.
-		StartCoroutine(BirdController());
-		StartCoroutine(FishController());
-		
 		for (int i = 0; i< FishLWF.Length; i++)
 		{
-			// Each entry is replaced by a scene clone of itself, and later cycles use the clones.
+			// Each entry is replaced by a scene clone of itself, and every cycle uses the clones.
 			FishLWF[i] = Instantiate(FishLWF[i]) as StageObjectLWFScript;
 		}
 		
@@ -35,6 +30,10 @@ public class StageTibetScript : StageScript {
 		{
 			BirdLWF[i] = Instantiate(BirdLWF[i]) as StageObjectLWFScript;
 		}
+		
+		// The controllers start once the arrays hold the clones, so their first picks are clones too.
+		StartCoroutine(BirdController());
+		StartCoroutine(FishController());
 	}
 	
 	private IEnumerator BirdController()
@@ -60,10 +59,10 @@ public class StageTibetScript : StageScript {
 			BirdLWF[currRandom].PlayAnimation();
 			yield return new WaitForSeconds(0.3f);
 			
-			// Both clips must exist on the bird and are slowed to 70%. Bird1 is not checked for
-			// birdjumpawayflyaway.
+			// Both clips must exist on the bird and are slowed to 70%. Bird1's clone is not checked
+			// for birdjumpawayflyaway.
 			BirdLWF[currRandom].animation["condorflyaway03"].speed = 0.7f;
-			if(BirdLWF[currRandom].name != "Bird1")
+			if(BirdLWF[currRandom].name != "Bird1(Clone)")
 				BirdLWF[currRandom].animation["birdjumpawayflyaway"].speed = 0.7f;
 			
 			// The bird flies 50 units left and 2 up over 1 s.
