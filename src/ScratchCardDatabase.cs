@@ -5,7 +5,8 @@ using LitJson;
 /// <summary>
 /// The scratch cards' prizes, read from Documents/ScratchCardInfo: each reward's amount and drop
 /// chance, and which cards hide the grand prize. Each reward's sprite is named after its RewardID
-/// with a trailing underscore.
+/// with a trailing underscore; its frame is the reward's rect in the prize atlas (spriteRect for a
+/// reward the file does not name).
 /// </summary>
 public static class ScratchCardDatabase
 {
@@ -51,10 +52,10 @@ public static class ScratchCardDatabase
 			return;
 		info = JsonMapper.ToObject(Resources.Load<TextAsset>(GHConst.SCRATCH_CARD_INFO_FILE).text);
 		spriteStates = new Dictionary<string, SpriteState>();
-		JsonData rect = info["spriteRect"];
 		foreach (RewardID rewardID in System.Enum.GetValues(typeof(RewardID)))
 		{
 			string name = GetMainSpriteNameForReward(rewardID);
+			JsonData rect = info["rewards"].Keys.Contains(rewardID.ToString()) ? info["rewards"][rewardID.ToString()]["rect"] : info["spriteRect"];
 			SpriteState state = new SpriteState(name, "Scratch/" + name);
 			state.frameInfo = new CSpriteFrame();
 			state.frameInfo.uvs = new Rect((int)rect[0], (int)rect[1], (int)rect[2], (int)rect[3]);

@@ -411,11 +411,11 @@ public partial class ScratchCardPanelScript : MonoBehaviour
 		Vector2 scaleBy = new Vector2(grandPrizeSprite.renderer.material.mainTextureScale.x / grandPrizeTextureSize.x, 
 			grandPrizeSprite.renderer.material.mainTextureScale.y / grandPrizeTextureSize.y);	
 		
-		grandPrizeSprite.CurrentSprite.material.mainTextureScale = Vector2.zero;
+		grandPrizeSprite.renderer.material.mainTextureScale = Vector2.zero;
 			
 		grandPrizeSprite.renderer.material.mainTextureScale = new Vector2(scaleBy.x * rewardRect.width, scaleBy.y * rewardRect.height);
-		// The x offset uses the rect's left edge; the y offset uses its vertical centre.
-		grandPrizeSprite.renderer.material.mainTextureOffset = new Vector2(scaleBy.x * rewardRect.x, scaleBy.y * rewardRect.center.y);	
+		// The offset is the rect's bottom left corner.
+		grandPrizeSprite.renderer.material.mainTextureOffset = new Vector2(scaleBy.x * rewardRect.x, scaleBy.y * rewardRect.y);	
 
 		// Second Prize
 		int rewardIndex = GetRandomReward(false, allScratchSlots.Length);
@@ -439,11 +439,6 @@ public partial class ScratchCardPanelScript : MonoBehaviour
 		prizeRows[rewardIndex].rewardAmount = prizeAmount;
 		scratchPadReward[scratchPads[secondPrizeIndex]] = rewardIndex;
 		
-		// The UV window here is built from rewardRect as it was left by the grand prize; the
-		// second reward's rect, read below, only sets the sprite's scale.
-		secondPrizeSprite.renderer.material.mainTextureScale = new Vector2(scaleBy.x * rewardRect.width, scaleBy.y * rewardRect.height);
-		secondPrizeSprite.renderer.material.mainTextureOffset = new Vector2(scaleBy.x * rewardRect.x, scaleBy.y * rewardRect.center.y);	
-
 		rewardSpriteName = ScratchCardDatabase.GetMainSpriteNameForReward((RewardID)allScratchSlots[rewardIndex].rewardID);
 		rewardSpriteAnim = ScratchCardDatabase.spriteStates[rewardSpriteName];
 		
@@ -451,6 +446,10 @@ public partial class ScratchCardPanelScript : MonoBehaviour
 		
 		rewardRect = rewardSpriteFrame.uvs;
 		
+		// The UV window is cut from the second reward's own rect.
+		secondPrizeSprite.renderer.material.mainTextureScale = new Vector2(scaleBy.x * rewardRect.width, scaleBy.y * rewardRect.height);
+		secondPrizeSprite.renderer.material.mainTextureOffset = new Vector2(scaleBy.x * rewardRect.x, scaleBy.y * rewardRect.y);	
+
 		// Scales the sprite so the reward's frame covers 50 units; a frame 25 wide gives scale 2.
 		secondPrizeSprite.scale = new Vector2(50.0f / rewardRect.width, 50.0f / rewardRect.height);
 		

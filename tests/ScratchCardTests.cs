@@ -72,6 +72,7 @@ public class ScratchCardTests
 		player.scratchCardLeft = 1;
 		ScratchCardControllerPanelScript screen = OpenScratchScreen();
 
+		UnityEngine.Random.seed = 0;
 		GameStart.Press(SCREEN + "/BuyScratchButton");
 		Engine.Frame();
 		Assert.Equal(0, player.scratchCardLeft);
@@ -81,6 +82,14 @@ public class ScratchCardTests
 		Assert.Equal(0, grandRow.prizeIndex);
 		Assert.Equal(table.First(r => r.rewardID == grandRow.rewardID).count, grandRow.rewardAmount);
 		Assert.Contains(card.scratchPads, p => p.prizeSprite.spriteName == grandRow.rewardID + "_" && p.prizeAmount.Text == grandRow.rewardAmount.ToString());
+
+		// each prize shows its reward's frame of the prize atlas (with this seed the second prize is
+		// another reward), and the atlas itself is left whole for its other sprites
+		Rect frame = ScratchCardDatabase.spriteStates[grandRow.rewardID + "_"].frameInfo.uvs;
+		Vector2 atlas = card.grandPrizeSprite.CurrentSprite.texelSize;
+		Assert.Equal(new Vector2(frame.x / atlas.x, frame.y / atlas.y), card.grandPrizeSprite.renderer.material.mainTextureOffset);
+		Assert.NotEqual(card.grandPrizeSprite.renderer.material.mainTextureOffset, card.secondPrizeSprite.renderer.material.mainTextureOffset);
+		Assert.Equal(Vector2.one, card.grandPrizeSprite.CurrentSprite.material.mainTextureScale);
 
 		// too few diamonds buy no card; enough buy one to keep, which the next press brings
 		GameStart.player.AddDiamonds(3, IncomeType.IAP);
