@@ -119,6 +119,13 @@ public partial class ScratchCardPanelScript : MonoBehaviour
 	private ScratcherScript		scratcherScriptInMotion;
 	private int					scratchPasses;
 	public GameObject			normalRewardPS;
+	
+	/// <summary>
+	/// The prize textures with the sticker composited in, made by the last setup; the next setup
+	/// and OnDestroy destroy them.
+	/// </summary>
+	private Texture2D			grandPrizeTexture;
+	private Texture2D			secondPrizeTexture;
 
     //---------------------------------------------------------------------------------------------------
     private void Start()
@@ -130,6 +137,13 @@ public partial class ScratchCardPanelScript : MonoBehaviour
 		scratchingCard = false;
     }
     
+    //---------------------------------------------------------------------------------------------------
+	private void OnDestroy()
+	{
+		Destroy(grandPrizeTexture);
+		Destroy(secondPrizeTexture);
+	}
+	
     //---------------------------------------------------------------------------------------------------
 	private void Update()
 	{
@@ -280,11 +294,10 @@ public partial class ScratchCardPanelScript : MonoBehaviour
 		bool createNewStickerTexture = (grandPrizeSprite.CurrentSprite.material.mainTexture.width != stickerSprite.CurrentSprite.material.mainTexture.width || 
 			grandPrizeSprite.CurrentSprite.material.mainTexture.height != stickerSprite.CurrentSprite.material.mainTexture.height);
 		
-		Texture2D grandPrizeTexture;
-		Texture2D secondPrizeTexture;
-		
 		if (createNewStickerTexture)
 		{
+			Destroy(grandPrizeTexture);
+			Destroy(secondPrizeTexture);
 			grandPrizeTexture = new Texture2D(
 				grandPrizeSprite.CurrentSprite.material.mainTexture.width, grandPrizeSprite.CurrentSprite.material.mainTexture.height);
 			
@@ -322,12 +335,13 @@ public partial class ScratchCardPanelScript : MonoBehaviour
 			}
 
 			Vector2 newScale = grandPrizeTextureSize;
-			// This is integer division of the block's pixel count by the whole texture's. A block
-			// the size of the texture gives factor 1, and any smaller block gives 0.
-			newScale.x *= pixels.Length / grandPrizeTexture.GetPixels().Length;
-			newScale.y *= pixels.Length / grandPrizeTexture.GetPixels().Length;
+			// The block's pixel count over the whole texture's: a block the size of the texture
+			// gives factor 1, and a smaller block its share.
+			newScale.x *= (float)pixels.Length / grandPrizeTexture.GetPixels().Length;
+			newScale.y *= (float)pixels.Length / grandPrizeTexture.GetPixels().Length;
 
 			grandPrizeTexture.SetPixels(pixels);
+			grandPrizeTexture.Apply();
 			
 			grandPrizeSprite.renderer.material.mainTexture = grandPrizeTexture;
 			
@@ -365,10 +379,11 @@ public partial class ScratchCardPanelScript : MonoBehaviour
 			}
 				
 			newScale = secondPrizeTextureSize;
-			newScale.x *= pixels.Length / secondPrizeTexture.GetPixels().Length;
-			newScale.y *= pixels.Length / secondPrizeTexture.GetPixels().Length;
+			newScale.x *= (float)pixels.Length / secondPrizeTexture.GetPixels().Length;
+			newScale.y *= (float)pixels.Length / secondPrizeTexture.GetPixels().Length;
 			
 			secondPrizeTexture.SetPixels(pixels);
+			secondPrizeTexture.Apply();
 			
 			secondPrizeSprite.renderer.material.mainTexture = secondPrizeTexture;
 
@@ -616,19 +631,18 @@ public partial class ScratchCardPanelScript : MonoBehaviour
 		}
 		else
 		{	
-			// Below the limit, the scratched pad's coin is hidden, using the same pad-0-or-else-1
-			// mapping as above.
-			scratchPads[scratchPads[0] == iScratchScript ? 0 : 1].coinGameObject.renderer.enabled = false;
+			// Below the limit, the scratched pad's coin is hidden.
+			iScratchScript.coinGameObject.renderer.enabled = false;
 			
 			bool normalReward = true;
 			
-			// When scratching a single pad, a pad that shares this pad's reward value turns off
-			// the normal reward particles and sound.
+			// When scratching a single pad, another pad that shares this pad's reward value turns
+			// off the normal reward particles and sound.
 			if (isScratchingOnePad)
 			{
 				for (int count = 0; count < scratchPadReward.Keys.Count; ++count)
 				{
-					if (scratchPadReward[(scratchPads)[count]] == scratchPadReward[iScratchScript])
+					if (scratchPads[count] != iScratchScript && scratchPadReward[(scratchPads)[count]] == scratchPadReward[iScratchScript])
 					{
 						normalReward = false;
 						break;
