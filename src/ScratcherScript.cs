@@ -134,13 +134,14 @@ public class ScratcherScript : MonoBehaviour
 		canScratch = false;
 		doneScratching = false;
 		// Copies the untouched texture kept from Start, then points both the material and tex at
-		// the new copy.
+		// the new copy; the previous copy is destroyed.
 		Texture2D copiedTexture = new Texture2D(originalTexture.width, originalTexture.height);
 		copiedTexture.SetPixels(originalTexture.GetPixels());
 		copiedTexture.Apply();
 		
 		prizeSprite.CurrentSprite.material.mainTexture = copiedTexture;
 		
+		Destroy(tex);
 		tex = copiedTexture;
 
 		percentErased = 0;
@@ -152,10 +153,11 @@ public class ScratcherScript : MonoBehaviour
 		{
 			// UV to pixel: ((u − offset) / scale × width) − 1 is the block's corner, so the 3×3
 			// block is centred on the touched pixel. For example, u 0.625, offset 0.5, scale 0.25
-			// and width 512 give 256 − 1 = 255, covering x 255 to 257.
+			// and width 512 give 256 − 1 = 255, covering x 255 to 257. At the texture's edges the
+			// block is kept inside it.
 			Color[] pixel = tex.GetPixels(
-				(int)((iX - prizeSprite.CurrentSprite.material.mainTextureOffset.x) / prizeSprite.CurrentSprite.material.mainTextureScale.x * tex.width) - 1, 
-				(int)((iY - prizeSprite.CurrentSprite.material.mainTextureOffset.y) / prizeSprite.CurrentSprite.material.mainTextureScale.y * tex.height) - 1, 
+				Mathf.Clamp((int)((iX - prizeSprite.CurrentSprite.material.mainTextureOffset.x) / prizeSprite.CurrentSprite.material.mainTextureScale.x * tex.width) - 1, 0, tex.width - 3), 
+				Mathf.Clamp((int)((iY - prizeSprite.CurrentSprite.material.mainTextureOffset.y) / prizeSprite.CurrentSprite.material.mainTextureScale.y * tex.height) - 1, 0, tex.height - 3), 
 				3, 3);
 
 			// An empty block means nothing can be cleared, so the pending upload is dropped.
@@ -180,8 +182,8 @@ public class ScratcherScript : MonoBehaviour
 			}
 			
 			tex.SetPixels(
-				(int)((iX - prizeSprite.CurrentSprite.material.mainTextureOffset.x) / prizeSprite.CurrentSprite.material.mainTextureScale.x * tex.width) - 1, 
-				(int)((iY - prizeSprite.CurrentSprite.material.mainTextureOffset.y) / prizeSprite.CurrentSprite.material.mainTextureScale.y * tex.height) - 1, 
+				Mathf.Clamp((int)((iX - prizeSprite.CurrentSprite.material.mainTextureOffset.x) / prizeSprite.CurrentSprite.material.mainTextureScale.x * tex.width) - 1, 0, tex.width - 3), 
+				Mathf.Clamp((int)((iY - prizeSprite.CurrentSprite.material.mainTextureOffset.y) / prizeSprite.CurrentSprite.material.mainTextureScale.y * tex.height) - 1, 0, tex.height - 3), 
 				3, 3, pixel);
 		};
 	}
