@@ -7,6 +7,8 @@ public class DreddWeaponScript : GunWeaponScript
 	public GameObject explosion;
 	public float launchForce;
 	public float breakOffTime;
+	protected float hitTime;
+	protected bool hasBrokenOff;
 
 	protected override void Start ()
 	{
@@ -15,9 +17,11 @@ public class DreddWeaponScript : GunWeaponScript
 	
 	protected void OnCollisionStay(Collision iCollision)
 	{
+		if(!hasBrokenOff && Time.time - hitTime >= breakOffTime)
 		{
-			// Runs every physics step while touching, hiding the visuals and handing off to a
-			// successor bullet.
+			hasBrokenOff = true;
+			// Runs once, breakOffTime after the hit while still touching, hiding the visuals and
+			// handing off to a successor bullet.
 			GameObject visualBullet = gameObject.transform.FindChild("Visuals").gameObject;
 			if(visualBullet.activeInHierarchy)
 				visualBullet.SetActive(false);
@@ -35,6 +39,7 @@ public class DreddWeaponScript : GunWeaponScript
 		base.OnCollisionEnter(iCollision);
 		
 		GameObject iCollidedGO = iCollision.gameObject;
+		hitTime = Time.time;
 		Attach(iCollision);
 		
 		// Only limbs keep this bullet alive; any other contact destroys it.
@@ -42,7 +47,7 @@ public class DreddWeaponScript : GunWeaponScript
 		{
 			if(iCollidedGO.rigidbody)
 			{
-				gameObject.transform.rigidbody.AddExplosionForce(400, gameObject.transform.position, 5);
+				iCollidedGO.rigidbody.AddExplosionForce(400, gameObject.transform.position, 5);
 			}
 			
 		}

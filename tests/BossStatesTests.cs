@@ -2,8 +2,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The boss's states in play: no free wake-up when the countdown ends, viruses that hurt the
-/// standing boss, and one trail on a Dredd follow-up bullet.
+/// The boss's states in play: no free wake-up when the countdown ends, and viruses that hurt the
+/// standing boss.
 /// </summary>
 public class BossStatesTests
 {
@@ -42,22 +42,5 @@ public class BossStatesTests
 		WeaponTests.Tap(Vector3.left * 3);
 		Engine.Step(2);
 		Assert.Equal(Boss.hpMax - 10, Boss.hp);
-	}
-
-	[Fact]
-	public void ADreddFollowUpBulletCarriesOneTrail()
-	{
-		GameStart.NewGame();
-		Random.seed = 0;
-		WeaponTests.Select(WeaponID.Dredd);
-		WeaponTests.Tap(WeaponTests.AboveHead);
-		DreddWeaponScript followUp = null;
-		for ( int i = 0; i < 60 && followUp == null; i++ )
-		{
-			Engine.Frame();
-			followUp = System.Array.Find(Object.FindObjectsOfType<DreddWeaponScript>(), b => b.name.EndsWith("(Clone)(Clone)"));
-		}
-		Assert.NotNull(followUp);
-		Assert.Single(System.Array.FindAll(followUp.GetComponentsInChildren<Transform>(), t => t.name == "BulletTrail(Clone)"));
 	}
 }

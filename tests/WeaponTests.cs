@@ -377,7 +377,11 @@ public class WeaponTests
 		Tap(AboveHead);
 		DreddWeaponScript bullet = Object.FindObjectOfType<DreddWeaponScript>();
 		Assert.True(bullet.transform.position.x < -3);
-		Engine.Step(1);
+		for ( int i = 0; i < 30; i++ )
+		{
+			Engine.Frame();
+			Assert.DoesNotContain(Object.FindObjectsOfType<DreddWeaponScript>(), b => b != bullet);
+		}
 		Assert.Equal(Boss.hpMax - 12, Boss.hp);
 		Assert.True(bullet == null);
 	}
