@@ -84,7 +84,7 @@ public class FlyingBirdWeaponScript : WeaponScript
 		if(boss && boss.headBeingHit)
 		{
 			// Velocity equals the whole offset, so the gap closes in about one second.
-			rigidbody.velocity = Camera.main.ViewportToWorldPoint(new Vector3(0.5f, 0.5f, 0.0f)) - (transform.position + new Vector3(0f, 1.5f, 0f));
+			rigidbody.velocity = Camera.main.ViewportToWorldPoint(new Vector3(0.5f, 0.5f, 0.0f)) - transform.position;
 			birdSwiped = true;
 		}
 		

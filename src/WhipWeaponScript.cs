@@ -31,7 +31,6 @@ public class WhipWeaponScript : WeaponScript
 	
 	protected override void Start()
 	{
-		boss = (BossScript)FindObjectOfType(typeof(BossScript));
 		thisCollider = GetComponent(typeof(Collider)) as Collider;
 		isWeaponActive = false;
 		
@@ -45,20 +44,6 @@ public class WhipWeaponScript : WeaponScript
 		} else {
 			Debug.LogError("CANNOT FIND LWF SCRIPT!!");
 		}
-		
-		#region whip_hits_boss
-		// boss reacts (flattened animation triggered) according to collision distance
-		iTween.MoveTo(boss.bossObject, iTween.Hash("position", boss.transform.position, "time", activeFrame*0.04f/2));
-		// The expression is mirrored by which side of the whip the boss's highest collider is on.
-		if(boss.bossHighestCollider.transform.position.x < theTransform.position.x)
-		{
-            boss.playBossAnimationTween(BossExpression.Flattened_A,0.1f, 0.1f, 0.1f, 0.1f, 0.1f);
-		}
-		else
-		{
-            boss.playBossAnimationTween(BossExpression.Flattened_B,0.1f, 0.1f, 0.1f, 0.1f, 0.1f);
-		}
-		#endregion
 	
 	}
 	
@@ -77,6 +62,21 @@ public class WhipWeaponScript : WeaponScript
 		alreadyHit = true;
 		SendBossDamage(collider);
 		SoundManager.PlaySound(whipSound, gameObject, false);
+		
+		#region whip_hits_boss
+		boss = (BossScript)FindObjectOfType(typeof(BossScript));
+		// boss reacts (flattened animation triggered) according to collision distance
+		iTween.MoveTo(boss.bossObject, iTween.Hash("position", boss.transform.position, "time", activeFrame*0.04f/2));
+		// The expression is mirrored by which side of the whip the boss's highest collider is on.
+		if(boss.bossHighestCollider.transform.position.x < theTransform.position.x)
+		{
+            boss.playBossAnimationTween(BossExpression.Flattened_A,0.1f, 0.1f, 0.1f, 0.1f, 0.1f);
+		}
+		else
+		{
+            boss.playBossAnimationTween(BossExpression.Flattened_B,0.1f, 0.1f, 0.1f, 0.1f, 0.1f);
+		}
+		#endregion
 	}
 	
 	public virtual void MoveWeapon(GameObject iTouchedGO, Vector3 iBeganPos, Vector3 iEndedPos, float lerpTime)

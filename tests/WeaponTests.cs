@@ -334,6 +334,8 @@ public class WeaponTests
 		Engine.Step(0.5f);
 		Assert.True(bird.birdSwiped);
 		Assert.True(bird.rigidbody.velocity.z < 0, "toward the camera: " + bird.rigidbody.velocity);
+		Engine.Step(9);
+		Assert.Equal(Camera.main.transform, bird.transform.parent);
 	}
 
 	[Fact]

@@ -154,8 +154,10 @@ public class WeaponTests2
 	{
 		GameStart.NewGame();
 		Select(WeaponID.Whip);
-		Assert.Contains(Face, new[] { BossExpression.Flattened_A, BossExpression.Flattened_B });
+		Assert.Equal(BossExpression.Normal, Face);
 		Touch(AboveHead + Vector3.left, AboveHead);
+		Engine.Step(0.2f);
+		Assert.Contains(Face, new[] { BossExpression.Flattened_A, BossExpression.Flattened_B });
 		Engine.Step(1);
 		Assert.Equal(Boss.hpMax - 10, Boss.hp);
 		Assert.Equal(Part("Head").x, Object.FindObjectOfType<WhipWeaponScript>().transform.position.x, 3);
