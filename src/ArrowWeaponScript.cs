@@ -112,7 +112,9 @@ public class ArrowWeaponScript : HomingWeaponScript {
 		else if(canCollideWall && iCollider.CompareTag(GHConst.TAG_RUNNABLE))
 		{
 			Attach(iCollision);
-			
+		}
+		else
+		{
 			if (iCollider.tag == GHConst.TAG_WALL || iCollider.tag == GHConst.TAG_WALL_DANGERZONE)
 			{
 				if(BossScript.GetBossObject().isRampaging)

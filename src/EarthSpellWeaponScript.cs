@@ -133,7 +133,7 @@ public class EarthSpellWeaponScript : WeaponScript
 			// The 0.1 s delay lets the twinkle appear at the hang position before the item moves
 			// off.
 			iTween.MoveTo(gameObject, iTween.Hash("position", gameObject.transform.position + flyDir * weaponFlyTime, "time", outTime, "loopType", "none", "delay", 0.1f));
-			iTween.RotateTo(gameObject, iTween.Hash("z", gameObject.transform.rotation.z + Random.Range(-400, 400), "time", weaponFlyTime + 1));
+			iTween.RotateTo(gameObject, iTween.Hash("z", gameObject.transform.rotation.eulerAngles.z + Random.Range(-400, 400), "time", weaponFlyTime + 1));
 			iTween.ScaleTo(gameObject, iTween.Hash("scale", new Vector3(0.3f, 0.3f, 0.3f), "time", weaponFlyTime + 1));
 			
 			// This loop spawns a trail particle every 0.7 s and ends only when the coroutine or

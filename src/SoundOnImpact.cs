@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// On every collision, plays each SoundEnum in soundToPlay from this object and, if one is set,
-/// soundToPlayInstead as well.
+/// On every collision, plays each SoundEnum in soundToPlay from this object, or soundToPlayInstead
+/// in their place if one is set.
 /// </summary>
 public class SoundOnImpact : MonoBehaviour {
 	
@@ -14,7 +14,7 @@ public class SoundOnImpact : MonoBehaviour {
 
 	protected void OnCollisionEnter (Collision iCollision)
 	{
-	    if (soundToPlay != null)
+	    if (soundToPlay != null && soundToPlayInstead == null)
 	    {
 	        foreach (SoundEnum sound in soundToPlay)
 	        {
@@ -22,7 +22,7 @@ public class SoundOnImpact : MonoBehaviour {
 	        }
 	    }
 	    
-        // This clip plays in addition to the list above, not in place of it.
+        // This clip plays in place of the list above.
         if (soundToPlayInstead != null)
         {
             SoundManager.PlaySound(soundToPlayInstead, gameObject, false);

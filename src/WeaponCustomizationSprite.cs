@@ -50,7 +50,7 @@ public class WeaponCustomizationSprite : MonoBehaviour
 			mat.SetTextureScale(GHConst.kPrimaryGradientMap, new Vector2(gradientTexX, gradientTexY));
 			mat.SetTextureScale(GHConst.kBlackOutlineMap, new Vector2(gradientTexX, gradientTexY));
 		}
-		renderer.material.mainTextureScale = new Vector2(GHConst.WeaponCustomizationTexRatio, GHConst.WeaponCustomizationTexRatio);
+		renderer.material.mainTextureScale = new Vector2(newScale, newScale);
 		SetSkin(currentSkin);
 	}
 	
