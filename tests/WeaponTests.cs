@@ -334,6 +334,8 @@ public class WeaponTests
 		Engine.Step(0.5f);
 		Assert.True(bird.birdSwiped);
 		Assert.True(bird.rigidbody.velocity.z < 0, "toward the camera: " + bird.rigidbody.velocity);
+		Engine.Step(9);
+		Assert.Equal(Camera.main.transform, bird.transform.parent);
 	}
 
 	[Fact]
@@ -377,7 +379,11 @@ public class WeaponTests
 		Tap(AboveHead);
 		DreddWeaponScript bullet = Object.FindObjectOfType<DreddWeaponScript>();
 		Assert.True(bullet.transform.position.x < -3);
-		Engine.Step(1);
+		for ( int i = 0; i < 30; i++ )
+		{
+			Engine.Frame();
+			Assert.DoesNotContain(Object.FindObjectsOfType<DreddWeaponScript>(), b => b != bullet);
+		}
 		Assert.Equal(Boss.hpMax - 12, Boss.hp);
 		Assert.True(bullet == null);
 	}
