@@ -41,6 +41,7 @@ public class Narrator : MonoBehaviour
 	private GameObject highlightedObject;
 	private GameObject tutorialBlocker;
 	private GameObject tutorialArrow;
+	private Timing.Timer tutorialArrowTimer;
 	private bool primeWorkshopTutorial;
 	private bool highlightingNewBossIcon;
 	private bool highlightingEditWeaponIcon;
@@ -573,15 +574,15 @@ public class Narrator : MonoBehaviour
 
 		if(useArrow)
 		{
-			// The arrow appears 0.3 s after the highlight.
-			Timing.instance.AddTimer(0.3f, () => UseArrowNow(additionalArrowOffset));
+			// The arrow appears 0.3 s after the highlight, unless the highlight is undone first.
+			tutorialArrowTimer = Timing.instance.AddTimer(0.3f, () => UseArrowNow(additionalArrowOffset));
 		}
 	}
 
 	private void UseArrowNow(Vector3 additionalArrowOffset)
 	{
-		// The arrow is parented to the highlighted object, so highlightedObject must still be set
-		// when this delayed call runs.
+		// The arrow is parented to the highlighted object; unhighlightAll calls off this delayed call,
+		// so highlightedObject is still the object the arrow was asked for.
 		tutorialArrow = GameObject.Instantiate(tutorialArrowPrefab) as GameObject;	
 		tutorialArrow.transform.parent = highlightedObject.transform;
 
@@ -600,7 +601,7 @@ public class Narrator : MonoBehaviour
 
 	/// <summary>
 	/// Undoes every highlight: icon layers back to "HUD", joystick tutorial hooks removed, blocker
-	/// and arrow destroyed, object returned under hud at normalZ.
+	/// and arrow destroyed, an arrow still to come called off, object returned under hud at normalZ.
 	/// </summary>
 	private void unhighlightAll()
 	{	
@@ -636,6 +637,9 @@ public class Narrator : MonoBehaviour
 			Destroy(tutorialBlocker);
 			tutorialBlocker = null;
 		}
+
+		if(tutorialArrowTimer != null)
+			tutorialArrowTimer.Cancel();
 
 		if(tutorialArrow != null)
 		{
