@@ -136,6 +136,7 @@ public class NewBossPanelScript : MonoBehaviour
 		if(GameModel.instance.playerModel.playerInfo.coins >= coinCost)
 		{
 			GameModel.instance.playerModel.SpendCoins(coinCost);
+			SoundManager.StopSound(SoundEnum.BossInMarket);
 			
 			// Destroy takes effect at the end of the frame, so the new boss below is still added.
 			Destroy(gameObject);
@@ -165,6 +166,7 @@ public class NewBossPanelScript : MonoBehaviour
 			StatsModel.instance.IncrementDiamondSpentBossBuy(diamondCost);
 			SoundManager.PlaySound(SoundEnum.ButtonClick, gameObject, true);
 			AddBoughtBoss();
+			SoundManager.StopSound(SoundEnum.BossInMarket);
 			Destroy(gameObject);
 		}
 		else
@@ -179,8 +181,10 @@ public class NewBossPanelScript : MonoBehaviour
 
 	void UpdateLanguage(Language iLanguage)
 	{
-		// Prices are rebuilt on a language change because FormatNumberCash output follows the
-		// language.
+		// The title and description are put in the new language, and the prices rebuilt because
+		// FormatNumberCash output follows the language.
+		title.Text = Localization.Localize("NEW_BOSS_PANEL_TITLE");
+		description.Text = Localization.Localize("NEW_BOSS_PANEL_DESCRIPTION") + "\n" + Localization.Localize(nextBossIndex == 11 && iLanguage == Language.KO ? "SOLDIER_BOSS_DESCRIPTION" : "BOSS_" + nextBossIndex + "_DESCRIPTION");
 		FigureOutPrices();
 		DisplayPrices();
 	}
