@@ -1,9 +1,9 @@
 /*
  * A bank shop entry that shows a price, a reward amount and an optional bonus amount, and reports
  * presses with its IAPItem. InitScript stores the ID and callback, formats the price once, and
- * subscribes to IAPModel's static list-loaded delegate so the price is formatted again when a
- * price list arrives. The price text becomes FREE or gets a sale prefix, depending on
- * ServerVars' saleEndsIn and the item ID. The bonus display waits 0.2 seconds before
+ * subscribes to IAPModel's static list-loaded delegate, until it is destroyed, so the store's price
+ * is formatted again when a price list arrives. The price text becomes FREE or gets a sale prefix,
+ * depending on ServerVars' saleEndsIn and the item ID. The bonus display waits 0.2 seconds before
  * reading ServerVars' iapBonuses.
  */
 using UnityEngine;
@@ -24,6 +24,11 @@ public class BankMenuItemScript : MonoBehaviour {
 	private SpriteText bonusItemReward;
 	private tk2dSprite crossoutLine;
 	private GameObject hotIcon;
+	/// <summary>
+	/// The price without FREE or a sale prefix: the label's own at first, the store's once its list
+	/// has the item.
+	/// </summary>
+	private string price;
 	public BankMenuItemClickedDelegate bankMenuItemClickedDelegate;
 	public delegate void BankMenuItemClickedDelegate (IAPItem iIAPItem);
 	
@@ -41,6 +46,11 @@ public class BankMenuItemScript : MonoBehaviour {
 	}
 	
 	public void UpdatePrice (bool iUseServerPrice) {
+		// Each call starts again from the plain price, so the prefixes below are never added twice.
+		if (price == null) price = itemPrice.Text;
+		if (iUseServerPrice) price = IAPModel.instance.GetFormattedPrice(bankItemID) ?? price;
+		itemPrice.Text = price;
+
 		// The displayed text is compared exactly, so only the string "$0.00" becomes FREE. Other
 		// zero formats keep their text.
 		if (itemPrice.Text == "$0.00")
@@ -217,5 +227,9 @@ public class BankMenuItemScript : MonoBehaviour {
 	void IAPLoadedHandler () {
 		// when a new price list becomes available, update the price
 		UpdatePrice(true);
+	}
+	
+	void OnDestroy () {
+		IAPModel.iAPLoadedDelegate -= IAPLoadedHandler;
 	}
 }

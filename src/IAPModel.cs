@@ -114,6 +114,15 @@ public class IAPModel : MonoBehaviour
     }
 
     /// <summary>
+    /// The store's price text for the item, or null while its list has none.
+    /// </summary>
+    public string GetFormattedPrice(IAPItem iIAPItem)
+    {
+        IAPProduct product;
+        return allIAPProducts.TryGetValue(iIAPItem, out product) ? product.formattedPrice : null;
+    }
+
+    /// <summary>
     /// Opens the funding panel where the player is short of coins or diamonds: it offers the
     /// cheapest pack that covers the amount needed and the next larger one for value.
     /// </summary>
