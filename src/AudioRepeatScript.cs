@@ -78,6 +78,8 @@ public class AudioRepeatScript : MonoBehaviour
 	public void StopLoop()
 	{
 		isPlaying = false;
+		// Cleared too, or the next Update would start the loop again.
+		playSoundOnStart = false;
 		// In transform mode, any AudioSource on this object is stopped as well.
 		if(playAtTransform == true)
 		{

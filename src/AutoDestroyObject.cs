@@ -29,7 +29,9 @@ public class AutoDestroyObject : MonoBehaviour {
 	{
 		
 		destroyTime = newDestroyTime;
-		// Each call starts a further DestroyTimer coroutine alongside any that is already running.
+		// The running DestroyTimer, this script's only coroutine, is stopped, so only the new
+		// deadline destroys the object.
+		StopAllCoroutines();
 		StartCoroutine(DestroyTimer());
 	}
 	

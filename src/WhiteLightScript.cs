@@ -21,6 +21,8 @@ public class WhiteLightScript : MonoBehaviour
 		// changes don't affect other objects sharing it.
 		mat = renderer.material;
 		alpha = mat.color.a;
+		// Nothing to fade to until SetAlpha is called, so Update leaves the starting alpha alone.
+		desiredAlpha = alpha;
         fpsCamera = Camera.main;
         SetPositionFront();
 	}
