@@ -36,8 +36,9 @@ public class GHSpriteText : SpriteText
 					AddEllipses(true);
 				else
 					AddEllipses(false);
-				// A zero scale hides the cursor. Both exit paths hide it.
-				cursor.localScale = new Vector3(0,0,0);
+				// A unit scale shows the cursor where Layout_Single_Line places it at the cut, with
+				// coordinate anchoring; elsewhere, and for a text that fits, a zero scale hides it.
+				cursor.localScale = anchorStrategy == AnchorStrategy.COORDINATES ? new Vector3(1,1,1) : new Vector3(0,0,0);
 				return;
 			}	
 			
