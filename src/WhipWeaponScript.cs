@@ -64,7 +64,7 @@ public class WhipWeaponScript : WeaponScript
 		SoundManager.PlaySound(whipSound, gameObject, false);
 		
 		#region whip_hits_boss
-		boss = (BossScript)FindObjectOfType(typeof(BossScript));
+		boss = BossScript.GetBossObject();
 		// boss reacts (flattened animation triggered) according to collision distance
 		iTween.MoveTo(boss.bossObject, iTween.Hash("position", boss.transform.position, "time", activeFrame*0.04f/2));
 		// The expression is mirrored by which side of the whip the boss's highest collider is on.
