@@ -249,10 +249,10 @@ public class WeaponInfo
     }
 
     /// <summary>
-    /// Removes the later_ set level.
+    /// Sets the level and tells the level listeners.
     /// </summary>
     /// <param name="iWeaponLevel">The i weapon level.</param>
-    public void REMOVE_LATER_SetLevel(WeaponLevel iWeaponLevel)
+    public void SetLevel(WeaponLevel iWeaponLevel)
     {
         weaponLevel = iWeaponLevel;
         if (updatedWeaponLevelDelegate != null)
@@ -265,7 +265,7 @@ public class WeaponInfo
     public void UnlockWeapon()
     {
         isWeaponNew = true;
-        REMOVE_LATER_SetLevel(WeaponLevel.Small);
+        SetLevel(WeaponLevel.Small);
     }
 
     /// <summary>
@@ -300,7 +300,7 @@ public class WeaponInfo
     public void UpgradeWeapon()
     {
         if ((int)weaponLevel < GHConst.WEAPON_MAX_LEVEL)
-            REMOVE_LATER_SetLevel(weaponLevel + 1);
+            SetLevel(weaponLevel + 1);
     }
 
     /// <summary>

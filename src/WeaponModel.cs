@@ -178,13 +178,13 @@ public class WeaponModel : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Removes the later_ set weapon level.
+	/// Sets the weapon's level.
 	/// </summary>
 	/// <param name="iWeaponID">The i weapon ID.</param>
 	/// <param name="iWeaponLevel">The i weapon level.</param>
-	public void REMOVE_LATER_SetWeaponLevel(WeaponID iWeaponID, WeaponLevel iWeaponLevel)
+	public void SetWeaponLevel(WeaponID iWeaponID, WeaponLevel iWeaponLevel)
 	{
-		allWeaponInfo[iWeaponID].REMOVE_LATER_SetLevel(iWeaponLevel);
+		allWeaponInfo[iWeaponID].SetLevel(iWeaponLevel);
 	}
 
 	/// <summary>
