@@ -61,7 +61,7 @@ public class WeaponCustomizationMenuScript : MonoBehaviour
 		skinCategoryButton[3].OnClick += SkinCategory4ButtonHandler;
 		applyButton.OnClick += ApplyButtonHandler;
 		closeButton.OnClick += CloseButtonHandler;
-		FillAllScollLists();
+		FillAllScrollLists();
 		SelectSkinCategory(SkinCategory.Basic);
 		SelectSkinIcon(currentSkinID);
 		GameModel.instance.skinModel.skinUnlockedDelegate += HandleSkinUnlock;
@@ -78,7 +78,7 @@ public class WeaponCustomizationMenuScript : MonoBehaviour
     /// <summary>
     /// One item for each skin in its category's list, the plain skin with the item of its own.
     /// </summary>
-    private void FillAllScollLists()
+    private void FillAllScrollLists()
     {
 		SkinModel skinModel = GameModel.instance.skinModel;
 		for (int category = 0; category < skinScrollList.Length; category++)
