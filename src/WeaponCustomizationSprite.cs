@@ -44,8 +44,8 @@ public class WeaponCustomizationSprite : MonoBehaviour
 		{
 			// Scales the gradient maps to the CustomWeaponX by CustomWeaponY region, e.g. 256 /
 			// 1024 = 0.25.
-			gradientTexX = GHConst.CustomWeaponX / (float)(texture.width);
-			gradientTexY = GHConst.CustomWeaponY / (float)(texture.height);
+			gradientTexX = GHConst.CustomWeaponX / texture.width;
+			gradientTexY = GHConst.CustomWeaponY / texture.height;
 
 			mat.SetTextureScale(GHConst.kPrimaryGradientMap, new Vector2(gradientTexX, gradientTexY));
 			mat.SetTextureScale(GHConst.kBlackOutlineMap, new Vector2(gradientTexX, gradientTexY));
@@ -63,8 +63,8 @@ public class WeaponCustomizationSprite : MonoBehaviour
 		// set shader parameters (tiling, texture offsets and rotation)
 		if(texture)
 		{
-			gradientTexX = GHConst.CustomWeaponX / (float)(texture.width);
-			gradientTexY = GHConst.CustomWeaponY / (float)(texture.height);
+			gradientTexX = GHConst.CustomWeaponX / texture.width;
+			gradientTexY = GHConst.CustomWeaponY / texture.height;
 			
 			// At a full-texture ratio (1 by 1) the gradient tiling is left unchanged. Offset and
 			// _Angle are always rewritten from the skin.
