@@ -47,8 +47,6 @@ public class WeaponPartItemScript : MonoBehaviour
 
 	/// <summary>
 	/// Public, with the tk2dButton callback signature.
-	/// </summary>
-	/// <summary>
 	/// The first press opens the box; the second adds its part, which flies off with the box.
 	/// </summary>
 	public void WeaponPartClickedHandler(tk2dButton iButton)
