@@ -46,7 +46,7 @@ public class InventoryPanelScript : PanelScript
     public SpriteText currentPartOwnCountText;
 
     /// <summary>
-    /// special bottom right button UIButton which will give coins to the player
+    /// special bottom right button UIButton which will charge diamond to the player
     /// for the selected weapon
     /// </summary>
     public tk2dButton buyButton;
@@ -57,7 +57,7 @@ public class InventoryPanelScript : PanelScript
     public SpriteText buyLabel;
 
     /// <summary>
-    /// special bottom left button UIButton which will charge diamond to the player
+    /// special bottom left button UIButton which will give coins to the player
     /// for the selected weapon
     /// </summary>
     public tk2dButton sellButton;
