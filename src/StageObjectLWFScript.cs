@@ -83,7 +83,7 @@ public class StageObjectLWFScript : MonoBehaviour {
 		this.lwfSprite.RegisterAnimationCompleteDelegate(handler);
 	}
 	
-	public virtual void UnregisterWeaponActiveDelegate(StageObjectLWFSprite.LWFAnimationCompleteDelegate handler)
+	public virtual void UnregisterAnimationCompleteDelegate(StageObjectLWFSprite.LWFAnimationCompleteDelegate handler)
 	{
 		this.lwfSprite.UnregisterAnimationCompleteDelegate(handler);
 	}
