@@ -46,7 +46,7 @@ public class AquariumFishScript : MonoBehaviour
 				// halfway, at x 0.
 				transform.localPosition = Vector3.Lerp( new Vector3(-20f - max_X, transform.localPosition.y, transform.localPosition.z),
 					new Vector3(20f + max_X, transform.localPosition.y, transform.localPosition.z), 
-					(time - moveTimer - 0f) / (time - 0f));
+					(time - moveTimer) / time);
 		    
 			    yield return 0;
 			}

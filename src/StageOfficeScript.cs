@@ -81,7 +81,7 @@ public class StageOfficeScript : StageScript {
 		
 		// The worker starts half the clip length after Joe. For example, a 4 s clip starts the
 		// worker 2 s in.
-		yield return new WaitForSeconds((float)introMusic.length/2f);
+		yield return new WaitForSeconds(introMusic.length/2f);
 		
 		// Play Worker's Animation
 		workerLWF.RegisterAnimationCompleteDelegate(IntroAnimationCompleteHandler);
