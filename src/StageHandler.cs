@@ -122,12 +122,12 @@ public partial class StageHandler : MonoBehaviour
 	public void LoadStageFromAssetBundleRequested(AssetBundleRequest assetBundleRequested, StageID iStageID)
 	{
 		GameObject prefab = (GameObject)assetBundleRequested.asset;
-		GameObject instance = (GameObject)Instantiate(prefab);
+		GameObject stage = (GameObject)Instantiate(prefab);
 		
 		// The instance is parented under the level root with local position zero and scale one.
-		instance.transform.parent = transform;
-		instance.transform.localPosition = Vector3.zero;
-		instance.transform.localScale = Vector3.one;
+		stage.transform.parent = transform;
+		stage.transform.localPosition = Vector3.zero;
+		stage.transform.localScale = Vector3.one;
 		
 		SelectStage(iStageID);
 		
