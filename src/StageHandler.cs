@@ -2,7 +2,7 @@
  * Chooses and loads stages. SelectStage first resets the current stage's items. It spawns a stage
  * only when a real stage is asked for and none is current; otherwise it sets the level builder's
  * force-load flag. SpawnStage marks stage objects as not loaded, records the stage id, and takes
- * the StageScript on this object as the current stage. Loading from an asset bundle creates the
+ * the last stage under this object as the current stage. Loading from an asset bundle creates the
  * prefab under the level root before selecting the stage.
  */
 using UnityEngine;
@@ -100,9 +100,7 @@ public partial class StageHandler : MonoBehaviour
 	{
 		hasLoadedStageObjects = false; // wait until they are active to enable game
 		
-		// With NO_STAGE_LOADING at 0 the id is recorded and loading goes on. At 1 the method
-		// returns before taking the StageScript. Any other value records nothing but still takes
-		// the StageScript.
+		// With noStageLoading set, the id is not recorded and no stage is taken.
 		if (!GameModel.noStageLoading)
 		{		
 			currentStageID = iStageID;
