@@ -119,8 +119,8 @@ public partial class BossHandler : MonoBehaviour
 		body.constraints = bossPrefab.rigidbody.constraints;
 	}
 	
-	BossCustomizationProfile nr;
-	public BossCustomizationProfile bossCustomizationProfile{ private set{ nr = value;} get{ return nr;}}
+	BossCustomizationProfile mBossCustomizationProfile;
+	public BossCustomizationProfile bossCustomizationProfile{ private set{ mBossCustomizationProfile = value;} get{ return mBossCustomizationProfile;}}
 
 	public void RememberBossHP()
 	{
