@@ -19,9 +19,9 @@ public class LockedCustomizationPanelScript : MonoBehaviour
 
     public SpriteText titleText;
     public SpriteText descriptionText;
-    public SpriteText fasterTest;
+    public SpriteText fasterText;
     public SpriteText diamondText;
-    public SpriteText neverTest;
+    public SpriteText neverText;
 
     /// <summary>
     /// Private int, the same type as InitScript's iLevel.
@@ -109,7 +109,7 @@ public class LockedCustomizationPanelScript : MonoBehaviour
     {
         titleText.Text = Localization.Localize("LOCKED_PANEL_TITLE");
         descriptionText.Text = string.Format(Localization.Localize("LOCKED_PANEL_DESCRIPTION"), levelToUnlock);
-        fasterTest.Text = Localization.Localize("LOCKED_PANEL_FASTER");
-        neverTest.Text = Localization.Localize("LOCKED_PANEL_NEVER");
+        fasterText.Text = Localization.Localize("LOCKED_PANEL_FASTER");
+        neverText.Text = Localization.Localize("LOCKED_PANEL_NEVER");
     }
 }
