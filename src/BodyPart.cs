@@ -98,9 +98,6 @@ public class BodyPart : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Stores the drag state for subclasses to read.
-	/// </summary>
-	/// <summary>
 	/// True while the player drags this part, so it may leave the screen.
 	/// </summary>
 	protected virtual bool IsDraggable()
@@ -108,6 +105,9 @@ public class BodyPart : MonoBehaviour
 		return isBeingDragged;
 	}
 
+	/// <summary>
+	/// Stores the drag state for subclasses to read.
+	/// </summary>
 	protected void BeingDraggedHandler( bool iIsBeingDragged )
 	{
 		isBeingDragged = iIsBeingDragged;

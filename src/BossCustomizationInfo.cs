@@ -83,10 +83,6 @@ public class BossCustomizationInfo {
         Initialize(BossCustomizationCategory.GLASSES, costCoin, costDiamond, iIsBought, levelToUnlock, iIsRatedR, iIsNew);
     }
 
-    /// <summary>
-    /// Every setter is private. Outside code can change state only through UnlockCustomization,
-    /// BuyCustomization and IsNew.
-    /// </summary>
     private void Initialize(BossCustomizationCategory iCategory, float iCostCoin, float iCostDiamond, bool iIsBought, int iLevelToUnlock, bool iIsRatedR, bool iIsNew) {
         customizationCategory = iCategory;
         coinCost = iCostCoin;
@@ -97,6 +93,10 @@ public class BossCustomizationInfo {
         newCustomization = iIsNew;
     }
 
+    /// <summary>
+    /// Every setter is private. Outside code can change state only through UnlockCustomization,
+    /// BuyCustomization and IsNew.
+    /// </summary>
     public BossCustomizationCategory bossCustomizationCategory {
         get {
             return customizationCategory;

@@ -2,10 +2,9 @@
  * One tile in the boss customization list. Each InitScriptFor overload takes a part ID of its own
  * enum type, the tile's scroll position and the click callback. The tile's fields cover a locked
  * state, an unlocked state with a cost tag, a buy button and a new-item icon. On a press it sends
- * the tile's category and enumIndex to the callback, clears that category's new marker, and hides
- * its own new icon. For BASE items it also sets the boss's base through BossHandler. Cost
- * tags switch between diamond and coin sprites, and the tile leaves the language and XP
- * delegates when destroyed.
+ * the tile's category and enumIndex to the callback, clears its item's new marker, and hides
+ * its own new icon. Cost tags switch between diamond and coin sprites, and the tile leaves the
+ * language and XP delegates when destroyed.
  */
 using UnityEngine;
 

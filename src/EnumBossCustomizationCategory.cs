@@ -21,11 +21,9 @@ public class EnumBossCustomizationCategory : MonoBehaviour
     /// For other scripts to manually change the button state,
     /// this will also turn the manually appended component
     /// on and off as a trigger for UIButton() and HUD/CustomizationMenu scripts
-    /// </summary>
-    /// <param name="On"></param>
-    /// <summary>
     /// The selected category's icon shows lit, the others dimmed.
     /// </summary>
+    /// <param name="On"></param>
     public void TurnButtonTo(bool On)
     {
         spriteIcon.color = On ? Color.white : Color.gray;
