@@ -19,9 +19,9 @@ public class LockedCustomizationPanelScript : MonoBehaviour
 
     public SpriteText titleText;
     public SpriteText descriptionText;
-    public SpriteText fasterText;
+    public SpriteText fasterTest;
     public SpriteText diamondText;
-    public SpriteText neverText;
+    public SpriteText neverTest;
 
     /// <summary>
     /// Private int, the same type as InitScript's iLevel.
@@ -109,7 +109,7 @@ public class LockedCustomizationPanelScript : MonoBehaviour
     {
         titleText.Text = Localization.Localize("LOCKED_PANEL_TITLE");
         descriptionText.Text = string.Format(Localization.Localize("LOCKED_PANEL_DESCRIPTION"), levelToUnlock);
-        fasterText.Text = Localization.Localize("LOCKED_PANEL_FASTER");
-        neverText.Text = Localization.Localize("LOCKED_PANEL_NEVER");
+        fasterTest.Text = Localization.Localize("LOCKED_PANEL_FASTER");
+        neverTest.Text = Localization.Localize("LOCKED_PANEL_NEVER");
     }
 }
