@@ -3,9 +3,8 @@
 // OnCollisionEnter/Stay/Exit(Collision) or OnTriggerEnter/Stay/Exit(Collider) to both objects (and to the
 // rigidbody's object). The only collision response: a body's solid collider is pushed back out of a solid
 // collider without a rigidbody (a wall) the way it came in; once its collision is sent with the speed it came
-// in with, it loses what speed it still has into the wall. Raycast and
-// OverlapSphere test the same bounds. A SpringJoint pulls its body toward its connected anchor; other joints
-// are data.
+// in with, it loses what speed it still has into the wall. Raycast and OverlapSphere test the same bounds. A
+// SpringJoint pulls its body toward its connected anchor; other joints are data.
 // Test hook: LayerMask.names, the layer name table (Unity's built-in names by default).
 using System;
 using System.Collections.Generic;
