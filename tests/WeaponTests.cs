@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-public class WeaponTests
+public partial class WeaponTests
 {
 	/// <summary>
 	/// Buys the weapon on its tile in the weapon menu, which selects it, and closes the menu.

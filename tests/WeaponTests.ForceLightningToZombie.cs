@@ -1,8 +1,7 @@
 using UnityEngine;
 using Xunit;
-using static WeaponTests;
 
-public class WeaponTests2
+public partial class WeaponTests
 {
 	[Fact]
 	public void AThrownSaiStabsTheBossAndAnUmbrellaToothpickComesInARandomColour()
