@@ -4,9 +4,9 @@ using Xunit;
 using static WeaponTests;
 
 /// <summary>
-/// Objectives, the intro and the scratch screen: the loose ends a new player met over several launches.
+/// Objectives, the intro and the scratch screen, as a new player meets them over several launches.
 /// </summary>
-public class LooseEndsTests
+public class ObjectivesIntroAndScratchScreenTests
 {
 	static ObjectivePanelScript OpenObjectivePanel()
 	{

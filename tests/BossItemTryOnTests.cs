@@ -2,9 +2,10 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The last loose end a new user meets in the boss menu: a free boss item unlocked in the open menu.
+/// What the boss menu puts on the boss: a free boss item unlocked in the open menu, and one only
+/// tried on.
 /// </summary>
-public class MenuLooseEndsTests
+public class BossItemTryOnTests
 {
 	const string MENU = BossCustomizationTests.MENU;
 
