@@ -250,8 +250,6 @@ public class InstantBattleModel : MonoBehaviour {
     /// <summary>
     /// Boss death signature: a dramatic-kill flag, the weapon, the body part hit, and whether the
     /// boss wore a crown.
-    /// </summary>
-    /// <summary>
     /// The crowned boss's death ends the battle and asks the server for its reward.
     /// </summary>
     private void BossDeathHandler(bool iIsDramaticKill, WeaponID iWeaponID, BodyPart iBodyPart, bool iHadCrown)

@@ -23,7 +23,7 @@ public class SaveModel : MonoBehaviour
 		get { return currentSaveFile.saveCount; }
 	}
 
-		private void Awake()
+	private void Awake()
 	{
 		currentSaveFile = new SaveFile();
 	}
