@@ -127,7 +127,7 @@ public class WebModel : MonoBehaviour {
 	{
 		Hashtable verifyPurchaseHashtable = new Hashtable();
 		verifyPurchaseHashtable[field_receipt] = iRecipt;
-		verifyPurchaseHashtable[field_product_id] = (object)iProductID;
+		verifyPurchaseHashtable[field_product_id] = iProductID;
 		verifyPurchaseHashtable[field_user_id] = iUserID;
 		// The testing flag is stored as a boxed int, not a bool, so it is serialized as a number.
 		verifyPurchaseHashtable[field_testing] = iTesting;
@@ -138,7 +138,7 @@ public class WebModel : MonoBehaviour {
 	{
 		Hashtable verifyPurchaseHashtable = new Hashtable();
 		verifyPurchaseHashtable[field_receipt] = iRecipt;
-		verifyPurchaseHashtable[field_product_id] = (object)iProductID;
+		verifyPurchaseHashtable[field_product_id] = iProductID;
 		verifyPurchaseHashtable[field_user_id] = iUserID;
 		// Android is the only platform whose request includes data and signature.
 		verifyPurchaseHashtable[field_data] = iData;
@@ -151,7 +151,7 @@ public class WebModel : MonoBehaviour {
 	{
 		Hashtable verifyPurchaseHashtable = new Hashtable();
 		verifyPurchaseHashtable[field_receipt] = iRecipt;
-		verifyPurchaseHashtable[field_product_id] = (object)iProductID;
+		verifyPurchaseHashtable[field_product_id] = iProductID;
 		verifyPurchaseHashtable[field_user_id] = iUserID;
 		verifyPurchaseHashtable[field_testing] = iTesting;
 		OpenGHURL( iConnectionSuccessfulHandler, iConnectionFailedHandler, GHConst.URL_VERIFY_RECEIPT_AMAZON, verifyPurchaseHashtable, ConnectionType.POST, iSenderID);
