@@ -188,8 +188,7 @@ public class SoundManager : MonoBehaviour {
 		{
 			foreach (KeyValuePair<AudioSource, SoundChannel> keyset in allSounds)
 			{
-				// Inside this branch iMuted is true, so every source goes silent.
-				keyset.Key.volume = iMuted ? 0 : soundVolumeAtMic;
+				keyset.Key.volume = 0;
 			}
 		}
 		else
