@@ -188,8 +188,7 @@ public class SoundManager : MonoBehaviour {
 		{
 			foreach (KeyValuePair<AudioSource, SoundChannel> keyset in allSounds)
 			{
-				// Inside this branch iMuted is true, so every source goes silent.
-				keyset.Key.volume = iMuted ? 0 : soundVolumeAtMic;
+				keyset.Key.volume = 0;
 			}
 		}
 		else
@@ -223,7 +222,7 @@ public class SoundManager : MonoBehaviour {
 		foreach (KeyValuePair<AudioSource, SoundChannel> keyset in allSounds)
 		{
 			if (keyset.Key != null && keyset.Key.clip != null)
-				Debug.Log("Playing music: "+keyset.Key.clip.name+" "+keyset.Key.GetInstanceID()+" "+keyset.Value.clipName+" "+keyset.Value.looped);
+				Debug.Log("Playing sound: "+keyset.Key.clip.name+" "+keyset.Key.GetInstanceID()+" "+keyset.Value.clipName+" "+keyset.Value.looped);
 		}
 	}
 }
