@@ -222,7 +222,7 @@ public class SoundManager : MonoBehaviour {
 		foreach (KeyValuePair<AudioSource, SoundChannel> keyset in allSounds)
 		{
 			if (keyset.Key != null && keyset.Key.clip != null)
-				Debug.Log("Playing sound: "+keyset.Key.clip.name+" "+keyset.Key.GetInstanceID()+" "+keyset.Value.clipName+" "+keyset.Value.looped);
+				Debug.Log("Playing music: "+keyset.Key.clip.name+" "+keyset.Key.GetInstanceID()+" "+keyset.Value.clipName+" "+keyset.Value.looped);
 		}
 	}
 }
