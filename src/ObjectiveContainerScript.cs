@@ -91,13 +91,13 @@ public class ObjectiveContainerScript : MonoBehaviour
 		objectivePanel.DenyCollection();
 		collectButton.gameObject.SetActive(false);
 		SoundManager.PlaySound(SoundEnum.SuperReward, gameObject, true);
-		StartCoroutine(Timing.instance.WaitSeconds(0.5f, () => objectiveModel.ObjectiveContainerRewardAlertOffDelegate(panelSpot)));
+		StartCoroutine(Timing.instance.WaitSeconds(0.5f, () => objectiveModel.objectiveContainerRewardAlertOffDelegate(panelSpot)));
 	}
 	
 	void ContainerSkipHandler()
 	{
 		if (objectiveModel.SkipObjective(objectiveID))
-			objectiveModel.ObjectiveContainerRewardAlertOffDelegate(panelSpot);
+			objectiveModel.objectiveContainerRewardAlertOffDelegate(panelSpot);
 	}
 	
 	public void UpdateSpot(int spot)

@@ -16,7 +16,7 @@ public class ObjectiveModel : MonoBehaviour
 	/// Told the panel slot whose collected row has finished its reward alert, so the panel can
 	/// bring in the slot's next objective.
 	/// </summary>
-	public Action<int> ObjectiveContainerRewardAlertOffDelegate;
+	public Action<int> objectiveContainerRewardAlertOffDelegate;
 		
 	
 	/// <summary>

@@ -55,7 +55,7 @@ public class ObjectivePanelScript : MonoBehaviour
 		// the panel exists.
 		GameModel.changedLanguageDelegate += UpdateLanguage;
 		objectiveModel = ObjectiveModel.instance;
-		objectiveModel.ObjectiveContainerRewardAlertOffDelegate += ShiftContainers;
+		objectiveModel.objectiveContainerRewardAlertOffDelegate += ShiftContainers;
 		closeButton.OnClick += CloseButtonHandler;
 		darkScreenButton.OnClick += CloseButtonHandler;
 		prestigeButton.OnClick += PrestigeButtonHandler;
@@ -174,7 +174,7 @@ public class ObjectivePanelScript : MonoBehaviour
 	void OnDestroy()
 	{
 		// remove this delegate when not in objective panel anymore
-		ObjectiveModel.instance.ObjectiveContainerRewardAlertOffDelegate -= ShiftContainers;
+		ObjectiveModel.instance.objectiveContainerRewardAlertOffDelegate -= ShiftContainers;
 		GameModel.changedLanguageDelegate -= UpdateLanguage;
 	}
 
