@@ -27,7 +27,7 @@ public class Narrator : MonoBehaviour
 	public float normalY;
 	public float narratorX;
 	public float maxTimeMessageStay;
-	private NarratorMessageID[] mesagesThatAppearBottomScreen;
+	private NarratorMessageID[] messagesThatAppearBottomScreen;
 	private List<NarratorMessageID> narratorMessages;
 	private NarratorMessageID currentMessage;
 	private Queue<string> textMessages;
@@ -95,7 +95,7 @@ public class Narrator : MonoBehaviour
 		bubbleGO.SetActive(false);
 
 		// this is a bit wasteful since we are comparing every single message to this list. Change it to a dictionary in the case we need a lot of these
-		mesagesThatAppearBottomScreen = new NarratorMessageID[]{
+		messagesThatAppearBottomScreen = new NarratorMessageID[]{
 			NarratorMessageID.BossInMarketAnnouncement,
 			NarratorMessageID.WeaponInMarketAnnouncement,
 			NarratorMessageID.BossCollectedAnnouncement,
@@ -169,13 +169,13 @@ public class Narrator : MonoBehaviour
 		}
 
 		// check to see if the user is browsing the boss market. If so, remove pulse
-		MainMenuScript metaWeaponPanel = hud.mainMenuGO.GetComponent<MainMenuScript>();
+		MainMenuScript mainMenu = hud.mainMenuGO.GetComponent<MainMenuScript>();
 
-		// The component may be missing, so each check tests metaWeaponPanel first. A pulse is
+		// The component may be missing, so each check tests mainMenu first. A pulse is
 		// dropped as soon as the matching panel has been opened.
 		if(highlightingNewBossIcon)
 		{
-			if(metaWeaponPanel && metaWeaponPanel.hasOpenBossPanel)
+			if(mainMenu && mainMenu.hasOpenBossPanel)
 			{
 				UnHighlightNewBossIcon();
 			}
@@ -183,7 +183,7 @@ public class Narrator : MonoBehaviour
 
 		if(highlightingEditWeaponIcon)
 		{
-			if(metaWeaponPanel && metaWeaponPanel.hasOpenWeaponCustomizationPanel)
+			if(mainMenu && mainMenu.hasOpenWeaponCustomizationPanel)
 			{
 				UnHighlightWeaponCustomizationIcon();
 			}
@@ -191,7 +191,7 @@ public class Narrator : MonoBehaviour
 		
 		if(highlightingScratchCardIcon)
 		{
-			if(metaWeaponPanel && metaWeaponPanel.hasOpenScratchCardPanel)
+			if(mainMenu && mainMenu.hasOpenScratchCardPanel)
 			{
 				UnHighlightScratchCardIcon();
 			}
@@ -389,11 +389,11 @@ public class Narrator : MonoBehaviour
 		{
 			// The message's text in the game's language, counted as shown; a message shown its
 			// maximum number of times is played no more.
-			string iString = GameModel.instance.narratorModel.ShowMessage(messageID);
+			string text = GameModel.instance.narratorModel.ShowMessage(messageID);
 			if(!GameModel.instance.narratorModel.GetShowableMessages().Contains(messageID))
 				RemoveMessage(messageID);
 
-			PlayMessage(iString);
+			PlayMessage(text);
 
 			// closeImmunity is cleared 0.1 s later. Until then, further id messages queue no text.
 			Timing.instance.AddTimer(0.1f, delegate {
@@ -788,12 +788,10 @@ public class Narrator : MonoBehaviour
 
 		bubbleButton.FireOnClick();
 
-		// The meta panel is read one frame after this click, not inside it.
+		// The next step runs one frame after this click, not inside it.
 		Timing.instance.AddFrameTimer(
 
 			1 , () => {
-			MainMenuScript metaWeaponPanel = hud.mainMenuGO.GetComponent<MainMenuScript>();
-
 			// need to first check the tutorial memory so the game wont freeze
 			if(!GameModel.instance.narratorModel.hasReallyClickedOnMarketNew)
 			{
