@@ -89,7 +89,7 @@ public partial class ScratchCardPanelScript : MonoBehaviour
 	/// Delay for the reward sprite animation. GetNextRandomCard waits 1.2 times this long.
 	/// </summary>
 	private float				rotateDuration;
-	private float				ratateFreq;
+	private float				rotateFreq;
 	
 	private Reward[]			allRewards;
 	
@@ -132,7 +132,7 @@ public partial class ScratchCardPanelScript : MonoBehaviour
     {
 		// HD devices get 3 s and 12, other devices 6 s and 6.
 		rotateDuration = GameModel.IsHDDevice() ? 3.0f : 6.0f;
-		ratateFreq = GameModel.IsHDDevice() ? 12 : 6;
+		rotateFreq = GameModel.IsHDDevice() ? 12 : 6;
 		
 		scratchingCard = false;
     }
@@ -260,9 +260,9 @@ public partial class ScratchCardPanelScript : MonoBehaviour
 		scratchPadReward.Clear();
 		
 		// Every pad starts the card as not yet scratched.
-		foreach (ScratcherScript god in scratchPads)
+		foreach (ScratcherScript scratchPad in scratchPads)
 		{
-			notYetScratchedList.Add(god);
+			notYetScratchedList.Add(scratchPad);
 		}
 
 		// Each row shows its slot's prize. The pads start whole and report to this card; a pad
@@ -316,7 +316,7 @@ public partial class ScratchCardPanelScript : MonoBehaviour
 				);
 			grandPrizeTexture.SetPixels(pixels);
 			
-			Color[] 	pixels3 = 					
+			Color[] 	grandStickerPixels = 					
 				(stickerSprite.CurrentSprite.material.mainTexture as Texture2D).GetPixels(
 				(int)Mathf.Ceil(stickerSprite.CurrentSprite.material.mainTextureOffset.x * grandPrizeTexture.width), 
 				(int)Mathf.Ceil(stickerSprite.CurrentSprite.material.mainTextureOffset.y * grandPrizeTexture.height), 
@@ -328,9 +328,9 @@ public partial class ScratchCardPanelScript : MonoBehaviour
 			// transparent sticker pixels leave the prize showing.
 			for (int count = 0; count < pixels.Length; ++count)
 			{
-				if (pixels3[count].a > 0.0f)
+				if (grandStickerPixels[count].a > 0.0f)
 				{
-					pixels[count] = pixels3[count];
+					pixels[count] = grandStickerPixels[count];
 				}
 			}
 
@@ -362,7 +362,7 @@ public partial class ScratchCardPanelScript : MonoBehaviour
 				);
 			secondPrizeTexture.SetPixels(pixels);
 			
-			Color[] 	pixels2 = 					
+			Color[] 	secondStickerPixels = 					
 				(stickerSprite.CurrentSprite.material.mainTexture as Texture2D).GetPixels(
 				(int)Mathf.Ceil(stickerSprite.CurrentSprite.material.mainTextureOffset.x * secondPrizeTexture.width), 
 				(int)Mathf.Ceil(stickerSprite.CurrentSprite.material.mainTextureOffset.y * secondPrizeTexture.height), 
@@ -372,9 +372,9 @@ public partial class ScratchCardPanelScript : MonoBehaviour
 				
 			for (int count = 0; count < pixels.Length; ++count)
 			{
-				if (pixels2[count].a > 0.0f)
+				if (secondStickerPixels[count].a > 0.0f)
 				{
-					pixels[count] = pixels2[count];
+					pixels[count] = secondStickerPixels[count];
 				}
 			}
 				
@@ -505,9 +505,9 @@ public partial class ScratchCardPanelScript : MonoBehaviour
 			}
 			
 			{		
-				tk2dSprite hightLightSprite = iPadNum == 0 ? secondPrizeHighlight : grandPrizeHighlight;
+				tk2dSprite otherHighlightSprite = iPadNum == 0 ? secondPrizeHighlight : grandPrizeHighlight;
 				
-				hightLightSprite.animation.Play("MoveAndShrinkOut");
+				otherHighlightSprite.animation.Play("MoveAndShrinkOut");
 			}
 			
 			tk2dSprite targetSprite = iPadNum == 0 ? grandPrizeHighlight : secondPrizeHighlight;
@@ -849,7 +849,7 @@ public partial class ScratchCardPanelScript : MonoBehaviour
 		for (float time = 0; time < iDuration; time += Time.deltaTime)
 		{
 			prize.position = Vector3.Lerp(start, rewardAnimationEndPoint.transform.position, time / iDuration);
-			prize.rotation = Quaternion.Euler(0, 0, 360f * ratateFreq * time / iDuration);
+			prize.rotation = Quaternion.Euler(0, 0, 360f * rotateFreq * time / iDuration);
 			yield return null;
 		}
 		prize.position = start;
