@@ -465,7 +465,7 @@ public class Narrator : MonoBehaviour
 			Hashtable hash = new Hashtable();
 			hash["islocal"] = true;
 			hash["time"] = fadeInTime;
-			hash["y"] = (object)normalY;
+			hash["y"] = normalY;
 			// iTween calls showIconComplete by name on this GameObject when the slide ends.
 			hash["oncomplete"] = "showIconComplete";
 			hash["oncompletetarget"] = gameObject;
@@ -488,7 +488,7 @@ public class Narrator : MonoBehaviour
 			Hashtable hash = new Hashtable();
 			hash["islocal"] = true;
 			hash["time"] = fadeInTime;
-			hash["x"] = (object)narratorX;
+			hash["x"] = narratorX;
 
 			// setTextToNextMessage has already dequeued the current text. This clear drops
 			// everything queued behind it when the bubble first opens.

@@ -220,13 +220,13 @@ public partial class ScratchCardControllerPanelScript : MonoBehaviour
 			
 			// The diamond icon and the price text both turn red when the balance cannot cover the
 			// cost.
-			bool hasEnoughCoins = GameModel.instance.playerModel.playerInfo.diamonds >= costForScratch;
+			bool hasEnoughDiamonds = GameModel.instance.playerModel.playerInfo.diamonds >= costForScratch;
 			
-			(buyCardButtonDiamondSpriteGO.GetComponent<tk2dSprite>() as tk2dSprite).color = 
-				hasEnoughCoins ? Color.white : Color.red;
+			buyCardButtonDiamondSpriteGO.GetComponent<tk2dSprite>().color = 
+				hasEnoughDiamonds ? Color.white : Color.red;
 			
-			(buyButtonText as GHSpriteText).realColor = 
-				hasEnoughCoins ? Color.white : Color.red;
+			buyButtonText.realColor = 
+				hasEnoughDiamonds ? Color.white : Color.red;
 		}
 	}
 	
@@ -403,7 +403,7 @@ public partial class ScratchCardControllerPanelScript : MonoBehaviour
 	/// </summary>
 	IEnumerator	BuyIAP()
 	{
-		StarTrailScript starTrailScript = buyScratchButton.GetComponent<StarTrailScript>() as StarTrailScript;
+		StarTrailScript starTrailScript = buyScratchButton.GetComponent<StarTrailScript>();
 		starTrailScript.particleSystem.enableEmission = false;
 		currentState = CardState.WaitingWhileBuyingIAP;
 		
@@ -487,7 +487,7 @@ public partial class ScratchCardControllerPanelScript : MonoBehaviour
 
 		{
 			// The front card's own child button is switched off, if it has one.
-			tk2dButton thisButton = scratchCards[selectedCard].GetComponentInChildren<tk2dButton>() as tk2dButton;
+			tk2dButton thisButton = scratchCards[selectedCard].GetComponentInChildren<tk2dButton>();
 			if (thisButton)
 			{
 				thisButton.enabled = false;
@@ -585,7 +585,7 @@ public partial class ScratchCardControllerPanelScript : MonoBehaviour
 		// Yielding 0 waits one frame before the next-card and close buttons are turned back on.
 		yield return 0;
 		
-		(nextCardButtonTrail as StarTrailScript).particleSystem.enableEmission = true;
+		nextCardButtonTrail.particleSystem.enableEmission = true;
 		nextCardButton.enabled = true;
 		nextCardButton.collider.enabled = true;
 			

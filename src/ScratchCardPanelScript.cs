@@ -212,7 +212,7 @@ public partial class ScratchCardPanelScript : MonoBehaviour
 				{
 					for (int count2 = 0; count2 < dropChanceArray.Length; ++count2)
 					{
-						dropChanceArray[count2] = ((Reward)allRewards[count2]).dropChance;
+						dropChanceArray[count2] = allRewards[count2].dropChance;
 					}
 						
 					int	selectedIndex = GHTool.GetWeightedRandomIndex(dropChanceArray);
@@ -224,7 +224,7 @@ public partial class ScratchCardPanelScript : MonoBehaviour
 					// Only slots 0 to count−1 are checked, since later slots are not filled yet.
 					for (int count2 = 0; count2 < count; ++count2)
 					{
-						if (((Reward)allScratchSlots[count2]).rewardID == newReward.rewardID)
+						if (allScratchSlots[count2].rewardID == newReward.rewardID)
 						{
 							notFound = true;
 							break;
@@ -414,7 +414,7 @@ public partial class ScratchCardPanelScript : MonoBehaviour
 		grandPrizeSprite.renderer.material.mainTextureScale = new Vector2(1, 1);
 		grandPrizeSprite.renderer.material.mainTextureOffset = new Vector2(0, 0);
 		
-		string rewardSpriteName = ScratchCardDatabase.GetMainSpriteNameForReward((RewardID)allScratchSlots[0].rewardID);
+		string rewardSpriteName = ScratchCardDatabase.GetMainSpriteNameForReward(allScratchSlots[0].rewardID);
 		SpriteState rewardSpriteAnim = ScratchCardDatabase.spriteStates[rewardSpriteName];
 		
 		CSpriteFrame rewardSpriteFrame = rewardSpriteAnim.frameInfo;
@@ -454,7 +454,7 @@ public partial class ScratchCardPanelScript : MonoBehaviour
 		prizeRows[rewardIndex].rewardAmount = prizeAmount;
 		scratchPadReward[scratchPads[secondPrizeIndex]] = rewardIndex;
 		
-		rewardSpriteName = ScratchCardDatabase.GetMainSpriteNameForReward((RewardID)allScratchSlots[rewardIndex].rewardID);
+		rewardSpriteName = ScratchCardDatabase.GetMainSpriteNameForReward(allScratchSlots[rewardIndex].rewardID);
 		rewardSpriteAnim = ScratchCardDatabase.spriteStates[rewardSpriteName];
 		
 		rewardSpriteFrame = rewardSpriteAnim.frameInfo;
@@ -470,13 +470,13 @@ public partial class ScratchCardPanelScript : MonoBehaviour
 		
 		// The prize texts on the chosen pads take their rotation and scale from pad 0's and pad
 		// 1's texts.
-		GHSpriteText prizeText = (scratchPads[prizeIndex] as ScratcherScript).prizeAmount;
-		prizeText.transform.rotation = (scratchPads[0] as ScratcherScript).prizeAmount.transform.rotation;
-		prizeText.transform.localScale = (scratchPads[0] as ScratcherScript).prizeAmount.transform.localScale;
+		GHSpriteText prizeText = scratchPads[prizeIndex].prizeAmount;
+		prizeText.transform.rotation = scratchPads[0].prizeAmount.transform.rotation;
+		prizeText.transform.localScale = scratchPads[0].prizeAmount.transform.localScale;
 		
-		GHSpriteText secondPrizeText = (scratchPads[secondPrizeIndex] as ScratcherScript).prizeAmount;
-		secondPrizeText.transform.rotation = (scratchPads[1] as ScratcherScript).prizeAmount.transform.rotation;
-		secondPrizeText.transform.localScale = (scratchPads[1] as ScratcherScript).prizeAmount.transform.localScale;
+		GHSpriteText secondPrizeText = scratchPads[secondPrizeIndex].prizeAmount;
+		secondPrizeText.transform.rotation = scratchPads[1].prizeAmount.transform.rotation;
+		secondPrizeText.transform.localScale = scratchPads[1].prizeAmount.transform.localScale;
 		
 		ShowHighlight(false);
 	}
@@ -642,7 +642,7 @@ public partial class ScratchCardPanelScript : MonoBehaviour
 			{
 				for (int count = 0; count < scratchPadReward.Keys.Count; ++count)
 				{
-					if (scratchPads[count] != iScratchScript && scratchPadReward[(scratchPads)[count]] == scratchPadReward[iScratchScript])
+					if (scratchPads[count] != iScratchScript && scratchPadReward[scratchPads[count]] == scratchPadReward[iScratchScript])
 					{
 						normalReward = false;
 						break;
@@ -724,7 +724,7 @@ public partial class ScratchCardPanelScript : MonoBehaviour
 			scratchCardFinishedCallback(this);
 		}
 		
-		scratchingCard = false;;
+		scratchingCard = false;
 	}
 	
 	private void RewardAnimationComplete(EZAnimation iAnim)
