@@ -62,12 +62,12 @@ public class LevelUpPanelScript : MonoBehaviour
     /// for important animation text
     /// </summary>
     /// <param name="iRank"></param>
-    public void SetNewRank(string iRank, string ioldRank)
+    public void SetNewRank(string iRank, string iOldRank)
     {
-        RankText.GetComponent<SpriteText>().Text = ioldRank;
+        RankText.GetComponent<SpriteText>().Text = iOldRank;
         NewRankText.GetComponent<SpriteText>().Text = iRank;
         // A new rank title pops out over the old one.
-        if (iRank != ioldRank)
+        if (iRank != iOldRank)
             iTween.PunchScale(NewRankText, new Vector3(0.5f, 0.5f, 0f), 1f);
     }
 

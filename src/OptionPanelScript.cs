@@ -317,7 +317,7 @@ public class OptionPanelScript : MonoBehaviour
 		// The link is skipped while the button counts as held.
 		if(!isHeldDown)
 		{
-			Application.OpenURL("http://studio.example/");
+			Application.OpenURL(GHConst.URL_WEBSITE);
 			StatsModel.instance.LogEvent("CLICKED_IXTAREX_BUTTON");
 		}
 	}
