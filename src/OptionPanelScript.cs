@@ -421,7 +421,7 @@ public class OptionPanelScript : MonoBehaviour
 	{
 		SoundManager.PlaySound(SoundEnum.ButtonClick, gameObject, true);	
 		
-		// Each flag sets the language by its native name, marks fromAccount, logs the change and
+		// Each flag sets its language, logs the change and
 		// returns. A button that matches none only plays the click.
 		if(iButton == flagUSAButton)
 		{

@@ -6,7 +6,7 @@ public class PanelModel : MonoBehaviour
 	// reuse the popped panels
 	private static List<GameObject> allPanels = null;
 	/// <summary>
-	/// allPanels is static, shared by every PanelModel, and starts null.
+	/// Once more than this many panels are held, the closed ones are let go.
 	/// </summary>
 	private const int PANEL_REMOVE_THRESHOLD = 10;
 	public GameObject alertPanelPrefab;
