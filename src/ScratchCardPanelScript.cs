@@ -89,7 +89,7 @@ public partial class ScratchCardPanelScript : MonoBehaviour
 	/// Delay for the reward sprite animation. GetNextRandomCard waits 1.2 times this long.
 	/// </summary>
 	private float				rotateDuration;
-	private float				ratateFreq;
+	private float				rotateFreq;
 	
 	private Reward[]			allRewards;
 	
@@ -132,7 +132,7 @@ public partial class ScratchCardPanelScript : MonoBehaviour
     {
 		// HD devices get 3 s and 12, other devices 6 s and 6.
 		rotateDuration = GameModel.IsHDDevice() ? 3.0f : 6.0f;
-		ratateFreq = GameModel.IsHDDevice() ? 12 : 6;
+		rotateFreq = GameModel.IsHDDevice() ? 12 : 6;
 		
 		scratchingCard = false;
     }
@@ -212,7 +212,7 @@ public partial class ScratchCardPanelScript : MonoBehaviour
 				{
 					for (int count2 = 0; count2 < dropChanceArray.Length; ++count2)
 					{
-						dropChanceArray[count2] = ((Reward)allRewards[count2]).dropChance;
+						dropChanceArray[count2] = allRewards[count2].dropChance;
 					}
 						
 					int	selectedIndex = GHTool.GetWeightedRandomIndex(dropChanceArray);
@@ -224,7 +224,7 @@ public partial class ScratchCardPanelScript : MonoBehaviour
 					// Only slots 0 to count−1 are checked, since later slots are not filled yet.
 					for (int count2 = 0; count2 < count; ++count2)
 					{
-						if (((Reward)allScratchSlots[count2]).rewardID == newReward.rewardID)
+						if (allScratchSlots[count2].rewardID == newReward.rewardID)
 						{
 							notFound = true;
 							break;
@@ -260,9 +260,9 @@ public partial class ScratchCardPanelScript : MonoBehaviour
 		scratchPadReward.Clear();
 		
 		// Every pad starts the card as not yet scratched.
-		foreach (ScratcherScript god in scratchPads)
+		foreach (ScratcherScript scratchPad in scratchPads)
 		{
-			notYetScratchedList.Add(god);
+			notYetScratchedList.Add(scratchPad);
 		}
 
 		// Each row shows its slot's prize. The pads start whole and report to this card; a pad
@@ -316,7 +316,7 @@ public partial class ScratchCardPanelScript : MonoBehaviour
 				);
 			grandPrizeTexture.SetPixels(pixels);
 			
-			Color[] 	pixels3 = 					
+			Color[] 	grandStickerPixels = 					
 				(stickerSprite.CurrentSprite.material.mainTexture as Texture2D).GetPixels(
 				(int)Mathf.Ceil(stickerSprite.CurrentSprite.material.mainTextureOffset.x * grandPrizeTexture.width), 
 				(int)Mathf.Ceil(stickerSprite.CurrentSprite.material.mainTextureOffset.y * grandPrizeTexture.height), 
@@ -328,9 +328,9 @@ public partial class ScratchCardPanelScript : MonoBehaviour
 			// transparent sticker pixels leave the prize showing.
 			for (int count = 0; count < pixels.Length; ++count)
 			{
-				if (pixels3[count].a > 0.0f)
+				if (grandStickerPixels[count].a > 0.0f)
 				{
-					pixels[count] = pixels3[count];
+					pixels[count] = grandStickerPixels[count];
 				}
 			}
 
@@ -362,7 +362,7 @@ public partial class ScratchCardPanelScript : MonoBehaviour
 				);
 			secondPrizeTexture.SetPixels(pixels);
 			
-			Color[] 	pixels2 = 					
+			Color[] 	secondStickerPixels = 					
 				(stickerSprite.CurrentSprite.material.mainTexture as Texture2D).GetPixels(
 				(int)Mathf.Ceil(stickerSprite.CurrentSprite.material.mainTextureOffset.x * secondPrizeTexture.width), 
 				(int)Mathf.Ceil(stickerSprite.CurrentSprite.material.mainTextureOffset.y * secondPrizeTexture.height), 
@@ -372,9 +372,9 @@ public partial class ScratchCardPanelScript : MonoBehaviour
 				
 			for (int count = 0; count < pixels.Length; ++count)
 			{
-				if (pixels2[count].a > 0.0f)
+				if (secondStickerPixels[count].a > 0.0f)
 				{
-					pixels[count] = pixels2[count];
+					pixels[count] = secondStickerPixels[count];
 				}
 			}
 				
@@ -414,7 +414,7 @@ public partial class ScratchCardPanelScript : MonoBehaviour
 		grandPrizeSprite.renderer.material.mainTextureScale = new Vector2(1, 1);
 		grandPrizeSprite.renderer.material.mainTextureOffset = new Vector2(0, 0);
 		
-		string rewardSpriteName = ScratchCardDatabase.GetMainSpriteNameForReward((RewardID)allScratchSlots[0].rewardID);
+		string rewardSpriteName = ScratchCardDatabase.GetMainSpriteNameForReward(allScratchSlots[0].rewardID);
 		SpriteState rewardSpriteAnim = ScratchCardDatabase.spriteStates[rewardSpriteName];
 		
 		CSpriteFrame rewardSpriteFrame = rewardSpriteAnim.frameInfo;
@@ -454,7 +454,7 @@ public partial class ScratchCardPanelScript : MonoBehaviour
 		prizeRows[rewardIndex].rewardAmount = prizeAmount;
 		scratchPadReward[scratchPads[secondPrizeIndex]] = rewardIndex;
 		
-		rewardSpriteName = ScratchCardDatabase.GetMainSpriteNameForReward((RewardID)allScratchSlots[rewardIndex].rewardID);
+		rewardSpriteName = ScratchCardDatabase.GetMainSpriteNameForReward(allScratchSlots[rewardIndex].rewardID);
 		rewardSpriteAnim = ScratchCardDatabase.spriteStates[rewardSpriteName];
 		
 		rewardSpriteFrame = rewardSpriteAnim.frameInfo;
@@ -470,13 +470,13 @@ public partial class ScratchCardPanelScript : MonoBehaviour
 		
 		// The prize texts on the chosen pads take their rotation and scale from pad 0's and pad
 		// 1's texts.
-		GHSpriteText prizeText = (scratchPads[prizeIndex] as ScratcherScript).prizeAmount;
-		prizeText.transform.rotation = (scratchPads[0] as ScratcherScript).prizeAmount.transform.rotation;
-		prizeText.transform.localScale = (scratchPads[0] as ScratcherScript).prizeAmount.transform.localScale;
+		GHSpriteText prizeText = scratchPads[prizeIndex].prizeAmount;
+		prizeText.transform.rotation = scratchPads[0].prizeAmount.transform.rotation;
+		prizeText.transform.localScale = scratchPads[0].prizeAmount.transform.localScale;
 		
-		GHSpriteText secondPrizeText = (scratchPads[secondPrizeIndex] as ScratcherScript).prizeAmount;
-		secondPrizeText.transform.rotation = (scratchPads[1] as ScratcherScript).prizeAmount.transform.rotation;
-		secondPrizeText.transform.localScale = (scratchPads[1] as ScratcherScript).prizeAmount.transform.localScale;
+		GHSpriteText secondPrizeText = scratchPads[secondPrizeIndex].prizeAmount;
+		secondPrizeText.transform.rotation = scratchPads[1].prizeAmount.transform.rotation;
+		secondPrizeText.transform.localScale = scratchPads[1].prizeAmount.transform.localScale;
 		
 		ShowHighlight(false);
 	}
@@ -505,9 +505,9 @@ public partial class ScratchCardPanelScript : MonoBehaviour
 			}
 			
 			{		
-				tk2dSprite hightLightSprite = iPadNum == 0 ? secondPrizeHighlight : grandPrizeHighlight;
+				tk2dSprite otherHighlightSprite = iPadNum == 0 ? secondPrizeHighlight : grandPrizeHighlight;
 				
-				hightLightSprite.animation.Play("MoveAndShrinkOut");
+				otherHighlightSprite.animation.Play("MoveAndShrinkOut");
 			}
 			
 			tk2dSprite targetSprite = iPadNum == 0 ? grandPrizeHighlight : secondPrizeHighlight;
@@ -642,7 +642,7 @@ public partial class ScratchCardPanelScript : MonoBehaviour
 			{
 				for (int count = 0; count < scratchPadReward.Keys.Count; ++count)
 				{
-					if (scratchPads[count] != iScratchScript && scratchPadReward[(scratchPads)[count]] == scratchPadReward[iScratchScript])
+					if (scratchPads[count] != iScratchScript && scratchPadReward[scratchPads[count]] == scratchPadReward[iScratchScript])
 					{
 						normalReward = false;
 						break;
@@ -724,7 +724,7 @@ public partial class ScratchCardPanelScript : MonoBehaviour
 			scratchCardFinishedCallback(this);
 		}
 		
-		scratchingCard = false;;
+		scratchingCard = false;
 	}
 	
 	private void RewardAnimationComplete(EZAnimation iAnim)
@@ -849,7 +849,7 @@ public partial class ScratchCardPanelScript : MonoBehaviour
 		for (float time = 0; time < iDuration; time += Time.deltaTime)
 		{
 			prize.position = Vector3.Lerp(start, rewardAnimationEndPoint.transform.position, time / iDuration);
-			prize.rotation = Quaternion.Euler(0, 0, 360f * ratateFreq * time / iDuration);
+			prize.rotation = Quaternion.Euler(0, 0, 360f * rotateFreq * time / iDuration);
 			yield return null;
 		}
 		prize.position = start;
