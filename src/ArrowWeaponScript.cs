@@ -35,9 +35,9 @@ public class ArrowWeaponScript : HomingWeaponScript {
 	
 	protected override void OnCollisionEnter(Collision iCollision)
 	{
-		Collider iCollider = iCollision.collider;
+		Collider hitCollider = iCollision.collider;
 		
-		if(iCollider.tag == GHConst.TAG_RUNNABLE) {
+		if(hitCollider.tag == GHConst.TAG_RUNNABLE) {
 			// Hitting a runnable turns this arrow's collider off at once.
 			GetComponent<Collider>().enabled = false;
 		}
@@ -59,14 +59,14 @@ public class ArrowWeaponScript : HomingWeaponScript {
 		if (LookRotation && enabled)
 			transform.rotation = Quaternion.FromToRotation(defaultForward, iCollision.relativeVelocity);
 		
-		if (iCollider.tag == GHConst.TAG_BOSS && !hasStabbedBoss)
+		if (hitCollider.tag == GHConst.TAG_BOSS && !hasStabbedBoss)
 		{
 			// For example, a hit 0.01 s after launch scores nothing but still plays the hit sound
 			// and stops the arrow.
-			bool iIsCompleteStab = (Time.time - startTime) >= (MIN_FLY_TIME_TO_STAB_WALL);
-			if (iIsCompleteStab)
+			bool isCompleteStab = (Time.time - startTime) >= (MIN_FLY_TIME_TO_STAB_WALL);
+			if (isCompleteStab)
 			{
-				WeaponInteraction(iCollider, iIsCompleteStab);// Score points, apply attributes, etc.
+				WeaponInteraction(hitCollider, isCompleteStab);// Score points, apply attributes, etc.
 				
 				SetEffect(iCollision.contacts[0].point, iCollision.contacts[0].normal);
 				// Net effect: the collider stays enabled only when destroyColliderAfterStabbed is
@@ -92,7 +92,7 @@ public class ArrowWeaponScript : HomingWeaponScript {
 		
 		// Runs in the same call after the stab block. hasStabbedBoss, set at the end, keeps the
 		// stab block from running twice.
-		if (iCollider.tag == GHConst.TAG_BOSS && this.enabled)
+		if (hitCollider.tag == GHConst.TAG_BOSS && this.enabled)
 		{
 			GetComponent<Rigidbody>().useGravity = false;
 			this.enabled = false;
@@ -109,20 +109,20 @@ public class ArrowWeaponScript : HomingWeaponScript {
 			
 			hasStabbedBoss = true;
 		}
-		else if(canCollideWall && iCollider.CompareTag(GHConst.TAG_RUNNABLE))
+		else if(canCollideWall && hitCollider.CompareTag(GHConst.TAG_RUNNABLE))
 		{
 			Attach(iCollision);
 		}
 		else
 		{
-			if (iCollider.tag == GHConst.TAG_WALL || iCollider.tag == GHConst.TAG_WALL_DANGERZONE)
+			if (hitCollider.tag == GHConst.TAG_WALL || hitCollider.tag == GHConst.TAG_WALL_DANGERZONE)
 			{
 				if(BossScript.GetBossObject().isRampaging)
 				{
 					Vector3 mirroredOppositeVelocity = velocity;
 					// Side walls flip x and the rest flip y. For example, (3,-2) off the floor
 					// becomes (3,2).
-					if (iCollider.transform.parent.name.Equals("RightWall") || iCollider.transform.parent.name.Equals("LeftWall")){
+					if (hitCollider.transform.parent.name.Equals("RightWall") || hitCollider.transform.parent.name.Equals("LeftWall")){
 						mirroredOppositeVelocity.x *= -1;
 					}
 					else {

@@ -38,16 +38,16 @@ public class DreddWeaponScript : GunWeaponScript
 	{
 		base.OnCollisionEnter(iCollision);
 		
-		GameObject iCollidedGO = iCollision.gameObject;
+		GameObject collidedGO = iCollision.gameObject;
 		hitTime = Time.time;
 		Attach(iCollision);
 		
 		// Only limbs keep this bullet alive; any other contact destroys it.
-		if(iCollidedGO.tag == "Limb")
+		if(collidedGO.tag == "Limb")
 		{
-			if(iCollidedGO.rigidbody)
+			if(collidedGO.rigidbody)
 			{
-				iCollidedGO.rigidbody.AddExplosionForce(400, gameObject.transform.position, 5);
+				collidedGO.rigidbody.AddExplosionForce(400, gameObject.transform.position, 5);
 			}
 			
 		}
