@@ -61,7 +61,7 @@ public class FistMissileWeaponScript : ArrowWeaponScript
 		{
 			GameObject collidedGO = iCollision.gameObject;
 			
-			if (collidedGO.tag == "Boss")
+			if (collidedGO.tag == GHConst.TAG_BOSS)
 			{
 				//this puts the fist on to the boss
 				
