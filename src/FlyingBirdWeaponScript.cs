@@ -62,7 +62,7 @@ public class FlyingBirdWeaponScript : WeaponScript
 						
 						// The integer Range excludes its upper bound, so every index is valid; an
 						// empty array throws.
-						SoundManager.PlaySound(birdBreakSounds[(int) Random.Range(0, birdBreakSounds.Length)], gameObject, false, 1f);
+						SoundManager.PlaySound(birdBreakSounds[Random.Range(0, birdBreakSounds.Length)], gameObject, false, 1f);
 					}
 				}
 				else if(gameObject)
