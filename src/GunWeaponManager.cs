@@ -39,8 +39,6 @@ public class GunWeaponManager : WeaponManager
 	/// <summary>
 	/// DreddWeaponManager overrides Update and WeaponManagerAction and calls these base versions
 	/// first.
-	/// </summary>
-	/// <summary>
 	/// The clip comes back full once reloadTime has passed; the gun springs back from its recoil and
 	/// its trigger from its pull.
 	/// </summary>
