@@ -24,7 +24,6 @@ public class AttackDroneWeaponScript : WeaponScript {
 	public float[] rotateSpeed;
 	public Transform laserEmitter;
 	
-	protected BossScript boss;
 	private WeaponManager.BossDeathCallback bossDeathHandler;
 // Use this for initialization
 	protected override void Start() {

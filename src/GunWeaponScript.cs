@@ -9,7 +9,6 @@ public class GunWeaponScript : WeaponScript
 	public float[] chanceToSeverLimbsOnHit;
 	public GameObject trailPS;
 	protected GameObject trailPSGO;
-	protected Rigidbody thePhysics;
 
 	/// <summary>
 	/// The shot flies with its trail; a follow-up cloned from a shot in flight keeps the one it came with.
@@ -17,7 +16,6 @@ public class GunWeaponScript : WeaponScript
 	protected override void Start()
 	{
 		base.Start();
-		thePhysics = rigidbody;
 		if ( trailPS != null && trailPSGO == null )
 		{
 			trailPSGO = (GameObject)Instantiate(trailPS, transform.position, transform.rotation);

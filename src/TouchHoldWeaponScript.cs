@@ -4,7 +4,6 @@ public class TouchHoldWeaponScript : WeaponScript
 {
 	public bool LookRotation;
 	public float MaxDragSpeed;
-	protected BossScript boss;
 	
 	public TouchHoldWeaponScript()
 	{}
