@@ -14,7 +14,7 @@ public class TennisBallScript : MonoBehaviour
 	protected bool lastHitRacketTrue;
 	public float minDistanceForObjective;		// this is the minimum distance between the heroes and the crates with the objective arrow
 	
-	private float ballLocation;
+	private float distanceToBoss;
 	public bool objectiveIsEnabled;
 	
 	
@@ -25,8 +25,8 @@ public class TennisBallScript : MonoBehaviour
 	{
 		BossScript boss = BossScript.GetBossObject();
 		if(objectiveIsEnabled && boss != null){
-			ballLocation = Vector3.Distance(transform.position, boss.transform.position);
-			objectivePS.SetActive(ballLocation < minDistanceForObjective);
+			distanceToBoss = Vector3.Distance(transform.position, boss.transform.position);
+			objectivePS.SetActive(distanceToBoss < minDistanceForObjective);
 		}
 	}
 	
