@@ -32,22 +32,22 @@ public class ZombieWeaponScript : LWFWeaponScript
 		base.InitWeaponScript (iWeaponPosition,iWeaponLevel);
 	}
 	
-	protected override void OnCollisionEnter(Collision collider)
+	protected override void OnCollisionEnter(Collision iCollision)
 	{
 		// Enter damages without breaking. Stay damages and sets weaponIsBroke, so sustained
 		// contact deals one more hit until resetAttack clears it.
-		if(BossScript.IsCollideWithBoss(collider.collider) && weaponIsBroke == false)
+		if(BossScript.IsCollideWithBoss(iCollision.collider) && weaponIsBroke == false)
 		{
-			SendBossMeleeDamage(collider, false);
+			SendBossMeleeDamage(iCollision, false);
 			playAttackSound();
 		}
 	}
 	
-	protected void OnCollisionStay(Collision collider)
+	protected void OnCollisionStay(Collision iCollision)
 	{
-		if(BossScript.IsCollideWithBoss(collider.collider) && weaponIsBroke == false)
+		if(BossScript.IsCollideWithBoss(iCollision.collider) && weaponIsBroke == false)
 		{
-			SendBossMeleeDamage(collider, false);
+			SendBossMeleeDamage(iCollision, false);
 			if(weaponIsBroke == false)
 				weaponIsBroke = true;
 			playAttackSound();
