@@ -14,12 +14,12 @@ public class TubeManArmWeaponScript : WeaponScript
 	}
 	
 
-	protected void OnTriggerEnter(Collider iCollision)
+	protected void OnTriggerEnter(Collider iCollider)
 	{
 		// Enter and Stay both damage and push, then rest for cooldownAfterHit.
-		if(BossScript.IsCollideWithBoss(iCollision) && hitCooldown == false)
+		if(BossScript.IsCollideWithBoss(iCollider) && hitCooldown == false)
 		{
-			SendBossDamage(iCollision);
+			SendBossDamage(iCollider);
 			// The direction runs from the boss toward the arm, with z dropped so the push stays in
 			// the play plane.
 			Vector3 forceDirection = this.transform.position - boss.transform.position;
@@ -35,11 +35,11 @@ public class TubeManArmWeaponScript : WeaponScript
 		hitCooldown = false;
 	}
 	
-	protected void OnTriggerStay(Collider iCollision)
+	protected void OnTriggerStay(Collider iCollider)
 	{
-		if(BossScript.IsCollideWithBoss(iCollision) && hitCooldown == false)
+		if(BossScript.IsCollideWithBoss(iCollider) && hitCooldown == false)
 		{
-			SendBossDamage(iCollision);
+			SendBossDamage(iCollider);
 			Vector3 forceDirection = this.transform.position - boss.transform.position;
 			forceDirection.z = 0;
 			BossScript.AddForceToBoss(forceDirection.normalized,pushForce);
