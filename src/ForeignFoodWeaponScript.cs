@@ -9,8 +9,8 @@ public class ForeignFoodWeaponScript : ExchangelableFoodWeaponScript
 	public GameObject smellyPrefab;
 	public AudioClip[] pooSound;
 	public float pooTime;
-	protected GameObject instatiatedSmellyPrefab;
-	protected GameObject instatiatedPooPrefab;
+	protected GameObject smellyInstance;
+	protected GameObject pooInstance;
 	protected bool pooping;
 	protected bool destroyable;
 	protected BossScript boss;
@@ -39,12 +39,12 @@ public class ForeignFoodWeaponScript : ExchangelableFoodWeaponScript
 		if ( pooping )
 		{
 			if ( boss != null )
-				instatiatedPooPrefab.transform.position = boss.transform.position;
+				pooInstance.transform.position = boss.transform.position;
 			pooTime -= Time.deltaTime;
 			if ( pooTime > 0 )
 				return;
-			Destroy(instatiatedPooPrefab);
-			Destroy(instatiatedSmellyPrefab);
+			Destroy(pooInstance);
+			Destroy(smellyInstance);
 			pooping = false;
 		}
 		if ( destroyable )
@@ -71,8 +71,8 @@ public class ForeignFoodWeaponScript : ExchangelableFoodWeaponScript
 	protected virtual void addDiarrhea()
 	{
 		pooping = true;
-		instatiatedPooPrefab = (GameObject)Instantiate(isCombinationCorrect ? pooRainbowPS : pooPS, boss.transform.position, Quaternion.identity);
-		instatiatedSmellyPrefab = (GameObject)Instantiate(smellyPrefab, boss.transform.position, Quaternion.identity);
+		pooInstance = (GameObject)Instantiate(isCombinationCorrect ? pooRainbowPS : pooPS, boss.transform.position, Quaternion.identity);
+		smellyInstance = (GameObject)Instantiate(smellyPrefab, boss.transform.position, Quaternion.identity);
 		SoundManager.PlaySound(pooSound[Random.Range(0, pooSound.Length)], gameObject, false);
 		BossScript.AddForceToBoss(Vector3.up, diarrheaForce);
 	}
@@ -107,8 +107,8 @@ public class ForeignFoodWeaponScript : ExchangelableFoodWeaponScript
 	
 	protected override void OnDestroy()
 	{
-		Destroy(instatiatedPooPrefab);
-		Destroy(instatiatedSmellyPrefab);
+		Destroy(pooInstance);
+		Destroy(smellyInstance);
 		base.OnDestroy();
 	}
 }
