@@ -20,7 +20,7 @@ public class WoodenCrateWeaponScript : WeaponScript
 	public GameObject CrateRemains1;
 	public GameObject CrateRemains2;
 	
-	protected WeaponCustomizationSprite[] remainsCustomiaztionSprites;
+	protected WeaponCustomizationSprite[] remainsCustomizationSprites;
 	
 	bool exploded = false;
 	
@@ -28,7 +28,7 @@ public class WoodenCrateWeaponScript : WeaponScript
 	
 	public string CrateImageName;
 	
-	protected float woodenCrateExpolsionScale;
+	protected float woodenCrateExplosionScale;
 	
 	/// <summary>
 	/// How far a TNT blast reaches at the smallest level.
@@ -54,15 +54,15 @@ public class WoodenCrateWeaponScript : WeaponScript
 		{
 			case WeaponLevel.Small : 
 				allShards = new GameObject[1]{CrateRemains};
-				woodenCrateExpolsionScale = 1f;
+				woodenCrateExplosionScale = 1f;
 				break;
 			case WeaponLevel.Medium :
 				allShards = new GameObject[3]{CrateRemains,CrateRemains1,CrateRemains2};
-				woodenCrateExpolsionScale = 1.5f;
+				woodenCrateExplosionScale = 1.5f;
 				break;
 			case WeaponLevel.Large :
 				allShards = new GameObject[3]{CrateRemains,CrateRemains1,CrateRemains2}; 
-				woodenCrateExpolsionScale = 2f;
+				woodenCrateExplosionScale = 2f;
 				break;
 			default :
 				allShards = new GameObject[0]{};
@@ -120,8 +120,8 @@ public class WoodenCrateWeaponScript : WeaponScript
 	/// </summary>
 	public virtual void InitializeRemainsCustomization(SkinID skinID, GameObject remains)
 	{
-		remainsCustomiaztionSprites = remains.GetComponentsInChildren<WeaponCustomizationSprite>(true);
-		foreach(WeaponCustomizationSprite sprite in remainsCustomiaztionSprites)
+		remainsCustomizationSprites = remains.GetComponentsInChildren<WeaponCustomizationSprite>(true);
+		foreach(WeaponCustomizationSprite sprite in remainsCustomizationSprites)
 			sprite.SetSkin(skinID);
 	}
 	
@@ -132,7 +132,7 @@ public class WoodenCrateWeaponScript : WeaponScript
 	protected override void DoExplosion(GameObject iExplosionPrefab, float iForce, float iTorque, float iRadius, float iUpwardMult, Vector3 iPosition)
 	{
 		WoodRemainsSpread(iPosition);
-		base.DoExplosion(iExplosionPrefab, iForce, iTorque, iRadius * woodenCrateExpolsionScale, iUpwardMult, iPosition);
+		base.DoExplosion(iExplosionPrefab, iForce, iTorque, iRadius * woodenCrateExplosionScale, iUpwardMult, iPosition);
 		DestroyWeapon();
 	}
 	
