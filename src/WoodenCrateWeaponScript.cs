@@ -80,25 +80,25 @@ public class WoodenCrateWeaponScript : WeaponScript
 			float Y = 100 - X;
 			if((Number >= 0) && (Number < 90))
 			{
-				TempPosition.x = (float)(69.9f + X/50);
-				TempPosition.y = (float)(69.9f - Y/50);
+				TempPosition.x = 69.9f + X/50;
+				TempPosition.y = 69.9f - Y/50;
 			}
 			else if((Number >= 90)&& (Number < 180))
 			{
-				TempPosition.x = (float)(69.9f + Y/50);
-				TempPosition.y = (float)(69.9f - X/50);
+				TempPosition.x = 69.9f + Y/50;
+				TempPosition.y = 69.9f - X/50;
 			
 			}
 			else if((Number >= 180)&& (Number < 270))
 			{
-				TempPosition.x = (float)(69.9f + X/50);
-				TempPosition.y = (float)(69.9f + Y/50);
+				TempPosition.x = 69.9f + X/50;
+				TempPosition.y = 69.9f + Y/50;
 
 			}
 			else
 			{
-				TempPosition.x = (float)(69.9f + Y/50);
-				TempPosition.y = (float)(69.9f + X/50);
+				TempPosition.x = 69.9f + Y/50;
+				TempPosition.y = 69.9f + X/50;
 			}
 			#endregion
 			
