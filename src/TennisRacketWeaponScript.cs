@@ -95,8 +95,7 @@ public class TennisRacketWeaponScript : MeleeWeaponScript
 						isWeaponDestroying = true;
 						// Concatenating the enum yields its name, e.g. "RacketDestroy" +
 						// TennisRacketA gives "RacketDestroyTennisRacketA".
-						string _str = "RacketDestroy" + weaponID;
-						Achievements.UnlockAchievement(_str,1);
+						Achievements.UnlockAchievement("RacketDestroy" + weaponID,1);
 						Achievements.IncrementAchievement(Achievements._21_KK,1);
 						Achievements.IncrementAchievement(Achievements._23_KK,1);
 						theTransform.gameObject.SetActiveRecursively(false);
@@ -123,9 +122,8 @@ public class TennisRacketWeaponScript : MeleeWeaponScript
 			if(weaponIsBroke == false)
 			{
 					weaponIsBroke = true;
-					TennisRacketWeaponScript tennisMgr = (TennisRacketWeaponScript)theTransform.GetComponent(typeof(TennisRacketWeaponScript));
 					WoundID _woundID = new WoundID();
-					if(tennisMgr.weaponID == WeaponID.TennisRacketA)
+					if(weaponID == WeaponID.TennisRacketA)
 					{
 						_woundID = WoundID.TennisRacketAScratch;
 					}
