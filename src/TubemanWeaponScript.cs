@@ -31,8 +31,8 @@ public class TubeManWeaponScript : WeaponScript
 		for(int i = 0; i < allArms.Length; ++i)
 			allArms[i].GetComponent<Collider>().enabled = false;
 
-		leftRB = leftArm.GetComponent<Rigidbody>() as Rigidbody;
-		rightRB = rightArm.GetComponent<Rigidbody>() as Rigidbody;	
+		leftRB = leftArm.GetComponent<Rigidbody>();
+		rightRB = rightArm.GetComponent<Rigidbody>();	
 
 		StartCoroutine(FlingArms());
 	}
