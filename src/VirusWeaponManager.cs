@@ -16,17 +16,17 @@ public class VirusWeaponManager : WeaponManager
     /// </summary>
     private void VirusHitHandler()
     {
-        int count = 0;
+        int tier = 0;
 
         if(maximumCount.Length == 3) {
             if(numberOfVirus[(int)weaponLevel] >= 10) {
-                count = 2;
+                tier = 2;
             } else if(numberOfVirus[(int)weaponLevel] >= 5) {
-                count = 1;
+                tier = 1;
             } else {
-				count = 0;
+				tier = 0;
 			}
-			maximumCount[count] += 1;	
+			maximumCount[tier] += 1;	
 		} else {
 			Debug.LogError("Number of Virus NOT ADJUSTED TO UPGRADES");
 		}
