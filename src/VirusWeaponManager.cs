@@ -58,18 +58,18 @@ public class VirusWeaponManager : WeaponManager
 		{
 			System.Action executeDelegate = delegate()
 			{
-				int iWeaponCount = 0; 
+				int weaponCount = 0; 
 				VirusWeaponManager[] allWeaponManager = new VirusWeaponManager[0]{};
 				allWeaponManager = FindObjectsOfType(typeof(VirusWeaponManager)) as VirusWeaponManager[];
 				for(int i = 0; i < allWeaponManager.Length; ++i)
 				{
 					if(allWeaponManager[i].weaponID == WeaponID.VirusRegular)
 					{
-						iWeaponCount += allWeaponManager[i].currentWeaponCount;
+						weaponCount += allWeaponManager[i].currentWeaponCount;
 					}
 				}
 				
-				if(iWeaponCount >= 20)
+				if(weaponCount >= OBJECTIVE_DODGE_WEAPON_COUNT)
 				{
 				}
 			};
