@@ -112,7 +112,7 @@ public class ForceLightningWeaponScript : SlashWeaponScript
 			line.enabled = iIsShown;
 	}
 	
-	private void ElectricIdle(string iClipName, int iIntanceID)
+	private void ElectricIdle(string iClipName, int iInstanceID)
 	{
 		idleSound = SoundManager.PlaySound(lightningIdleSound, gameObject, false);
 		if ( idleSound != null )

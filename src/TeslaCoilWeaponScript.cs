@@ -72,7 +72,7 @@ public class TeslaCoilWeaponScript : WeaponScript
 		base.OnDestroy();
 	}
 	
-	void ElectricIdle(string iClipName, int iIntanceID)
+	void ElectricIdle(string iClipName, int iInstanceID)
 	{
 		SoundManager.PlaySound(idleSound, gameObject, false);
 	}
