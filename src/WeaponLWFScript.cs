@@ -59,11 +59,7 @@ public class WeaponLWFScript : MonoBehaviour
 		lwfSprite.AnimationCompleteDelegate += handler;
 	}
 	
-	/// <summary>
-	/// This overload removes animation-complete handlers; the delegate type picks it over the
-	/// weapon-active overload of the same name.
-	/// </summary>
-	public virtual void UnregisterWeaponActiveDelegate(LWFSprite.LWFAnimationCompleteDelegate handler)
+	public virtual void UnregisterAnimationCompleteDelegate(LWFSprite.LWFAnimationCompleteDelegate handler)
 	{
 		lwfSprite.AnimationCompleteDelegate -= handler;
 	}
